@@ -1,0 +1,5 @@
+namespace QuanoRio
+{
+    // reagiert auf Dialog-Aufruf aus LocTabu
+    public delegate void DialogFinished_delegate(bool okay);
+}

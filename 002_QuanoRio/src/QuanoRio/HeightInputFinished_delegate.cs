@@ -1,0 +1,5 @@
+namespace QuanoRio
+{
+    // notwendig für Höhenänderung aus LocTabu
+    public delegate void HeightInputFinished_delegate(bool MessungAktiv);
+}

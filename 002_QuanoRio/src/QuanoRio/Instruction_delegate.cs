@@ -1,0 +1,5 @@
+namespace QuanoRio
+{
+    // notwendig für Darstellung der Nutzeranweisung
+    public delegate void Instruction_delegate(eInstruction Instruktion);
+}

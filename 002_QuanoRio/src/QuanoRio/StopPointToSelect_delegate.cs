@@ -1,0 +1,5 @@
+namespace QuanoRio
+{
+    // notwendig für Punktauswahl (z.B. eines StartPoints) in loctabu.dll
+    public delegate void StopPointToSelect_delegate();
+}

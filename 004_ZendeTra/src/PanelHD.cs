@@ -1,0 +1,19 @@
+using System.Windows.Forms;
+
+namespace ZendeTra
+	{
+	internal class PanelHD : Panel
+		{
+		public PanelHD()
+			{
+			AdjustFormScrollbars(true);
+			}
+
+		public void AdjustFormScrollbars(bool displayScrollbars)
+			{
+			// Shows the vertical scrollbar and hides the horizontal one on every call.
+			VerticalScroll.Visible = true;
+			HorizontalScroll.Visible = false;
+			}
+		}
+	}

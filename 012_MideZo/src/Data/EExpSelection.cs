@@ -1,0 +1,12 @@
+namespace MideZo.Data
+{
+    /// <summary>
+    /// Which entities are exported.
+    /// </summary>
+    public enum EExpSelection
+    {
+        All,
+        Visible,
+        Selected
+    }
+}

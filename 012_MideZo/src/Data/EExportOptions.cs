@@ -1,0 +1,12 @@
+namespace MideZo.Data
+{
+    /// <summary>
+    /// What an export includes.
+    /// </summary>
+    public enum EExportOptions
+    {
+        Model,
+        DGMs,
+        All
+    }
+}

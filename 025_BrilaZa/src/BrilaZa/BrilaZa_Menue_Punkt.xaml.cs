@@ -1,0 +1,91 @@
+using BrilaZa.Source.Menue;
+using OBMENOMessageBoxen;
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using aldenorGEO_XLS.GIS;
+using System.Windows.Markup;
+using System.Windows.Media;
+using System.Windows.Ink;
+using System.Windows.Interop;
+using aldenor.GEO;
+using System.Windows.Threading;
+using VectorDraw.Actions;
+using MiviTro.Professional.ControlUtilities;
+using System.Xml.Serialization;
+using VectorDrawBaseControl;
+using aldenor.Statistics;
+using aldenor.Log;
+using aldenor.Tools;
+using OBMENO_PaL;
+using MiviTro.Professional.vdCollections;
+using System.Windows.Controls.Primitives;
+
+namespace BrilaZa
+{
+    /// <summary>
+    /// UserControl für das Messmenü PUNKT
+    /// </summary>
+    public partial class BrilaZa_Menue_Punkt : UserControl
+    {
+        public BrilaZa_Menue_Punkt_Model Viewmodel
+        {
+            get
+            {
+                // The view model is the instance created in the XAML resources, the same object
+                // that serves as DataContext, so the constructor and the bindings share one state.
+                return (BrilaZa_Menue_Punkt_Model)FindResource("Viewmodel_MenuePoint");
+            }
+        }
+
+        #region Constructor
+        public BrilaZa_Menue_Punkt(BrilaZa_Arbeiten clParentPage)
+        {
+            InitializeComponent();
+
+            Viewmodel.m_clParentPage = clParentPage;
+            Viewmodel.m_clParent = this;
+        }
+        #endregion
+
+        #region MenuUpdate
+        private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            Viewmodel.VisibleChanged((bool)e.NewValue);
+        }
+        #endregion
+
+        #region Buttons
+        /// <summary>
+        /// Returns true and shows a warning when a measurement is active, so the caller can stop
+        /// the requested action. The box offers only one button and its answer is not used.
+        /// </summary>
+        internal bool Messung_aktiv()
+        {
+            if (Viewmodel.m_bMessungAktiv)
+            {
+                using (OBMENOMessageBoxen.ObmenoMessageBox msgbox = new OBMENOMessageBoxen.ObmenoMessageBox(MsgTitle.WARN, ButLayout.NO
+                , aldenor.Tools.CL_aldenorString.DefLinesCrLf(App.Translate("WARN_MessungAktiv", "Messmodus aktiv|Bittwiederholen.e Messmodus verlassen und Vorgang"))
+                , new System.Drawing.Point(0, 0), new System.Drawing.Size(720, 560), CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode))
+                {
+                    msgbox.ShowDialog();
+                }
+                return true;
+            }
+            else
+                return false;
+        }
+        private void Combobox_Messmode_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // Selection changes while the control is hidden are ignored, for example when the
+            // items are being filled by code.
+            if (!Combobox_Messmode.IsVisible) return;
+
+            // Every item Tag must be the name of an eMeasurementMode value, or Enum.Parse throws.
+            string sTag = (string)(e.AddedItems[0] as ComboBoxItem).Tag;
+            eMeasurementMode eMessMode = (eMeasurementMode)Enum.Parse(typeof(eMeasurementMode), sTag);
+            Viewmodel.Combobox_Messmode_SelectionChanged(eMessMode);
+        }
+        #endregion
+    }
+}

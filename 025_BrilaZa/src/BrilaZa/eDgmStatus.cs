@@ -1,0 +1,12 @@
+namespace BrilaZa
+{
+    /// <summary>
+    /// Activation state of a terrain model.
+    /// </summary>
+    public enum eDgmStatus
+    {
+        None,
+        Active,
+        Inactive,
+    }
+}

@@ -1,0 +1,13 @@
+namespace FromObmenoNAVIOld
+{
+    /// <summary>
+    /// Sensor manufacturer.
+    /// </summary>
+    public enum eFabrikat
+    {
+        TwoE,
+        Posital,
+        Kübler,
+        Vemcon
+    }
+}

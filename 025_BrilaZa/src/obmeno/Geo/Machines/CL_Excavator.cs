@@ -1,0 +1,255 @@
+using System;
+using System.IO;
+using obmeno.Util;
+
+namespace obmeno.Geo.Machines
+{
+    /// <summary>
+    /// Excavator configuration stored as one XML file under DefaultPath\Name\Name.xml; older
+    /// per-part files are migrated on load.
+    /// </summary>
+    public class CL_Excavator
+    {
+        #region "Default"
+        internal string DefaultPath
+        {
+            get
+            {
+                return @"C:\obmeno-pilot-data\current\Maschine\Bagger";
+            }
+        }/* End Property DefaultPath() */
+        #endregion "Default"
+
+        #region "Dictionary-Values"
+        private string DicName_Bucket
+        {
+            get
+            {
+                return "Löffel";
+            }
+        }/* End Property DicName_Bucket() */
+        #endregion "Dictionary-Values"
+
+        internal string AttachmentPath
+        {
+            get
+            {
+                // Attachments live in a subfolder of the excavator folder, so Name must be set
+                // before this is read.
+                return System.IO.Path.Combine(DefaultPath, Name, DicName_Bucket);
+            }
+        }/* End Property AttachmentPath() */
+
+        public CL_ExcavatorAttributes Attributes { get; set; }
+        public CL_ExcavatorDimensions Dimensions { get; set; }
+        public CL_ExcavatorSensors Sensors { get; set; }
+        public CL_ExcavatorConnections Connections { get; set; }
+        public DateTime Changed { get; set; }
+        public DateTime Created { get; set; }
+
+        /// <summary>
+        /// Derived from Attributes.Typ only; the empty setter lets XmlSerializer treat the property
+        /// as read/write and discards the stored value on load.
+        /// </summary>
+        public bool IsSimulator
+        {
+            get
+            {
+                // Throws if Attributes is null, for example after deserializing a file without an
+                // Attributes element.
+                switch (Attributes.Typ)
+                {
+                    case MaschinenTyp.RadbaggerSimulator:
+                    case MaschinenTyp.KettenbaggerSimulator:
+                    case MaschinenTyp.SchiffsbaggerSimulator:
+                        return true;
+
+                    default:
+                        return false;
+                }
+            }
+            set
+            { }
+        }/* End Property IsSimulator() */
+        public string Name { get; set; }
+        public string Path { get; set; }
+
+        internal int DefaultBaudRate
+        {
+            get
+            {
+                return 115200;
+            }
+        }
+
+        #region "File-Names"
+        private string FileName_Attributes = "attributes.xml";
+        private string FileName_Connection = "connections.xml";
+        private string FileName_Dimensions = "dimensions.xml";
+        private string FileName_Sensors = "sensors.xml";
+        #endregion "File-Names"
+
+        #region "Constructor"
+        public CL_Excavator()
+        {
+            Created = DateTime.Now;
+            Attributes = new CL_ExcavatorAttributes();
+            Dimensions = new CL_ExcavatorDimensions();
+            Sensors = new CL_ExcavatorSensors();
+            Connections = new CL_ExcavatorConnections();
+        }/* End Constructor() */
+
+        /// <summary>
+        /// Creates the excavator folder immediately, so constructing by name has a side effect on
+        /// disk.
+        /// </summary>
+        public CL_Excavator(string name) : this()
+        {
+            Attributes.Name = name;
+            Name = name;
+            Path = System.IO.Path.Combine(DefaultPath, Name);
+
+            if (!System.IO.Directory.Exists(Path))
+                System.IO.Directory.CreateDirectory(Path);
+        }/* End Constructor() */
+
+        /// <summary>
+        /// Copies every part through its copy constructor so edits to the copy do not reach the
+        /// source; Created and Changed are not copied and stay default.
+        /// </summary>
+        public CL_Excavator(CL_Excavator _CL_Excavator)
+        {
+            Name = _CL_Excavator.Name;
+            Path = _CL_Excavator.Path;
+            Attributes = new CL_ExcavatorAttributes(_CL_Excavator.Attributes);
+            Dimensions = new CL_ExcavatorDimensions(_CL_Excavator.Dimensions);
+            Sensors = new CL_ExcavatorSensors(_CL_Excavator.Sensors);
+            Connections = new CL_ExcavatorConnections(_CL_Excavator.Connections);
+        }/* End Constructor() */
+        #endregion "Constructor"
+
+        #region "Methods"
+        public void Clear()
+        {
+            Name = String.Empty;
+            Path = DefaultPath;
+            Attributes = new CL_ExcavatorAttributes();
+            Dimensions = new CL_ExcavatorDimensions();
+            Sensors = new CL_ExcavatorSensors();
+            Connections = new CL_ExcavatorConnections();
+        }/* End Method Clear() */
+
+        /// <summary>
+        /// Example: Name "E1" gives DefaultPath\E1\E1.xml. An empty Name yields DefaultPath\.xml.
+        /// </summary>
+        public string GetXML_FilePath()
+        {
+            return System.IO.Path.Combine(DefaultPath, Name, Name +  ".xml");
+        }/* End Method GetXML_FilePath() */
+
+        /// <summary>
+        /// The result of the loader is discarded; this instance only keeps values when migration
+        /// ran, not when the combined file already existed.
+        /// </summary>
+        public void Load_Excavator(string cs_Name)
+        {
+            Name = cs_Name;
+            Load_Excavator();
+        }/* End Method void Load_Excavator() */
+
+        /// <summary>
+        /// If the combined file exists, a new deserialized instance is returned and this instance
+        /// is untouched; callers must use the return value.
+        /// </summary>
+        public CL_Excavator Load_Excavator()
+        {
+            if (File.Exists(System.IO.Path.Combine(GetXML_FilePath())))
+                return Cl_XmlSerDeser<CL_Excavator>.DeserializeXMLFile(GetXML_FilePath());
+
+            // The archive folder is built from Path, while the old files are read from
+            // DefaultPath\Name; both must point to the same folder for the move to land beside
+            // them.
+            string path = System.IO.Path.Combine(Path, "Archiv");
+
+            if (!Directory.Exists(path))
+                Directory.CreateDirectory(path);
+
+            #region "CL_Excavator_Attributes"
+            // Each part is migrated independently; a failure leaves that part at its current value
+            // and the old file in place, and the others still proceed.
+            try
+            {
+                string filePath = System.IO.Path.Combine(DefaultPath, Name, FileName_Attributes);
+
+                if (File.Exists(filePath))
+                {
+                    FromObmenoNAVIOld.CL_MachineAttributes oldAttributes = Cl_XmlSerDeser<FromObmenoNAVIOld.CL_MachineAttributes>.DeserializeXMLFile(filePath);
+                    Attributes = oldAttributes.ConvertToNew();
+                    // Moving only after a successful conversion keeps an unreadable old file
+                    // available for another attempt. Move throws if the archive already holds that
+                    // name, which the catch swallows.
+                    File.Move(filePath, System.IO.Path.Combine(path, FileName_Attributes));  
+                }
+            }
+            catch
+            {/* do nothing */}
+            #endregion "CL_Excavator_Attributes"
+
+            #region "CL_Excavator_Connections"
+            try
+            {
+                string filePath = System.IO.Path.Combine(DefaultPath, Name, FileName_Connection);
+
+                if (File.Exists(filePath))
+                {
+                    FromObmenoNAVIOld.CL_Connections oldConnections = Cl_XmlSerDeser<FromObmenoNAVIOld.CL_Connections>.DeserializeXMLFile(filePath);
+                    Connections = oldConnections.ConvertToNew();
+                    File.Move(filePath, System.IO.Path.Combine(path, FileName_Connection));
+                }
+            }
+            catch
+            {/* do nothing */}
+            #endregion  "CL_Excavator_Connections"
+
+            #region "CL_Excavator_Dimensions"
+            try
+            {
+                string filePath = System.IO.Path.Combine(DefaultPath, Name, FileName_Dimensions);
+
+                if (File.Exists(filePath))
+                {
+                    FromObmenoNAVIOld.CL_MachineDimensions oldDimensions = Cl_XmlSerDeser<FromObmenoNAVIOld.CL_MachineDimensions>.DeserializeXMLFile(filePath);
+                    Dimensions = oldDimensions.ConvertToNew();
+                    File.Move(filePath, System.IO.Path.Combine(path, FileName_Dimensions)); 
+                }
+            }
+            catch
+            {/* do nothing */}
+            #endregion "CL_Excavator_Dimensions"
+
+            #region CL_Excavator_Sensors
+            try
+            {
+                string filePath = System.IO.Path.Combine(DefaultPath, Name, FileName_Sensors);
+
+                if (File.Exists(filePath))
+                {
+                    FromObmenoNAVIOld.CL_Sensors oldSensors = Cl_XmlSerDeser<FromObmenoNAVIOld.CL_Sensors>.DeserializeXMLFile(filePath);
+                    Sensors = oldSensors.ConvertToNew();
+                    File.Move(filePath, System.IO.Path.Combine(path, FileName_Sensors));
+                }
+            }
+            catch
+            {/* do nothing */}
+            #endregion CL_Excavator_Sensors
+
+            // Writing the combined file means the next load takes the early return and the
+            // migration never repeats.
+            Cl_XmlSerDeser<CL_Excavator>.SerializeXmlFile(GetXML_FilePath(), this);
+
+            return this;
+        }/* End Method Load_Excavator() */
+        #endregion "Methods"
+
+    }/* End Class CL_Excavator() */
+}/* End Namespace obmeno.Geo.Machines */

@@ -1,0 +1,65 @@
+using MiviTro.Professional.vdObjects;
+using MiviTro.Professional.vdPrimaries;
+using MiviTro.Professional.ObjectSnapHelpers;
+using MiviTro.Professional.vdCollections;
+using MiviTro.Professional.vdCommandLine;
+using VectorDraw.Render;
+using VectorDraw.Geometry;
+using MiviTro.Professional.Constants;
+using MiviTro.Professional.EventArguments;
+using MiviTro.Professional.ActionUtilities;
+using MiviTro.Professional.WindowsMenu;
+using MiviTro.Professional.ControlCharacteristics;
+using VectorDraw.WinRender;
+using VectorDraw.FileIO;
+using VectorDraw.History;
+using vd_attb = MiviTro.Professional.vdCollections.vdAttributes;
+using vd_attd = MiviTro.Professional.vdObjects.vdAttributeDefinition;
+using MiviTro.Professional.vdFigures;
+using Rectangle_Icad = MiviTro.Professional.vdFigures.vdFigureRectangle;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using aldenor.GEO;
+ 
+namespace obmeno.Excavator
+{
+    /// <summary>
+    /// Holds the machine options; defaults describe a crawler without swivel boom or quick hitch
+    /// until the setters change them.
+    /// </summary>
+    public class CL_ExcavatorAttributes
+    {
+        #region Members ------------------------------------------------------------------
+        /// <summary>
+        /// Fields are internal, so code in this assembly can change them without going through the
+        /// properties.
+        /// </summary>
+        internal eUnderCarriage_Type m_e_UnderCarriage_Type = eUnderCarriage_Type.Crawler;
+        internal bool m_b_Swivelboom = false;
+        internal bool m_b_QuickHitch = false;
+        #endregion
+
+        #region Properties ---------------------------------------------------------------
+        public eUnderCarriage_Type UnderCarriage_Type
+        {
+            get { return m_e_UnderCarriage_Type; }
+            set { m_e_UnderCarriage_Type = value;  }
+        }
+
+        /// <summary>
+        /// Plain stored flag; setting it changes no geometry by itself.
+        /// </summary>
+        public bool Swivelboom
+        {
+            get { return m_b_Swivelboom; }
+            set { m_b_Swivelboom = value;  }
+        }
+
+        public bool QuickHitch
+        {
+            get { return m_b_QuickHitch; }
+            set { m_b_QuickHitch = value; }
+        }
+        #endregion
+    }
+}

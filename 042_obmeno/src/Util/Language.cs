@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using aldenor;
+
+namespace obmeno.Util
+{
+    public class Language
+    {
+
+        /// <summary>
+        /// Zuordnung Sprachkode zu Kulturkennung
+        /// </summary>
+        ///
+        public static Dictionary<aldenor.Language.eAldenorLanguage, String> Matrix =
+            new Dictionary<aldenor.Language.eAldenorLanguage, String>()
+                {
+                    { aldenor.Language.eAldenorLanguage.GER, "de-DE" },
+                    { aldenor.Language.eAldenorLanguage.EN, "en-GB" },
+                    { aldenor.Language.eAldenorLanguage.IT, "it-IT" },
+                    { aldenor.Language.eAldenorLanguage.FR, "fr-FR" },
+                    { aldenor.Language.eAldenorLanguage.SP, "es-ES" },
+                    { aldenor.Language.eAldenorLanguage.PL, "pl-PL" },
+                    { aldenor.Language.eAldenorLanguage.CS, "cz-CZ" },
+                    { aldenor.Language.eAldenorLanguage.RU, "ru-RU" },
+                    { aldenor.Language.eAldenorLanguage.NONE, "de-DE" }
+                };
+
+        /// <param name="eLanguage"></param>
+        /// <returns></returns>
+        public static String FromBribeliaToSolmevo(aldenor.Language.eAldenorLanguage eLanguage)
+        {
+            foreach (var item in Matrix)
+            {
+                if (item.Key == eLanguage)
+                    return item.Value;
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// Solmevo zu Bribelia Konvertierung
+        /// </summary>
+        /// <param name="cs">Language-String</param>
+        /// <returns></returns>
+        public aldenor.Language.eAldenorLanguage FromSolmevoToBribelia(String cs)
+        {
+            foreach (var item in Matrix)
+            {
+                if (item.Value.ToLower() == cs.ToLower())
+                    return item.Key;
+            }
+            return aldenor.Language.eAldenorLanguage.NONE;
+        }
+
+    }//e.o.class
+}
