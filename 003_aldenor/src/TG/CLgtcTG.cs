@@ -1354,7 +1354,7 @@ namespace aldenor.TG
         {
             if (list.head == null)   // empty list
             {
-                if (list.ll_purge_list() != eTG_PolyReturn.LL_SUCCESS)
+                if (list.ll_purge_list() != list_status_code.LSC_SUCCESS)
                     return (list_status_code.LSC_PURGE_POLY_FAILED);
                 return (list_status_code.LSC_SUCCESS);
             }
@@ -1384,7 +1384,7 @@ namespace aldenor.TG
                     }
                 }
             }
-            if (list.ll_purge_list() != eTG_PolyReturn.LL_SUCCESS) // purge the list
+            if (list.ll_purge_list() != list_status_code.LSC_SUCCESS) // purge the list
                 return (list_status_code.LSC_PURGE_POLY_FAILED);
             return (list_status_code.LSC_SUCCESS);
         }
@@ -1395,7 +1395,7 @@ namespace aldenor.TG
         /// </summary>
         internal static int find_smallest_xy(link_list_hdr list)
         {
-            if ((int)list.ll_set_list_currpntr(link_loc.TG_HEAD) != (int)eTG_PolyReturn.LL_SUCCESS)
+            if ((int)list.ll_set_list_currpntr(link_loc.TG_HEAD) != (int)list_status_code.LSC_SUCCESS)
                 return (1);
             double smx = double.MaxValue;
             double xmin = double.MaxValue;
