@@ -1,6 +1,6 @@
 namespace obmeno.WPF
 {
-    class Template_OBMENO_Pilot_PAD
+    partial class Template_OBMENO_Pilot_PAD
     {
         private void MarqueeControl_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {

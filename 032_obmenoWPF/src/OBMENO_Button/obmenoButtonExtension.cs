@@ -7,19 +7,19 @@ namespace obmeno.WPF.OBMENO_Button
     /// class only stores them, and any visible effect comes from whatever binds or triggers on
     /// them.
     /// </summary>
-    public class obmenoButtonExtension : DependencyObject
+    public static class obmenoButtonExtension
     {
         #region IsActive
 
         /// <summary>
         /// Elements where the flag was never set return the default false.
         /// </summary>
-        public static bool GetIsActive(DependencyObject obj)
+        public static bool GetIsActive(this DependencyObject obj)
         {
             return (bool)obj.GetValue(IsActiveProperty);
         }
 
-        public static void SetIsActive(DependencyObject obj, bool value)
+        public static void SetIsActive(this DependencyObject obj, bool value)
         {
             obj.SetValue(IsActiveProperty, value);
         }
@@ -34,12 +34,12 @@ namespace obmeno.WPF.OBMENO_Button
 
         #region IsSelected
 
-        public static bool GetIsSelected(DependencyObject obj)
+        public static bool GetIsSelected(this DependencyObject obj)
         {
             return (bool)obj.GetValue(IsSelectedProperty);
         }
 
-        public static void SetIsSelected(DependencyObject obj, bool value)
+        public static void SetIsSelected(this DependencyObject obj, bool value)
         {
             obj.SetValue(IsSelectedProperty, value);
         }
@@ -55,12 +55,12 @@ namespace obmeno.WPF.OBMENO_Button
         /// IsSelect is a separate property from IsSelected, and setting one leaves the other
         /// unchanged.
         /// </summary>
-        public static bool GetIsSelect(DependencyObject obj)
+        public static bool GetIsSelect(this DependencyObject obj)
         {
             return (bool)obj.GetValue(IsSelectProperty);
         }
 
-        public static void SetIsSelect(DependencyObject obj, bool value)
+        public static void SetIsSelect(this DependencyObject obj, bool value)
         {
             obj.SetValue(IsSelectProperty, value);
         }
@@ -73,12 +73,12 @@ namespace obmeno.WPF.OBMENO_Button
 
         #region IsGreen
 
-        public static bool GetIsGreen(DependencyObject obj)
+        public static bool GetIsGreen(this DependencyObject obj)
         {
             return (bool)obj.GetValue(IsGreenProperty);
         }
 
-        public static void SetIsGreen(DependencyObject obj, bool value)
+        public static void SetIsGreen(this DependencyObject obj, bool value)
         {
             obj.SetValue(IsGreenProperty, value);
         }
@@ -93,12 +93,12 @@ namespace obmeno.WPF.OBMENO_Button
         public static readonly DependencyProperty IsDisableWithClickProperty =
             DependencyProperty.RegisterAttached("IsDisableWithClick", typeof(bool), typeof(obmenoButtonExtension), new UIPropertyMetadata(false));
 
-        public static bool GetIsDisableWithClick(DependencyObject obj)
+        public static bool GetIsDisableWithClick(this DependencyObject obj)
         {
             return (bool)obj.GetValue(IsDisableWithClickProperty);
         }
 
-        public static void SetIsDisableWithClick(DependencyObject obj, bool value)
+        public static void SetIsDisableWithClick(this DependencyObject obj, bool value)
         {
             obj.SetValue(IsDisableWithClickProperty, value);
         }
