@@ -851,7 +851,7 @@ namespace aldenor.GEO
                 clPnt0 = this[ind2];
 
                 dWkl = aldenorGeo.Brechungswinkel(clPnt2, clPnt1, clPnt0);
-                bRightOfLine = true;
+                bRightOfLine = false;
                 // The three points are reversed so the angle is always measured on the outer side
                 // of the bend.
                 if (dWkl <= 200.0)
@@ -860,7 +860,7 @@ namespace aldenor.GEO
                     clPnt1 = this[ind1];
                     clPnt2 = this[ind2];
                     dWkl = aldenorGeo.Brechungswinkel(clPnt2, clPnt1, clPnt0);
-                    bRightOfLine = false;
+                    bRightOfLine = true;
                 }
                 //Differenzwinkel ermitteln
                 dDiffWkl = dWkl - 100.0;

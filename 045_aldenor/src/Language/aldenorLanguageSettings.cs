@@ -82,6 +82,25 @@ namespace aldenor.Language
             return eRetLanguage;
         }
 
+        /// <summary>
+        /// Language of a country ("DE", "GB", "US", ... as in the country codes of OBMENO_Sprache.Land)
+        /// or of a member name ("EN"); DEFAULT when neither matches.
+        /// </summary>
+        public static eAldenorLanguage eLanguage(string csKennung)
+        {
+            OBMENO_Sprache.Land clLand = OBMENO_Sprache.Land.Landteil(csKennung);
+            if (clLand != null)
+                return clLand.Wieland;
+            try
+            {
+                return (eAldenorLanguage)Enum.Parse(typeof(eAldenorLanguage), csKennung, true);
+            }
+            catch
+            {
+                return eAldenorLanguage.DEFAULT;
+            }
+        }
+
         public bool LoadStringsFromFile(String p_csLanguageFile, eAldenorLanguage p_eLanguage)
         {
             bool bRet = m_clResources.DeserializeXML(p_csLanguageFile);

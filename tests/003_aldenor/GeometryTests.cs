@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using aldenor.GEO;
+using Xunit;
+
+namespace Tests.AldenorGeo
+{
+    public class GeometryTests
+    {
+        private static PolyLine3D Linie(params double[] xyz)
+        {
+            PolyLine3D clPoly = new PolyLine3D();
+            for (int i = 0; i < xyz.Length; i += 3)
+                clPoly.Append(new Point3D(xyz[i], xyz[i + 1], xyz[i + 2]));
+            return clPoly;
+        }
+
+        [Fact]
+        public void PolylineLength3D_AddsClosingSegmentOnlyWhenClosed()
+        {
+            PolyLine3D clPoly = Linie(0, 0, 0, 3, 4, 0, 3, 4, 12);
+
+            Assert.Equal(17.0, clPoly.Length3D(), 9);
+            clPoly.Closed = true;
+            Assert.Equal(30.0, clPoly.Length3D(), 9);
+        }
+
+        [Fact]
+        public void PolylineFootPoint_SignedByRightOrLeft_AndVertexInDeadAngle()
+        {
+            // East, then north: right of the line is positive.
+            PolyLine3D clPoly = Linie(0, 0, 0, 10, 0, 0, 10, 10, 0);
+            Point3D clLot = new Point3D();
+            int nSegment;
+            bool bAufLinie;
+
+            double dRechts = clPoly.Distance2D_EX(new Point3D(5, -3, 0), ref clLot, out nSegment, out bAufLinie);
+            Assert.Equal(3.0, dRechts, 9);
+            Assert.Equal(5.0, clLot.X, 9);
+            Assert.Equal(0.0, clLot.Y, 9);
+            Assert.Equal(0, nSegment);
+
+            double dLinks = clPoly.Distance2D_EX(new Point3D(8, 6, 0), ref clLot, out nSegment, out bAufLinie);
+            Assert.Equal(-2.0, dLinks, 9);
+            Assert.Equal(10.0, clLot.X, 9);
+            Assert.Equal(6.0, clLot.Y, 9);
+            Assert.Equal(1, nSegment);
+
+            // Outside the bend no foot lies on a segment: the corner is taken.
+            double dEcke = clPoly.Distance2D_EX(new Point3D(12, -2, 0), ref clLot, out nSegment, out bAufLinie);
+            Assert.Equal(Math.Sqrt(8.0), dEcke, 9);
+            Assert.Equal(10.0, clLot.X, 9);
+            Assert.Equal(0.0, clLot.Y, 9);
+
+            // East, then south: the corner lies on the left.
+            PolyLine3D clRechtsKurve = Linie(0, 0, 0, 10, 0, 0, 10, -10, 0);
+            Assert.Equal(-Math.Sqrt(8.0), clRechtsKurve.Distance2D_EX(new Point3D(12, 2, 0), ref clLot, out nSegment, out bAufLinie), 9);
+        }
+
+        [Fact]
+        public void PlaneThroughThreePoints_GivesHeightAtXY()
+        {
+            // z = 0.1 x + 0.2 y + 5
+            List<Point3D> liPunkte = new List<Point3D>()
+            {
+                new Point3D(0, 0, 5), new Point3D(10, 0, 6), new Point3D(0, 10, 7)
+            };
+            Ebene clEbene = new Ebene(liPunkte);
+
+            Assert.Equal(6.8, clEbene.Height(4, 7), 9);
+            Assert.Equal(6.8, clEbene.Height(new Point3D(4, 7, 99)), 9);
+
+            // Level points take the horizontal branch.
+            Ebene clEben = new Ebene(new Point3D(0, 0, 2), new Point3D(5, 0, 2), new Point3D(0, 5, 2));
+            Assert.Equal(2.0, clEben.Height(40, -3), 9);
+        }
+
+        [Fact]
+        public void GridHeight_InterpolatesInCell_NaNOutside()
+        {
+            aldenorGridNetExtended clRaster = new aldenorGridNetExtended();
+            clRaster.Set_PointUL(0, 0, 0);
+            clRaster.Set_PointOR(30, 30, 0);
+            clRaster.Step_RX = 10;
+            clRaster.Step_HY = 10;
+            clRaster.ElementeErmitteln();
+            Assert.True(clRaster.InitData());
+            // node heights z = x + 2 y
+            for (int i = 0; i < clRaster.Count_RX; i++)
+                for (int j = 0; j < clRaster.Count_HY; j++)
+                    clRaster.Data[i][j].Value = 10 * i + 20 * j;
+
+            Assert.Equal(15.0 + 2 * 5.0, clRaster.Interpoliere_Data(new Point3D(15, 5, 0)), 9);
+            Assert.Equal(3.0 + 2 * 7.0, clRaster.Interpoliere_Data(new Point3D(3, 7, 0)), 9);
+            Assert.True(double.IsNaN(clRaster.Interpoliere_Data(new Point3D(45, 5, 0))));
+            Assert.Equal(-1.0, clRaster.Interpoliere_Data(new Point3D(45, 5, 0), -1.0));
+        }
+    }
+}
