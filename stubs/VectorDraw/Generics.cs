@@ -1,0 +1,17 @@
+// Stand-in for the CAD library's generic collections (VectorDraw.Generics): the library is a whole
+// CAD system that no registry serves. The array type the point lists build on.
+using System.Collections.Generic;
+
+namespace VectorDraw.Generics
+{
+    public class vdArray<T> : List<T>
+    {
+        public vdArray() { }
+        public vdArray(int capacity) : base(capacity) { }
+        public vdArray(IEnumerable<T> items) : base(items) { }
+
+        public void AddItem(T item) { Add(item); }
+        public bool RemoveItem(T item) { return Remove(item); }
+        public void RemoveAll() { Clear(); }
+    }
+}
