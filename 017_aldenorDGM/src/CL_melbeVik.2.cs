@@ -3,7 +3,6 @@ using System.Linq;
 using System.IO;
 using aldenor;
 using aldenor.GEO;
-using aldenor.XLS;
 
 namespace aldenor.DGM
 {
@@ -678,21 +677,21 @@ namespace aldenor.DGM
       string csShort1 = _csDGM1.Length > 10 ? _csDGM1.Substring(0, 10) + "*" : _csDGM1;
       string csShort2 = _csDGM2.Length > 10 ? _csDGM2.Substring(0, 10) + "*" : _csDGM2;
 
-      var document = new MigraDoc.DocumentObjectModel.Document();
+      var document = new MigraDocCore.DocumentObjectModel.Document();
       document.Info.Title = _csHeader + " - " + _csProjekt;
 
       DefineStyles(ref document);
 
-      MigraDoc.DocumentObjectModel.Section migradoc_Section = document.AddSection();
-      migradoc_Section.PageSetup.PageFormat = MigraDoc.DocumentObjectModel.PageFormat.A4;
+      MigraDocCore.DocumentObjectModel.Section migradoc_Section = document.AddSection();
+      migradoc_Section.PageSetup.PageFormat = MigraDocCore.DocumentObjectModel.PageFormat.A4;
 
       #region Überschrift
-      MigraDoc.DocumentObjectModel.Paragraph       migradoc_Title   = migradoc_Section.AddParagraph(_csHeader, "Heading1");
+      MigraDocCore.DocumentObjectModel.Paragraph       migradoc_Title   = migradoc_Section.AddParagraph(_csHeader, "Heading1");
 
       // Border
-      migradoc_Title.Format.Borders.Bottom = new MigraDoc.DocumentObjectModel.Border() {
-                                              Width = MigraDoc.DocumentObjectModel.Unit.FromPoint(2),
-                                              Color = MigraDoc.DocumentObjectModel.Colors.Red
+      migradoc_Title.Format.Borders.Bottom = new MigraDocCore.DocumentObjectModel.Border() {
+                                              Width = MigraDocCore.DocumentObjectModel.Unit.FromPoint(2),
+                                              Color = MigraDocCore.DocumentObjectModel.Colors.Red
                                              };
 
       Migradoc_AddTab(migradoc_Title, 4);
@@ -700,38 +699,42 @@ namespace aldenor.DGM
       #region Logo
       System.Drawing.ImageConverter ic = new System.Drawing.ImageConverter();
       byte[] btImage = ic.ConvertTo(aldenor.DGM.Properties.Resources.OBMENO_Logo, typeof(byte[])) as byte[];
-      MigraDoc.DocumentObjectModel.Shapes.Image migradoc_Logo = migradoc_Title.AddImage("base64:" + Convert.ToBase64String(btImage));
+      // MigraDocCore takes images as an image source (not as a "base64:" string); PdfSharpCore's
+      // ImageSharp implementation reads them.
+      if (MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource.ImageSourceImpl == null)
+        MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource.ImageSourceImpl = new PdfSharpCore.Utils.ImageSharpImageSource<SixLabors.ImageSharp.PixelFormats.Rgba32>();
+      MigraDocCore.DocumentObjectModel.Shapes.Image migradoc_Logo = migradoc_Title.AddImage(MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource.FromBinary("OBMENO_Logo", () => btImage));
 
       migradoc_Logo.Height = "0.75cm";
       migradoc_Logo.LockAspectRatio = true;
-      migradoc_Logo.RelativeVertical = MigraDoc.DocumentObjectModel.Shapes.RelativeVertical.Line;
-      migradoc_Logo.RelativeHorizontal = MigraDoc.DocumentObjectModel.Shapes.RelativeHorizontal.Margin;
-      migradoc_Logo.Top = MigraDoc.DocumentObjectModel.Shapes.ShapePosition.Top;
-      migradoc_Logo.Left = MigraDoc.DocumentObjectModel.Shapes.ShapePosition.Right;
-      migradoc_Logo.WrapFormat.Style = MigraDoc.DocumentObjectModel.Shapes.WrapStyle.TopBottom;
+      migradoc_Logo.RelativeVertical = MigraDocCore.DocumentObjectModel.Shapes.RelativeVertical.Line;
+      migradoc_Logo.RelativeHorizontal = MigraDocCore.DocumentObjectModel.Shapes.RelativeHorizontal.Margin;
+      migradoc_Logo.Top = MigraDocCore.DocumentObjectModel.Shapes.ShapePosition.Top;
+      migradoc_Logo.Left = MigraDocCore.DocumentObjectModel.Shapes.ShapePosition.Right;
+      migradoc_Logo.WrapFormat.Style = MigraDocCore.DocumentObjectModel.Shapes.WrapStyle.TopBottom;
       #endregion
       #endregion
 
       #region Info
-      MigraDoc.DocumentObjectModel.Paragraph       migradoc_Info   = migradoc_Section.AddParagraph();
+      MigraDocCore.DocumentObjectModel.Paragraph       migradoc_Info   = migradoc_Section.AddParagraph();
 
       migradoc_Info.Format.SpaceBefore = "1cm";
       migradoc_Info.Style = "Heading2";
 
-      migradoc_Info.AddFormattedText("Info:\n", MigraDoc.DocumentObjectModel.TextFormat.Bold);
+      migradoc_Info.AddFormattedText("Info:\n", MigraDocCore.DocumentObjectModel.TextFormat.Bold);
 
       Migradoc_AddTab(migradoc_Info, 1);
-      migradoc_Info.AddFormattedText("Datum:", MigraDoc.DocumentObjectModel.TextFormat.Bold);
+      migradoc_Info.AddFormattedText("Datum:", MigraDocCore.DocumentObjectModel.TextFormat.Bold);
       Migradoc_AddTab(migradoc_Info, 3);
       migradoc_Info.AddText(DateTime.Now.ToString("dd.MM.yyyy HH:mm") + "\n");
 
       Migradoc_AddTab(migradoc_Info, 1);
-      migradoc_Info.AddFormattedText("Projekt:", MigraDoc.DocumentObjectModel.TextFormat.Bold);
+      migradoc_Info.AddFormattedText("Projekt:", MigraDocCore.DocumentObjectModel.TextFormat.Bold);
       Migradoc_AddTab(migradoc_Info, 3);
       migradoc_Info.AddText(_csProjekt + "\n");
 
       Migradoc_AddTab(migradoc_Info, 1);
-      migradoc_Info.AddFormattedText("verschnittene DGMs:\n", MigraDoc.DocumentObjectModel.TextFormat.Bold);
+      migradoc_Info.AddFormattedText("verschnittene DGMs:\n", MigraDocCore.DocumentObjectModel.TextFormat.Bold);
       Migradoc_AddTab(migradoc_Info, 2);
       migradoc_Info.AddText("10 - " + _csDGM1 + "\n");
       Migradoc_AddTab(migradoc_Info, 2);
@@ -739,12 +742,12 @@ namespace aldenor.DGM
       #endregion
 
       #region Gesamtergebnis
-      MigraDoc.DocumentObjectModel.Paragraph       migradoc_All   = migradoc_Section.AddParagraph();
+      MigraDocCore.DocumentObjectModel.Paragraph       migradoc_All   = migradoc_Section.AddParagraph();
 
       migradoc_All.Format.SpaceBefore = "1cm";
       migradoc_All.Style = "Heading3";
 
-      migradoc_All.AddFormattedText("Gesamtergebnis:\n", MigraDoc.DocumentObjectModel.TextFormat.Bold);
+      migradoc_All.AddFormattedText("Gesamtergebnis:\n", MigraDocCore.DocumentObjectModel.TextFormat.Bold);
 
       Migradoc_AddTab(migradoc_All, 1);
       migradoc_All.AddText("Grundfläche:");
@@ -774,20 +777,20 @@ namespace aldenor.DGM
       migradoc_All.AddText(string.Format("{0:F3} m³", Math.Round(_dAuftrag, 3)) + "\n");
 
       Migradoc_AddTab(migradoc_All, 1);
-      migradoc_All.AddFormattedText("Gesamtvolumen:", MigraDoc.DocumentObjectModel.TextFormat.Bold);
+      migradoc_All.AddFormattedText("Gesamtvolumen:", MigraDocCore.DocumentObjectModel.TextFormat.Bold);
       Migradoc_AddTab(migradoc_All, 2);
       // The total volume is cut plus fill, both as passed in, so the signs of the inputs carry
       // straight into the total.
-      migradoc_All.AddFormattedText(string.Format("{0:F3} m³", Math.Round(_dAbtrag + _dAuftrag, 3)) + "\n", MigraDoc.DocumentObjectModel.TextFormat.Bold);
+      migradoc_All.AddFormattedText(string.Format("{0:F3} m³", Math.Round(_dAbtrag + _dAuftrag, 3)) + "\n", MigraDocCore.DocumentObjectModel.TextFormat.Bold);
       #endregion
 
       #region Auftrag
-      MigraDoc.DocumentObjectModel.Paragraph       migradoc_Auftrag   = migradoc_Section.AddParagraph();
+      MigraDocCore.DocumentObjectModel.Paragraph       migradoc_Auftrag   = migradoc_Section.AddParagraph();
 
       migradoc_Auftrag.Format.SpaceBefore = "0,5cm";
       migradoc_Auftrag.Style = "Heading3";
 
-      migradoc_Auftrag.AddFormattedText("Ergebnis Auftrag:\n", MigraDoc.DocumentObjectModel.TextFormat.Bold);
+      migradoc_Auftrag.AddFormattedText("Ergebnis Auftrag:\n", MigraDocCore.DocumentObjectModel.TextFormat.Bold);
 
       Migradoc_AddTab(migradoc_Auftrag, 1);
       migradoc_Auftrag.AddText("Grundfläche:");
@@ -805,18 +808,18 @@ namespace aldenor.DGM
       migradoc_Auftrag.AddText(string.Format("{0:F3} m²", Math.Round(_dOberflaecheAuftrag2, 3)) + "\n");
 
       Migradoc_AddTab(migradoc_Auftrag, 1);
-      migradoc_Auftrag.AddFormattedText("Volumen:", MigraDoc.DocumentObjectModel.TextFormat.Bold);
+      migradoc_Auftrag.AddFormattedText("Volumen:", MigraDocCore.DocumentObjectModel.TextFormat.Bold);
       Migradoc_AddTab(migradoc_Auftrag, 2);
-      migradoc_Auftrag.AddFormattedText(string.Format("{0:F3} m³", Math.Round(_dAuftrag, 3)) + "\n", MigraDoc.DocumentObjectModel.TextFormat.Bold);
+      migradoc_Auftrag.AddFormattedText(string.Format("{0:F3} m³", Math.Round(_dAuftrag, 3)) + "\n", MigraDocCore.DocumentObjectModel.TextFormat.Bold);
       #endregion
 
       #region Abtrag
-      MigraDoc.DocumentObjectModel.Paragraph       migradoc_Abtrag   = migradoc_Section.AddParagraph();
+      MigraDocCore.DocumentObjectModel.Paragraph       migradoc_Abtrag   = migradoc_Section.AddParagraph();
 
       migradoc_Abtrag.Format.SpaceBefore = "0,5cm";
       migradoc_Abtrag.Style = "Heading3";
 
-      migradoc_Abtrag.AddFormattedText("Ergebnis Abtrag:\n", MigraDoc.DocumentObjectModel.TextFormat.Bold);
+      migradoc_Abtrag.AddFormattedText("Ergebnis Abtrag:\n", MigraDocCore.DocumentObjectModel.TextFormat.Bold);
 
       Migradoc_AddTab(migradoc_Abtrag, 1);
       migradoc_Abtrag.AddText("Grundfläche:");
@@ -834,17 +837,17 @@ namespace aldenor.DGM
       migradoc_Abtrag.AddText(string.Format("{0:F3} m²", Math.Round(_dOberflaecheAbtrag2, 3)) + "\n");
 
       Migradoc_AddTab(migradoc_Abtrag, 1);
-      migradoc_Abtrag.AddFormattedText("Volumen:", MigraDoc.DocumentObjectModel.TextFormat.Bold);
+      migradoc_Abtrag.AddFormattedText("Volumen:", MigraDocCore.DocumentObjectModel.TextFormat.Bold);
       Migradoc_AddTab(migradoc_Abtrag, 2);
-      migradoc_Abtrag.AddFormattedText(string.Format("{0:F3} m³", Math.Round(_dAbtrag, 3)) + "\n", MigraDoc.DocumentObjectModel.TextFormat.Bold);
+      migradoc_Abtrag.AddFormattedText(string.Format("{0:F3} m³", Math.Round(_dAbtrag, 3)) + "\n", MigraDocCore.DocumentObjectModel.TextFormat.Bold);
       #endregion
 
-      MigraDoc.DocumentObjectModel.HeaderFooter header = migradoc_Section.Footers.Primary;
+      MigraDocCore.DocumentObjectModel.HeaderFooter header = migradoc_Section.Footers.Primary;
       header.AddParagraph("Volumenberechnung nach REB-VB 22.013");
 
       // The argument true makes the renderer embed Unicode text, which the "m²" and "m³" units and
       // the umlauts need.
-      MigraDoc.Rendering.PdfDocumentRenderer renderer = new MigraDoc.Rendering.PdfDocumentRenderer(true);
+      MigraDocCore.Rendering.PdfDocumentRenderer renderer = new MigraDocCore.Rendering.PdfDocumentRenderer(true);
       renderer.Document = document;
       renderer.RenderDocument();
 
@@ -882,7 +885,7 @@ namespace aldenor.DGM
       double      dX = 0, dY = 0, dZ = 0;
       string      strName = string.Empty;
 
-      int         nIndex;
+      int         nIndex = -1;
       
       #region Einlesen der Punkte aus der LandXML-Datei
       // nIndexSurFace picks the n-th Pnts element in the file; an index out of range yields null,
@@ -916,7 +919,7 @@ namespace aldenor.DGM
         dY = Double.Parse(maintokens[1], culture);
         dZ = Double.Parse(maintokens[2], culture);
 
-        m_clPunkte.AddNewPunkt(new Point3D(dY, dX, dZ), strName, out nIndex);
+        m_clPunkte.AddNewPunkt(new Point3D(dY, dX, dZ), strName, ref nIndex);
         #endregion
 
         curr = curr.NextSibling;

@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using aldenor.GEO;
+
+namespace aldenor.DGM
+{
+  /// <summary>
+  /// Polygon des DGM (Rand, Bruchkante, Innenrand) als Folge von Punktindizes.
+  /// </summary>
+  public class CL_melbeVik_POLYGON : List<int>
+  {
+    public E_melbeVik_Poly m_eTyp = E_melbeVik_Poly.eNotDefined;
+    public Point3D m_clMin = new Point3D();
+    public Point3D m_clMax = new Point3D();
+
+    public CL_melbeVik_POLYGON()
+    {
+    }
+
+    /// <summary>
+    /// Übernimmt die Punkte der Polylinie in die Punktliste (vorhandene Punkte innerhalb
+    /// dEpsilon werden wiederverwendet) und speichert ihre Indizes.
+    /// </summary>
+    public CL_melbeVik_POLYGON(PolyLine3D clPoly, E_melbeVik_Poly eTyp, CL_melbeVik_Punkte clPunkte, double dEpsilon)
+    {
+      m_eTyp = eTyp;
+      if (clPoly == null)
+        return;
+      int nCount = clPoly.Count;
+      // Ein geschlossener Zug wiederholt den Startpunkt nicht als Index.
+      if (nCount > 1 && clPoly[0].IDENT_2D(clPoly[nCount - 1]))
+        nCount--;
+      for (int i = 0; i < nCount; i++)
+      {
+        int nIndex = -1;
+        if (!clPunkte.PunktExistiert(clPoly[i], dEpsilon, ref nIndex))
+          clPunkte.AddNewPunkt(clPoly[i], null, ref nIndex);
+        if (Count > 0 && this[Count - 1] == nIndex)
+          continue;
+        Add(nIndex);
+      }
+      Extremwerte(clPunkte);
+    }
+
+    public E_melbeVik_Poly PolyType
+    {
+      get { return m_eTyp; }
+      set { m_eTyp = value; }
+    }
+
+    /// <summary>
+    /// Rand und Innenränder sind immer geschlossen, Bruchkanten offen.
+    /// </summary>
+    public bool Closed
+    {
+      get { return m_eTyp == E_melbeVik_Poly.eRandpolygon || m_eTyp == E_melbeVik_Poly.eLochpolygon; }
+    }
+
+    /// <summary>
+    /// Ermittelt die Extremwerte (m_clMin, m_clMax) des Polygons.
+    /// </summary>
+    public void Extremwerte(CL_melbeVik_Punkte clPunkte)
+    {
+      for (int i = 0; i < Count; i++)
+      {
+        Point3D p = clPunkte[this[i]].Koordinaten;
+        if (i == 0)
+        {
+          m_clMin = new Point3D(p);
+          m_clMax = new Point3D(p);
+          continue;
+        }
+        if (p.X < m_clMin.X) m_clMin.X = p.X;
+        if (p.Y < m_clMin.Y) m_clMin.Y = p.Y;
+        if (p.Z < m_clMin.Z) m_clMin.Z = p.Z;
+        if (p.X > m_clMax.X) m_clMax.X = p.X;
+        if (p.Y > m_clMax.Y) m_clMax.Y = p.Y;
+        if (p.Z > m_clMax.Z) m_clMax.Z = p.Z;
+      }
+    }
+
+    /// <summary>
+    /// Liefert die Koordinaten des Polygons als Polylinie.
+    /// </summary>
+    internal PolyLine3D ToPolyLine(CL_melbeVik_Punkte clPunkte)
+    {
+      PolyLine3D clPoly = new PolyLine3D();
+      foreach (int n in this)
+        clPoly.Add(new Point3D(clPunkte[n].Koordinaten));
+      return clPoly;
+    }
+  }
+}
