@@ -42,9 +42,9 @@ namespace Setup.UI
         {
             Engine.Log(LogLevel.Verbose, "Running the WiX BA.");
 
-            // A context is set up here so that FromCurrentSynchronizationContext below has one to
-            // capture.
-            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            // The dispatcher's context is set up here so that FromCurrentSynchronizationContext below
+            // captures this (UI) thread.
+            SynchronizationContext.SetSynchronizationContext(new DispatcherSynchronizationContext());
 
             this.GuiScheduler = TaskScheduler.FromCurrentSynchronizationContext();
             this.Dispatcher = Dispatcher.CurrentDispatcher;
@@ -59,6 +59,9 @@ namespace Setup.UI
 
             MainWindowVM mainWindowVm = new MainWindowVM(this);
             main.DataContext = mainWindowVm;
+            mainWindowVm.CloseRequested += (sender, e) => main.Close();
+            main.Closing += (sender, e) => mainWindowVm.ClosingCommand.Execute(e);
+            main.Closed += (sender, e) => mainWindowVm.ClosedCommand.Execute(null);
             // The handle is forced into existence even when the window is never shown, so the view
             // model has a valid owner handle in quiet modes.
             mainWindowVm.WindowHandle = new WindowInteropHelper(main).EnsureHandle();

@@ -38,7 +38,15 @@ namespace OBMENO_LanguageManager
         STATE_MESSAGE_FAILED_REPAIR,
         STATE_MESSAGE_FAILED_UNINSTALL,
         CANCEL_MESSAGE,
-        CANCEL_CAPTION
+        CANCEL_CAPTION,
+        YES,
+        NO,
+        INSTALL,
+        REPAIR,
+        UNINSTALL,
+        LAUNCH,
+        CLOSE,
+        DEMO_DATA
     }
 
     /// <summary>
@@ -74,6 +82,14 @@ namespace OBMENO_LanguageManager
             { TextId.STATE_MESSAGE_FAILED_UNINSTALL, new[] { "{0} konnte nicht deinstalliert werden.", "{0} could not be uninstalled." } },
             { TextId.CANCEL_MESSAGE, new[] { "Möchten Sie den Vorgang wirklich abbrechen?", "Do you really want to cancel?" } },
             { TextId.CANCEL_CAPTION, new[] { "Abbrechen", "Cancel" } },
+            { TextId.YES, new[] { "Ja", "Yes" } },
+            { TextId.NO, new[] { "Nein", "No" } },
+            { TextId.INSTALL, new[] { "Installieren", "Install" } },
+            { TextId.REPAIR, new[] { "Reparieren", "Repair" } },
+            { TextId.UNINSTALL, new[] { "Deinstallieren", "Uninstall" } },
+            { TextId.LAUNCH, new[] { "Starten", "Launch" } },
+            { TextId.CLOSE, new[] { "Schließen", "Close" } },
+            { TextId.DEMO_DATA, new[] { "Demodaten installieren", "Install demo data" } },
         };
 
         private static Language m_CurrentLanguage = Language.GERMAN;

@@ -1,5 +1,3 @@
-using System.Windows;
-
 namespace OBMENO_LanguageManager
 {
     /// <summary>
@@ -22,22 +20,5 @@ namespace OBMENO_LanguageManager
         None = 0,
         Error = 16,
         Warning = 48
-    }
-
-    /// <summary>
-    /// Meldungen für die Oberfläche, die mit ObmenoLanguage eingerichtet wurde; das Fenster dieser
-    /// Oberfläche ist Besitzer der Meldung.
-    /// </summary>
-    public static class ObmenoMessageManager
-    {
-        public static ObmenoLanguageManager ObmenoLanguage { get; set; }
-
-        public static MessageBoxResult ShowObmenoMessageBox(string message, string caption, EObmenoMessageBoxButton button, EObmenoMessageBoxImage image)
-        {
-            Window owner = ObmenoLanguage?.Element == null ? null : Window.GetWindow(ObmenoLanguage.Element);
-            if (owner != null)
-                return MessageBox.Show(owner, message, caption, (MessageBoxButton)button, (MessageBoxImage)image);
-            return MessageBox.Show(message, caption, (MessageBoxButton)button, (MessageBoxImage)image);
-        }
     }
 }

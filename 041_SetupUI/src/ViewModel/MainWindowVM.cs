@@ -725,10 +725,8 @@ namespace Setup.UI.ViewModel
 
 							// Show message box synchronously since we need the user's response.
 							MessageBoxResult result = MessageBoxResult.None;
-							// The lambda writes into the local result, which is read right after
-							// Schedule returns.
-							_bootstrapper.Schedule(() => result = ObmenoMessageManager.ShowObmenoMessageBox(e.ErrorMessage,
-							Name + " " + Version, messageBoxButton, EObmenoMessageBoxImage.Error));
+							_bootstrapper.Dispatch(() => result = ObmenoMessageManager.ShowObmenoMessageBox(e.ErrorMessage,
+							Name + " " + Version, messageBoxButton, EObmenoMessageBoxImage.Error), true);
 
 							// If we got a result, then supply it.
 							if ((e.UIHint & 0xF) == (int)messageBoxButton)
