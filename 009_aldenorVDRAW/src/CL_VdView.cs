@@ -157,11 +157,11 @@ namespace aldenor.VDRAW
         /// in the translation column A03/A13/A23. It is get-only, so XmlSerializer skips it and the
         /// view is stored through its angles and Offset instead.
         /// </summary>
-        public Matrix World2ViewMatrix
+        public VectorDraw.Geometry.Matrix World2ViewMatrix
         {
             get
             {
-                Matrix clResultW2VMat = new Matrix();
+                VectorDraw.Geometry.Matrix clResultW2VMat = new VectorDraw.Geometry.Matrix();
                 clResultW2VMat.SetToViewAngles(Globals.DegreesToRadians(m_dAzimouth), Globals.DegreesToRadians(m_dTilt), Globals.DegreesToRadians(m_dTwist));
 				clResultW2VMat.A03 = m_dOffset[0];
                 clResultW2VMat.A13 = m_dOffset[1];

@@ -5,7 +5,6 @@ using VectorDraw.Geometry;
 
 using aldenor.GEO;
 using aldenor.TG;
-using ve = MiviTro.Professional.vdObjects.vdEntity;
 
 namespace aldenor.VDRAW
 {

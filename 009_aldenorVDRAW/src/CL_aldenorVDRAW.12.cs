@@ -65,7 +65,7 @@ namespace aldenor.VDRAW
                     // Do_2D calls the 3D thinning with a tolerance, and any other setting calls
                     // the 2D thinning with a maximum angle; the two are swapped relative to their
                     // names.
-                    if(clParameter.m_eAusduennen != CL_aldenorPolyOffsetParameter.eAusduennen.Nein)
+                    if(clParameter.m_eAusduennen != CL_aldenorPolyOffsetParameter.eAusduennen.None)
                     {
                         if(clParameter.m_eAusduennen == CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D)
                             clPltPoly.PunkteAusduennen_3D(clParameter.m_dToleranz);
@@ -310,10 +310,13 @@ namespace aldenor.VDRAW
                 }
             }
 
-            // The final edge ties the last source point to its offset point. For a closed polyline
-            // this closes the chain.
-            Kante = new Line3D(Line3oksach[Line3DPoly.Count-1], Line3DPoly[Line3DPoly.Count-1]);
-            clPktKante.Add(Kante);
+            // The final edge ties the last source point to its offset point. A closed polyline
+            // already got its closing corner in the first pass of the loop.
+            if (!clPolyPkt.Closed)
+            {
+                Kante = new Line3D(Line3oksach[Line3DPoly.Count-1], Line3DPoly[Line3DPoly.Count-1]);
+                clPktKante.Add(Kante);
+            }
 
 
 

@@ -11,7 +11,6 @@ using MiviTro.Professional.vdObjects;
 using VectorDraw.Serialize;
 using VectorDraw.Render;
 
-using aldenor.LIST;
 using aldenor.GEO;
 
 namespace aldenor.VDRAW

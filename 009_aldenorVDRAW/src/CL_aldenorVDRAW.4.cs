@@ -531,9 +531,9 @@ namespace aldenor.VDRAW
 
                 if (aldenor.TG.CLgtcTG.intersect_ls_where(Line1, Line2, clPkt, out iPos))
                 {
-                    // Only crossings that intersect_ls_where reports as IS_BEFORE_P1_AND_BEFORE_P2
-                    // are accepted; all other positions are skipped.
-                    if (iPos != aldenor.TG.CLgtcTG.aldenorIntersectionPosition.IS_BEFORE_P1_AND_BEFORE_P2) continue;
+                    // Only crossings that intersect_ls_where reports as OnBothLines are accepted;
+                    // all other positions are skipped.
+                    if (iPos != aldenor.TG.CLgtcTG.aldenorIntersectionPosition.OnBothLines) continue;
 
                     // The result becomes true for any accepted crossing, before the nearest-point
                     // check.
@@ -626,7 +626,7 @@ namespace aldenor.VDRAW
 
                     if (aldenor.TG.CLgtcTG.intersect_ls_where(Line1, Line2, clPkt, out iPos))
                     {
-                        if (iPos != aldenor.TG.CLgtcTG.aldenorIntersectionPosition.IS_BEFORE_P1_AND_BEFORE_P2) continue;
+                        if (iPos != aldenor.TG.CLgtcTG.aldenorIntersectionPosition.OnBothLines) continue;
 
                         bRet = true;
 
@@ -735,7 +735,7 @@ namespace aldenor.VDRAW
 
                     if (aldenor.TG.CLgtcTG.intersect_ls_where(Line1, Line2, clPkt, out iPos))
                     {
-                         if (iPos != aldenor.TG.CLgtcTG.aldenorIntersectionPosition.IS_BEFORE_P1_AND_BEFORE_P2) continue;
+                         if (iPos != aldenor.TG.CLgtcTG.aldenorIntersectionPosition.OnBothLines) continue;
 
                         // The result is already true here, so a crossing farther away than
                         // dMaxDistance still makes the method return true, even if no point within

@@ -4,20 +4,12 @@ using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdCollections;
 using VectorDraw.Geometry;
 using MiviTro.Professional.vdObjects;
-using VectorDraw.Fonts.Professional;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.ActionUtilities;
-using MiviTro.Professional.dlgCommandProperties;
-using MiviTro.Professional.vdActions;
-using MiviTro.Professional.vdConstants;
 using MiviTro.Professional.Constants;
 
-using aldenor.CONTENER;
-using aldenor.DebugTools;
-using aldenor.FILE;
 using aldenor.VDRAW;
 using aldenor.GEO;
-using aldenor.XLS;
 
 namespace aldenor.VDRAW
 {

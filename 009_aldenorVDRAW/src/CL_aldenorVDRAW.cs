@@ -1020,5 +1020,20 @@ namespace aldenor.VDRAW
             return false;
         }
 
+        /// <summary>
+        /// Succeeds only for a dimension and gives its first definition point. Otherwise clPoint
+        /// stays a default Point3D and the result is false.
+        /// </summary>
+        public static bool GetDimAssocPosition1(vdFigure vdFig, out Point3D clPoint)
+        {
+            clPoint = new Point3D();
+            vdDimension vdDim = vdFig as vdDimension;
+            if (vdDim == null)
+                return false;
+
+            clPoint.Set(vdDim.DefPoint1.x, vdDim.DefPoint1.y, vdDim.DefPoint1.z);
+            return true;
+        }
+
     }
 }

@@ -10,7 +10,6 @@ using aldenor.VDRAW;
 using MiviTro.Professional.Constants;
 using System.Windows.Forms;
 using System.Drawing;
-using aldenor.DOC;
 using aldenor.GEO;
 
 namespace aldenor.VDRAW

@@ -297,6 +297,22 @@ namespace VectorDraw.Geometry
             twist = Math.Atan2(-(hx * yx + hy * yy), hx * xx + hy * xy);
             if (double.IsNaN(twist)) twist = 0;
         }
+
+        /// <summary>
+        /// Sets the rotation of a world-to-view matrix from view angles (radians), the reverse of
+        /// GetWorldToViewProperties (unit scale, no translation).
+        /// </summary>
+        public void SetToViewAngles(double azimuth, double tilt, double twist)
+        {
+            var z = new Vector(Math.Cos(tilt) * Math.Cos(azimuth), Math.Cos(tilt) * Math.Sin(azimuth), Math.Sin(tilt));
+            var h = Math.Abs(z.z) > 1.0 - 1e-12 ? new Vector(1, 0, 0) : new Vector(-Math.Sin(azimuth), Math.Cos(azimuth), 0);
+            var v = Vector.CrossProduct(z, h);
+            double c = Math.Cos(twist), s = Math.Sin(twist);
+            Vector[] ax = { new Vector(c * h.x + s * v.x, c * h.y + s * v.y, c * h.z + s * v.z),
+                            new Vector(c * v.x - s * h.x, c * v.y - s * h.y, c * v.z - s * h.z), z };
+            IdentityMatrix();
+            for (int r = 0; r < 3; r++) { m[r, 0] = ax[r].x; m[r, 1] = ax[r].y; m[r, 2] = ax[r].z; }
+        }
     }
 
     /// <summary>An axis-aligned box. An empty box has Min above Max.</summary>

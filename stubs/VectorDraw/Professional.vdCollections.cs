@@ -218,12 +218,14 @@ namespace MiviTro.Professional.vdCollections
         internal override vdDocument Doc { get { return Document; } }
         public void SetUnRegisterDocument(vdDocument document) { Document = document; }
 
-        public void AddItem(vdFigure f, bool checkExist, AddItemCheck check)
+        /// <summary>True when the figure was added.</summary>
+        public bool AddItem(vdFigure f, bool checkExist, AddItemCheck check)
         {
-            if (f == null) return;
-            if ((checkExist || check == AddItemCheck.CheckExists) && Contains(f)) return;
-            if (check == AddItemCheck.RemoveInVisibleEntities && f.visibility == vdFigure.VisibilityEnum.Invisible) return;
+            if (f == null) return false;
+            if ((checkExist || check == AddItemCheck.CheckExists) && Contains(f)) return false;
+            if (check == AddItemCheck.RemoveInVisibleEntities && f.visibility == vdFigure.VisibilityEnum.Invisible) return false;
             base.Add(f);
+            return true;
         }
         public new void AddItem(vdFigure f) { base.Add(f); }
         public void AddItem(vdFigure f, bool checkExist) { AddItem(f, checkExist, AddItemCheck.Nochecking); }
@@ -284,7 +286,7 @@ namespace MiviTro.Professional.vdCollections
         public new Box GetBoundingBox() { return GetBoundingBox(false, false); }
         public void Invalidate() { }
         /// <summary>A picture of the selection; nothing is drawn, so it is the background only.</summary>
-        public Image ToImage(Color background, object options, Size size)
+        public Bitmap ToImage(Color background, object options, Size size)
         {
             var bmp = new Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height));
             using (var g = Graphics.FromImage(bmp)) g.Clear(background);

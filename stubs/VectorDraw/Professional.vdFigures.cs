@@ -65,6 +65,15 @@ namespace MiviTro.Professional.vdFigures
 
         public void AppendVertex(gPoint p) { VertexList.Add(p); }
         public bool HasBulges() { foreach (var v in VertexList) if (v.Bulge != 0) return true; return false; }
+        /// <summary>Reverses the vertex order; each bulge moves to the new start of its segment with its sign turned.</summary>
+        public void Reverse()
+        {
+            int n = VertexList.Count;
+            var b = new double[n];
+            for (int i = 0; i < n; i++) b[i] = VertexList[i].Bulge;
+            VertexList.Reverse();
+            for (int i = 0; i < n; i++) VertexList[i].Bulge = -b[(2 * n - 2 - i) % n];
+        }
         internal bool IsClosedFlag { get { return Flag == VdConstPlineFlag.PlFlagCLOSE; } }
 
         protected override void CloneParts()

@@ -255,7 +255,7 @@ namespace MiviTro.Professional.vdObjects
     /// <summary>Progress meter of long operations; shows nothing.</summary>
     public class vdProgressMeter
     {
-        public void start(string title, int max) { }
+        public void start(string title, long max) { }
         public void stop() { }
         public void SetProgressBarPercent(int percent) { }
         public void SetProgressBarPercent(double percent) { }
