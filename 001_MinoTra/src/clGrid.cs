@@ -12,8 +12,8 @@ namespace MinoTra
 
        clGridAll GridAll = new clGridAll();
 
-       double distX = 0;
-       double distY = 0;
+       static double distX = 0;
+       static double distY = 0;
 
        #endregion
        
@@ -32,7 +32,7 @@ namespace MinoTra
 
         #region Methods
 
-        public void Initialize(double xDist, double yDist)
+        public static void Initialize(double xDist, double yDist)
         {
             distX = xDist;
             distY = yDist;
@@ -85,6 +85,10 @@ namespace MinoTra
 
         #region Constructors
 
+        public clGrid()
+        {
+        }
+
         public clGrid(Cell cell)
         {
             bool isEdgeCell = false;
@@ -92,8 +96,8 @@ namespace MinoTra
 
             CM = cell.Clone();
 
-            // distX and distY are still 0 here unless set earlier, so every probe lands on a
-            // corner of the centre cell itself.
+            // distX and distY are the grid spacing shared from clGridAll.Init, so each probe lands
+            // inside a neighbouring cell, as in Complete3x3Grid.
             CL = GridAll.FindCell(CM.BL.x - distX / 2, CM.BL.y + distY / 2, ref isEdgeCell, ref found);
             CR = GridAll.FindCell(CM.BR.x + distX / 2, CM.BR.y + distY / 2, ref isEdgeCell, ref found);
             CB = GridAll.FindCell(CM.BL.x + distX / 2, CM.BL.y - distY / 2, ref isEdgeCell, ref found);

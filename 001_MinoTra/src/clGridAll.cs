@@ -75,7 +75,7 @@ namespace MinoTra
                 distX = Global.TransformationTable7H.DistXmean;
                 distY = Global.TransformationTable7H.DistYmean;
 
-                Grid.Initialize(distX, distY);
+                clGrid.Initialize(distX, distY);
             }
         }
 

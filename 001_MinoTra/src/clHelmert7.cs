@@ -32,7 +32,7 @@ namespace MinoTra
             return params7h;
         }
 
-        private clGrid Grid;
+        private clGrid Grid = new clGrid();
 
         public TransPoint3D Transform7P(Vector<Double> point)
         {

@@ -5,10 +5,20 @@ namespace obmeno.Receiver.GNSS
 {
     /// <summary>
     /// Tags naming which parsed message a GNSS_Ex event refers to. Only GGA, GST, GSV, GSA, GMP,
-    /// GNPOS and HDT have tags here, so GEINS and INSNAVI results cannot be named through this
+    /// GNPOS and HDT are raised here, so GEINS and INSNAVI results are not named through this
     /// enum.
     /// </summary>
-    public enum eGNSS_EX { GGA, GST, GSV, GSA, GMP, GNPOS, HDT}
+    public enum eGNSS_EX { GGA, GST, GSV, GSA, GMP, GNPOS, HDT,
+        error, no_INSNAVI, Datenformatfehler, ComPort, TCP, Empfangen,
+        // the names the callers read the raised losses under
+        no_GGA = GGA, GGA_ResponseException = GGA, no_GST = GST, GST_ResponseException = GST,
+        GSV_ResponseException = GSV, no_GNPOS = GNPOS }
+
+    /// <summary>
+    /// Constellation of a satellite, from the talker of its GSV sentence (GP, GL, GA, GB/BD, GQ);
+    /// Undef for any other.
+    /// </summary>
+    public enum eSatelliteTyp { Undef, GPS, GLONASS, Galileo, BeiDou, QZSS }
 }
 
 namespace obmeno.Receiver.GNSS.RegEx.GNSS_Events

@@ -14,7 +14,7 @@ namespace obmeno.ConnectionVS
         /// <summary>
         /// Event wird bei TCP Empfang ausgelößt
         /// </summary>
-        public event EventHandler<byte[]> OnReceiving;
+        public event EventHandler<DataStreamEventArgs> OnReceiving;
         /// <summary>
         /// Event wird bei Fehler ausgelößt
         /// </summary>
@@ -199,7 +199,7 @@ namespace obmeno.ConnectionVS
         void OnReceivingHandlerSerialPortStream(object sender, SerialDataReceivedEventArgs e)
         {
             if (OnReceiving != null)
-                OnReceiving(this, Encoding.ASCII.GetBytes(m_clserialStream.ReadExisting()));
+                OnReceiving(this, new DataStreamEventArgs(Encoding.ASCII.GetBytes(m_clserialStream.ReadExisting())));
         }
 
         /// TCP öffnen und initialisieren
@@ -214,7 +214,7 @@ namespace obmeno.ConnectionVS
                 m_clTCP = new TCP_New.RealtimeTcpClient(_IP, _Port);
 
                 m_clTCP.DataReceived += (msg) => {
-                    OnReceiving?.Invoke(this, msg);
+                    OnReceiving?.Invoke(this, new DataStreamEventArgs(msg));
                 };
 
                 m_clTCP.Start();
@@ -331,9 +331,6 @@ namespace obmeno.ConnectionVS
                 // no check runs against a disposed client.
                 m_Timer.Stop();
                 m_Timer.Elapsed -= new System.Timers.ElapsedEventHandler(this.Timer_Tick);
-                // Close disposes the timer; restarting it in a later OpenConnection relies on the
-                // same instance.
-                m_Timer.Close();
             }
 
             if (m_IsTCP == true)

@@ -7,6 +7,13 @@ namespace obmeno.ConnectionVS
     {
         None,
         OpenConnection_Fail,
-        NoData_TimeOut
+        NoData_TimeOut,
+        ERROR_INTERFACE_IS_ALREADY_USED,
+
+        // the names the callers read the two raised errors under
+        ConnectException = OpenConnection_Fail,
+        VerbindungsFehler = OpenConnection_Fail,
+        DataException = NoData_TimeOut,
+        DatenLesen = NoData_TimeOut
     }
 }

@@ -1,5 +1,3 @@
-using OBMENOUtils;
-
 namespace obmeno.ConnectionVS
 {
     /// <summary>
@@ -8,6 +6,11 @@ namespace obmeno.ConnectionVS
     public enum eConnection_Use
     {
         Sensor,
-        GNSS
+        GNSS,
+        /// <summary>
+        /// Only these two (device, development) let OpenConnection open a TCP link.
+        /// </summary>
+        USE_device,
+        USE_entwicklung
     }
 }

@@ -6,7 +6,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Reflection;
 using System.Timers;
-using obmeno.COM_TCP; 
+using obmeno.ConnectionVS;
 #endregion
 
 namespace obmeno.Receiver.Konfig

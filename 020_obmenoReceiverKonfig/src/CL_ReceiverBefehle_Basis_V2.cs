@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CL_Receiver_Data;
+using static obmeno.Receiver.Konfig.CL_Receiver_Data;
 
 using obmeno.Receiver.Konfig;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO.Ports;
 
-using CL_Receiver_Data;
+using static obmeno.Receiver.Konfig.CL_Receiver_Data;
 
 
 namespace obmeno.Receiver.Konfig

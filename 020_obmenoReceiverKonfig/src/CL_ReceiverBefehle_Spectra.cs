@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using obmeno.Library;
 
 namespace obmeno.Receiver.Konfig {
     /// <summary>

@@ -2,7 +2,6 @@ namespace obmeno.Receiver.Konfig
 {
     using System;
     using System.Collections.Generic;
-    using obmeno.COM.TCP;
     using obmeno.Util;
     using obmeno.Receiver.Konfig;
 

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 
 using System.IO.Ports;
 
-using obmeno.Receiver.Konfig.CL_Receiver_Data;
+using static obmeno.Receiver.Konfig.CL_Receiver_Data;
 using obmeno.Receiver.Konfig;
-using OBMENO_Util;
 
 namespace obmeno.Receiver.Konfig
 {
@@ -30,7 +29,7 @@ namespace obmeno.Receiver.Konfig
         /// Sets the channel and the protocol together in one call; the V1 or V2 class decides how
         /// the commands are built.
         /// </summary>
-        internal static List<ToSendBefehl> Funkmodem_Einstellen(Receiver_Data clReceiverData, Int32 Kanal, OBMENO_Util.Enums.eRadioProtocol Protokoll)
+        internal static List<ToSendBefehl> Funkmodem_Einstellen(Receiver_Data clReceiverData, Int32 Kanal, eRadioProtocol Protokoll)
         {
             switch (clReceiverData.FW_Version)
             {
@@ -62,7 +61,7 @@ namespace obmeno.Receiver.Konfig
                 default: return CL_Receiver_Befehle_MiraQLX_2_V2.Funkmodem_Funkkanal_Auslesen(clReceiverData);
             }
         }
-        internal static List<ToSendBefehl> Funkmodem_Funkprotokoll_Einstellen(Receiver_Data clReceiverData, OBMENO_Util.Enums.eRadioProtocol Protokoll)
+        internal static List<ToSendBefehl> Funkmodem_Funkprotokoll_Einstellen(Receiver_Data clReceiverData, eRadioProtocol Protokoll)
         {
             switch (clReceiverData.FW_Version)
             {

@@ -1,4 +1,3 @@
-using obmeno.Receiver.Data;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using obmeno.Receiver.Data;
 using System.Collections.Generic;
 using System.Globalization;
 

@@ -1,7 +1,6 @@
 #region using
 
 using System.Collections.Generic;
-using OBMENO_COM_TCP;
 using System.Globalization;
 using obmeno.Receiver.Konfig;
 

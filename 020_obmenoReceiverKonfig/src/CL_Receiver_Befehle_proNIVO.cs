@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using obmeno.Receiver.Data;
 
 namespace obmeno.Receiver.Konfig
 {

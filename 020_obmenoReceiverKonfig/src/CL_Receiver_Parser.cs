@@ -1,5 +1,5 @@
 using obmeno.Receiver.Konfig.Konfig_Receiver_EventArgs;
-using CL_Receiver_Data;
+using static obmeno.Receiver.Konfig.CL_Receiver_Data;
 
 namespace obmeno.Receiver.Konfig
 {

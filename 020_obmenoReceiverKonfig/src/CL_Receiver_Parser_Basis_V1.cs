@@ -1,7 +1,7 @@
 using System;
 using System.IO.Ports;
 
-using CL_Receiver_Data;
+using static obmeno.Receiver.Konfig.CL_Receiver_Data;
 
 
 namespace obmeno.Receiver.Konfig

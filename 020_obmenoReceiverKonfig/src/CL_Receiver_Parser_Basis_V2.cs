@@ -1,4 +1,4 @@
-using CL_Receiver_Data;
+using static obmeno.Receiver.Konfig.CL_Receiver_Data;
 
 namespace obmeno.Receiver.Konfig
 {

@@ -1,4 +1,4 @@
-using obmeno.Receiver.Konfig.CL_Receiver_Data;
+using static obmeno.Receiver.Konfig.CL_Receiver_Data;
 using obmeno.Receiver.Konfig;
 
 namespace obmeno.Receiver.Konfig

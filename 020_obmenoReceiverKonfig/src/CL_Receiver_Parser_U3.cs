@@ -4,7 +4,6 @@ namespace obmeno.Receiver.Konfig
     using System.Collections.Generic;
     using System.Linq;
     using System.Text.RegularExpressions;
-    using obmeno.COM.TCP;
     using obmeno.Receiver.Konfig;
     using obmeno.Util;
     using System.Globalization;

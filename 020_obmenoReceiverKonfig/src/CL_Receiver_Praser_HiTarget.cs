@@ -1,5 +1,4 @@
 using System;
-using obmeno.Library;
 
 namespace obmeno.Receiver.Konfig {
     /// <summary>

@@ -8,7 +8,8 @@ namespace obmeno.Receiver.Konfig
         Hz_01 = 1,
         Hz_02 = 2,
         Hz_05 = 5,
-        Hz_10 = 10
+        Hz_10 = 10,
+        ReceiverOutputRate_100_Hz = 100
     };
 
     /// <summary>
@@ -169,6 +170,34 @@ namespace obmeno.Receiver.Konfig
         iRTK5,
         S631,
         MiraQLX_S2,
+
+        // further types the screens name; no parser here detects them
+        NoReceiver,
+        GIS,
+        VIVA_CS_RANGER,
+        VIVA_CS_SMARTROVER,
+        VIVA_CS_SMARTROVER_1200,
+        VIVA_CS_SMARTROVER_1400,
+        SOKKIA_GRX_3,
+        TOPCON_HIPER_VR,
+        OBMENO_QUANTUM_LT,
+        MDL100,
+        MDL400RTK,
+        TPS1230GG,
+        OBMENO_NAVI_II,
+        Javad,
+        Unistrong,
+        Trimble,
+        SimpleV1,
+        Foif,
+        Aceinna,
+
+        // the names the screens read detected types under: the tilt receivers with GNPOS output
+        // (iRTK5, S631) and with INS.NAVI output (MiraQLX_S2)
+        UNKNOWN = Unknown,
+        M2Plus = iRTK5,
+        S2 = S631,
+        R2Plus = MiraQLX_S2,
     };
 
     public enum eReceiverHersteller
@@ -179,6 +208,17 @@ namespace obmeno.Receiver.Konfig
         HiTarget        = 3,
         Hemisphere      = 4,
         proNIVO         = 5,
+
+        // further makers the screens name; no parser here detects them
+        LEICA           = 6,
+        OBMENO          = 7,
+        SOKKIA          = 8,
+        SPECTRA         = 9,
+        TOPCON          = 10,
+        Ixdalin         = 11,
+
+        // the correction-data service wraps its data for HiTarget receivers (clKDD.Starten_GEO)
+        u_blox          = HiTarget,
     };
 
     /// <summary>
@@ -191,7 +231,23 @@ namespace obmeno.Receiver.Konfig
         Unknown         = 1,
         SIM             = 2,
         Verbindung      = 3,
-        Funkmodem       = 4
+        Funkmodem       = 4,
+        Empfang_Off     = 5,
+
+        // the names the callers use for the sources above: corrections over the link to the
+        // program (its correction-data service sends them) or from the radio modem
+        NONE                    = NichtAbgerufen,
+        UNKOWN                  = Unknown,
+        WIRELESS                = SIM,
+        PAD                     = Verbindung,
+        Korrekturdatendienst    = Verbindung,
+        ManuellTCP_Scheme_2     = Verbindung,
+        INTERN                  = Verbindung,
+        VRS                     = Verbindung,
+        UHF                     = Funkmodem,
+        Empfang_UHF             = Funkmodem,
+        NEUTRASS                = Funkmodem,
+        SAPOS_HEPOS             = Funkmodem
     }
 
     public enum eModulation
@@ -206,6 +262,18 @@ namespace obmeno.Receiver.Konfig
         Unkown = 0,
         Rover = 1,
         Basis = 2,
+        GNSSAntenna = 3,
+        AutonomeLösung = 4,
+        Eingabe = 5,
+        SSR = 6,
+
+        // the names the callers use for the modes above
+        Unknown = Unkown,
+        NONE = Unkown,
+        RTK_Rover = Rover,
+        RoverMode = Rover,
+        Roving_UHF_Empfangen = Rover,
+        FROVER = Rover,
     }
     
     public enum eSensitivity

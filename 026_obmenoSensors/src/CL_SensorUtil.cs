@@ -18,7 +18,17 @@ namespace obmeno.Sensors
         TR_Tilt,
         TR_Rotate,
         AV_Rotate,
-        Mast
+        Mast,
+
+        // the program's names for the first eight locations, by their number
+        felis1 = UpperCarriage_Crosswise,
+        felis2 = UpperCarriage_Lengthwise,
+        felis3 = SwivelArm,
+        felis4 = Boom_1,
+        felis5 = Boom_2,
+        felis6 = Boom_3,
+        felis7 = Stick,
+        felis8 = Bucket
     }
 
     public enum eBusType

@@ -253,7 +253,24 @@ namespace obmeno.Receiver.GNSS.RegEx.Parser
         /**
          * SBAS.  42 = OmniSTAR.
          */
-        SBAS = 9
+        SBAS = 9,
+
+        /**
+         * Precise point positioning (no quality code of its own in GGA).
+         */
+        PPP = 10,
+
+        // the names the callers read the quality codes under
+        None = No_Position,
+        Undef = No_Position,
+        SPP = Autonomous_Position,
+        PPS = Not_used,
+        RTK = RTK_Float,
+        RTK_FIXED_INTERFEROMETRIC = RTK_Fixed,
+        RTK_fix = RTK_Fixed,
+        Fixed = RTK_Fixed,
+        RTKFestFergabe = RTK_Fixed,
+        FIXED = Manual
     }
 
     public enum e_HRP_ModeIndicator : int

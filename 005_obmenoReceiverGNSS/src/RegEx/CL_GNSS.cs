@@ -1,6 +1,6 @@
 namespace obmeno.Receiver.GNSS.RegEx
 {
-    using obmeno.COM_TCP;
+    using obmeno.ConnectionVS;
     using obmeno.Receiver.GNSS.RegEx.GNSS_Events;
     using obmeno.Util;
     using System;

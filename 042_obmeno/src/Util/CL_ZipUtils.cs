@@ -5,7 +5,6 @@ using System.Linq;
 using System.IO;
 using System.Collections;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Zip.Streams;
 
 namespace obmeno.Util
 {

@@ -14,15 +14,15 @@ namespace obmeno.Util
         public static Dictionary<aldenor.Language.eAldenorLanguage, String> Matrix =
             new Dictionary<aldenor.Language.eAldenorLanguage, String>()
                 {
-                    { aldenor.Language.eAldenorLanguage.GER, "de-DE" },
+                    { aldenor.Language.eAldenorLanguage.DE, "de-DE" },
                     { aldenor.Language.eAldenorLanguage.EN, "en-GB" },
                     { aldenor.Language.eAldenorLanguage.IT, "it-IT" },
                     { aldenor.Language.eAldenorLanguage.FR, "fr-FR" },
-                    { aldenor.Language.eAldenorLanguage.SP, "es-ES" },
+                    { aldenor.Language.eAldenorLanguage.ES, "es-ES" },
                     { aldenor.Language.eAldenorLanguage.PL, "pl-PL" },
-                    { aldenor.Language.eAldenorLanguage.CS, "cz-CZ" },
+                    { aldenor.Language.eAldenorLanguage.CZ, "cz-CZ" },
                     { aldenor.Language.eAldenorLanguage.RU, "ru-RU" },
-                    { aldenor.Language.eAldenorLanguage.NONE, "de-DE" }
+                    { aldenor.Language.eAldenorLanguage.DEFAULT, "de-DE" }
                 };
 
         /// <param name="eLanguage"></param>
@@ -49,7 +49,7 @@ namespace obmeno.Util
                 if (item.Value.ToLower() == cs.ToLower())
                     return item.Key;
             }
-            return aldenor.Language.eAldenorLanguage.NONE;
+            return aldenor.Language.eAldenorLanguage.DEFAULT;
         }
 
     }//e.o.class

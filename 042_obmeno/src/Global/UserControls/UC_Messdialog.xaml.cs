@@ -153,9 +153,9 @@ namespace obmeno.Global.UserControls
             string sInitError = "C:\\obmeno-pilot-data\\OBMENO-Basis.utm";
             Transformation clTransformation = new Transformation();
             // The first fix is the reference point for the local transformation. An empty list
-            // throws here. Latitude is filled from L and Longitude from B, which is the reverse of
-            // how the conversion loop below assigns them.
-            clTransformation.Initialize(eLocType.transMercator, 32, 0.0, 0.0, new sWGS84() { Latitude = m_LiPos[0].L, Longitude = m_LiPos[0].B, Altitude = m_LiPos[0].H }, ref sInitError);
+            // throws here. Add stores the latitude in L and the longitude in B.
+            clTransformation.Initialize(eLocType.utmWithoutZone, 32, 0.0, 0.0, new sWGS84() { Latitude = m_LiPos[0].L, Longitude = m_LiPos[0].B, Altitude = m_LiPos[0].H }, ref sInitError, eAngleFormat.decimalDegree);
+            clTransformation.Initialize(sInitError);
 
             Position clPos = new Position();
             List<double> liL = new List<double>();
@@ -173,12 +173,12 @@ namespace obmeno.Global.UserControls
                 {
                     sWGS84 clWGS = new sWGS84
                     {
-                        Longitude = pos.L,
-                        Latitude = pos.B,
+                        Longitude = pos.B,
+                        Latitude = pos.L,
                         Altitude = pos.H
                     };
 
-                    sLocal clLocal = clTransformation.WGS84ToLocal(clWGS);
+                    sLocal clLocal = clTransformation.WGS84ToLocal(clWGS, eAngleFormat.decimalDegree);
                     liX.Add(clLocal.X);
                     liY.Add(clLocal.Y);
                 }

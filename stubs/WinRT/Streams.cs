@@ -1,0 +1,68 @@
+// Stand-in for the Windows Runtime types Windows.Storage.Streams.IBuffer and DataReader
+// (Windows.winmd) and for the extension AsBuffer() of System.Runtime.WindowsRuntime.dll, which
+// needs Windows.winmd as well: only the members that 011_obmenoConnectionVS calls.
+// Why: the WinRT API is not to be had here. These keep and give back the bytes put into them.
+using System;
+using Windows.Storage.Streams;
+
+namespace Windows.Storage.Streams
+{
+    public interface IBuffer
+    {
+        uint Capacity { get; }
+        uint Length { get; set; }
+    }
+
+    internal sealed class ByteBuffer : IBuffer
+    {
+        internal readonly byte[] Data;
+
+        internal ByteBuffer(byte[] data)
+        {
+            Data = data;
+            Length = (uint)data.Length;
+        }
+
+        public uint Capacity { get { return (uint)Data.Length; } }
+        public uint Length { get; set; }
+    }
+
+    public sealed class DataReader
+    {
+        private readonly byte[] m_Data;
+        private int m_Position;
+
+        private DataReader(byte[] data)
+        {
+            m_Data = data;
+        }
+
+        public uint UnconsumedBufferLength { get { return (uint)(m_Data.Length - m_Position); } }
+
+        public static DataReader FromBuffer(IBuffer buffer)
+        {
+            ByteBuffer bytes = (ByteBuffer)buffer;
+            byte[] data = new byte[bytes.Length];
+            Array.Copy(bytes.Data, data, data.Length);
+            return new DataReader(data);
+        }
+
+        public void ReadBytes(byte[] value)
+        {
+            if (value.Length > UnconsumedBufferLength) throw new ArgumentOutOfRangeException("value");
+            Array.Copy(m_Data, m_Position, value, 0, value.Length);
+            m_Position += value.Length;
+        }
+    }
+}
+
+namespace System.Runtime.InteropServices.WindowsRuntime
+{
+    public static class WindowsRuntimeBufferExtensions
+    {
+        public static IBuffer AsBuffer(this byte[] source)
+        {
+            return new ByteBuffer(source);
+        }
+    }
+}

@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using obmeno.ConnectionVS;
+using obmeno.Receiver.Konfig;
+using Xunit;
+
+namespace Tests.ReceiverKonfig
+{
+    public class ReceiverTests
+    {
+        private static string Sum(string start, string body)
+        {
+            int sum = 0;
+            foreach (char c in body) sum ^= c;
+            return start + body + "*" + sum.ToString("X2") + "\r\n";
+        }
+
+        private static DataStreamEventArgs Bytes(string s)
+        {
+            return new DataStreamEventArgs(Encoding.ASCII.GetBytes(s));
+        }
+
+        [Fact]
+        public void Probe_reply_of_each_maker_selects_its_model()
+        {
+            var cases = new List<Tuple<string, eReceiverHersteller, eReceiverType>>
+            {
+                Tuple.Create(Sum("$", "PASHR,RID,SP80,1.5,,,,,SN0815"), eReceiverHersteller.Spectra, eReceiverType.SP_80),
+                Tuple.Create("$R; lif,identification\r\n  <?xml version=\"1.0\"?>\r\n  <rxproduct name=\"AsteRx-U3\">\r\n  <firmware version=\"4.14.4\"/>\r\n  </rxproduct>\r\n", eReceiverHersteller.Septentrio, eReceiverType.OBMENO_U3),
+                Tuple.Create("<LOG OK>\r\nDEV HTB iRTK5 0 SN4711 1.2.3\r\n#\r\n", eReceiverHersteller.HiTarget, eReceiverType.iRTK5),
+                Tuple.Create(Sum("@", "GNSS,GET,DEVICE.INFO.MODEL,OK,S631"), eReceiverHersteller.Hemisphere, eReceiverType.S631),
+                Tuple.Create(Sum("#", "GET,SERIAL,SN42"), eReceiverHersteller.proNIVO, eReceiverType.MiraQLX_S2),
+            };
+            foreach (var c in cases)
+            {
+                CL_Receiver receiver = new CL_Receiver(ePositionMode.Unkown, eKorrekturdaten.Unknown);
+                List<string> sent = new List<string>();
+                CL_Receiver_Data.Receiver_Data? data = null;
+                receiver.OnTransmitting += (s, e) => sent.Add(Encoding.ASCII.GetString(e.Response));
+                receiver.OnReceiverDatenChange += (s, e) => data = e.Response;
+
+                // position output alone: the receiver is still unknown, so the probes go out
+                receiver.Connection_OnReceiving_Data(null, Bytes(Sum("$", "GPGGA,123519.00,4807.0380,N,01131.0000,E,4,12,0.8,545.4,M,46.9,M,1.2,0001")));
+                Assert.Equal(new[] { "$lif,identification\r\n", "$PASHQ,RID\r\n", "HLOG DEV HTB\r\n", "GET,DEVICE.INFO.MODEL\r\n", "GET,SERIAL\r\n" }, sent.GetRange(0, 5));
+
+                receiver.Connection_OnReceiving_Data(null, Bytes(c.Item1));
+                Assert.True(data.HasValue, c.Item1);
+                Assert.Equal(c.Item2, data.Value.Hersteller);
+                Assert.Equal(c.Item3, data.Value.Receivertyp);
+            }
+        }
+
+        [Fact]
+        public void Query_replies_update_data_and_wanted_source_is_written_to_the_link()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            Connection connection = new Connection();
+            // as the program sets it up: rover, corrections through the program's correction-data service
+            CL_Receiver receiver = new CL_Receiver(ePositionMode.RTK_Rover, eKorrekturdaten.ManuellTCP_Scheme_2);
+            List<CL_Receiver_Data.Receiver_Data> changes = new List<CL_Receiver_Data.Receiver_Data>();
+            receiver.OnReceiverDatenChange += (s, e) => { lock (changes) changes.Add(e.Response); };
+            connection.OnReceiving += receiver.Connection_OnReceiving_Data;
+            receiver.OnTransmitting += connection.Send;
+            try
+            {
+                var accept = listener.AcceptTcpClientAsync();
+                Assert.True(connection.OpenConnection(true, "127.0.0.1", port, 5000, 1000, eConnection_Use.USE_device));
+                using (TcpClient server = accept.Result)
+                {
+                    NetworkStream stream = server.GetStream();
+                    stream.ReadTimeout = 10000;
+                    Func<string, string> Reply = (reply) =>
+                    {
+                        byte[] b = Encoding.ASCII.GetBytes(reply);
+                        stream.Write(b, 0, b.Length);
+                        return reply;
+                    };
+                    Func<string, bool> Await = (command) =>
+                    {
+                        StringBuilder got = new StringBuilder();
+                        while (!got.ToString().Contains(command))
+                        {
+                            int c = stream.ReadByte();
+                            if (c < 0) return false;
+                            got.Append((char)c);
+                        }
+                        return true;
+                    };
+                    Func<Func<CL_Receiver_Data.Receiver_Data, bool>, bool> Changed = (what) =>
+                    {
+                        for (int i = 0; i < 500; i++, Thread.Sleep(10))
+                            lock (changes) if (changes.Exists(x => what(x))) return true;
+                        return false;
+                    };
+
+                    Reply(Sum("$", "GPGGA,123519.00,4807.0380,N,01131.0000,E,4,12,0.8,545.4,M,46.9,M,1.2,0001"));
+                    Assert.True(Await("GET,SERIAL\r\n"));
+                    Reply(Sum("#", "GET,SERIAL,SN42"));
+                    Assert.True(Changed(d => d.Receivertyp == eReceiverType.MiraQLX_S2));
+                    Assert.True(Await("GET,ALL\r\n"));
+
+                    Reply(Sum("#", "GET,MODE,ROVER"));
+                    Assert.True(Changed(d => d.Position_Mode == ePositionMode.Rover));
+
+                    // the receiver takes its corrections from the radio: the wanted source is set
+                    Reply(Sum("#", "GET,DATALINK,RADIO"));
+                    Assert.True(Changed(d => d.Empfang_Korrekturdaten == eKorrekturdaten.Funkmodem));
+                    Assert.True(Await("SET,DATALINK,BLUETOOTH\r\n"));
+
+                    Reply(Sum("#", "GET,RADIO,5,2,LOW,V001,V1.00,407.0000|450.02500|414.0000,0|1"));
+                    Assert.True(Changed(d => d.Einstellungen_Funkmodem.AktiverKanal == 5
+                                          && d.Einstellungen_Funkmodem.Protokoll == eRadioProtocol.proNIVO_PCC_EOT_GMSK
+                                          && d.Einstellungen_Funkmodem.Kanalliste.Count == 3
+                                          && d.Einstellungen_Funkmodem.Kanalliste[1].RX == 450.025));
+
+                    Reply(Sum("#", "GET,DATALINK,BLUETOOTH"));
+                    Assert.True(Changed(d => d.Empfang_Korrekturdaten == eKorrekturdaten.Korrekturdatendienst));
+                }
+            }
+            finally
+            {
+                connection.CloseConnection();
+                listener.Stop();
+            }
+        }
+    }
+}
