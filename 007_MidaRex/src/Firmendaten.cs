@@ -293,7 +293,7 @@ namespace MidaRex
             Explo.Filter = "Bild-Dateien (*.bmp, *.gif, *.jpg, *.tif, *.png)|(*.bmp; *.gif; *.jpg; *.tif; *.png" +
                            "|Bitmaps (*.bmp)|*.bmp" + "|GIF-Dateien (*.gif)|*.gif" + "|JPEG-Dateien (*.jpg)|*.jpg" +
                            "|TIF-Dateien (*.tif)|*.tif" + "|PNG-Dateien (*.png)|*.png";
-            Explo.LoadSave = DialogType.Open;
+            Explo.LoadSave = DialogType.Laden;
             Explo.Title = m_Laendereinstellung.UebersetzeText("TXT_Logo_auswaehlern", "Firmenlogo auswählen");
             Explo.AddExtension = true;
             Explo.DefaultExt = "bmp";

@@ -364,7 +364,7 @@ namespace ZenlaTo
             string Version;
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(registryKey))
             {
-                foreach (string subkey_name in key.GetSubKeyNames())
+                foreach (string subkey_name in key?.GetSubKeyNames() ?? new string[0])
                 {
                     using (RegistryKey subkey = key.OpenSubKey(subkey_name))
                     {

@@ -4,8 +4,6 @@ using System.Management;
 using System.Windows;
 
 
-using OBMENO.Windows.MessageBox.MessageBoxEX;
-
 
 using obmeno.LizenzServer.Model;
 

@@ -44,7 +44,7 @@ namespace obmeno.LizenzServer.Model
     private string m_csRechner_ID = null;
     private string m_csRechner_ID_New = null;
     private LicenseXML m_clLicenseXML = null;
-    private eAldenorLanguage m_eAldenorLanguage = eAldenorLanguage.German;
+    private eAldenorLanguage m_eAldenorLanguage = eAldenorLanguage.DE;
     private string m_csAdressLizenz = @"https://licensing.example/GetLicense.ashx?";
     private string m_csAdressVersion = @"https://licensing.example/SetVersion.ashx?";
     private string m_csAdressUpdateID = @"https://licensing.example/Changekey.ashx?";
@@ -427,25 +427,32 @@ namespace obmeno.LizenzServer.Model
       String CPUID = String.Empty;
       String BoardID = String.Empty;
 
-      ManagementClass mangnmt = new ManagementClass("win32_processor");
-      ManagementObjectCollection mcol = mangnmt.GetInstances();
-
-      foreach (ManagementObject strt in mcol)
+      try
       {
-        CPUID = strt.Properties["processorID"].Value.ToString();
-        break;
+        ManagementClass mangnmt = new ManagementClass("win32_processor");
+        ManagementObjectCollection mcol = mangnmt.GetInstances();
+
+        foreach (ManagementObject strt in mcol)
+        {
+          CPUID = strt.Properties["processorID"].Value.ToString();
+          break;
+        }
+        // Falls manche Hersteller keine CPU-Nummer hinterlegen, bekommt man hier Muell.
+        // Lass‘ uns zumindest mit einem konstanten String testen.
+        if (CPUID.Contains("fill"))
+          CPUID = "NOID";
+
+        ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2",
+          "SELECT * FROM Win32_BaseBoard");
+
+        foreach (ManagementObject wmi in searcher.Get())
+        {
+          BoardID = wmi["SerialNumber"].ToString();
+        }
       }
-      // Falls manche Hersteller keine CPU-Nummer hinterlegen, bekommt man hier Muell.
-      // Lass‘ uns zumindest mit einem konstanten String testen.
-      if (CPUID.Contains("fill"))
-        CPUID = "NOID";
-
-      ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2",
-        "SELECT * FROM Win32_BaseBoard");
-
-      foreach (ManagementObject wmi in searcher.Get())
+      catch (NotImplementedException)
       {
-        BoardID = wmi["SerialNumber"].ToString();
+        // Mono has no WMI: both parts stay empty, as when WMI finds no processor or board.
       }
       if (BoardID.Contains("fill"))
         BoardID = "NOID";
@@ -464,13 +471,20 @@ namespace obmeno.LizenzServer.Model
 
       String UUID = String.Empty;
 
-      ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2",
-            "SELECT * FROM win32_ComputerSystemProduct");
-
-      foreach (ManagementObject wmi in searcher.Get())
+      try
       {
-        UUID = wmi["UUID"].ToString();
-        UUID = UUID.Replace("-", "*");
+        ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2",
+              "SELECT * FROM win32_ComputerSystemProduct");
+
+        foreach (ManagementObject wmi in searcher.Get())
+        {
+          UUID = wmi["UUID"].ToString();
+          UUID = UUID.Replace("-", "*");
+        }
+      }
+      catch (NotImplementedException)
+      {
+        // Mono has no WMI: the UUID stays empty, as when WMI finds no product entry.
       }
 
       m_csRechner_ID_New = Get_Rechner_ID() + "-" + UUID.TrimEnd();

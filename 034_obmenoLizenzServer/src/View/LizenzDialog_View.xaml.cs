@@ -1,6 +1,5 @@
 using aldenor.Language;
 using obmeno.LizenzServer.Controller;
-using OBMENO_WPF;
 using System;
 using System.ComponentModel;
 using System.Windows;

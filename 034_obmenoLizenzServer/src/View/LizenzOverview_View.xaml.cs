@@ -39,7 +39,7 @@ namespace obmeno.LizenzServer.View
     /// <summary>
     /// Uses German when no language is passed.
     /// </summary>
-    public LizenzOverview_View() : this(aldenor.Language.eAldenorLanguage.ger) { }
+    public LizenzOverview_View() : this(aldenor.Language.eAldenorLanguage.DE) { }
 
     public LizenzOverview_View(aldenor.Language.eAldenorLanguage _eLanguage)
     {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using aldenorResources.IconButton;
 using obmeno.LizenzServer.Model;
 
 namespace obmeno.LizenzServer.View.Elements

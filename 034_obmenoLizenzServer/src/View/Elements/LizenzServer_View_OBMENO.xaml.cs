@@ -9,7 +9,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using obmeno.LizenzServer.Model;
 using System.Windows.Controls.Primitives;
-using aldenorResources.IconButton;
 
 using OBMENOMessageBoxen;
 using aldenor;
