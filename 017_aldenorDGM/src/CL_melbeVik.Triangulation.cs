@@ -224,9 +224,9 @@ namespace aldenor.DGM
         if (clPoly.Count > 0 && clPoly[clPoly.Count - 1] == n) continue;
         clPoly.Add(n);
       }
-      // geschlossene Polygone führen den Startpunkt nicht doppelt
-      if (clPoly.Closed && clPoly.Count > 1 && clPoly[0] == clPoly[clPoly.Count - 1])
-        clPoly.RemoveAt(clPoly.Count - 1);
+      // geschlossene Polygone führen den Startpunkt am Ende noch einmal
+      if (clPoly.Closed && clPoly.Count > 2 && clPoly[0] != clPoly[clPoly.Count - 1])
+        clPoly.Add(clPoly[0]);
       return clPoly;
     }
 
@@ -255,9 +255,8 @@ namespace aldenor.DGM
       foreach (CL_melbeVik_POLYGON clPoly in AllePolygone())
       {
         if (!PolygonVerwenden(clPoly)) continue;
-        int nSeg = clPoly.Closed ? clPoly.Count : clPoly.Count - 1;
-        for (int i = 0; i < nSeg; i++)
-          clTri.InsertConstraint(clPoly[i], clPoly[(i + 1) % clPoly.Count]);
+        for (int i = 0; i < clPoly.Count - 1; i++)
+          clTri.InsertConstraint(clPoly[i], clPoly[i + 1]);
       }
 
       List<int[]> alTri = clTri.Dreiecke();
@@ -389,6 +388,7 @@ namespace aldenor.DGM
           clPoly.Add(n);
           n = dicRand[n];
         }
+        clPoly.Add(nStart);
         if (clBest == null || Math.Abs(clPoly.ToPolyLine(m_clPunkte).Area) > Math.Abs(clBest.ToPolyLine(m_clPunkte).Area))
           clBest = clPoly;
       }

@@ -45,48 +45,67 @@ namespace aldenor.DGM
   public static class CL_melbeVik_Boeschung
   {
     /// <summary>
-    /// Punkte der Polylinie, bei dStep &gt; 0 auf diesen Abstand verdichtet.
+    /// Punkte der Polylinie, bei dStep &gt; 0 auf diesen Abstand verdichtet. Bei einer
+    /// geschlossenen Polylinie wird auch die Schlussstrecke verdichtet, der Anfangspunkt aber
+    /// nicht wiederholt.
     /// </summary>
     private static PolyLine3D Stuetzpunkte(PolyLine3D clPoly, double dStep)
     {
       PolyLine3D clPkt = new PolyLine3D();
-      for (int i = 0; i < clPoly.Count; i++)
+      int nEnde = clPoly.Closed ? clPoly.Count + 1 : clPoly.Count;
+      for (int i = 0; i < nEnde; i++)
       {
+        Point3D clAkt = clPoly[i % clPoly.Count];
         if (i > 0 && dStep > 0.0)
         {
-          double dLen = clPoly[i - 1].Distance2D(clPoly[i]);
+          double dLen = clPoly[i - 1].Distance2D(clAkt);
           int n = (int)Math.Ceiling(dLen / dStep);
           for (int k = 1; k < n; k++)
           {
             double f = (double)k / n;
-            clPkt.Add(new Point3D(clPoly[i - 1].X + f * (clPoly[i].X - clPoly[i - 1].X), clPoly[i - 1].Y + f * (clPoly[i].Y - clPoly[i - 1].Y),
-                                  clPoly[i - 1].Z + f * (clPoly[i].Z - clPoly[i - 1].Z)));
+            clPkt.Add(new Point3D(clPoly[i - 1].X + f * (clAkt.X - clPoly[i - 1].X), clPoly[i - 1].Y + f * (clAkt.Y - clPoly[i - 1].Y),
+                                  clPoly[i - 1].Z + f * (clAkt.Z - clPoly[i - 1].Z)));
           }
         }
-        if (clPkt.Count == 0 || !clPkt[clPkt.Count - 1].IDENT_3D(clPoly[i]))
-          clPkt.Add(new Point3D(clPoly[i]));
+        if (i < clPoly.Count && (clPkt.Count == 0 || !clPkt[clPkt.Count - 1].IDENT_3D(clAkt)))
+          clPkt.Add(new Point3D(clAkt));
       }
+      // eine geschlossene Polylinie, deren letzter Punkt den ersten wiederholt
+      if (clPoly.Closed && clPkt.Count > 1 && clPkt[clPkt.Count - 1].IDENT_3D(clPkt[0]))
+        clPkt.RemoveAt(clPkt.Count - 1);
+      clPkt.Closed = clPoly.Closed;
       return clPkt;
     }
 
     /// <summary>
-    /// Waagerechte Richtung (Einheitsvektor) rechtwinklig zur Polylinie im Punkt i, zur
-    /// gewählten Seite; an Knickpunkten die Winkelhalbierende.
+    /// Waagerechte Richtung rechtwinklig zur Polylinie im Punkt i, zur gewählten Seite; an
+    /// Knickpunkten auf der Winkelhalbierenden so lang, dass die Versätze beider Strecken sich
+    /// dort treffen (Gehrung). Eine geschlossene Polylinie knickt auch im Anfangs- und Endpunkt.
     /// </summary>
     private static double[] Normale(PolyLine3D clPkt, int i, bool bLinks)
     {
       double nx = 0.0, ny = 0.0;
+      int nStrecken = 0;
       for (int k = i - 1; k <= i; k++)
       {
-        if (k < 0 || k + 1 >= clPkt.Count) continue;
-        double dx = clPkt[k + 1].X - clPkt[k].X, dy = clPkt[k + 1].Y - clPkt[k].Y, l = Math.Sqrt(dx * dx + dy * dy);
+        int k0 = k, k1 = k + 1;
+        if (clPkt.Closed)
+        {
+          k0 = (k + clPkt.Count) % clPkt.Count;
+          k1 = (k + 1) % clPkt.Count;
+        }
+        else if (k < 0 || k + 1 >= clPkt.Count) continue;
+        double dx = clPkt[k1].X - clPkt[k0].X, dy = clPkt[k1].Y - clPkt[k0].Y, l = Math.Sqrt(dx * dx + dy * dy);
         if (l == 0.0) continue;
         nx += -dy / l;
         ny += dx / l;
+        nStrecken++;
       }
-      double ln = Math.Sqrt(nx * nx + ny * ny);
-      if (ln == 0.0) return new double[] { 0.0, 0.0 };
-      nx /= ln; ny /= ln;
+      double ln2 = nx * nx + ny * ny;
+      if (ln2 == 0.0) return new double[] { 0.0, 0.0 };
+      // eine Strecke: Einheitsnormale; zwei: Summe der Normalen * 2 / |Summe|²
+      double f = nStrecken == 2 ? 2.0 / ln2 : 1.0 / Math.Sqrt(ln2);
+      nx *= f; ny *= f;
       return bLinks ? new double[] { nx, ny } : new double[] { -nx, -ny };
     }
 

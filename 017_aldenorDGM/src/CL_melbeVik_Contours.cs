@@ -42,6 +42,10 @@ namespace aldenor.DGM
     public bool DoSpline = false;
     public double StepSpline = 0.0;
     public double SplineGewicht = 0.5;
+    /// <summary>
+    /// Die Linie wird auf ihrer Höhe gezeichnet (sonst auf Höhe 0).
+    /// </summary>
+    public bool Add_Z = true;
 
     public CL_melbeVik_ContourStyle()
     {
@@ -53,14 +57,6 @@ namespace aldenor.DGM
       Color = new CL_melbeVik_Color(clColor);
       FullLayer = csLayer;
       LineWidth = dLineWidth;
-    }
-
-    /// <summary>
-    /// Verschiebt die Höhe der Linie.
-    /// </summary>
-    public void Add_Z(double dDeltaZ)
-    {
-      Step += dDeltaZ;
     }
   }
 

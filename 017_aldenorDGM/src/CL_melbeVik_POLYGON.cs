@@ -26,7 +26,7 @@ namespace aldenor.DGM
       if (clPoly == null)
         return;
       int nCount = clPoly.Count;
-      // Ein geschlossener Zug wiederholt den Startpunkt nicht als Index.
+      // Ein ausdrücklich wiederholter Startpunkt wird erst am Ende (unten) wieder angefügt.
       if (nCount > 1 && clPoly[0].IDENT_2D(clPoly[nCount - 1]))
         nCount--;
       for (int i = 0; i < nCount; i++)
@@ -38,6 +38,10 @@ namespace aldenor.DGM
           continue;
         Add(nIndex);
       }
+      // Ein geschlossener Zug (Rand, Innenrand, geschlossene Polylinie) führt den Startpunkt am
+      // Ende noch einmal.
+      if ((Closed || clPoly.Closed || nCount < clPoly.Count) && Count > 2 && this[0] != this[Count - 1])
+        Add(this[0]);
       Extremwerte(clPunkte);
     }
 

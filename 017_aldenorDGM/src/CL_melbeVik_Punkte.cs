@@ -45,14 +45,14 @@ namespace aldenor.DGM
     }
 
     /// <summary>
-    /// Fügt einen neuen Punkt an; ohne Punktnummer wird "P" und die laufende Nummer vergeben.
+    /// Fügt einen neuen Punkt an; ohne Punktnummer wird "#" und die laufende Nummer vergeben.
     /// </summary>
     public bool AddNewPunkt(Point3D clPkt, string csPunktNr, ref int nIndex)
     {
       if (clPkt == null)
         return false;
       if (string.IsNullOrEmpty(csPunktNr))
-        csPunktNr = "P" + (m_alPunkte.Count + 1).ToString();
+        csPunktNr = "#" + (m_alPunkte.Count + 1).ToString();
       m_alPunkte.Add(new CL_melbeVik_Punkt(clPkt, csPunktNr));
       nIndex = m_alPunkte.Count - 1;
       return true;
@@ -77,11 +77,13 @@ namespace aldenor.DGM
 
     /// <summary>
     /// Zählt die Punkte, die in der Lage innerhalb dRadius mit einem früheren Punkt
-    /// zusammenfallen (m_lAnzPktIdent), und ermittelt die Höhen-Extremwerte.
+    /// zusammenfallen (m_lAnzPktIdent), ermittelt die Höhen-Extremwerte und sortiert die
+    /// Punktnummern für IndexNrSorted.
     /// </summary>
     public bool CheckIdentPkt(double dRadius)
     {
       m_lAnzPktIdent = FindeIdentischePunkte(dRadius).Count;
+      SortPktNr();
       for (int i = 0; i < m_alPunkte.Count; i++)
       {
         double z = m_alPunkte[i].Koordinaten.Z;
@@ -191,11 +193,9 @@ namespace aldenor.DGM
       if (m_clDgm.Rand != null) alPolys.Add(m_clDgm.Rand);
       foreach (CL_melbeVik_POLYGON clPoly in alPolys)
       {
-        int n = clPoly.Count;
-        int nSeg = clPoly.Closed ? n : n - 1;
-        for (int i = 0; i < nSeg; i++)
+        for (int i = 0; i < clPoly.Count - 1; i++)
         {
-          int a = clPoly[i], b = clPoly[(i + 1) % n];
+          int a = clPoly[i], b = clPoly[i + 1];
           if ((a == nPkt1 && b == nPkt2) || (a == nPkt2 && b == nPkt1))
             return clPoly.PolyType;
         }

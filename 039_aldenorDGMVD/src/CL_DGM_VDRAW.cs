@@ -108,9 +108,9 @@ namespace aldenor.DGM_VD
         {
           // The highlights are switched off before the lists are cleared, because afterwards the
           // handles needed to find the entities are gone.
-          VDrawHelper.HighLightEntities(m_clVdDocument, m_SS_Sonst, false);
-          VDrawHelper.HighLightEntities(m_clVdDocument, m_SS_Bruch, false);
-          VDrawHelper.HighLightEntities(m_clVdDocument, m_SS_Rand, false);
+          CL_aldenorVDRAW.HighLightEntities(m_clVdDocument, m_SS_Sonst, false);
+          CL_aldenorVDRAW.HighLightEntities(m_clVdDocument, m_SS_Bruch, false);
+          CL_aldenorVDRAW.HighLightEntities(m_clVdDocument, m_SS_Rand, false);
           m_SS_Sonst.Clear();
           m_SS_Bruch.Clear();
           m_SS_Rand.Clear();
@@ -144,7 +144,7 @@ namespace aldenor.DGM_VD
 
             if (rc == StatusCode.Success)
             {
-              if (VDrawHelper.Is3DLineObject(clVD_Fgr))
+              if (CL_aldenorVDRAW.Is3DLineObject(clVD_Fgr))
                 AddEntitiyToSelection(clVD_Fgr.Handle, SelectionType.SEL_BRUCH, true);
             }
           } while (rc == StatusCode.Success);
@@ -161,7 +161,7 @@ namespace aldenor.DGM_VD
 
           if (rc == StatusCode.Success)
           {
-            if (VDrawHelper.Is3DLineObject(clVD_Fgr))
+            if (CL_aldenorVDRAW.Is3DLineObject(clVD_Fgr))
               AddEntitiyToSelection(clVD_Fgr.Handle, SelectionType.SEL_RAND, true);
           }
           else
@@ -186,11 +186,11 @@ namespace aldenor.DGM_VD
 
             if (rc == StatusCode.Success)
             {
-              if (VDrawHelper.Is3DLineObject(clVD_Fgr))
+              if (CL_aldenorVDRAW.Is3DLineObject(clVD_Fgr))
                 AddEntitiyToSelection(clVD_Fgr.Handle, SelectionType.SEL_SONST, true);
               // This test is separate from the line test, so a figure that passes both checks is
               // offered to the "other" set twice.
-              if (VDrawHelper.IsPunktSymbol(m_clVdDocument, clVD_Fgr.Handle, Application.m_csDGMMatchPS))
+              if (CL_aldenorVDRAW.IsPunktSymbol(m_clVdDocument, clVD_Fgr.Handle, Application.m_csDGMMatchPS))
                 AddEntitiyToSelection(clVD_Fgr.Handle, SelectionType.SEL_SONST, true);
             }
             else
@@ -222,9 +222,9 @@ namespace aldenor.DGM_VD
             for (int i = 0; i < clTempSelSet.Count; i++)
             {
               clVD_Fgr = clTempSelSet[i];
-              if (VDrawHelper.Is3DLineObject(clVD_Fgr))
+              if (CL_aldenorVDRAW.Is3DLineObject(clVD_Fgr))
                 AddEntitiyToSelection(clVD_Fgr.Handle, SelectionType.SEL_BRUCH, true);
-              if (VDrawHelper.IsPunktSymbol(m_clVdDocument, clVD_Fgr.Handle, Application.m_csDGMMatchPS))
+              if (CL_aldenorVDRAW.IsPunktSymbol(m_clVdDocument, clVD_Fgr.Handle, Application.m_csDGMMatchPS))
                 AddEntitiyToSelection(clVD_Fgr.Handle, SelectionType.SEL_SONST, true);
             }
           }
@@ -248,17 +248,17 @@ namespace aldenor.DGM_VD
               if (m_SS_Rand.Contains(clVD_Fgr.Handle))
               {
                 m_SS_Rand.Remove(clVD_Fgr.Handle);
-                VDrawHelper.HighLightEntity(m_clVdDocument, clVD_Fgr.Handle, false);
+                CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, clVD_Fgr.Handle, false);
               }
               else if (m_SS_Bruch.Contains(clVD_Fgr.Handle))
               {
                 m_SS_Bruch.Remove(clVD_Fgr.Handle);
-                VDrawHelper.HighLightEntity(m_clVdDocument, clVD_Fgr.Handle, false);
+                CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, clVD_Fgr.Handle, false);
               }
               else if (m_SS_Sonst.Contains(clVD_Fgr.Handle))
               {
                 m_SS_Sonst.Remove(clVD_Fgr.Handle);
-                VDrawHelper.HighLightEntity(m_clVdDocument, clVD_Fgr.Handle, false);
+                CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, clVD_Fgr.Handle, false);
               }
 
               WriteMessageOfSelectedItems();
@@ -278,9 +278,9 @@ namespace aldenor.DGM_VD
       } while (rc == StatusCode.Success);
 
       // Darstellung loeschen
-      VDrawHelper.HighLightEntities(m_clVdDocument, m_SS_Sonst, false);
-      VDrawHelper.HighLightEntities(m_clVdDocument, m_SS_Bruch, false);
-      VDrawHelper.HighLightEntities(m_clVdDocument, m_SS_Rand, false);
+      CL_aldenorVDRAW.HighLightEntities(m_clVdDocument, m_SS_Sonst, false);
+      CL_aldenorVDRAW.HighLightEntities(m_clVdDocument, m_SS_Bruch, false);
+      CL_aldenorVDRAW.HighLightEntities(m_clVdDocument, m_SS_Rand, false);
     }
 
     /// <summary>
@@ -322,18 +322,18 @@ namespace aldenor.DGM_VD
 
         // A figure can pass more than one test and be offered to a set more than once; duplicate
         // handling is left to AddEntitiyToSelection.
-        if (VDrawHelper.Is3DLineObject(clVD_Fgr))
+        if (CL_aldenorVDRAW.Is3DLineObject(clVD_Fgr))
           AddEntitiyToSelection(clVD_Fgr.Handle, SelectionType.SEL_BRUCH, false);
-        if (VDrawHelper.IsPunktSymbol(m_clVdDocument, clVD_Fgr.Handle, Application.m_csDGMMatchPS))
+        if (CL_aldenorVDRAW.IsPunktSymbol(m_clVdDocument, clVD_Fgr.Handle, Application.m_csDGMMatchPS))
           AddEntitiyToSelection(clVD_Fgr.Handle, SelectionType.SEL_SONST, false);
-        if (VDrawHelper.IsVDrawPoint(m_clVdDocument, clVD_Fgr.Handle))
+        if (CL_aldenorVDRAW.IsVDrawPoint(m_clVdDocument, clVD_Fgr.Handle))
           AddEntitiyToSelection(clVD_Fgr.Handle, SelectionType.SEL_SONST, false);
       }
 
       // Darstellung loeschen
-      VDrawHelper.HighLightEntities(m_clVdDocument, m_SS_Sonst, false);
-      VDrawHelper.HighLightEntities(m_clVdDocument, m_SS_Bruch, false);
-      VDrawHelper.HighLightEntities(m_clVdDocument, m_SS_Rand, false);
+      CL_aldenorVDRAW.HighLightEntities(m_clVdDocument, m_SS_Sonst, false);
+      CL_aldenorVDRAW.HighLightEntities(m_clVdDocument, m_SS_Bruch, false);
+      CL_aldenorVDRAW.HighLightEntities(m_clVdDocument, m_SS_Rand, false);
 
       // Temporäre Textdatei für die Objektselektion auf dem Festplatte ablegen
       string csKooFile = System.IO.Path.Combine(Application.DefaultDataPath, System.IO.Path.GetFileName(csDgmName));
@@ -419,11 +419,11 @@ namespace aldenor.DGM_VD
         if (clVD_Fgr.Handle == clHdlPolyRand)
           continue;
 
-        if (VDrawHelper.Is3DLineObject(clVD_Fgr))
+        if (CL_aldenorVDRAW.Is3DLineObject(clVD_Fgr))
           AddEntitiyToSelection(clVD_Fgr.Handle, SelectionType.SEL_BRUCH, false);
-        if (VDrawHelper.IsPunktSymbol(m_clVdDocument, clVD_Fgr.Handle, Application.m_csDGMMatchPS))
+        if (CL_aldenorVDRAW.IsPunktSymbol(m_clVdDocument, clVD_Fgr.Handle, Application.m_csDGMMatchPS))
           AddEntitiyToSelection(clVD_Fgr.Handle, SelectionType.SEL_SONST, false);
-        if (VDrawHelper.IsVDrawPoint(m_clVdDocument, clVD_Fgr.Handle))
+        if (CL_aldenorVDRAW.IsVDrawPoint(m_clVdDocument, clVD_Fgr.Handle))
           AddEntitiyToSelection(clVD_Fgr.Handle, SelectionType.SEL_SONST, false);
       }
 
@@ -432,9 +432,9 @@ namespace aldenor.DGM_VD
         AddEntitiyToSelection(clHdlPolyRand, SelectionType.SEL_RAND, false);
 
       // Darstellung loeschen
-      VDrawHelper.HighLightEntities(m_clVdDocument, m_SS_Sonst, false);
-      VDrawHelper.HighLightEntities(m_clVdDocument, m_SS_Bruch, false);
-      VDrawHelper.HighLightEntities(m_clVdDocument, m_SS_Rand, false);
+      CL_aldenorVDRAW.HighLightEntities(m_clVdDocument, m_SS_Sonst, false);
+      CL_aldenorVDRAW.HighLightEntities(m_clVdDocument, m_SS_Bruch, false);
+      CL_aldenorVDRAW.HighLightEntities(m_clVdDocument, m_SS_Rand, false);
 
       // Temporäre Textdatei für die Objektselektion auf dem Festplatte ablegen
       string csKooFile = System.IO.Path.Combine(Application.DefaultDataPath, System.IO.Path.GetFileName(csDgmName));
@@ -467,6 +467,7 @@ namespace aldenor.DGM_VD
     #endregion
   }
 
+#if GEOSTAT // geostatistics (base class CL_melbeVik_GeoStat) is reached only from CL_dorvoVio, which is not built
   /// <summary>
   /// Geostatistics on the terrain model with the VectorDraw document kept for output.
   /// </summary>
@@ -492,4 +493,5 @@ namespace aldenor.DGM_VD
 
     //-----------------------------------
   } // Class: CL_dorvoVioRAW_GeoStat
+#endif
 }

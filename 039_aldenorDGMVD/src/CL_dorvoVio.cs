@@ -323,13 +323,13 @@ namespace aldenor.DGM_VD
 
             // The loop repeats for each newly selected polygon until the selection returns
             // nothing.
-            while ( (vdh = aldenor.VDRAW.VDrawHelper.GetPolygon(this.m_clVdDocument,aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117)) != null)
+            while ( (vdh = aldenor.VDRAW.CL_aldenorVDRAW.GetPolygon(this.m_clVdDocument,aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117)) != null)
             {
                 aldenor.GEO.PolyLine3D vecPoints 
-                     = aldenor.VDRAW.VDrawHelper.GetPolyVekFromEntity(this.m_clVdDocument,vdh,false);
+                     = aldenor.VDRAW.CL_aldenorVDRAW.GetPolyVekFromEntity(this.m_clVdDocument,vdh,false);
                 if(vecPoints==null || vecPoints.Count<2)
                 {
-                    aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument,vdh,false);
+                    aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument,vdh,false);
                     this.m_clVdDocument.Prompt("\r\n"+aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32363);
                     this.m_clVdDocument.Prompt(null);
                     // An unusable entity ends the whole command, not just this pass.
@@ -343,9 +343,9 @@ namespace aldenor.DGM_VD
 
                 vecPoints.PunkteGeneralisieren(dRadius);
 
-                aldenor.VDRAW.VDrawHelper.CreatePolyline3D(this.m_clVdDocument,vecPoints,
+                aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(this.m_clVdDocument,vecPoints,
                                        "0",4,null);
-                aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument,vdh,false);
+                aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument,vdh,false);
             } //while
         }
 
@@ -945,7 +945,7 @@ namespace aldenor.DGM_VD
 
             // Wähle das 2D-/3D-Polygon/Polylinie 
             bool bOK = false;
-	        if((vdh=aldenor.VDRAW.VDrawHelper.GetPolygon(this.m_clVdDocument, aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117))==null)
+	        if((vdh=aldenor.VDRAW.CL_aldenorVDRAW.GetPolygon(this.m_clVdDocument, aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117))==null)
 	        {
                 clDgm.CloseErrorDatei(m_clDgmApp.m_csAktCmdName);
                 this.m_clVdDocument.Prompt("\r\n"+aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30203);
@@ -954,11 +954,11 @@ namespace aldenor.DGM_VD
 	        else
 	        {
                 // ausgewähltes Polygon (Objekt) in Geo-Objekt umwandeln
-		        aldenor.GEO.PolyLine3D clPoly = aldenor.VDRAW.VDrawHelper.GetPolyVekFromEntity(this.m_clVdDocument, vdh, false);
+		        aldenor.GEO.PolyLine3D clPoly = aldenor.VDRAW.CL_aldenorVDRAW.GetPolyVekFromEntity(this.m_clVdDocument, vdh, false);
                 // At least three points are required, since fewer cannot enclose an area.
                 if (clPoly != null && clPoly.Count > 2)
                 {
-                    aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument, vdh, true);
+                    aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument, vdh, true);
                     // CheckClosed detects polylines whose first and last points coincide. Any
                     // polyline still open is then closed, because deleting triangles needs an
                     // area.
@@ -978,7 +978,7 @@ namespace aldenor.DGM_VD
                             clDgm.UpdateKooBrkRnd();
                         } //if
                     } //if
-                    aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument, vdh, false);
+                    aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument, vdh, false);
                 } //if
 
                 clDgm.CloseErrorDatei(m_clDgmApp.m_csAktCmdName);
@@ -1032,7 +1032,7 @@ namespace aldenor.DGM_VD
 
             // Wähle das 2D-/3D-Polygon/Polylinie 
             bool bOK = false;
-	        if((vdh=aldenor.VDRAW.VDrawHelper.GetPolygon(this.m_clVdDocument, aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117))==null)
+	        if((vdh=aldenor.VDRAW.CL_aldenorVDRAW.GetPolygon(this.m_clVdDocument, aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117))==null)
 	        {
                 clDgm.CloseErrorDatei(m_clDgmApp.m_csAktCmdName);
                 this.m_clVdDocument.Prompt("\r\n"+aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30203);
@@ -1041,12 +1041,12 @@ namespace aldenor.DGM_VD
 	        else
 	        {
                 // ausgewähltes Polygon (Objekt) in Geo-Objekt umwandeln
-		        aldenor.GEO.PolyLine3D clPoly = aldenor.VDRAW.VDrawHelper.GetPolyVekFromEntity(this.m_clVdDocument, vdh, false);
+		        aldenor.GEO.PolyLine3D clPoly = aldenor.VDRAW.CL_aldenorVDRAW.GetPolyVekFromEntity(this.m_clVdDocument, vdh, false);
                 // At least three points are required to enclose an area for deleting triangles
                 // outside it.
                 if (clPoly != null && clPoly.Count > 2)
                 {
-                    aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument, vdh, true);
+                    aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument, vdh, true);
                     // An open polyline is closed so that the outside area is well defined.
                     clPoly.CheckClosed();
                     if (!clPoly.Closed)
@@ -1064,7 +1064,7 @@ namespace aldenor.DGM_VD
                             clDgm.UpdateKooBrkRnd();
                         } //if
                     } //if
-                    aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument, vdh, false);
+                    aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument, vdh, false);
                 } //if
 
                 clDgm.CloseErrorDatei(m_clDgmApp.m_csAktCmdName);
@@ -1203,7 +1203,7 @@ namespace aldenor.DGM_VD
 
             // Wähle eine 3D-Polylinie mit angeklickt wird 
 	        bool bOK=false;
-	        if((vdh=aldenor.VDRAW.VDrawHelper.GetPolygon(this.m_clVdDocument, aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117)) == null)
+	        if((vdh=aldenor.VDRAW.CL_aldenorVDRAW.GetPolygon(this.m_clVdDocument, aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117)) == null)
 	        {
 		        clDgm.CloseErrorDatei(m_clDgmApp.m_csAktCmdName);
                 this.m_clVdDocument.Prompt("\r\n"+aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30203);
@@ -1212,11 +1212,11 @@ namespace aldenor.DGM_VD
 	        else
 	        {
                 // ausgewähltes Polygon (Objekt) in Geo-Objekt umwandeln
-                aldenor.GEO.PolyLine3D clPoly = aldenor.VDRAW.VDrawHelper.GetPolyVekFromEntity(this.m_clVdDocument, vdh, false);
+                aldenor.GEO.PolyLine3D clPoly = aldenor.VDRAW.CL_aldenorVDRAW.GetPolyVekFromEntity(this.m_clVdDocument, vdh, false);
                 // Two points are enough here, because a break line may be open.
                 if (clPoly != null && clPoly.Count > 1)
                 {
-                    aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument, vdh, true);
+                    aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument, vdh, true);
                     aldenor.DGM.CL_melbeVik_POLYGON clFehlerPoly;
                     // bInterpolierePunkte decides whether this inserts a break line or forces the
                     // terrain to the line's heights.
@@ -1233,7 +1233,7 @@ namespace aldenor.DGM_VD
                             clDgm.UpdateKooBrkRnd();
                         } //if
                     } //if
-                    aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument, vdh, false);
+                    aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument, vdh, false);
                 } //if
 
                 clDgm.CloseErrorDatei(m_clDgmApp.m_csAktCmdName);
@@ -1418,7 +1418,7 @@ namespace aldenor.DGM_VD
             // nothing. Each polyline is interpolated on its own.
             while (true)
             {
-                if ((vdh = aldenor.VDRAW.VDrawHelper.GetPolygon(m_clVdDocument,aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117)) == null)
+                if ((vdh = aldenor.VDRAW.CL_aldenorVDRAW.GetPolygon(m_clVdDocument,aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117)) == null)
                 {
                     clDgm.CloseErrorDatei(m_clDgmApp.m_csAktCmdName);
                     this.m_clVdDocument.Prompt("\r\n" + aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30203);
@@ -1427,7 +1427,7 @@ namespace aldenor.DGM_VD
                 }
 
                 // ausgewähltes Polygon (Objekt) in Geo-Objekt umwandeln
-                aldenor.GEO.PolyLine3D clPoly = aldenor.VDRAW.VDrawHelper.GetPolyVekFromEntity(this.m_clVdDocument, vdh, false);
+                aldenor.GEO.PolyLine3D clPoly = aldenor.VDRAW.CL_aldenorVDRAW.GetPolyVekFromEntity(this.m_clVdDocument, vdh, false);
 
                 // An entity that does not give at least two points is skipped silently, and the
                 // user is asked for the next polygon.
@@ -1437,7 +1437,7 @@ namespace aldenor.DGM_VD
                 aldenor.GEO.CL_aldenorProfilePoly clSpurGrid = new aldenor.GEO.CL_aldenorProfilePoly(clPoly);
                 bDelPoly = false;
 
-                aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument, vdh, true);
+                aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument, vdh, true);
 
                 // With Auffuellen the cut track is filled with points at m_dStep spacing. If that
                 // fails, only this polyline is skipped.
@@ -1512,22 +1512,22 @@ namespace aldenor.DGM_VD
                     // erzeuge LINE_-Layer und -Farbe
                     string csLayer;
                     int nColor;
-                    aldenor.VDRAW.VDrawHelper.GetLayerAndColor(m_clVdDocument, vdh, out csLayer,
+                    aldenor.VDRAW.CL_aldenorVDRAW.GetLayerAndColor(m_clVdDocument, vdh, out csLayer,
                                                               out nColor);
 
-                    aldenor.VDRAW.VDrawHelper.CreatePolyline3D(m_clVdDocument, clSpurGrid, false, csLayer, nColor, null);
+                    aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, clSpurGrid, false, csLayer, nColor, null);
 
                     // lösche die selektierte Polylinie
                     if (m_clParamInterpolPoly.m_bDeleteOrgPoly)
                     {
-                        aldenor.VDRAW.VDrawHelper.DeleteEntity(m_clVdDocument, vdh);
+                        aldenor.VDRAW.CL_aldenorVDRAW.DeleteEntity(m_clVdDocument, vdh);
                         bDelPoly = true;
                     } //if
                 } //if
                 // A deleted polyline is not un-highlighted, because its handle no longer refers to
                 // a drawn entity.
                 if (!bDelPoly)
-                    aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument, vdh, false);
+                    aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument, vdh, false);
             } //while
         } //DGM_CMD_InterpolPolyline
 #endregion melbeVik_InterpolSchnitt
@@ -1872,10 +1872,10 @@ namespace aldenor.DGM_VD
             if(bSelectPoly)
             {
 	            // Polygon auswählen
-                if((idVdPoly=aldenor.VDRAW.VDrawHelper.GetPolygon(this.m_clVdDocument, aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117))==null)
+                if((idVdPoly=aldenor.VDRAW.CL_aldenorVDRAW.GetPolygon(this.m_clVdDocument, aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117))==null)
                     return;
                 // ausgewähltes Polygon (Objekt) in Geo-Objekt umwandeln
-                clPoly = aldenor.VDRAW.VDrawHelper.GetPolyVekFromEntity(this.m_clVdDocument, idVdPoly,
+                clPoly = aldenor.VDRAW.CL_aldenorVDRAW.GetPolyVekFromEntity(this.m_clVdDocument, idVdPoly,
                                                                     false);
                 if (clPoly == null || clPoly.Count < 2)
                 {
@@ -1887,7 +1887,7 @@ namespace aldenor.DGM_VD
                 clPoly.CheckClosed();
                 if (!clPoly.Closed)
                     clPoly.Closed = true;
-                aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument, idVdPoly, true);
+                aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument, idVdPoly, true);
             } //if
             // DGM-2 is brought into DGM-1's coordinate system first, otherwise the difference
             // would compare points from different coordinate systems.
@@ -1903,7 +1903,7 @@ namespace aldenor.DGM_VD
             // The highlight is removed only when a polygon was selected, because idVdPoly is null
             // otherwise.
             if (bSelectPoly)
-                aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument, idVdPoly, false);
+                aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument, idVdPoly, false);
         } // CMD_melbeVik_Massenberechnung
         /**********************************************************/
 #endregion DGM_Massenberechnung
@@ -2078,7 +2078,7 @@ namespace aldenor.DGM_VD
                 }
                 else if(obj is gPoint)
                 {
-                    Point3D clPoly = aldenor.VDRAW.VDrawHelper.New_Point3D((gPoint)obj);
+                    Point3D clPoly = aldenor.VDRAW.CL_aldenorVDRAW.New_Point3D((gPoint)obj);
 
                     this.m_clVdDocument.Prompt(aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32126);
                     obj = this.m_clVdDocument.ActionUtility.getUserRefPointLine((gPoint)obj);
@@ -2086,14 +2086,14 @@ namespace aldenor.DGM_VD
 
                     if(obj is gPoint)
                     {
-                        Point3D clPoly2 = aldenor.VDRAW.VDrawHelper.New_Point3D((gPoint)obj);
+                        Point3D clPoly2 = aldenor.VDRAW.CL_aldenorVDRAW.New_Point3D((gPoint)obj);
                         double dAbst = clPoly.Distance2D(clPoly2);
                         // The end height rises by the horizontal distance times tan(alpha). A
                         // distance of 30.0 at slope 1:3 raises the end point by 10.0 above the
                         // start point.
                         clPoly2.Z = clPoly.Z + (dAbst*Math.Tan(dAlpha));
 
-                        aldenor.VDRAW.VDrawHelper.CreatePolyline3D(this.m_clVdDocument,clPoly,clPoly2,null
+                        aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(this.m_clVdDocument,clPoly,clPoly2,null
                                                     ,256, null);
 
                         this.m_clVdDocument.Redraw(true);
@@ -2204,7 +2204,7 @@ namespace aldenor.DGM_VD
                 }
                 else if(obj is gPoint)
                 {
-                    Point3D clPoly = aldenor.VDRAW.VDrawHelper.New_Point3D((gPoint)obj);
+                    Point3D clPoly = aldenor.VDRAW.CL_aldenorVDRAW.New_Point3D((gPoint)obj);
 
                     this.m_clVdDocument.Prompt(aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32126);
                     obj = this.m_clVdDocument.ActionUtility.getUserRefPointLine((gPoint)obj);
@@ -2212,7 +2212,7 @@ namespace aldenor.DGM_VD
 
                     if(obj is gPoint)
                     {
-                        Point3D clPoly2 = aldenor.VDRAW.VDrawHelper.New_Point3D((gPoint)obj);
+                        Point3D clPoly2 = aldenor.VDRAW.CL_aldenorVDRAW.New_Point3D((gPoint)obj);
                         Point3D clStoss = new aldenor.GEO.Point3D();
 
                         // The point where the line meets the model is searched from the start
@@ -2221,7 +2221,7 @@ namespace aldenor.DGM_VD
                         if(clDgm.Get_IntersectionPoint(clPoly,clPoly2,dAlpha,out clStoss))
                         {
                             // eine Polyline von Ursprungspunkt zum Durchstosspunkt
-                            aldenor.VDRAW.VDrawHelper.CreatePolyline3D(this.m_clVdDocument,clPoly,clStoss,
+                            aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(this.m_clVdDocument,clPoly,clStoss,
                                                         null,256, null);
                             this.m_clVdDocument.Redraw(true);
                         }
@@ -2258,12 +2258,12 @@ namespace aldenor.DGM_VD
               ) 
                 return;
 
-            if((vdh=aldenor.VDRAW.VDrawHelper.GetPolygon(this.m_clVdDocument,aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117))==null)
+            if((vdh=aldenor.VDRAW.CL_aldenorVDRAW.GetPolygon(this.m_clVdDocument,aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117))==null)
                 return; 
-            aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument,vdh,true);
+            aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument,vdh,true);
 
             // ausgewähltes Polygon (Objekt) in Geo-Objekt umwandeln
-            aldenor.GEO.PolyLine3D clSpur = aldenor.VDRAW.VDrawHelper.GetPolyVekFromEntity(this.m_clVdDocument,vdh,false);
+            aldenor.GEO.PolyLine3D clSpur = aldenor.VDRAW.CL_aldenorVDRAW.GetPolyVekFromEntity(this.m_clVdDocument,vdh,false);
             // At least two points are needed to define a side and build a slope from the line.
             if (clSpur != null && clSpur.Count >= 2)
             {
@@ -2284,12 +2284,12 @@ namespace aldenor.DGM_VD
                             // When the polygon is plotted, the source entity is deleted and
                             // replaced by the result.
                             if (m_clParamBoeschung.m_bPlotPolygon && clSpur.Count > 1)
-                                aldenor.VDRAW.VDrawHelper.DeleteEntity(this.m_clVdDocument,vdh);
+                                aldenor.VDRAW.CL_aldenorVDRAW.DeleteEntity(this.m_clVdDocument,vdh);
                         } //if
                     } //if
                 } //if
             } //if
-            aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument,vdh,false);
+            aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument,vdh,false);
         }  // CMD_melbeVik_BoeschungFromPoly
         /**********************************************************/
 #endregion DGM_BoeschungFromPoly
@@ -2305,13 +2305,13 @@ namespace aldenor.DGM_VD
         {
             bool lblsLine=true;
 
-            vdHandle vdh = aldenor.VDRAW.VDrawHelper.GetPolygon(this.m_clVdDocument,aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117);
+            vdHandle vdh = aldenor.VDRAW.CL_aldenorVDRAW.GetPolygon(this.m_clVdDocument,aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117);
             if (vdh == null)
                 return;
-            aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument, vdh, true);
+            aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument, vdh, true);
             
             // ausgewähltes Polygon (Objekt) in Geo-Objekt umwandeln
-            aldenor.GEO.PolyLine3D clSpur = aldenor.VDRAW.VDrawHelper.GetPolyVekFromEntity(this.m_clVdDocument, vdh,
+            aldenor.GEO.PolyLine3D clSpur = aldenor.VDRAW.CL_aldenorVDRAW.GetPolyVekFromEntity(this.m_clVdDocument, vdh,
                                                                   false);
 
             if (clSpur != null && clSpur.Count >= 2)
@@ -2334,7 +2334,7 @@ namespace aldenor.DGM_VD
                         {
                             if (m_clParamBoeschung.m_bPlotPolygon && clSpur.Count > 1)
                             {
-                                aldenor.VDRAW.VDrawHelper.DeleteEntity(this.m_clVdDocument, vdh);
+                                aldenor.VDRAW.CL_aldenorVDRAW.DeleteEntity(this.m_clVdDocument, vdh);
                                 // The entity is deleted, so its highlight must not be reset below.
                                 lblsLine = false;
                             } //if
@@ -2344,7 +2344,7 @@ namespace aldenor.DGM_VD
             } //if
 
             if (lblsLine)
-                aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument, vdh, false);
+                aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument, vdh, false);
     }  // CMD_melbeVik_BoeschungToHorizont
         /**********************************************************/
 #endregion DGM_BoeschungToHorizont
@@ -2362,13 +2362,13 @@ namespace aldenor.DGM_VD
             aldenor.GEO.PolyLine3D clNeuET = null;
             string csLayer= string.Empty;
 
-            vdHandle vdh = aldenor.VDRAW.VDrawHelper.GetPolygon(this.m_clVdDocument, aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117);
+            vdHandle vdh = aldenor.VDRAW.CL_aldenorVDRAW.GetPolygon(this.m_clVdDocument, aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32117);
             if (vdh == null)
                 return;
-            aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument, vdh, true);
+            aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument, vdh, true);
             
             // ausgewähltes Polygon (Objekt) in Geo-Objekt umwandeln
-            aldenor.GEO.PolyLine3D clSpur = aldenor.VDRAW.VDrawHelper.GetPolyVekFromEntity(this.m_clVdDocument, vdh,
+            aldenor.GEO.PolyLine3D clSpur = aldenor.VDRAW.CL_aldenorVDRAW.GetPolyVekFromEntity(this.m_clVdDocument, vdh,
                                                                     false);
             if (clSpur != null && clSpur.Count >= 2)
             {
@@ -2400,23 +2400,23 @@ namespace aldenor.DGM_VD
                                     if (clET[i].IDENT_3D(clNeuET[i]))
                                         continue;
 
-                                    aldenor.VDRAW.VDrawHelper.CreatePolyline3D(this.m_clVdDocument, clNeuET[i],
+                                    aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(this.m_clVdDocument, clNeuET[i],
                                                                clET[i],csLayer,m_clParamBoeschung.m_nFarbe, null);
                                 }
                             }
 
                             if (m_clParamBoeschung.m_bPlotPolygon && clSpur.Count > 1)
                             {
-                                aldenor.VDRAW.VDrawHelper.DeleteEntity(this.m_clVdDocument, vdh);
+                                aldenor.VDRAW.CL_aldenorVDRAW.DeleteEntity(this.m_clVdDocument, vdh);
                                 lblsLine=false;
                                 // The source polyline is redrawn on the chosen layer and colour
                                 // after the original entity is deleted.
-                                aldenor.VDRAW.VDrawHelper.CreatePolyline3D(this.m_clVdDocument,clSpur,csLayer,
+                                aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(this.m_clVdDocument,clSpur,csLayer,
                                                             m_clParamBoeschung.m_nFarbe, null);
                             } //if
 
                             if(clET.Count>1)
-                                aldenor.VDRAW.VDrawHelper.CreatePolyline3D(this.m_clVdDocument,clET,csLayer,
+                                aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(this.m_clVdDocument,clET,csLayer,
                                                             m_clParamBoeschung.m_nFarbe, null);
                         } //if
                     } //if
@@ -2424,7 +2424,7 @@ namespace aldenor.DGM_VD
             } //if
 
             if (lblsLine)
-                aldenor.VDRAW.VDrawHelper.HighLightEntity(this.m_clVdDocument, vdh, false);
+                aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(this.m_clVdDocument, vdh, false);
         } // CMD_melbeVik_BermeInHorizont
         /**********************************************************/
 #endregion DGM_BermeInHorizont
@@ -2461,7 +2461,7 @@ namespace aldenor.DGM_VD
 
                     if(eStat== StatusCode.Success)
                     {
-                        if (!aldenor.VDRAW.VDrawHelper.Is3DLineObject(clEntity))
+                        if (!aldenor.VDRAW.CL_aldenorVDRAW.Is3DLineObject(clEntity))
                         {
                             this.m_clVdDocument.Prompt("\r\n" + aldenor.DGM_VD.Properties.dorvoVioRes.IDS_MSG_10113);
                             this.m_clVdDocument.Prompt(null);
@@ -2620,7 +2620,7 @@ namespace aldenor.DGM_VD
             double dWerteOben = clAchs.AxisXR.TextHeight;
             bool bInsertValues = false;
             VectorDraw.Actions.StatusCode eStat;
-            string csLayer=aldenor.VDRAW.VDrawHelper.CreateLayerName(DgmApplikation.PraefixLayerPRF,
+            string csLayer=aldenor.VDRAW.CL_aldenorVDRAW.CreateLayerName(DgmApplikation.PraefixLayerPRF,
                                                      m_clParamProfil.m_csLayer);
             aldenorChartSymbol clSymbol = new aldenorChartSymbol();
 
@@ -2822,7 +2822,7 @@ namespace aldenor.DGM_VD
 	        } //if
 
 
-            string csLayerName = aldenor.VDRAW.VDrawHelper.CreateLayerName(DgmApplikation.PraefixLayerPRF,
+            string csLayerName = aldenor.VDRAW.CL_aldenorVDRAW.CreateLayerName(DgmApplikation.PraefixLayerPRF,
                                                        m_clParamProfil.m_csLayer);
             aldenor.DGM.eDgmDelLayerItems eMode = eDgmDelLayerItems.DelLayerItems;
 
@@ -2837,7 +2837,7 @@ namespace aldenor.DGM_VD
                     this.melbeVik_Profil_Delete();
                     break;
                 case eDgmDelLayerItems.DelLayerItems:
-                    aldenor.VDRAW.VDrawHelper.DeleteAllEntitiesOfLayer(csLayerName, this.m_clVdDocument);
+                    aldenor.VDRAW.CL_aldenorVDRAW.DeleteAllEntitiesOfLayer(csLayerName, this.m_clVdDocument);
                     break;
             }
 

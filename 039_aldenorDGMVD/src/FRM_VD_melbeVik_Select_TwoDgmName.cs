@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using aldenor.DGM;
 using aldenor.DGM_VD.Properties;
+using eSelectDGM = aldenor.DGM_VD.FRM_VD_melbeVik_Select_DgmName.eSelectDGM;
 
 namespace aldenor.DGM_VD
 {

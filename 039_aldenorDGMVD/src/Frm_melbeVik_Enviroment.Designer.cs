@@ -5,7 +5,6 @@ using System.ComponentModel;
 using VectorDraw.Render;
 using VectorDraw.Geometry;
 using MiviTro.Professional.vdFigures;
-using VectorDraw.Database;
 using VectorDraw.Actions;
 
 namespace aldenor.DGM_VD

@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using VectorDraw.Actions;
 using VectorDraw.Serialize;
-using VectorDraw.Database;
 using VectorDraw.Generics;
 using VectorDraw.Geometry;
 using VectorDraw.Render;

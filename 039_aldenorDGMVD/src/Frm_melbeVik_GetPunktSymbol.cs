@@ -7,6 +7,7 @@ using System.IO;
 using System.Windows.Forms;
 using aldenor.DGM;
 using aldenor.DGM_VD.Properties;
+using aldenor.VDRAW;
 using MiviTro.Professional.vdObjects;
 
 namespace aldenor.DGM_VD
@@ -159,7 +160,7 @@ namespace aldenor.DGM_VD
 
             // A null result means the name is rejected; the trimmed text, not the result, is
             // stored.
-            if (VDrawHelper.CheckLayerName(EDT_Layer.Text.Trim()) == null)
+            if (CL_aldenorVDRAW.CheckLayerName(EDT_Layer.Text.Trim()) == null)
             {
                 MessageBox.Show(dorvoVioRes.ERR_IllegalLayerName, dorvoVioRes.MSG_Titel_Error);
                 EDT_Layer.Focus();
@@ -170,7 +171,7 @@ namespace aldenor.DGM_VD
             // A name matching a block in the drawing is kept as typed. Otherwise it is treated as
             // a file and looked up in the symbol search folders, and the resolved name replaces
             // the field text before it is stored.
-            if (!VDrawHelper.BlockExist(EDT_Symbol.Text.Trim(), m_clVdDocument))
+            if (!CL_aldenorVDRAW.BlockExist(EDT_Symbol.Text.Trim(), m_clVdDocument))
             {
                 string sFileName = EDT_Symbol.Text.Trim();
                 string sDirectory = Path.GetDirectoryName(sFileName);
@@ -178,7 +179,7 @@ namespace aldenor.DGM_VD
                 string sResultFileName = "";
                 List<string> SearchPaths = m_clDgmApplication.ListOfSymbolSearchFolders(sFileName);
 
-                if (!VDrawHelper.CheckFilePunktsymbol(SearchPaths, sFileName, out sResultFileName))
+                if (!CL_aldenorVDRAW.CheckFilePunktsymbol(SearchPaths, sFileName, out sResultFileName))
                 {
                     MessageBox.Show(dorvoVioRes.ERR_UnknownSymbol, dorvoVioRes.MSG_Titel_Error);
                     EDT_Symbol.Focus();

@@ -253,7 +253,7 @@ namespace aldenor.DGM_VD
             {
                 // The picked point arrives in user coordinates and is converted to world
                 // coordinates before use.
-                Matrix matrix = m_clDgm.m_clVdDocument.User2WorldMatrix;
+                VectorDraw.Geometry.Matrix matrix = m_clDgm.m_clVdDocument.User2WorldMatrix;
                 matrix.Transform(point);
                 // Coordinates are rounded to three decimals, while the fields display only two.
                 point.x = Math.Round(point.x, 3);

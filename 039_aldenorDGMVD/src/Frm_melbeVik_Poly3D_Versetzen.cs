@@ -136,8 +136,8 @@ namespace aldenor.DGM_VD
 			// If m_eAusduennen matches none of the three values, no button is checked, and OK then
 			// stores File3D.
 			RB_Ausduennen_None.Checked = m_clOffsetParameter.m_eAusduennen == CL_aldenorPolyOffsetParameter.eAusduennen.None;
-			RB_Ausduennen_2D.Checked = m_clOffsetParameter.m_eAusduennen == CL_aldenorPolyOffsetParameter.eAusduennen.File2D;
-			RB_Ausduennen_3D.Checked = m_clOffsetParameter.m_eAusduennen == CL_aldenorPolyOffsetParameter.eAusduennen.File3D;
+			RB_Ausduennen_2D.Checked = m_clOffsetParameter.m_eAusduennen == CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D;
+			RB_Ausduennen_3D.Checked = m_clOffsetParameter.m_eAusduennen == CL_aldenorPolyOffsetParameter.eAusduennen.Do_3D;
         }
 
 		/// <summary>
@@ -203,8 +203,8 @@ namespace aldenor.DGM_VD
 				// None and 2D are tested first, so any other state, including no button checked,
 				// yields File3D.
 				m_clOffsetParameter.m_eAusduennen  = RB_Ausduennen_None.Checked ? CL_aldenorPolyOffsetParameter.eAusduennen.None :
-					 RB_Ausduennen_2D.Checked ? CL_aldenorPolyOffsetParameter.eAusduennen.File2D :
-					 CL_aldenorPolyOffsetParameter.eAusduennen.File3D;
+					 RB_Ausduennen_2D.Checked ? CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D :
+					 CL_aldenorPolyOffsetParameter.eAusduennen.Do_3D;
             }
             else
             {

@@ -197,7 +197,7 @@ namespace aldenor.DGM_VD
                 MessageBox.Show(dorvoVioRes.ERR_NoAxisPicked, dorvoVioRes.MSG_Titel_Error);
                 return;
             }
-            if (VDrawHelper.CheckLayerName(m_clParameter.m_csLayer) == null)
+            if (CL_aldenorVDRAW.CheckLayerName(m_clParameter.m_csLayer) == null)
             {
                 MessageBox.Show(dorvoVioRes.ERR_IllegalLayerName, dorvoVioRes.MSG_Titel_Error);
                 EDT_Layer.Focus();
@@ -268,7 +268,7 @@ namespace aldenor.DGM_VD
                 m_clVdDocument.Prompt(null);
                 if (ret == StatusCode.Success)
                 {
-                    if (!VDrawHelper.Is3DLineObject(clEntity))
+                    if (!CL_aldenorVDRAW.Is3DLineObject(clEntity))
                     {
                         MessageBox.Show(dorvoVioRes.IDS_MSG_10113);
                         Show();

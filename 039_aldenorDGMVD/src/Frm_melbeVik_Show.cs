@@ -70,7 +70,7 @@ namespace aldenor.DGM_VD
             this.Lbl_DgmName.Text = clDGM.BaseName;
             // The button's BackColor holds the chosen colour until OK converts it back to a
             // palette index.
-            But_Color.BackColor = VDrawHelper.ColorIndexToSysColor(m_clDGM.m_clVdDocument, m_clApp.m_nDgmColorIndex);
+            But_Color.BackColor = CL_aldenorVDRAW.ColorIndexToSysColor(m_clDGM.m_clVdDocument, m_clApp.m_nDgmColorIndex);
             // NUD_Alpha accepts 0 to 255, the full byte range, so both this assignment and the
             // byte cast on OK stay in range.
             NUD_Alpha.Value = (decimal)m_clApp.m_sDgmAlphaBlending;
@@ -170,7 +170,7 @@ namespace aldenor.DGM_VD
             this.m_clApp.m_bShowMitBrk = this.Chkb_ShowBrk.Checked;
             this.m_clApp.m_bShowMitRnd = this.Chkb_ShowRnd.Checked;
             this.m_clApp.m_bShowMitPunkten = this.Chkb_ShowPkt.Checked;
-            this.m_clApp.m_nDgmColorIndex = VDrawHelper.SysColorToColorIndex(this.m_clDGM.m_clVdDocument, But_Color.BackColor);
+            this.m_clApp.m_nDgmColorIndex = CL_aldenorVDRAW.SysColorToColorIndex(this.m_clDGM.m_clVdDocument, But_Color.BackColor);
             this.m_clApp.m_sDgmAlphaBlending = (byte)NUD_Alpha.Value;
             this.m_clDGM.SetCurrentColor(But_Color.BackColor, m_clApp.m_sDgmAlphaBlending);
             // When the mesh is hidden, the graded-colour flag keeps its previous value.

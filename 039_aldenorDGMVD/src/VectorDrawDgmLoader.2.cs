@@ -1,6 +1,5 @@
 using System;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdDocument;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
@@ -12,10 +11,7 @@ using System.Drawing;
 using System.IO;
 
 using aldenor.VDRAW;
-using aldenor.GES;
-using aldenor.Exceptions;
 using aldenor.GEO;
-using aldenor.GEO_XLS;
 using aldenor.DGM;
 
 namespace aldenor.DGM_VD
@@ -32,8 +28,8 @@ namespace aldenor.DGM_VD
         {
             // The layer is created if missing and then emptied, so drawing again replaces the old
             // mesh instead of adding to it.
-            VDrawHelper.AddNewLayer(csLayer, m_clVdDocument);
-            VDrawHelper.DeleteAllEntitiesOfLayer(csLayer, m_clVdDocument);
+            CL_aldenorVDRAW.AddNewLayer(csLayer, m_clVdDocument);
+            CL_aldenorVDRAW.DeleteAllEntitiesOfLayer(csLayer, m_clVdDocument);
 
             DrawAsPNetz(clColor, sAlphaBlending, csLayer, false);
         }
@@ -68,7 +64,7 @@ namespace aldenor.DGM_VD
             //************************************************
             // Neue Layer anlegen
             //************************************************
-            VDrawHelper.AddNewLayer(LayerDgm, m_clVdDocument);
+            CL_aldenorVDRAW.AddNewLayer(LayerDgm, m_clVdDocument);
 
             m_csCurrentLayerDGM = LayerDgm;
 
@@ -128,7 +124,7 @@ namespace aldenor.DGM_VD
                 Add_XData_Standard(vdFace, DGM_XDKZ_3DFLAECHE);
 
                 // Figure in die aktuelle Layout-Übersicht einfügen
-                VDrawHelper.AddToActiveLayoutEntities(m_clVdDocument, vdFace);
+                CL_aldenorVDRAW.AddToActiveLayoutEntities(m_clVdDocument, vdFace);
 
                 // Progress is based on the index before it is incremented, so the bar reaches at
                 // most (n-1)/n·100, never 100, before stop() is called.
@@ -165,7 +161,7 @@ namespace aldenor.DGM_VD
             clBrkLine.Flag = (clBrk.Closed ? VdConstPlineFlag.PlFlagCLOSE : VdConstPlineFlag.PlFlagOPEN);
             Add_XData_Standard(clBrkLine, nKennung);
             // Figure in die aktuelle Layout-Übersicht einfügen.
-            VDrawHelper.AddToActiveLayoutEntities(m_clVdDocument, clBrkLine);
+            CL_aldenorVDRAW.AddToActiveLayoutEntities(m_clVdDocument, clBrkLine);
         }
 
         /// <summary>
@@ -179,8 +175,8 @@ namespace aldenor.DGM_VD
                 this.Bruchkanten.Count < 1)
                 return;
 
-            VDrawHelper.AddNewLayer(LayerBrk, m_clVdDocument);
-            VDrawHelper.AddNewLayer(LayerRnd, m_clVdDocument);
+            CL_aldenorVDRAW.AddNewLayer(LayerBrk, m_clVdDocument);
+            CL_aldenorVDRAW.AddNewLayer(LayerRnd, m_clVdDocument);
 
             double dPercent;
             string csLayer;
@@ -235,7 +231,7 @@ namespace aldenor.DGM_VD
         /// </summary>
         public void DrawRandkanten()
         {
-            VDrawHelper.AddNewLayer(LayerRnd, m_clVdDocument);
+            CL_aldenorVDRAW.AddNewLayer(LayerRnd, m_clVdDocument);
 
             // The outer boundary is drawn only if it has at least two points. Inner boundaries are
             // drawn in either case.
@@ -267,7 +263,7 @@ namespace aldenor.DGM_VD
 
             // The point symbol is resolved in order: an existing block, then a file with that
             // name, then CheckFilePunktsymbol. If that last step fails, no points are drawn.
-            if (VDrawHelper.BlockExist(csSymbol, m_clVdDocument) == false)
+            if (CL_aldenorVDRAW.BlockExist(csSymbol, m_clVdDocument) == false)
             {
                 if (System.IO.File.Exists(csSymbol) == false)
                 {
@@ -287,7 +283,7 @@ namespace aldenor.DGM_VD
                 {
                     continue;
                 }
-                VDrawHelper.BlockInsert(m_clVdDocument, csSymbol,
+                CL_aldenorVDRAW.BlockInsert(m_clVdDocument, csSymbol,
                                         Punkte[i].Koordinaten, Application.m_dPktMasstab, 0, csLayer,
                                         DGM_XDKZ_PUNKT, m_csApplicationName, BaseName, Punkte[i].PunktNr);
                 dPercent = ((double)(i)) / ((double)(CountPoints)) * 100.0;
@@ -340,8 +336,8 @@ namespace aldenor.DGM_VD
             //************************************************
             // Neue Layer anlegen
             //************************************************
-            VDrawHelper.AddNewLayer(szLayer, m_clVdDocument);
-            VDrawHelper.DeleteAllEntitiesOfLayer(szLayer, m_clVdDocument);
+            CL_aldenorVDRAW.AddNewLayer(szLayer, m_clVdDocument);
+            CL_aldenorVDRAW.DeleteAllEntitiesOfLayer(szLayer, m_clVdDocument);
 
             // Triangles are read until the end of the stream, so the record count is never stored.
             // Each record is 10 doubles, i.e. 80 bytes.
@@ -361,9 +357,9 @@ namespace aldenor.DGM_VD
                 if (dDelta == 0)
                     continue;
 
-                gPoint gPt1 = VDrawHelper.New_gPoint(atDreieck[0]);
-                gPoint gPt2 = VDrawHelper.New_gPoint(atDreieck[1]);
-                gPoint gPt3 = VDrawHelper.New_gPoint(atDreieck[2]);
+                gPoint gPt1 = CL_aldenorVDRAW.New_gPoint(atDreieck[0]);
+                gPoint gPt2 = CL_aldenorVDRAW.New_gPoint(atDreieck[1]);
+                gPoint gPt3 = CL_aldenorVDRAW.New_gPoint(atDreieck[2]);
                 Int32 nFarbe;
                 if (dDelta > 0)
                     nFarbe = 2;
@@ -383,7 +379,7 @@ namespace aldenor.DGM_VD
                 // Kennung für 3-d-Flächenmodell am DGM hinterlegen
                 Add_XData_Standard(vdFace, DGM_XDKZ_MAS_FL);
 
-                VDrawHelper.AddToActiveLayoutEntities(m_clVdDocument, vdFace);
+                CL_aldenorVDRAW.AddToActiveLayoutEntities(m_clVdDocument, vdFace);
             }
             // The reader is closed here, and with it the underlying file stream.
             clReader.Close();
@@ -394,11 +390,11 @@ namespace aldenor.DGM_VD
         /// </summary>
         public void DrawDg3_V5(String szLayer)
         {
-            VertexPNT clVertex1, clVertex2, clVertex3;
+            double clVertex1, clVertex2, clVertex3;
 
-            clVertex1 = new VertexPNT();
-            clVertex2 = new VertexPNT();
-            clVertex3 = new VertexPNT();
+            clVertex1 = 0.0;
+            clVertex2 = 0.0;
+            clVertex3 = 0.0;
 
             int nColorIndexDraw = Application.m_nDgmColorIndex;
 
@@ -407,8 +403,8 @@ namespace aldenor.DGM_VD
             //************************************************
             // Neue Layer anlegen
             //************************************************
-            VDrawHelper.AddNewLayer(szLayer, m_clVdDocument);
-            VDrawHelper.DeleteAllEntitiesOfLayer(szLayer, m_clVdDocument);
+            CL_aldenorVDRAW.AddNewLayer(szLayer, m_clVdDocument);
+            CL_aldenorVDRAW.DeleteAllEntitiesOfLayer(szLayer, m_clVdDocument);
 
             // The reference height is the larger of |Z_max| and Attribute_max, rounded to whole
             // units and raised by 10. For example, Z_max = -123.4 and Attribute_max = 98.7 give
@@ -436,14 +432,14 @@ namespace aldenor.DGM_VD
                     (nIndPkt3 >= Punkte.Count) || (nIndPkt3 < 0))
                     continue;
 
-                double dDelta = this.Dreiecke[i].DeltaVolumen_DG3(this.Punkte, dZ_Max, out clVertex1, out clVertex2, out clVertex3);
+                double dDelta = this.Dreiecke[i].DeltaVolumen_DG3(this.Punkte, dZ_Max, ref clVertex1, ref clVertex2, ref clVertex3);
                 if (dDelta == 0)
                     continue;
 
                 // Punktkoordinaten berechnen
-                gPoint clPt1 = VDrawHelper.New_gPoint(KoordWcs(nIndPkt1));
-                gPoint clPt2 = VDrawHelper.New_gPoint(KoordWcs(nIndPkt2));
-                gPoint clPt3 = VDrawHelper.New_gPoint(KoordWcs(nIndPkt3));
+                gPoint clPt1 = CL_aldenorVDRAW.New_gPoint(KoordWcs(nIndPkt1));
+                gPoint clPt2 = CL_aldenorVDRAW.New_gPoint(KoordWcs(nIndPkt2));
+                gPoint clPt3 = CL_aldenorVDRAW.New_gPoint(KoordWcs(nIndPkt3));
                 // The drawn Z is the difference between the point attribute and the WCS height, so
                 // the faces show the difference surface rather than the terrain.
                 clPt1.z = this.Punkte[nIndPkt1].Attribut - clPt1.z;
@@ -468,7 +464,7 @@ namespace aldenor.DGM_VD
                 // Kennung für 3-d-Flächenmodell am DGM hinterlegen
                 Add_XData_Standard(vdFace, DGM_XDKZ_MAS_FL);
 
-                VDrawHelper.AddToActiveLayoutEntities(m_clVdDocument, vdFace);
+                CL_aldenorVDRAW.AddToActiveLayoutEntities(m_clVdDocument, vdFace);
             }
         }
 
@@ -591,20 +587,20 @@ namespace aldenor.DGM_VD
             iInd2 = clDreieck.m_lIndPkt2;
             iInd3 = clDreieck.m_lIndPkt3;
 
-            VDrawHelper.GrDraw_Init(m_clVdDocument);
+            CL_aldenorVDRAW.GrDraw_Init(m_clVdDocument);
             // 1.Linie
             Point3D Pt1 = new Point3D(Punkte[iInd1].Koordinaten.X, Punkte[iInd1].Koordinaten.Y, Punkte[iInd1].Koordinaten.Z);
             Point3D Pt2 = new Point3D(Punkte[iInd2].Koordinaten.X, Punkte[iInd2].Koordinaten.Y, Punkte[iInd2].Koordinaten.Z);
-            VDrawHelper.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
+            CL_aldenorVDRAW.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
             // 2.Linie
             Pt1 = new Point3D(Punkte[iInd2].Koordinaten.X, Punkte[iInd2].Koordinaten.Y, Punkte[iInd2].Koordinaten.Z);
             Pt2 = new Point3D(Punkte[iInd3].Koordinaten.X, Punkte[iInd3].Koordinaten.Y, Punkte[iInd3].Koordinaten.Z);
-            VDrawHelper.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
+            CL_aldenorVDRAW.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
             // 3.Linie
             Pt1 = new Point3D(Punkte[iInd3].Koordinaten.X, Punkte[iInd3].Koordinaten.Y, Punkte[iInd3].Koordinaten.Z);
             Pt2 = new Point3D(Punkte[iInd1].Koordinaten.X, Punkte[iInd1].Koordinaten.Y, Punkte[iInd1].Koordinaten.Z);
-            VDrawHelper.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
-            VDrawHelper.GrDraw(m_clVdDocument);
+            CL_aldenorVDRAW.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
+            CL_aldenorVDRAW.GrDraw(m_clVdDocument);
 
         }
 
@@ -614,7 +610,7 @@ namespace aldenor.DGM_VD
         internal void GrDraw_SelectedTriangles(CL_melbeVik_TRIANG clDreieck1, CL_melbeVik_TRIANG clDreieck2, System.Drawing.Color clSysColor, Boolean bHighLight)
         {
             Int32 iInd1, iInd2, iInd3;
-            VDrawHelper.GrDraw_Init(m_clVdDocument);
+            CL_aldenorVDRAW.GrDraw_Init(m_clVdDocument);
             if (clDreieck1 != null)
             {
                 iInd1 = clDreieck1.m_lIndPkt1;
@@ -624,15 +620,15 @@ namespace aldenor.DGM_VD
                 // 1.Linie
                 Point3D Pt1 = new Point3D(Punkte[iInd1].Koordinaten.X, Punkte[iInd1].Koordinaten.Y, Punkte[iInd1].Koordinaten.Z);
                 Point3D Pt2 = new Point3D(Punkte[iInd2].Koordinaten.X, Punkte[iInd2].Koordinaten.Y, Punkte[iInd2].Koordinaten.Z);
-                VDrawHelper.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
+                CL_aldenorVDRAW.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
                 // 2.Linie
                 Pt1 = new Point3D(Punkte[iInd2].Koordinaten.X, Punkte[iInd2].Koordinaten.Y, Punkte[iInd2].Koordinaten.Z);
                 Pt2 = new Point3D(Punkte[iInd3].Koordinaten.X, Punkte[iInd3].Koordinaten.Y, Punkte[iInd3].Koordinaten.Z);
-                VDrawHelper.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
+                CL_aldenorVDRAW.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
                 // 3.Linie
                 Pt1 = new Point3D(Punkte[iInd3].Koordinaten.X, Punkte[iInd3].Koordinaten.Y, Punkte[iInd3].Koordinaten.Z);
                 Pt2 = new Point3D(Punkte[iInd1].Koordinaten.X, Punkte[iInd1].Koordinaten.Y, Punkte[iInd1].Koordinaten.Z);
-                VDrawHelper.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
+                CL_aldenorVDRAW.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
             }
 
             if (clDreieck2 != null)
@@ -645,18 +641,18 @@ namespace aldenor.DGM_VD
                 // 1.Linie
                 Point3D Pt1 = new Point3D(Punkte[iInd1].Koordinaten.X, Punkte[iInd1].Koordinaten.Y, Punkte[iInd1].Koordinaten.Z);
                 Point3D Pt2 = new Point3D(Punkte[iInd2].Koordinaten.X, Punkte[iInd2].Koordinaten.Y, Punkte[iInd2].Koordinaten.Z);
-                VDrawHelper.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
+                CL_aldenorVDRAW.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
                 // 2.Linie
                 Pt1 = new Point3D(Punkte[iInd2].Koordinaten.X, Punkte[iInd2].Koordinaten.Y, Punkte[iInd2].Koordinaten.Z);
                 Pt2 = new Point3D(Punkte[iInd3].Koordinaten.X, Punkte[iInd3].Koordinaten.Y, Punkte[iInd3].Koordinaten.Z);
-                VDrawHelper.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
+                CL_aldenorVDRAW.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
                 // 3.Linie
                 Pt1 = new Point3D(Punkte[iInd3].Koordinaten.X, Punkte[iInd3].Koordinaten.Y, Punkte[iInd3].Koordinaten.Z);
                 Pt2 = new Point3D(Punkte[iInd1].Koordinaten.X, Punkte[iInd1].Koordinaten.Y, Punkte[iInd1].Koordinaten.Z);
-                VDrawHelper.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
+                CL_aldenorVDRAW.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
             }
 
-            VDrawHelper.GrDraw(m_clVdDocument);
+            CL_aldenorVDRAW.GrDraw(m_clVdDocument);
 
         }
 
@@ -685,7 +681,7 @@ namespace aldenor.DGM_VD
         /// </summary>
         internal void GrDraw_Triang(Int32 nIndTriang, Int32 nColor, Boolean bHighLight)
         {
-            System.Drawing.Color clSysColor = VDrawHelper.ColorIndexToSysColor(m_clVdDocument, nColor);
+            System.Drawing.Color clSysColor = CL_aldenorVDRAW.ColorIndexToSysColor(m_clVdDocument, nColor);
             this.GrDraw_Triang(Dreiecke[nIndTriang], clSysColor, bHighLight);
         }
 
@@ -697,7 +693,7 @@ namespace aldenor.DGM_VD
             // The drawing is regenerated before the temporary graphics are started; without this,
             // temporary triangles and links are shown wrongly.
             m_clVdDocument.Redraw(true); // Falsche Darstellung bei GrDrawTriang und GrDrawStrAssoc ohne dies
-            VDrawHelper.GrDraw_Init(m_clVdDocument);
+            CL_aldenorVDRAW.GrDraw_Init(m_clVdDocument);
             // Each point draws the lines to its neighbors, so an edge shared by two points is
             // drawn from both ends.
             for (int iStart = 0; iStart < Punkte.Count; iStart++)
@@ -711,10 +707,10 @@ namespace aldenor.DGM_VD
                     int iEnd = Punkte[iStart].IndexPunkt2(iPkt);
                     Point3D Pt1 = new Point3D(Punkte[iStart].Koordinaten.X, Punkte[iStart].Koordinaten.Y, Punkte[iStart].Koordinaten.Z);
                     Point3D Pt2 = new Point3D(Punkte[iEnd].Koordinaten.X, Punkte[iEnd].Koordinaten.Y, Punkte[iEnd].Koordinaten.Z);
-                    VDrawHelper.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
+                    CL_aldenorVDRAW.GrDraw_AddLine(m_clVdDocument, Pt1, Pt2, clSysColor);
                 }
             }
-            VDrawHelper.GrDraw(m_clVdDocument);
+            CL_aldenorVDRAW.GrDraw(m_clVdDocument);
         }
         /// <summary>
         /// Gesamtes DGM graphisch darstellen
@@ -722,7 +718,7 @@ namespace aldenor.DGM_VD
         internal void GrDraw(Int32 nColor, Boolean bHighLight)
         {
             m_clVdDocument.Redraw(true); // Falsche Darstellung bei GrDrawTriang und GrDrawStrAssoc ohne dies
-            System.Drawing.Color clSysColor = VDrawHelper.ColorIndexToSysColor(m_clVdDocument, nColor);
+            System.Drawing.Color clSysColor = CL_aldenorVDRAW.ColorIndexToSysColor(m_clVdDocument, nColor);
             this.GrDraw(clSysColor, bHighLight);
         }
         /// <summary>
@@ -765,7 +761,7 @@ namespace aldenor.DGM_VD
             Point3D Pt1 = new Point3D(R_min - dBufR, H_min - dBufH, 0);
             Point3D Pt2 = new Point3D(R_max + dBufR, H_max + dBufH, 0);
 
-            VDrawHelper.ZoomWindow(m_clVdDocument, Pt1, Pt2);
+            CL_aldenorVDRAW.ZoomWindow(m_clVdDocument, Pt1, Pt2);
         }
 
 

@@ -1,6 +1,5 @@
 using aldenor.DGM;
 using aldenor.GEO;
-using aldenor.GEO_XLS;
 using aldenor.VDRAW;
 using System;
 using System.Collections.Generic;
@@ -10,6 +9,7 @@ using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
+using eSelectDGM = aldenor.DGM_VD.FRM_VD_melbeVik_Select_DgmName.eSelectDGM;
 
 namespace aldenor.DGM_VD
 {
@@ -194,7 +194,7 @@ namespace aldenor.DGM_VD
                     // longer match the drawing's vertex order.
                     string csPktNr = string.Format("#{0}", nDreieckpunkt[j] + 1);
                     bool bIdentPunkt = false;
-                    nPunktIndex = Punkte.IndexNrSorted(csPktNr, ref bIdentPunkt);
+                    nPunktIndex = Punkte.IndexNrSorted(csPktNr, out bIdentPunkt);
                     // A face that names a vertex with no matching point aborts the whole
                     // conversion, and the triangles already added stay in the model.
                     if (nPunktIndex < 0)
@@ -454,14 +454,14 @@ namespace aldenor.DGM_VD
                     // can each convert the same entity.
                     if (IstDGM(clVdFigure, RoundXDataCode, csDgmName))
                     { //Rand (Koordinaten von Entity)
-                        PolyLine3D clCoordList = VDrawHelper.GetPolyVekFromEntity(clVdFigure, true);
+                        PolyLine3D clCoordList = CL_aldenorVDRAW.GetPolyVekFromEntity(clVdFigure, true);
                         CL_melbeVik_POLYGON plTmp = default(CL_melbeVik_POLYGON);
                         ConvertToRnd(clCoordList, ref plTmp);
                         CurrentLayerRnd = clVdFigure.Layer.Name;
                     }
                     if (IstDGM(clVdFigure, InnerRoundXDataCode, csDgmName))
                     { //Ketten aus IRND-Strukturlinien (Koordinaten von Entity)
-                        PolyLine3D clCoordList = VDrawHelper.GetPolyVekFromEntity(clVdFigure, true);
+                        PolyLine3D clCoordList = CL_aldenorVDRAW.GetPolyVekFromEntity(clVdFigure, true);
                         CL_melbeVik_POLYGON plTmp = default(CL_melbeVik_POLYGON);
                         // The last argument is true for inner boundary chains and false for
                         // ordinary break lines in the block below.
@@ -471,7 +471,7 @@ namespace aldenor.DGM_VD
 
                     if (IstDGM(clVdFigure, BreakXDataCode, csDgmName))
                     {//Bruchkanten
-                        PolyLine3D clCoordList = VDrawHelper.GetPolyVekFromEntity(clVdFigure, true);
+                        PolyLine3D clCoordList = CL_aldenorVDRAW.GetPolyVekFromEntity(clVdFigure, true);
                         CL_melbeVik_POLYGON plTmp = default(CL_melbeVik_POLYGON);
                         ConvertToBrk(clCoordList, ref plTmp, false);
                         CurrentLayerBrk = clVdFigure.Layer.Name;
@@ -600,7 +600,7 @@ namespace aldenor.DGM_VD
             csSearchList.Add(clDgmApplication.UserIniPath);
             csSearchList.Add(clDgmApplication.AppPath);
 
-            return VDrawHelper.CheckFilePunktsymbol(csSearchList, csFileName, out csPktSymbolFileName);
+            return CL_aldenorVDRAW.CheckFilePunktsymbol(csSearchList, csFileName, out csPktSymbolFileName);
         }//CheckFilePunktsymbol_AppExact
 
         public static bool CheckFilePunktsymbol(CL_melbeVik_App clDgmApplication, string csPktSymbol, out string csPktSymbolFileName)
@@ -617,7 +617,7 @@ namespace aldenor.DGM_VD
 
             List<string> csSearchList = clDgmApplication.ListOfSymbolSearchFolders(csPktSymbol); 
 
-            return VDrawHelper.CheckFilePunktsymbol(csSearchList, csPktSymbol, out csPktSymbolFileName);
+            return CL_aldenorVDRAW.CheckFilePunktsymbol(csSearchList, csPktSymbol, out csPktSymbolFileName);
         }//CheckFilePunktsymbol
 
         public bool CheckFilePunktsymbol( string csPktSymbol, out string csPktSymbolFileName)
@@ -639,7 +639,7 @@ namespace aldenor.DGM_VD
 
             // A block of that name already in the drawing counts as found before any file is
             // looked for.
-            if (VDrawHelper.BlockExist(szPktSymbol, m_clVdDocument))
+            if (CL_aldenorVDRAW.BlockExist(szPktSymbol, m_clVdDocument))
                 return true;
             
             if (File.Exists(szPktSymbol))
@@ -667,22 +667,22 @@ namespace aldenor.DGM_VD
                     dDeltaY = clAktPktSymbol.Yplus * clAktFileFormat.Massstab;
                     // The attachment corner faces the point, so text above is anchored at its
                     // baseline and text below at its top, keeping the label clear of the symbol.
-                    tAttachment = aldenorVDraw_MTEXT_POS.aldenorVDraw_MTEXT_BASE_LEFT;
+                    tAttachment = aldenorVDraw_MTEXT_POS.ULINKS;
                     break;
                 case eDGM_PntSymAttrPosition.UnterhalbRechts:
                     dDeltaX = clAktPktSymbol.Xplus * clAktFileFormat.Massstab;
                     dDeltaY = -clAktPktSymbol.Yminus * clAktFileFormat.Massstab;
-                    tAttachment = aldenorVDraw_MTEXT_POS.aldenorVDraw_MTEXT_TOP_LEFT;
+                    tAttachment = aldenorVDraw_MTEXT_POS.OLINKS;
                     break;
                 case eDGM_PntSymAttrPosition.UnterhalbLinks:
                     dDeltaX = -clAktPktSymbol.Xminus * clAktFileFormat.Massstab;
                     dDeltaY = -clAktPktSymbol.Yminus * clAktFileFormat.Massstab;
-                    tAttachment = aldenorVDraw_MTEXT_POS.aldenorVDraw_MTEXT_TOP_RIGHT;
+                    tAttachment = aldenorVDraw_MTEXT_POS.ORECHTS;
                     break;
                 case eDGM_PntSymAttrPosition.OberhalbLinks:
                     dDeltaX = -clAktPktSymbol.Xminus * clAktFileFormat.Massstab;
                     dDeltaY = clAktPktSymbol.Yplus * clAktFileFormat.Massstab;
-                    tAttachment = aldenorVDraw_MTEXT_POS.aldenorVDraw_MTEXT_BASE_RIGHT;
+                    tAttachment = aldenorVDraw_MTEXT_POS.URECHTS;
                     break;
                 default:
                     // An unknown position draws no text at all.
@@ -693,7 +693,7 @@ namespace aldenor.DGM_VD
             // The label keeps the point's height so it lies in the same plane as the symbol.
             clNewPoint.Z = BasePoint.Z;
 
-            VDrawHelper.CreateMText(m_clVdDocument, clNewPoint, szText, tAttachment, clAktFileFormat.TextHeight,
+            CL_aldenorVDRAW.CreateMText(m_clVdDocument, clNewPoint, szText, tAttachment, clAktFileFormat.TextHeight,
                 0, string.Empty, csLayer, null);
         }//DrawText_PktSymbol
 

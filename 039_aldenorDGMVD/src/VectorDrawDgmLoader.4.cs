@@ -10,11 +10,8 @@ using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.Constants;
-using MiviTro.Professional.PointProcesing;
-using MiviTro.Professional.MenuSupport;
 using VectorDraw.Serialize;
 using aldenor.GEO;
-using aldenor.GEO.GeoDlgs;
 using aldenor.TG;
 using aldenor.DGM;
 using aldenor.VDRAW;
@@ -63,7 +60,7 @@ namespace aldenor.DGM_VD
             aldenor.GEO.CL_aldenorEarth clEarthClass = new aldenor.GEO.CL_aldenorEarth();
             // The ellipsoid is only used by the polar conversion below, with the central meridian
             // taken from the file format.
-            clEarthClass.SetEllipsoid(eEARTH_ELLIPSOIDS.WGS84, clAktFileFormat.MittlMeridian); // Earth immer WGS84 für DGK5, andere System immer per Transformation
+            clEarthClass.SetEllipsoid(eEARTH_ELLIPSOIDS.WGS_84, clAktFileFormat.MittlMeridian); // Earth immer WGS84 für DGK5, andere System immer per Transformation
 
             // With a layer name of "A", each prefix gets "A_" appended, so all four layer families
             // of this import are kept apart from other imports.
@@ -121,7 +118,7 @@ namespace aldenor.DGM_VD
                     {
                         // A polyline needs at least two vertices. A single point is discarded
                         // silently.
-                        if (clActPoly.Count > 1) aldenor.VDRAW.VDrawHelper.CreatePolyline3D(m_clVdDocument, clActPoly, csLayerPolygon, 1);
+                        if (clActPoly.Count > 1) aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, clActPoly, csLayerPolygon, 1, null);
 
                         clActPoly.Clear();
 
@@ -135,32 +132,32 @@ namespace aldenor.DGM_VD
 
                 // The layer names are rebuilt for every point because each symbol can have its own
                 // layer suffix.
-                csLayerSymbol = aldenor.VDRAW.VDrawHelper.CreateLayerName(csLayerSymbolName, clPointSymbol.Layer);
-                csLayerPktNr = aldenor.VDRAW.VDrawHelper.CreateLayerName(csLayerPktNrName, clPointSymbol.Layer);
-                csLayerHoehe = aldenor.VDRAW.VDrawHelper.CreateLayerName(csLayerHoeheName, clPointSymbol.Layer);
-                csLayerPolygon = aldenor.VDRAW.VDrawHelper.CreateLayerName(csLayerPolygonName, clPointSymbol.Layer);
+                csLayerSymbol = aldenor.VDRAW.CL_aldenorVDRAW.CreateLayerName(csLayerSymbolName, clPointSymbol.Layer);
+                csLayerPktNr = aldenor.VDRAW.CL_aldenorVDRAW.CreateLayerName(csLayerPktNrName, clPointSymbol.Layer);
+                csLayerHoehe = aldenor.VDRAW.CL_aldenorVDRAW.CreateLayerName(csLayerHoeheName, clPointSymbol.Layer);
+                csLayerPolygon = aldenor.VDRAW.CL_aldenorVDRAW.CreateLayerName(csLayerPolygonName, clPointSymbol.Layer);
 
                 nPktCountDrawn++;
 
                 if (clAktFileFormat.ShowSymbols)
                 {
                     csHoehe = string.Format(CultureInfo.InvariantCulture, csFormat, clPktAttr.m_clPoint.Z);
-                    vdHandle clNewSymbolHdl = aldenor.VDRAW.VDrawHelper.BlockInsert_HDL(m_clVdDocument, csPktSymbol, clPktAttr.m_clPoint, clAktFileFormat.Massstab, 0.0, csLayerSymbol);
+                    vdHandle clNewSymbolHdl = aldenor.VDRAW.CL_aldenorVDRAW.BlockInsert_HDL(m_clVdDocument, csPktSymbol, clPktAttr.m_clPoint, clAktFileFormat.Massstab, 0.0, csLayerSymbol, (CL_aldenorXData)null);
 
                     // Attribute in Blockref. Diese können auch mit BlockRefEditAttributeByTagname gesetzt werden
-                    if (clPointSymbol.PositionPointNo == -1) aldenor.VDRAW.VDrawHelper.BlockRefEditAttribute(m_clVdDocument, clNewSymbolHdl, 0, clPktAttr.m_csPunktnr);
+                    if (clPointSymbol.PositionPointNo == -1) aldenor.VDRAW.CL_aldenorVDRAW.BlockRefEditAttribute(m_clVdDocument, clNewSymbolHdl, 0, clPktAttr.m_csPunktnr);
                     // A negative position writes into a block attribute rather than drawing free
                     // text. -1 targets attribute index 0 and -2 targets index 1. The point number
                     // and the height can therefore each be sent to either attribute.
-                    if (clPointSymbol.PositionAttribute == -1) aldenor.VDRAW.VDrawHelper.BlockRefEditAttribute(m_clVdDocument, clNewSymbolHdl, 0, csHoehe);
-                    if (clPointSymbol.PositionPointNo == -2) aldenor.VDRAW.VDrawHelper.BlockRefEditAttribute(m_clVdDocument, clNewSymbolHdl, 1, clPktAttr.m_csPunktnr);
-                    if (clPointSymbol.PositionAttribute == -2) aldenor.VDRAW.VDrawHelper.BlockRefEditAttribute(m_clVdDocument, clNewSymbolHdl, 1, csHoehe);
+                    if (clPointSymbol.PositionAttribute == -1) aldenor.VDRAW.CL_aldenorVDRAW.BlockRefEditAttribute(m_clVdDocument, clNewSymbolHdl, 0, csHoehe);
+                    if (clPointSymbol.PositionPointNo == -2) aldenor.VDRAW.CL_aldenorVDRAW.BlockRefEditAttribute(m_clVdDocument, clNewSymbolHdl, 1, clPktAttr.m_csPunktnr);
+                    if (clPointSymbol.PositionAttribute == -2) aldenor.VDRAW.CL_aldenorVDRAW.BlockRefEditAttribute(m_clVdDocument, clNewSymbolHdl, 1, csHoehe);
 
                     // Texte zeichnen
-                    if (clPointSymbol.PositionPointNo > 0) DrawText_PktSymbol(clPktAttr.m_csPunktnr, clPktAttr.m_clPoint, clPointSymbol, clPointSymbol.PositionPointNo, csLayerPktNr, clAktFileFormat);
+                    if (clPointSymbol.PositionPointNo > 0) DrawText_PktSymbol(clPktAttr.m_csPunktnr, clPktAttr.m_clPoint, clPointSymbol, (eDGM_PntSymAttrPosition)clPointSymbol.PositionPointNo, csLayerPktNr, clAktFileFormat);
                     // A positive position selects where DrawText_PktSymbol places a separate text
                     // next to the symbol.
-                    if (clPointSymbol.PositionAttribute > 0) DrawText_PktSymbol(csHoehe, clPktAttr.m_clPoint, clPointSymbol, clPointSymbol.PositionAttribute, csLayerHoehe, clAktFileFormat);
+                    if (clPointSymbol.PositionAttribute > 0) DrawText_PktSymbol(csHoehe, clPktAttr.m_clPoint, clPointSymbol, (eDGM_PntSymAttrPosition)clPointSymbol.PositionAttribute, csLayerHoehe, clAktFileFormat);
                 }
 
                 if (clAktFileFormat.CreatePolyline)
@@ -170,7 +167,7 @@ namespace aldenor.DGM_VD
                     // and then the polyline is closed, so it ends on this point.
                     if (clAktFileFormat.UseKzPolyEnd && csKzPolyEnde.Equals(clAktFileFormat.PatternPolyEnd))
                     {
-                        aldenor.VDRAW.VDrawHelper.CreatePolyline3D(m_clVdDocument, clActPoly, csLayerPolygon, 1);
+                        aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, clActPoly, csLayerPolygon, 1, null);
                         clActPoly.Clear();
                     }
                 }
@@ -179,7 +176,7 @@ namespace aldenor.DGM_VD
 
             // Vertices still pending at end of file form a last polyline when there is no final
             // end marker.
-            if (clActPoly.Count > 1) aldenor.VDRAW.VDrawHelper.CreatePolyline3D(m_clVdDocument, clActPoly, csLayerPolygon, 1);
+            if (clActPoly.Count > 1) aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, clActPoly, csLayerPolygon, 1, null);
 
             m_clVdDocument.Prompt(String.Format("\r\n" + Properties.dorvoVioRes.IDS_DGM_32263, nPktCount, nPktCountDrawn)); // Anzahl Zeilen: # , gezeichnet: #
             m_clVdDocument.Prompt(null);
@@ -244,13 +241,13 @@ namespace aldenor.DGM_VD
             {
                 if (clParamBoeschung.m_bPlotHilfslinien)
                     for (int j = 0; j < clLines.Count; j++)
-                        if (!clLines[j].bUndef) aldenor.VDRAW.VDrawHelper.CreatePolyline3D(m_clVdDocument, clLines[j].Pkt0, clLines[j].Pkt1, clParamBoeschung.m_csLayer, clParamBoeschung.m_nFarbe);
+                        if (!clLines[j].bUndef) aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, clLines[j].Pkt0, clLines[j].Pkt1, clParamBoeschung.m_csLayer, clParamBoeschung.m_nFarbe, null);
 
                 if (clParamBoeschung.m_bPlotPolygon)
-                    if (clPoly.Count > 1) aldenor.VDRAW.VDrawHelper.CreatePolyline3D(m_clVdDocument, clPoly, clParamBoeschung.m_csLayer, clParamBoeschung.m_nFarbe);
+                    if (clPoly.Count > 1) aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, clPoly, clParamBoeschung.m_csLayer, clParamBoeschung.m_nFarbe, null);
                 // The computed slope-foot polyline is always drawn on success, whatever the plot
                 // flags say.
-                if (clPolypoints.Count > 1) aldenor.VDRAW.VDrawHelper.CreatePolyline3D(m_clVdDocument, clPolypoints, clParamBoeschung.m_csLayer, clParamBoeschung.m_nFarbe);
+                if (clPolypoints.Count > 1) aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, clPolypoints, clParamBoeschung.m_csLayer, clParamBoeschung.m_nFarbe, null);
                 bDrawn = true;
             }
             return bDrawn;
@@ -282,12 +279,12 @@ namespace aldenor.DGM_VD
                             // having the same point count.
                             if (clPolyPointsOben[j].IDENT_3D(clPolyPointsUnten[j])) continue;   // nicht zeichnen im Haupttal an den Rand
 
-                            aldenor.VDRAW.VDrawHelper.CreatePolyline3D(m_clVdDocument, clPolyPointsUnten[j], clPolyPointsOben[j], csLayer, clParamBoeschung.m_nFarbe);
+                            aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, clPolyPointsUnten[j], clPolyPointsOben[j], csLayer, clParamBoeschung.m_nFarbe, null);
                         }
 
                 if (clParamBoeschung.m_bPlotPolygon)
-                    if (clPoly.Count > 1) aldenor.VDRAW.VDrawHelper.CreatePolyline3D(m_clVdDocument, clPoly, csLayer, clParamBoeschung.m_nFarbe);
-                if (clPolyPointsOben.Count > 1) aldenor.VDRAW.VDrawHelper.CreatePolyline3D(m_clVdDocument, clPolyPointsOben, csLayer, clParamBoeschung.m_nFarbe);
+                    if (clPoly.Count > 1) aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, clPoly, csLayer, clParamBoeschung.m_nFarbe, null);
+                if (clPolyPointsOben.Count > 1) aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, clPolyPointsOben, csLayer, clParamBoeschung.m_nFarbe, null);
 
                 bRes = true;
             }
@@ -495,8 +492,8 @@ namespace aldenor.DGM_VD
             // handling.
             if (ContourLines.Count == 1 && !clContourStyle.WithText)
             {
-                aldenor.VDRAW.VDrawHelper.CreatePolyline2D(m_clVdDocument, ContourLines[0].Pkt0, ContourLines[0].Pkt1, dActZ, clContourStyle.LineWidth, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISO, m_csApplicationName, BaseName);
-                aldenor.VDRAW.VDrawHelper.LayerFreeze(clContourStyle.FullLayer, false, m_clVdDocument);
+                aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline2D(m_clVdDocument, ContourLines[0].Pkt0, ContourLines[0].Pkt1, dActZ, clContourStyle.LineWidth, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISO, m_csApplicationName, BaseName);
+                aldenor.VDRAW.CL_aldenorVDRAW.LayerFreeze(clContourStyle.FullLayer, false, m_clVdDocument);
                 return true;
             }
 
@@ -559,12 +556,12 @@ namespace aldenor.DGM_VD
                     if (clContourStyle.DoSpline && clContourStyle.StepSpline == 0)
                     {
                         VdConstSplineFlag csf = VdConstSplineFlag.SFlagFITTING;
-                        aldenor.VDRAW.VDrawHelper.CreatePolyline2D(m_clVdDocument, PolyPunkte, nPolyPunkte, dActZ, csf, clContourStyle.LineWidth, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISO, m_csApplicationName, BaseName);
+                        aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline2D(m_clVdDocument, PolyPunkte, nPolyPunkte, dActZ, csf, clContourStyle.LineWidth, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISO, m_csApplicationName, BaseName);
                     }
                     else
                     {
                         VdConstSplineFlag csf = (bSpline) ? VdConstSplineFlag.SFlagQUADRATIC : VdConstSplineFlag.SFlagSTANDARD;
-                        aldenor.VDRAW.VDrawHelper.CreatePolyline2D(m_clVdDocument, PolyPunkte, nPolyPunkte, dActZ, csf, clContourStyle.LineWidth, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISO, m_csApplicationName, BaseName);
+                        aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline2D(m_clVdDocument, PolyPunkte, nPolyPunkte, dActZ, csf, clContourStyle.LineWidth, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISO, m_csApplicationName, BaseName);
                     }
                 }
                 else
@@ -599,12 +596,12 @@ namespace aldenor.DGM_VD
                                 VdConstSplineFlag csf = VdConstSplineFlag.SFlagFITTING;
                                 // The piece runs from nAnfangIndex up to and including nEndeIndex
                                 // + 1, which is nEndeIndex - nAnfangIndex + 2 points.
-                                aldenor.VDRAW.VDrawHelper.CreatePolyline2D(m_clVdDocument, PolyPunkte, nAnfangIndex, nEndeIndex - nAnfangIndex + 2, dActZ, csf, clContourStyle.LineWidth, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISO, m_csApplicationName, BaseName);
+                                aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline2D(m_clVdDocument, PolyPunkte, nAnfangIndex, nEndeIndex - nAnfangIndex + 2, dActZ, csf, clContourStyle.LineWidth, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISO, m_csApplicationName, BaseName);
                             }
                             else
                             {
                                 VdConstSplineFlag csf = (bSpline) ? VdConstSplineFlag.SFlagQUADRATIC : VdConstSplineFlag.SFlagSTANDARD;
-                                aldenor.VDRAW.VDrawHelper.CreatePolyline2D(m_clVdDocument, PolyPunkte, nAnfangIndex, nEndeIndex - nAnfangIndex + 2, dActZ, csf, clContourStyle.LineWidth, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISO, m_csApplicationName, BaseName);
+                                aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline2D(m_clVdDocument, PolyPunkte, nAnfangIndex, nEndeIndex - nAnfangIndex + 2, dActZ, csf, clContourStyle.LineWidth, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISO, m_csApplicationName, BaseName);
                             }
 
                             PolyPunkte[nEndeIndex + 1].Set(PktEnde);
@@ -631,7 +628,7 @@ namespace aldenor.DGM_VD
                             }
 
                             // Zeichnen des Textes
-                            aldenor.VDRAW.VDrawHelper.CreateText(m_clVdDocument, TextPunkt, csActHeight, (VdConstVerJust)100, (VdConstHorJust)6, clContourStyle.TextHeight, dZWinkel, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISOTXT, m_csApplicationName, BaseName);
+                            aldenor.VDRAW.CL_aldenorVDRAW.CreateText(m_clVdDocument, TextPunkt, csActHeight, (VdConstVerJust)100, (VdConstHorJust)6, clContourStyle.TextHeight, dZWinkel, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISOTXT, m_csApplicationName, BaseName);
 
                             // alten Anfang setzen und Text zeichnen, Zwischenlinie wird gezeichnet
                             nAnfangIndex = nSchnittIndex - 1;
@@ -649,12 +646,12 @@ namespace aldenor.DGM_VD
                                 VdConstSplineFlag csf = VdConstSplineFlag.SFlagFITTING;
                                 // On the last piece nEndeIndex equals nPolyPunkte, so this draws
                                 // the points from nAnfangIndex to the end.
-                                aldenor.VDRAW.VDrawHelper.CreatePolyline2D(m_clVdDocument, PolyPunkte, nAnfangIndex, nEndeIndex - nAnfangIndex, dActZ, csf, clContourStyle.LineWidth, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISO, m_csApplicationName, BaseName);
+                                aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline2D(m_clVdDocument, PolyPunkte, nAnfangIndex, nEndeIndex - nAnfangIndex, dActZ, csf, clContourStyle.LineWidth, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISO, m_csApplicationName, BaseName);
                             }
                             else
                             {
                                 VdConstSplineFlag csf = (bSpline) ? VdConstSplineFlag.SFlagQUADRATIC : VdConstSplineFlag.SFlagSTANDARD;
-                                aldenor.VDRAW.VDrawHelper.CreatePolyline2D(m_clVdDocument, PolyPunkte, nAnfangIndex, nEndeIndex - nAnfangIndex, dActZ, csf, clContourStyle.LineWidth, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISO, m_csApplicationName, BaseName);
+                                aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline2D(m_clVdDocument, PolyPunkte, nAnfangIndex, nEndeIndex - nAnfangIndex, dActZ, csf, clContourStyle.LineWidth, clContourStyle.FullLayer, clContourStyle.Color.SysColor, DGM_XDKZ_ISO, m_csApplicationName, BaseName);
                             }
                             nAnfangIndex = nEndeIndex;
 
@@ -671,7 +668,7 @@ namespace aldenor.DGM_VD
             while (nEndeLine < ContourLines.Count); // Linienschlaufe
 
             // The contour layer is unfrozen so that the new lines are visible.
-            aldenor.VDRAW.VDrawHelper.LayerFreeze(clContourStyle.FullLayer, false, m_clVdDocument);
+            aldenor.VDRAW.CL_aldenorVDRAW.LayerFreeze(clContourStyle.FullLayer, false, m_clVdDocument);
 
             return true;
         }
@@ -709,7 +706,7 @@ namespace aldenor.DGM_VD
                 for (int k = iCount; k < nEndeLine; k++)
                     PolyPunkte.Add(new Point3D(ContourLines[k].Pkt1));
 
-                aldenor.VDRAW.VDrawHelper.CreatePolyline2D(m_clVdDocument, PolyPunkte, 0.0, 0.0, csLayer, clColor);
+                aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline2D(m_clVdDocument, PolyPunkte, 0.0, 0.0, csLayer, clColor, null);
 
             } while (nEndeLine < ContourLines.Count); // Linienschlaufe
 
@@ -732,7 +729,7 @@ namespace aldenor.DGM_VD
 
             // The style's colour index is recomputed from its ARGB value for this document before
             // drawing.
-            clActContourStyle.Color.ColorIndex = (short)aldenor.VDRAW.VDrawHelper.ColorArgbToIndex(m_clVdDocument, clActContourStyle.Color.Argb);
+            clActContourStyle.Color.ColorIndex = (short)aldenor.VDRAW.CL_aldenorVDRAW.ColorArgbToIndex(m_clVdDocument, clActContourStyle.Color.Argb);
             #endregion
 
             return DrawContourLinesAs(dZaktuell, clActContourStyle);
@@ -749,7 +746,7 @@ namespace aldenor.DGM_VD
                 // An ARGB value of -1 means "not set". The ARGB value is then derived from the
                 // style's colour index in this document.
                 if (Application.Contours[nIndex].Color.Argb == -1)
-                    Application.Contours[nIndex].Color.Argb = aldenor.VDRAW.VDrawHelper.ColorIndexToArgb(m_clVdDocument, Application.Contours[nIndex].Color.ColorIndex);
+                    Application.Contours[nIndex].Color.Argb = aldenor.VDRAW.CL_aldenorVDRAW.ColorIndexToArgb(m_clVdDocument, Application.Contours[nIndex].Color.ColorIndex);
             }
             #endregion
 
@@ -817,7 +814,7 @@ namespace aldenor.DGM_VD
             for (int nIndex = 0; nIndex < Application.Contours.Count; nIndex++)
             {
                 if (Application.Contours[nIndex].Color.Argb == -1)
-                    Application.Contours[nIndex].Color.Argb = aldenor.VDRAW.VDrawHelper.ColorIndexToArgb(m_clVdDocument, Application.Contours[nIndex].Color.ColorIndex);
+                    Application.Contours[nIndex].Color.Argb = aldenor.VDRAW.CL_aldenorVDRAW.ColorIndexToArgb(m_clVdDocument, Application.Contours[nIndex].Color.ColorIndex);
             }
             #endregion
 
@@ -840,7 +837,7 @@ namespace aldenor.DGM_VD
                 {
                     aldenor.VDRAW.CL_aldenorXData clXData = new aldenor.VDRAW.CL_aldenorXData(m_csApplicationName, BaseName, DGM_XDKZ_ISO);
 
-                    aldenor.VDRAW.VDrawHelper.CreatePolyline2D(m_clVdDocument, PolyPunkte[j], dAktZ, VdConstSplineFlag.SFlagCUBIC, true, VdConstFill.VdFillModeSolid, clActStyle.LineWidth, clActStyle.FullLayer, clActStyle.Color.SysColor, clXData);
+                    aldenor.VDRAW.CL_aldenorVDRAW.CreatePolyline2D(m_clVdDocument, PolyPunkte[j], dAktZ, VdConstSplineFlag.SFlagCUBIC, true, VdConstFill.VdFillModeSolid, clActStyle.LineWidth, clActStyle.FullLayer, clActStyle.Color.SysColor, clXData);
                 }
             }
         }
@@ -853,11 +850,11 @@ namespace aldenor.DGM_VD
             // Every contour layer name is made from a prefix, the base name and the style's
             // extension. The prefix is either the application's standard one or the user-defined
             // one.
-            if (Application.Contours.UseStdLayerPraefix) csPraefixLayer = aldenor.VDRAW.VDrawHelper.CreateLayerName(Application.PraefixLayerISO, BaseName);
-            else csPraefixLayer = aldenor.VDRAW.VDrawHelper.CreateLayerName(Application.Contours.LayerPraefix, BaseName);
+            if (Application.Contours.UseStdLayerPraefix) csPraefixLayer = aldenor.VDRAW.CL_aldenorVDRAW.CreateLayerName(Application.PraefixLayerISO, BaseName);
+            else csPraefixLayer = aldenor.VDRAW.CL_aldenorVDRAW.CreateLayerName(Application.Contours.LayerPraefix, BaseName);
 
             for (int i = 0; i < Application.Contours.Count; i++)
-                Application.Contours[i].FullLayer = aldenor.VDRAW.VDrawHelper.CreateLayerName(csPraefixLayer, Application.Contours[i].LayerExtension);
+                Application.Contours[i].FullLayer = aldenor.VDRAW.CL_aldenorVDRAW.CreateLayerName(csPraefixLayer, Application.Contours[i].LayerExtension);
         }
 
         /// <summary>
@@ -873,7 +870,7 @@ namespace aldenor.DGM_VD
 
             for (int j = 0; j < Application.Contours.Count; j++)
             {
-                Application.Contours[j].DelLayer = aldenor.VDRAW.VDrawHelper.LayerExist(Application.Contours[j].FullLayer, m_clVdDocument);
+                Application.Contours[j].DelLayer = aldenor.VDRAW.CL_aldenorVDRAW.LayerExist(Application.Contours[j].FullLayer, m_clVdDocument);
                 if (Application.Contours[j].DelLayer) bDelLayerAvailible = true;
             }
 

@@ -154,7 +154,7 @@ namespace aldenor.DGM_VD
             for (int i = 0; i < clColorScale.Count; i++)
             {
                 cs = string.Format("{0:F2}", clColorScale[i].Value);
-                dTextWidth = Math.Max(dTextWidth, VDrawHelper.GetStringLength(clVdDocument, cs, dTextHeight));
+                dTextWidth = Math.Max(dTextWidth, CL_aldenorVDRAW.GetStringLength(clVdDocument, cs, dTextHeight));
             }
             // Worked sizes with dTextHeight = 1, three scale items and a header: height = 2*1.5 +
             // 3 = 6, plus 1.5 for the header = 7.5. Width = widest value text + 7.
@@ -192,7 +192,7 @@ namespace aldenor.DGM_VD
             aldenorGeo.Rotate(pt[2], clRefPt, dRotationMathRad);
             aldenorGeo.Rotate(pt[3], clRefPt, dRotationMathRad);
 
-            VDrawHelper.CreatePolyline2D(clVdDocument, pt, 0, 4, clPointBottomLeft.Z, MiviTro.Professional.Constants.VdConstSplineFlag.SFlagSTANDARD,
+            CL_aldenorVDRAW.CreatePolyline2D(clVdDocument, pt, 0, 4, clPointBottomLeft.Z, MiviTro.Professional.Constants.VdConstSplineFlag.SFlagSTANDARD,
                 true, 0.0, csLayer, System.Drawing.Color.Black, null);
 
             // jetzt den inneren Text und Farbbalken erstellen
@@ -241,13 +241,13 @@ namespace aldenor.DGM_VD
                 aldenorGeo.Rotate(clTxtOrg, clRefPt, dRotationMathRad);
                 aldenorGeo.Rotate(clTxtOrg1, clRefPt, dRotationMathRad);
 
-                VDrawHelper.CreatePolyline2D(clVdDocument, ptRot, 0, 4, clPointBottomLeft.Z, MiviTro.Professional.Constants.VdConstSplineFlag.SFlagSTANDARD,
+                CL_aldenorVDRAW.CreatePolyline2D(clVdDocument, ptRot, 0, 4, clPointBottomLeft.Z, MiviTro.Professional.Constants.VdConstSplineFlag.SFlagSTANDARD,
                     true, MiviTro.Professional.Constants.VdConstFill.vdFillModeSolid, 0.0, csLayer, clColorScale[i].Color.SysColor, null);
                 cs = (clColorScale[i].IsGreaterEqualItem == true) ? ">=" : "<";
-                VDrawHelper.CreateText(clVdDocument, clTxtOrg, (string)cs, MiviTro.Professional.Constants.VdConstVerJust.vdVerBaseLine,
+                CL_aldenorVDRAW.CreateText(clVdDocument, clTxtOrg, (string)cs, MiviTro.Professional.Constants.VdConstVerJust.vdVerBaseLine,
                     MiviTro.Professional.Constants.VdConstHorJust.vdHorCenter, dTextHeight, dRotationMathRad, csLayer, Color.Black, null);  // horjust center 
                 cs = string.Format("{0:F2}", clColorScale[i].Value);
-                VDrawHelper.CreateText(clVdDocument, clTxtOrg1, cs, MiviTro.Professional.Constants.VdConstVerJust.vdVerBaseLine,
+                CL_aldenorVDRAW.CreateText(clVdDocument, clTxtOrg1, cs, MiviTro.Professional.Constants.VdConstVerJust.vdVerBaseLine,
                     MiviTro.Professional.Constants.VdConstHorJust.vdHorRight, dTextHeight, dRotationMathRad, csLayer, Color.Black, null);
             }
             if (!string.IsNullOrEmpty(csHeader))
@@ -257,7 +257,7 @@ namespace aldenor.DGM_VD
                 pt[0].Y = pt[0].Y + dTextDistV;
                 ptRot[0].Set(pt[0]);
                 aldenorGeo.Rotate(ptRot[0], clRefPt, dRotationMathRad);
-                VDrawHelper.CreateText(clVdDocument, ptRot[0], csHeader, MiviTro.Professional.Constants.VdConstVerJust.vdVerBaseLine,
+                CL_aldenorVDRAW.CreateText(clVdDocument, ptRot[0], csHeader, MiviTro.Professional.Constants.VdConstVerJust.vdVerBaseLine,
                     MiviTro.Professional.Constants.VdConstHorJust.vdHorLeft, dTextHeight, dRotationMathRad, csLayer, Color.Black, null);
             }
         }
@@ -268,7 +268,7 @@ namespace aldenor.DGM_VD
             VectorDraw.Geometry.gPoint clRefPt = new VectorDraw.Geometry.gPoint();
             // Nothing is drawn unless the user picks a point successfully. That point becomes the
             // bottom-left corner and the rotation pivot.
-            VectorDraw.Actions.StatusCode eStat = VDrawHelper.GetPoint(clVdDocument, ref clRefPt, p_csPrompt);
+            VectorDraw.Actions.StatusCode eStat = CL_aldenorVDRAW.GetPoint(clVdDocument, out clRefPt, p_csPrompt);
 
             if (eStat == VectorDraw.Actions.StatusCode.Succedded)
             {
@@ -375,9 +375,9 @@ namespace aldenor.DGM_VD
                 m_clVdDocument.Prompt(null);
                 if (eAct == VectorDraw.Actions.StatusCode.Succedded)
                 {
-                    if (VDrawHelper.IsTextObject(vdP) == true)
+                    if (CL_aldenorVDRAW.IsTextObject(vdP) == true)
                     {
-                        string csText = VDrawHelper.GetText(vdP);
+                        string csText = CL_aldenorVDRAW.GetText(vdP);
                         if (double.TryParse(csText, NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out dHoehe))
                             dAktHoehe = dHoehe;
                     }
@@ -509,7 +509,7 @@ namespace aldenor.DGM_VD
                     }
                     if (bDraw == true)
                     {
-                        VDrawHelper.BlockInsert(m_clVdDocument, m_csAktDigiPktSymbol, newpt, m_dAktDigiMassstab, 0.0, m_csAktDigiLayer, null);
+                        CL_aldenorVDRAW.BlockInsert(m_clVdDocument, m_csAktDigiPktSymbol, newpt, m_dAktDigiMassstab, 0.0, m_csAktDigiLayer, null);
 
                         m_clVdDocument.Redraw(true);
                     }
@@ -597,9 +597,9 @@ namespace aldenor.DGM_VD
                     // The preview polyline is deleted and rebuilt after every change, so only one
                     // entity for l3D exists in the drawing.
                     if (vH != null)
-                        VDrawHelper.DeleteEntity(m_clVdDocument, vH);
+                        CL_aldenorVDRAW.DeleteEntity(m_clVdDocument, vH);
 
-                    vH = VDrawHelper.CreatePolyline3D(m_clVdDocument, l3D, m_csAktDigiLayer, iPolyColor, null);
+                    vH = CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, l3D, m_csAktDigiLayer, iPolyColor, null);
 
                     m_clVdDocument.Redraw(true);
                 }
@@ -620,11 +620,11 @@ namespace aldenor.DGM_VD
                     else if (csResult.Equals(KeyWord(Properties.dorvoVioRes.KeyWord_Schliessen)))
                     {
                         if (vH != null)
-                            VDrawHelper.DeleteEntity(m_clVdDocument, vH);
+                            CL_aldenorVDRAW.DeleteEntity(m_clVdDocument, vH);
 
                         l3D.Closed = true;
 
-                        vH = VDrawHelper.CreatePolyline3D(m_clVdDocument, l3D, m_csAktDigiLayer, iPolyColor, null);
+                        vH = CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, l3D, m_csAktDigiLayer, iPolyColor, null);
                         m_clVdDocument.Redraw(true);
                         // Cancel here only ends the loop after the polyline has been closed. It is
                         // not an error.
@@ -637,12 +637,12 @@ namespace aldenor.DGM_VD
                         if (l3D.Count > 1)
                         {
                             if (vH != null)
-                                VDrawHelper.DeleteEntity(m_clVdDocument, vH);
+                                CL_aldenorVDRAW.DeleteEntity(m_clVdDocument, vH);
 
                             l3D.RemoveAt(l3D.Count - 1);
                             ptStart = l3D[l3D.Count - 1];
 
-                            vH = VDrawHelper.CreatePolyline3D(m_clVdDocument, l3D, m_csAktDigiLayer, iPolyColor, null);
+                            vH = CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, l3D, m_csAktDigiLayer, iPolyColor, null);
                             m_clVdDocument.Redraw(true);
                         }
                     }
@@ -661,11 +661,11 @@ namespace aldenor.DGM_VD
             MiviTro.Professional.vdObjects.vdHandle vH = null;
             MiviTro.Professional.vdObjects.vdHandle vH1 = null;
             // Polylinie 
-            vH = VDrawHelper.GetPolygon(m_clVdDocument, Properties.dorvoVioRes.IDS_DGM_32159);
+            vH = CL_aldenorVDRAW.GetPolygon(m_clVdDocument, Properties.dorvoVioRes.IDS_DGM_32159);
             if (vH == null)
                 return;
 
-            PolyLine3D line = VDrawHelper.GetPolyVekFromEntity(m_clVdDocument, vH, false);
+            PolyLine3D line = CL_aldenorVDRAW.GetPolyVekFromEntity(m_clVdDocument, vH, false);
             // Only open polylines with at least two points can be joined. Closed ones are refused
             // with a message.
             if (line == null || line.Count < 2 || line.Closed == true)
@@ -675,20 +675,20 @@ namespace aldenor.DGM_VD
                 return;
             }
 
-            VDrawHelper.HighLightEntity(m_clVdDocument, vH, true);
+            CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, vH, true);
 
-            vH1 = VDrawHelper.GetPolygon(m_clVdDocument, Properties.dorvoVioRes.IDS_DGM_32160);
+            vH1 = CL_aldenorVDRAW.GetPolygon(m_clVdDocument, Properties.dorvoVioRes.IDS_DGM_32160);
             if (vH1 == null)
                 return;
-            PolyLine3D line1 = VDrawHelper.GetPolyVekFromEntity(m_clVdDocument, vH1, false);
+            PolyLine3D line1 = CL_aldenorVDRAW.GetPolyVekFromEntity(m_clVdDocument, vH1, false);
             if (line1 == null || line1.Count < 2 || line1.Closed == true)
             {
-                VDrawHelper.HighLightEntity(m_clVdDocument, vH, false);
+                CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, vH, false);
                 m_clVdDocument.Prompt("\r\n" + Properties.dorvoVioRes.IDS_DGM_32363);
                 m_clVdDocument.Prompt(null);
                 return;
             }
-            VDrawHelper.HighLightEntity(m_clVdDocument, vH1, false);
+            CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, vH1, false);
 
             // Finds which pair of endpoints is closest. Each line is then inverted as needed so
             // that the end of line meets the start of line1 before appending.
@@ -726,12 +726,12 @@ namespace aldenor.DGM_VD
             string cLayer = "0";
             int iColor = 7;
 
-            VDrawHelper.GetLayerAndColor(m_clVdDocument, vH, ref cLayer, ref iColor);
-            VDrawHelper.CreatePolyline3D(m_clVdDocument, line, cLayer, iColor, null);
+            CL_aldenorVDRAW.GetLayerAndColor(m_clVdDocument, vH, out cLayer, out iColor);
+            CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, line, cLayer, iColor, null);
 
             // The source entities are deleted only after the joined polyline has been created.
-            VDrawHelper.DeleteEntity(m_clVdDocument, vH);
-            VDrawHelper.DeleteEntity(m_clVdDocument, vH1);
+            CL_aldenorVDRAW.DeleteEntity(m_clVdDocument, vH);
+            CL_aldenorVDRAW.DeleteEntity(m_clVdDocument, vH1);
 
         }
         #endregion Aktionen: ermöglicht auch das Anhängen einer 3D-Polylinie an eine andere

@@ -88,20 +88,20 @@ namespace aldenor.DGM_VD
 
 
 
-                    if (VDrawHelper.IsBlockRefObject(vdFig))
+                    if (CL_aldenorVDRAW.IsBlockRefObject(vdFig))
                     {
                         Point3D clFangpunkt;
-                        if (VDrawHelper.GetBlockRefInsertPosition(vdFig, out clFangpunkt))
+                        if (CL_aldenorVDRAW.GetBlockRefInsertPosition(vdFig, out clFangpunkt))
                         {
-                            VDrawHelper.HighLightEntity(m_clVdDocument, vdFig.Handle, true);
+                            CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, vdFig.Handle, true);
                             Poly_Geometry.Add(clFangpunkt);
                             List_AnfaengeGeklicktEntities.Add(vdFig.Handle);
                             doloop = false;
                         }
                     }
-                    else if (VDrawHelper.Is3DLineObject(vdFig))
+                    else if (CL_aldenorVDRAW.Is3DLineObject(vdFig))
                     {
-                        PolyLine3D clPolyVekFromEntity = VDrawHelper.GetPolyVekFromEntity(vdFig, false);
+                        PolyLine3D clPolyVekFromEntity = CL_aldenorVDRAW.GetPolyVekFromEntity(vdFig, false);
                         if (clPolyVekFromEntity != null)
                         {
                             // Es kann sein, dass das Poly falsch herum orientiert ist
@@ -134,11 +134,11 @@ namespace aldenor.DGM_VD
                                 clPolyVekFromEntity.Invers();
 
                             Poly_Geometry.Append(clPolyVekFromEntity);
-                            VDrawHelper.HighLightEntity(m_clVdDocument, vdFig.Handle, true);
+                            CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, vdFig.Handle, true);
                             // akt. gepicktes wird so markiert und danach in Liste abgelegt
                             List_AnfaengeGeklicktEntities.Add(vdFig.Handle);
                             // Zeichne auf mit Layer
-                            akt_Poly_MitLayer_Handle = VDrawHelper.CreatePolyline3D(m_clVdDocument,
+                            akt_Poly_MitLayer_Handle = CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument,
                                                                                     Poly_Geometry,
                                                                                     m_csAktDigiLayer,
                                                                                     iColIndex,
@@ -226,11 +226,11 @@ namespace aldenor.DGM_VD
                             // The preview is replaced rather than updated, so the old one is
                             // removed before the closed version is drawn.
                             if (akt_Poly_MitLayer_Handle != null)
-                                VDrawHelper.DeleteEntity(m_clVdDocument, akt_Poly_MitLayer_Handle); // Im schreitenden Fertigen Poly, da gerade AnfangsPkt wiederholten 
+                                CL_aldenorVDRAW.DeleteEntity(m_clVdDocument, akt_Poly_MitLayer_Handle); // Im schreitenden Fertigen Poly, da gerade AnfangsPkt wiederholten 
                             Poly_Geometry.Closed = true;
                             doloop = false;
                             // Endgültig herstellen
-                            akt_Poly_MitLayer_Handle = VDrawHelper.CreatePolyline3D(m_clVdDocument,
+                            akt_Poly_MitLayer_Handle = CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument,
                                                                                     Poly_Geometry,
                                                                                     m_csAktDigiLayer,
                                                                                     iColIndex,
@@ -251,9 +251,9 @@ namespace aldenor.DGM_VD
                             if (Poly_Geometry.Count > 1)
                             {
                                 if (akt_Poly_MitLayer_Handle != null)
-                                    VDrawHelper.DeleteEntity(m_clVdDocument, akt_Poly_MitLayer_Handle); // Im schreitenden Fertigen Poly, da gerade AnfangsPkt wiederholten 
+                                    CL_aldenorVDRAW.DeleteEntity(m_clVdDocument, akt_Poly_MitLayer_Handle); // Im schreitenden Fertigen Poly, da gerade AnfangsPkt wiederholten 
                                 Poly_Geometry.RemoveAt(Poly_Geometry.Count - 1);
-                                akt_Poly_MitLayer_Handle = VDrawHelper.CreatePolyline3D(m_clVdDocument,
+                                akt_Poly_MitLayer_Handle = CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument,
                                                                                         Poly_Geometry,
                                                                                         m_csAktDigiLayer,
                                                                                         iColIndex,
@@ -278,34 +278,34 @@ namespace aldenor.DGM_VD
 
                         vdFig = clVdSelection[0];
 
-                        if (VDrawHelper.IsBlockRefObject(vdFig))
+                        if (CL_aldenorVDRAW.IsBlockRefObject(vdFig))
                         {
                             Point3D clFangpunkt;
-                            if (VDrawHelper.GetBlockRefInsertPosition(vdFig, out clFangpunkt))
+                            if (CL_aldenorVDRAW.GetBlockRefInsertPosition(vdFig, out clFangpunkt))
                             {
                                 // The preview is deleted only after the insert position is known,
                                 // so a block without one leaves the current preview in place.
                                 if (akt_Poly_MitLayer_Handle != null)
-                                    VDrawHelper.DeleteEntity(m_clVdDocument, akt_Poly_MitLayer_Handle);
-                                VDrawHelper.HighLightEntity(m_clVdDocument, vdFig.Handle, true);
+                                    CL_aldenorVDRAW.DeleteEntity(m_clVdDocument, akt_Poly_MitLayer_Handle);
+                                CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, vdFig.Handle, true);
                                 Poly_Geometry.Add(clFangpunkt);
                                 List_AnfaengeGeklicktEntities.Add(vdFig.Handle);
-                                akt_Poly_MitLayer_Handle = VDrawHelper.CreatePolyline3D(m_clVdDocument,
+                                akt_Poly_MitLayer_Handle = CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument,
                                                                                         Poly_Geometry,
                                                                                         m_csAktDigiLayer,
                                                                                         iColIndex,
                                                                                         null);
                             }
                         }
-                        else if (VDrawHelper.Is3DLineObject(vdFig))
+                        else if (CL_aldenorVDRAW.Is3DLineObject(vdFig))
                         {
-                            PolyLine3D clPolyVekFromEntity = VDrawHelper.GetPolyVekFromEntity(vdFig, false);
+                            PolyLine3D clPolyVekFromEntity = CL_aldenorVDRAW.GetPolyVekFromEntity(vdFig, false);
                             if (clPolyVekFromEntity != null)
                             {
                                 // The preview is deleted before the append, and always redrawn
                                 // after it, so exactly one preview exists per step.
                                 if (akt_Poly_MitLayer_Handle != null)
-                                    VDrawHelper.DeleteEntity(m_clVdDocument, akt_Poly_MitLayer_Handle);
+                                    CL_aldenorVDRAW.DeleteEntity(m_clVdDocument, akt_Poly_MitLayer_Handle);
 
                                 // Es kann sein, dass das Poly falsch herum orientiert ist
                                 // und der erste gklickte Pkt der bisher gezeichneten Poly
@@ -316,11 +316,11 @@ namespace aldenor.DGM_VD
                                     Poly_Geometry[Poly_Geometry.Count - 1].Distance2D(clPolyVekFromEntity[0])
                                     ) clPolyVekFromEntity.Invers();
                                 Poly_Geometry.Append(clPolyVekFromEntity);
-                                VDrawHelper.HighLightEntity(m_clVdDocument, vdFig.Handle, true);
+                                CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, vdFig.Handle, true);
                                 // akt. gepicktes wird so markiert und danach in Liste abgelegt
                                 List_AnfaengeGeklicktEntities.Add(vdFig.Handle);
                                 // Zeichne auf; aelteste Mit Layerangabe
-                                akt_Poly_MitLayer_Handle = VDrawHelper.CreatePolyline3D(m_clVdDocument,
+                                akt_Poly_MitLayer_Handle = CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument,
                                                                                         Poly_Geometry,
                                                                                         m_csAktDigiLayer,
                                                                                         iColIndex,
@@ -367,7 +367,7 @@ namespace aldenor.DGM_VD
                 // AB HIER HOEHEN INTERPOLIEREN !
                 InterpoliereUndefHoehen(Poly_Geometry, ZMin, ZMax);
                 // Zeichne Dummy Polygon EIN MAL ENDGAELTIG auf
-                akt_Poly_MitLayer_Handle = VDrawHelper.CreatePolyline3D(m_clVdDocument,
+                akt_Poly_MitLayer_Handle = CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument,
                                                                         Poly_Geometry,
                                                                         m_csAktDigiLayer,
                                                                         iColIndex,
@@ -380,14 +380,14 @@ namespace aldenor.DGM_VD
             ENDE_GETHOEHE:;
 
                 if (akt_Poly_MitLayer_Handle != null)
-                    VDrawHelper.DeleteEntity(m_clVdDocument, akt_Poly_MitLayer_Handle);
+                    CL_aldenorVDRAW.DeleteEntity(m_clVdDocument, akt_Poly_MitLayer_Handle);
 
                 // All picked source entities are unhighlighted together once per polygon.
-                VDrawHelper.HighLightEntities(m_clVdDocument, List_AnfaengeGeklicktEntities, false);
+                CL_aldenorVDRAW.HighLightEntities(m_clVdDocument, List_AnfaengeGeklicktEntities, false);
                 List_AnfaengeGeklicktEntities.Clear();
 
                 // Only OK from this query starts another polygon.
-                dr = VDrawHelper.QueryYesNo(m_clVdDocument,
+                dr = CL_aldenorVDRAW.QueryYesNo(m_clVdDocument,
                                             dorvoVioRes.IDS_DGM_32182,
                                             true); // "Weiteren KombiPolygon Zeichnen ???"
             }
@@ -471,7 +471,7 @@ namespace aldenor.DGM_VD
             gPoint vd_gPoint = (gPoint)retObj;
             Point3D clFangpunkt = new Point3D(vd_gPoint.x, vd_gPoint.y, vd_gPoint.z);
 
-            VDrawHelper.GetSideOfPoly(clFangpunkt, clPolyPkt, out bLinks);
+            CL_aldenorVDRAW.GetSideOfPoly(clFangpunkt, clPolyPkt, out bLinks);
 
             return DialogResult.OK;
         }
@@ -492,7 +492,7 @@ namespace aldenor.DGM_VD
             clOb.m_dHorizDist = clFromItem.m_dBreite;
             clOb.m_dVertDist = 0;
 
-            clOb.m_eAusduennen = CL_aldenorPolyOffsetParameter.eAusduennen.EQ_EinAus;
+            clOb.m_eAusduennen = CL_aldenorPolyOffsetParameter.eAusduennen.Do_3D;
             clOb.m_dMaxWkl = 0.5;
             clOb.m_dToleranz = 0.00001; ;
 
@@ -512,12 +512,12 @@ namespace aldenor.DGM_VD
             vdHandle clEntidententity = null;
             string akt_Layer = m_clVdDocument.ActiveLayer.Name;
 
-            while ((clEntidententity = VDrawHelper.GetPolygon_LineArc(m_clVdDocument, dorvoVioRes.IDS_DGM_32117)) != null)
+            while ((clEntidententity = CL_aldenorVDRAW.GetPolygon_LineArc(m_clVdDocument, dorvoVioRes.IDS_DGM_32117)) != null)
             {
-                PolyLine3D clKörper = VDrawHelper.GetPolyVekFromEntity(m_clVdDocument, clEntidententity, false);
+                PolyLine3D clKörper = CL_aldenorVDRAW.GetPolyVekFromEntity(m_clVdDocument, clEntidententity, false);
                 if (clKörper == null || clKörper.Count < 2)
                 {
-                    VDrawHelper.HighLightEntity(m_clVdDocument, clEntidententity, false);
+                    CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, clEntidententity, false);
                     m_clVdDocument.Prompt("\r\n" + dorvoVioRes.IDS_DGM_32363); // "... zu wenig Pkt
                     m_clVdDocument.Prompt(null);
                     return;
@@ -526,7 +526,7 @@ namespace aldenor.DGM_VD
                 DialogResult dlg = CmdLineDlg_GetSeiteVonPoly(m_clVdDocument, clKörper, out bLinks);
                 if (dlg != DialogResult.OK)
                 {
-                    VDrawHelper.HighLightEntity(m_clVdDocument, clEntidententity, false);
+                    CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, clEntidententity, false);
                     m_clVdDocument.Prompt("\r\n" + dorvoVioRes.IDS_DGM_30203); // "Funktion vom User abgebrochen. Kein Körper erzeugt"
                     m_clVdDocument.Prompt(null);
                     return;
@@ -550,7 +550,7 @@ namespace aldenor.DGM_VD
                     clOffsetParameter.m_dGeneralisierungsRadius = 0.01;
                     clOffsetParameter.m_dToleranz = 0.000000001;
 
-                    if (VDrawHelper.Poly3D_Versetzen(clKörper, ref clHilfs, ref clLl_HilfslinienLad, clOffsetParameter))
+                    if (CL_aldenorVDRAW.Poly3D_Versetzen(clKörper, out clHilfs, out clLl_HilfslinienLad, clOffsetParameter))
                     {
 
                         // Everything created up to the matching end is one undo step.
@@ -566,7 +566,7 @@ namespace aldenor.DGM_VD
                                 if (clLl_HilfslinienLad[i].Pkt0.IDENT_3D(clLl_HilfslinienLad[i].Pkt1))
                                 {
                                 }
-                                else VDrawHelper.CreatePolyline3D(m_clVdDocument,
+                                else CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument,
                                                                   clLl_HilfslinienLad[i].Pkt1,
                                                                   clLl_HilfslinienLad[i].Pkt0,
                                                                   akt_Layer,
@@ -579,13 +579,13 @@ namespace aldenor.DGM_VD
                             string csLayerAkt = null;
                             int iFarbe = 0;
 
-                            VDrawHelper.GetLayerAndColor(m_clVdDocument, clEntidententity, ref csLayerAkt, ref iFarbe);
+                            CL_aldenorVDRAW.GetLayerAndColor(m_clVdDocument, clEntidententity, out csLayerAkt, out iFarbe);
                             // The source is replaced by a redrawn copy on its own layer and
                             // colour; clearing the handle keeps the final unhighlight from
                             // touching the deleted entity.
-                            VDrawHelper.DeleteEntity(m_clVdDocument, clEntidententity);
+                            CL_aldenorVDRAW.DeleteEntity(m_clVdDocument, clEntidententity);
                             clEntidententity = null;
-                            VDrawHelper.CreatePolyline3D(m_clVdDocument,
+                            CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument,
                                                          clKörper,
                                                          csLayerAkt,
                                                          iFarbe,
@@ -601,15 +601,15 @@ namespace aldenor.DGM_VD
                             // Und hier die Ausduennung
                             if (clOffsetParameter.m_eAusduennen != 0) // nur bei JA
                             {
-                                // Every thinning mode except EQ_WKL uses the 2D angle thinning
-                                // with m_dMaxWkl; EQ_WKL uses the 3D tolerance.
-                                if (clOffsetParameter.m_eAusduennen != CL_aldenorPolyOffsetParameter.eAusduennen.EQ_WKL)
+                                // Every thinning mode except Do_2D uses the 2D angle thinning
+                                // with m_dMaxWkl; Do_2D uses the 3D tolerance.
+                                if (clOffsetParameter.m_eAusduennen != CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D)
                                     clHilfs.PunkteAusduennen_2D(clOffsetParameter.m_dMaxWkl);
                                 else
                                     clHilfs.PunkteAusduennen_3D(clOffsetParameter.m_dToleranz);
                             }
 
-                            VDrawHelper.CreatePolyline3D(m_clVdDocument,
+                            CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument,
                                                          clHilfs,
                                                          akt_Layer,
                                                          clOffsetParameter.m_nColorIndex,
@@ -621,7 +621,7 @@ namespace aldenor.DGM_VD
 
                     }
                 }
-                if (clEntidententity != null) VDrawHelper.HighLightEntity(m_clVdDocument, clEntidententity, false);
+                if (clEntidententity != null) CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, clEntidententity, false);
             }
         }
 
@@ -635,13 +635,13 @@ namespace aldenor.DGM_VD
             string akt_Layer = m_clVdDocument.ActiveLayer.Name;
 
 
-            while ((clEntidententity = VDrawHelper.GetPolygon_LineArc(m_clVdDocument, dorvoVioRes.IDS_DGM_32117)) != null)
+            while ((clEntidententity = CL_aldenorVDRAW.GetPolygon_LineArc(m_clVdDocument, dorvoVioRes.IDS_DGM_32117)) != null)
             {
-                PolyLine3D clKörper = VDrawHelper.GetPolyVekFromEntity(m_clVdDocument, clEntidententity, false);
+                PolyLine3D clKörper = CL_aldenorVDRAW.GetPolyVekFromEntity(m_clVdDocument, clEntidententity, false);
 
                 if (clKörper == null || clKörper.Count < 2)
                 {
-                    VDrawHelper.HighLightEntity(m_clVdDocument, clEntidententity, false);
+                    CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, clEntidententity, false);
                     m_clVdDocument.Prompt("\r\n" + dorvoVioRes.IDS_DGM_32363); // zu wenig Pkt
                     m_clVdDocument.Prompt(null);
                     return;
@@ -650,7 +650,7 @@ namespace aldenor.DGM_VD
                 DialogResult dlg = CmdLineDlg_GetSeiteVonPoly(m_clVdDocument, clKörper, out bLinks);
                 if (dlg != DialogResult.OK)
                 {
-                    VDrawHelper.HighLightEntity(m_clVdDocument, clEntidententity, false);
+                    CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, clEntidententity, false);
                     m_clVdDocument.Prompt("\r\n" + dorvoVioRes.IDS_DGM_30203); // "Funktion abgebrochen. Kein Körper erzeugt"
                     m_clVdDocument.Prompt(null);
                     return;
@@ -667,9 +667,9 @@ namespace aldenor.DGM_VD
 
                     List<PolyLine3D> clLl_VersatzPolygone = null;
 
-                    if (VDrawHelper.Poly3D_Offset_EX(m_clVdDocument,
+                    if (CL_aldenorVDRAW.Poly3D_Offset_EX(m_clVdDocument,
                                          clKörper,
-                                         ref clLl_VersatzPolygone,
+                                         out clLl_VersatzPolygone,
                                          clOffsetParameter.m_dHorizDist,
                                          clOffsetParameter.m_dVertDist,
                                          clOffsetParameter.m_bDoLinksVomPolygon))
@@ -687,10 +687,10 @@ namespace aldenor.DGM_VD
                         {
                             string csLayerAkt = null;
                             int iFarbe = 0;
-                            VDrawHelper.GetLayerAndColor(m_clVdDocument, clEntidententity, ref csLayerAkt, ref iFarbe);
-                            VDrawHelper.DeleteEntity(m_clVdDocument, clEntidententity);
+                            CL_aldenorVDRAW.GetLayerAndColor(m_clVdDocument, clEntidententity, out csLayerAkt, out iFarbe);
+                            CL_aldenorVDRAW.DeleteEntity(m_clVdDocument, clEntidententity);
                             clEntidententity = null;
-                            VDrawHelper.CreatePolyline3D(m_clVdDocument,
+                            CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument,
                                                          clKörper,
                                                          csLayerAkt,
                                                          iFarbe,
@@ -706,7 +706,7 @@ namespace aldenor.DGM_VD
                         // 2 -> Velouere Layer, Color; usw...
                         {
 
-                            VDrawHelper.CreatePolyline3D(m_clVdDocument,
+                            CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument,
                                                          clLl_VersatzPolygone[i],
                                                          akt_Layer,
                                                          clOffsetParameter.m_nColorIndex,
@@ -717,7 +717,7 @@ namespace aldenor.DGM_VD
                         m_clVdDocument.Redraw(true);
                     }
                 }
-                if (clEntidententity != null) VDrawHelper.HighLightEntity(m_clVdDocument, clEntidententity, false);
+                if (clEntidententity != null) CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, clEntidententity, false);
             }
 
         }
@@ -750,7 +750,7 @@ namespace aldenor.DGM_VD
                 {
                     foreach (vdFigure vdFig in clVdSelection)
                     {
-                        if (VDrawHelper.IsTypeOf(vdFig, typeof(vdPoint)))
+                        if (CL_aldenorVDRAW.IsTypeOf(vdFig, typeof(vdPoint)))
                         {
                             vdPoint clPt = (vdPoint)vdFig;
                             // One Point3D is reused for all inserts, so BlockInsert receives the
@@ -758,7 +758,7 @@ namespace aldenor.DGM_VD
                             clOrigin.Set(clPt.InsertionPoint.x,
                                          clPt.InsertionPoint.y,
                                          clPt.InsertionPoint.z);
-                            VDrawHelper.BlockInsert(m_clVdDocument,
+                            CL_aldenorVDRAW.BlockInsert(m_clVdDocument,
                                                     m_csAktDigiPktSymbol,
                                                     clOrigin,
                                                     m_dAktDigiMassstab,

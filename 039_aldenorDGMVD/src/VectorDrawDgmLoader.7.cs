@@ -12,8 +12,6 @@ using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
-using aldenor.Controls;
-using aldenor.Dialogs;
 
 
 
@@ -140,7 +138,7 @@ namespace aldenor.DGM_VD
             Color clColor=Color.White;
 
             if (!String.IsNullOrEmpty(strLayerRas))
-                VDRAW.VDrawHelper.AddNewLayer(strLayerRas ,m_clVdDocument);
+                VDRAW.CL_aldenorVDRAW.AddNewLayer(strLayerRas ,m_clVdDocument);
 
             m_clVdDocument.MeterProgress.start("", 100L);
             m_clVdDocument.MeterProgress.SetProgressBarPercent(dProgress);
@@ -196,7 +194,7 @@ namespace aldenor.DGM_VD
                     PLine1.HatchProperties.FillMode = VdConstFill.VdFillModeSolid;
                     // The transparency is cast to byte, so values above 255 wrap around.
                     PLine1.HatchProperties.Solid2dTransparency = (byte)nSolidFillTransparency;
-                    VDRAW.VDrawHelper.AddToActiveLayoutEntities(m_clVdDocument, PLine1);
+                    VDRAW.CL_aldenorVDRAW.AddToActiveLayoutEntities(m_clVdDocument, PLine1);
                     if (bDrawOrderToBack)
                     {
                         // In a split layout the polyline is moved within the model entities,
@@ -229,7 +227,7 @@ namespace aldenor.DGM_VD
             Point3D clPoint2 = new Point3D();
             Point3D clPoint3 = new Point3D();
 
-            VDRAW.VDrawHelper.AddNewLayer(LayerRas, m_clVdDocument);
+            VDRAW.CL_aldenorVDRAW.AddNewLayer(LayerRas, m_clVdDocument);
 
             clGridNet.PunktKoordinaten(clPoint0, 0, 0);
             // The outline corners use Count_RX and Count_HY as node indices, the far edges of the
@@ -251,7 +249,7 @@ namespace aldenor.DGM_VD
             mPolyLine.PenColor.SystemColor= Color.Blue;
             mPolyLine.Flag = VdConstPlineFlag.PlFlagCLOSE;
 
-            VDRAW.VDrawHelper.AddToActiveLayoutEntities(m_clVdDocument, mPolyLine);
+            VDRAW.CL_aldenorVDRAW.AddToActiveLayoutEntities(m_clVdDocument, mPolyLine);
 
             m_clVdDocument.Redraw(true);
         }
@@ -301,7 +299,7 @@ namespace aldenor.DGM_VD
 
         #region DrawGridNet
 
-        public void DrawGridNet(aldenorGridNet3D clGridNet)
+        public void DrawGridNet(aldenorGridNet clGridNet)
         {
             int nPt1, nPt2, nPt3, nPt4;
             Point3D m_Point3D = new Point3D();
@@ -315,7 +313,7 @@ namespace aldenor.DGM_VD
 
             // StartMeter
 
-            VDRAW.VDrawHelper.AddNewLayer(LayerRas, m_clVdDocument);
+            VDRAW.CL_aldenorVDRAW.AddNewLayer(LayerRas, m_clVdDocument);
             m_clVdDocument.MeterProgress.start("", 100L);
             m_clVdDocument.MeterProgress.SetProgressBarPercent(dProgress);
 
@@ -324,6 +322,7 @@ namespace aldenor.DGM_VD
             vdPolyface m_Polyface = new vdPolyface();
             m_Polyface.SetUnRegisterDocument(m_clVdDocument);
             m_Polyface.setDocumentDefaults();
+            m_Polyface.Layer = m_clVdDocument.Layers.FindName(LayerRas);
 
             // Anlege der VertexListe {vv} 
 
@@ -331,7 +330,7 @@ namespace aldenor.DGM_VD
             {
                 for (int nRX = 0; nRX <= clGridNet.Count_RX; nRX++)
                 {
-                    clGridNet.PunktKoordinaten(m_Point3D, nRX, nRY, 0);
+                    clGridNet.PunktKoordinaten(m_Point3D, nRX, nRY);
                     if (!InterpolPktHoehe(m_Point3D, ref nNextPoint))
                         m_Point3D.Z = clGridNet.NullValue;
                     // Z is scaled about the grid's bottom-left height, not about zero, and OffsetZ
@@ -384,7 +383,7 @@ namespace aldenor.DGM_VD
 
 
                         // Punkt1
-                        clGridNet.PunktKoordinaten(m_Point3D, nRX, nRY, 0);
+                        clGridNet.PunktKoordinaten(m_Point3D, nRX, nRY);
 
                         // The face colour uses the mean of the four corner heights,
                         // re-interpolated here instead of read back from the vertex list, so
@@ -394,21 +393,21 @@ namespace aldenor.DGM_VD
                         dMittelwert = dMittelwert + m_Point3D.Z;
 
                         // Punkt2
-                        clGridNet.PunktKoordinaten(m_Point3D, nRX + 1, nRY, 0);
+                        clGridNet.PunktKoordinaten(m_Point3D, nRX + 1, nRY);
 
                         if (!InterpolPktHoehe(m_Point3D, ref nNextPoint))
                             m_Point3D.Z = clGridNet.NullValue;
                         dMittelwert = dMittelwert + m_Point3D.Z;
 
                         // Punkt3
-                        clGridNet.PunktKoordinaten(m_Point3D, nRX, nRY + 1, 0);
+                        clGridNet.PunktKoordinaten(m_Point3D, nRX, nRY + 1);
 
                         if (!InterpolPktHoehe(m_Point3D, ref nNextPoint))
                             m_Point3D.Z = clGridNet.NullValue;
                         dMittelwert = dMittelwert + m_Point3D.Z;
 
                         // Punkt4
-                        clGridNet.PunktKoordinaten(m_Point3D, nRX + 1, nRY + 1, 0);
+                        clGridNet.PunktKoordinaten(m_Point3D, nRX + 1, nRY + 1);
 
                         if (!InterpolPktHoehe(m_Point3D, ref nNextPoint))
                             m_Point3D.Z = clGridNet.NullValue;
@@ -434,7 +433,7 @@ namespace aldenor.DGM_VD
 
             // PAssiere Polyface (mit/ohne Farben) in Entities
 
-            VDRAW.VDrawHelper.AddToActiveLayoutEntities(m_clVdDocument, m_Polyface);
+            VDRAW.CL_aldenorVDRAW.AddToActiveLayoutEntities(m_clVdDocument, m_Polyface);
 
             // StopMeter
 
@@ -475,7 +474,7 @@ namespace aldenor.DGM_VD
                 return null;
 
             // StartMeter
-            VDRAW.VDrawHelper.AddNewLayer(strLayerRas, m_clVdDocument);
+            VDRAW.CL_aldenorVDRAW.AddNewLayer(strLayerRas, m_clVdDocument);
             if (bMeterProgress)
             {
                 m_clVdDocument.MeterProgress.start("", 100L);
@@ -564,7 +563,7 @@ namespace aldenor.DGM_VD
                             double dDelta4 = clGridNet.Data[nRX+1][nRY + 1].Value - clGridNet.ValueZ[nRX + 1][nRY + 1].Value;
                             double dDelta =(dDelta1+dDelta2+dDelta3+dDelta4)/4.0 ;
 
-                            nFlagColor = VDRAW.VDrawHelper.SysColorToColorIndex(m_clVdDocument, clColorScales.GetColor(dDelta));
+                            nFlagColor = VDRAW.CL_aldenorVDRAW.SysColorToColorIndex(m_clVdDocument, clColorScales.GetColor(dDelta));
                         }
 
                     }
@@ -607,7 +606,7 @@ namespace aldenor.DGM_VD
             }
             // Pasiere Polyface (mit/ohne Farben) in Entities
 
-            VDRAW.VDrawHelper.AddToActiveLayoutEntities(m_clVdDocument, vdPface);
+            VDRAW.CL_aldenorVDRAW.AddToActiveLayoutEntities(m_clVdDocument, vdPface);
 
             // StopMeter
             if (bMeterProgress)
@@ -631,7 +630,7 @@ namespace aldenor.DGM_VD
             double dProgress = 0.0;
 
             // StartMeter
-            VDRAW.VDrawHelper.AddNewLayer(strLayerRas, m_clVdDocument);
+            VDRAW.CL_aldenorVDRAW.AddNewLayer(strLayerRas, m_clVdDocument);
             m_clVdDocument.MeterProgress.start("", 100L);
             m_clVdDocument.MeterProgress.SetProgressBarPercent(dProgress);
 
@@ -717,7 +716,7 @@ namespace aldenor.DGM_VD
 
             // Pasiere Polyface (mit/ohne Farben) in Entities
 
-            VDRAW.VDrawHelper.AddToActiveLayoutEntities(m_clVdDocument, m_Polyface);
+            VDRAW.CL_aldenorVDRAW.AddToActiveLayoutEntities(m_clVdDocument, m_Polyface);
 
             // StopMeter
 
@@ -755,7 +754,7 @@ namespace aldenor.DGM_VD
             double dProgress = 0.0;
 
             // StartMeter
-            VDRAW.VDrawHelper.AddNewLayer(strLayerRas, m_clVdDocument);
+            VDRAW.CL_aldenorVDRAW.AddNewLayer(strLayerRas, m_clVdDocument);
             m_clVdDocument.MeterProgress.start("", 100L);
             m_clVdDocument.MeterProgress.SetProgressBarPercent(dProgress);
 
@@ -842,7 +841,7 @@ namespace aldenor.DGM_VD
 
             // Pasiere Polyface (mit/ohne Farben) in Entities
 
-            VDRAW.VDrawHelper.AddToActiveLayoutEntities(m_clVdDocument, m_Polyface);
+            VDRAW.CL_aldenorVDRAW.AddToActiveLayoutEntities(m_clVdDocument, m_Polyface);
 
             // StopMeter
 

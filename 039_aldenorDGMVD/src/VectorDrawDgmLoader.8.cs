@@ -45,7 +45,7 @@ namespace aldenor.DGM_VD
             Color clLayerColor = Color.White;
 
             if (!String.IsNullOrEmpty(strLayerRas))
-                VDrawHelper.AddNewLayer(strLayerRas, m_clVdDocument);
+                CL_aldenorVDRAW.AddNewLayer(strLayerRas, m_clVdDocument);
             // Progress runs on a 0-100 scale. ProgCount counts (Count_HY + 1) * (Count_RX + 1)
             // nodes, while the loops visit at most (Count_RX - 1) * (Count_HY - 1) cells, so the
             // bar never reaches 100 before stop(). For example, 10 x 10 gives 121 against at most
@@ -109,7 +109,7 @@ namespace aldenor.DGM_VD
                     clPoly.HatchProperties.FillColor.FromSystemColor(clLayerColor);
                     clPoly.HatchProperties.FillColor.AlphaBlending = 100;
                     clPoly.HatchProperties.DrawBoundary = bShowBoundary;
-                    VDrawHelper.AddToActiveLayoutEntities(m_clVdDocument, clPoly);
+                    CL_aldenorVDRAW.AddToActiveLayoutEntities(m_clVdDocument, clPoly);
                     // In a split layout the entity order is changed in the model space collection.
                     // Otherwise it is changed in the active layout's own entity list.
                     if (bDrawOrderToBack)
@@ -138,7 +138,7 @@ namespace aldenor.DGM_VD
         /// </summary>
         public void DrawGridBorder(aldenorGridNet3D clGridNet)
         {
-            VDrawHelper.AddNewLayer(LayerRas, m_clVdDocument);
+            CL_aldenorVDRAW.AddNewLayer(LayerRas, m_clVdDocument);
             Point3D P1 = new Point3D();
             Point3D P2 = new Point3D();
             Point3D P3 = new Point3D();
@@ -160,7 +160,7 @@ namespace aldenor.DGM_VD
             clPoly.Layer = m_clVdDocument.Layers.FindName(LayerRas);
             clPoly.PenColor.SystemColor = Color.Blue;
             clPoly.Flag = VdConstPlineFlag.PlFlagCLOSE;
-            VDrawHelper.AddToActiveLayoutEntities(m_clVdDocument, clPoly);
+            CL_aldenorVDRAW.AddToActiveLayoutEntities(m_clVdDocument, clPoly);
             m_clVdDocument.Redraw(true);
         }
 
@@ -275,10 +275,10 @@ namespace aldenor.DGM_VD
                             // InvariantCulture keeps a point as the decimal separator whatever the
                             // UI locale is.
                             csText = String.Format(CultureInfo.InvariantCulture, " {0:F3}", dVal1);
-                            VDrawHelper.CreateMText(m_clVdDocument,
+                            CL_aldenorVDRAW.CreateMText(m_clVdDocument,
                                                     PktCoord1,
                                                     csText,
-                                                    aldenorVDraw_MTEXT_POS.MTEXT_ATTACHMENTPOINT_BOTTOM_RIGHT,
+                                                    aldenorVDraw_MTEXT_POS.URECHTS,
                                                     clParamMassen.m_dTextHoehe,
                                                     dAngle,
                                                     String.Empty,
@@ -291,10 +291,10 @@ namespace aldenor.DGM_VD
                         if (dVal2 != 0.0)
                         {
                             csText = String.Format(CultureInfo.InvariantCulture, " {0:F3}", dVal2);
-                            VDrawHelper.CreateMText(m_clVdDocument,
+                            CL_aldenorVDRAW.CreateMText(m_clVdDocument,
                                                     PktCoord2,
                                                     csText,
-                                                    aldenorVDraw_MTEXT_POS.MTEXT_ATTACHMENTPOINT_BOTTOM_LEFT,
+                                                    aldenorVDraw_MTEXT_POS.ULINKS,
                                                     clParamMassen.m_dTextHoehe,
                                                     dAngle,
                                                     String.Empty,
@@ -323,14 +323,14 @@ namespace aldenor.DGM_VD
             csNewLayer1 = "0";
             csNewLayer2 = "0";
 
-            csTempLayer = VDrawHelper.CreateLayerName(Application.PraefixLayerMAS, "1_");
-            csNewLayer1 = VDrawHelper.CreateLayerName(csTempLayer, BaseName);
-            csTempLayer = VDrawHelper.CreateLayerName(csNewLayer1, "_");
-            csNewLayer1 = VDrawHelper.CreateLayerName(csTempLayer, clDgm2.BaseName);
-            csTempLayer = VDrawHelper.CreateLayerName(Application.PraefixLayerMAS, "2_");
-            csNewLayer2 = VDrawHelper.CreateLayerName(csTempLayer, BaseName);
-            csTempLayer = VDrawHelper.CreateLayerName(csNewLayer2, "_");
-            csNewLayer2 = VDrawHelper.CreateLayerName(csTempLayer, clDgm2.BaseName);
+            csTempLayer = CL_aldenorVDRAW.CreateLayerName(Application.PraefixLayerMAS, "1_");
+            csNewLayer1 = CL_aldenorVDRAW.CreateLayerName(csTempLayer, BaseName);
+            csTempLayer = CL_aldenorVDRAW.CreateLayerName(csNewLayer1, "_");
+            csNewLayer1 = CL_aldenorVDRAW.CreateLayerName(csTempLayer, clDgm2.BaseName);
+            csTempLayer = CL_aldenorVDRAW.CreateLayerName(Application.PraefixLayerMAS, "2_");
+            csNewLayer2 = CL_aldenorVDRAW.CreateLayerName(csTempLayer, BaseName);
+            csTempLayer = CL_aldenorVDRAW.CreateLayerName(csNewLayer2, "_");
+            csNewLayer2 = CL_aldenorVDRAW.CreateLayerName(csTempLayer, clDgm2.BaseName);
         }
 
         public DGM_Result Prepare_Massenberechnung(VectorDrawDgmLoader clDgm2,
@@ -415,8 +415,8 @@ namespace aldenor.DGM_VD
             {
                 CreateLayerNamen_Massenberechnung(clDgm2, out csNewLayer1, out csNewLayer2);
 
-                bool bLayer1 = VDrawHelper.LayerExist(csNewLayer1, m_clVdDocument);
-                bool bLayer2 = VDrawHelper.LayerExist(csNewLayer2, m_clVdDocument);
+                bool bLayer1 = CL_aldenorVDRAW.LayerExist(csNewLayer1, m_clVdDocument);
+                bool bLayer2 = CL_aldenorVDRAW.LayerExist(csNewLayer2, m_clVdDocument);
 
                 // If either result layer already exists, the user chooses what to delete first.
                 // The dialog names layer 2 when layer 1 exists, otherwise layer 1. Cancelling
@@ -543,9 +543,9 @@ namespace aldenor.DGM_VD
             // nothing and creates no layer.
             if (ContourLines.Count > 0)
             {
-                csTempLayer = VDrawHelper.CreateLayerName(Application.PraefixLayerDLINE, BaseName);
-                csLayer = VDrawHelper.CreateLayerName(csTempLayer, "_");
-                csLayer = VDrawHelper.CreateLayerName(csLayer, clDgm2.BaseName);
+                csTempLayer = CL_aldenorVDRAW.CreateLayerName(Application.PraefixLayerDLINE, BaseName);
+                csLayer = CL_aldenorVDRAW.CreateLayerName(csTempLayer, "_");
+                csLayer = CL_aldenorVDRAW.CreateLayerName(csLayer, clDgm2.BaseName);
                 eDgmDelLayerItems eDelLayerItems = new eDgmDelLayerItems();
                 DialogResult eResult = Dlg_CheckLayerExist(csLayer, out eDelLayerItems);
                 if (eResult == DialogResult.OK)
@@ -588,7 +588,7 @@ namespace aldenor.DGM_VD
                     if (!m_SS_Sonst.Contains(vdNewHandle))
                     {
                         m_SS_Sonst.Add(vdNewHandle);
-                        VDrawHelper.HighLightEntity(m_clVdDocument, vdNewHandle, true);
+                        CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, vdNewHandle, true);
                     }
                     break;
                 case SelectionType.SEL_RAND:
@@ -599,7 +599,7 @@ namespace aldenor.DGM_VD
                     if (!m_SS_Rand.Contains(vdNewHandle))
                     {
                         m_SS_Rand.Add(vdNewHandle);
-                        VDrawHelper.HighLightEntity(m_clVdDocument, vdNewHandle, true);
+                        CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, vdNewHandle, true);
                     }
                     break;
                 case SelectionType.SEL_BRUCH:
@@ -610,7 +610,7 @@ namespace aldenor.DGM_VD
                     if (!m_SS_Bruch.Contains(vdNewHandle))
                     {
                         m_SS_Bruch.Add(vdNewHandle);
-                        VDrawHelper.HighLightEntity(m_clVdDocument, vdNewHandle, true);
+                        CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, vdNewHandle, true);
                     }
                     break;
             }
@@ -656,7 +656,7 @@ namespace aldenor.DGM_VD
 
             foreach (vdHandle vdHndl in m_SS_Sonst)
             {
-                if (!VDrawHelper.IsBlockRefObject(m_clVdDocument, vdHndl))
+                if (!CL_aldenorVDRAW.IsBlockRefObject(m_clVdDocument, vdHndl))
                     continue;
                 if (!GetSymbolsKoordPktNr(vdHndl, out clKoodAttr))
                     continue;
@@ -668,7 +668,7 @@ namespace aldenor.DGM_VD
 
             foreach (vdHandle vdHndl in m_SS_Sonst)
             {
-                if (VDrawHelper.IsBlockRefObject(m_clVdDocument, vdHndl))
+                if (CL_aldenorVDRAW.IsBlockRefObject(m_clVdDocument, vdHndl))
                 {
                     if (!GetSymbolsKoordPktNr(vdHndl, out clKoodAttr))
                         continue;
@@ -678,17 +678,17 @@ namespace aldenor.DGM_VD
                         Punkte.AddNewPunkt(clKoodAttr.m_clPoint, clKoodAttr.m_csPunktnr, ref iIndex);
                     continue;
                 }
-                if (VDrawHelper.IsVDrawPoint(m_clVdDocument, vdHndl))
+                if (CL_aldenorVDRAW.IsVDrawPoint(m_clVdDocument, vdHndl))
                 {
-                    if (!VDrawHelper.GetVDrawPointPosition(m_clVdDocument, vdHndl, ref clCoord))
+                    if (!CL_aldenorVDRAW.GetVDrawPointPosition(m_clVdDocument, vdHndl, out clCoord))
                         continue;
                     if (!Punkte.PunktExistiert(clCoord, 0.0, ref iIndex))
                         Punkte.AddNewPunkt(clCoord, null, ref iIndex);
                     continue;
                 }
-                if (VDrawHelper.Is3DLineObject(m_clVdDocument, vdHndl))
+                if (CL_aldenorVDRAW.Is3DLineObject(m_clVdDocument, vdHndl))
                 {
-                    PolyLine3D clPolyVek = VDrawHelper.GetPolyVekFromEntity(m_clVdDocument,
+                    PolyLine3D clPolyVek = CL_aldenorVDRAW.GetPolyVekFromEntity(m_clVdDocument,
                                                                             vdHndl,
                                                                             false);
                     for (int i = 0; i < clPolyVek.Count; i++)
@@ -705,9 +705,9 @@ namespace aldenor.DGM_VD
             // its ends coinciding.
             foreach (vdHandle vdHndl in m_SS_Bruch)
             {
-                if (VDrawHelper.Is3DLineObject(m_clVdDocument, vdHndl))
+                if (CL_aldenorVDRAW.Is3DLineObject(m_clVdDocument, vdHndl))
                 {
-                    PolyLine3D clPolyVek = VDrawHelper.GetPolyVekFromEntity(m_clVdDocument,
+                    PolyLine3D clPolyVek = CL_aldenorVDRAW.GetPolyVekFromEntity(m_clVdDocument,
                                                                             vdHndl,
                                                                             false);
                     clPolyVek.CheckClosed();
@@ -720,9 +720,9 @@ namespace aldenor.DGM_VD
             if (m_SS_Rand.Count > 0)
             {
                 vdHandle vdHndl = m_SS_Rand[0];
-                if (VDrawHelper.Is3DLineObject(m_clVdDocument, vdHndl))
+                if (CL_aldenorVDRAW.Is3DLineObject(m_clVdDocument, vdHndl))
                 {
-                    PolyLine3D clPolyVek = VDrawHelper.GetPolyVekFromEntity(m_clVdDocument,
+                    PolyLine3D clPolyVek = CL_aldenorVDRAW.GetPolyVekFromEntity(m_clVdDocument,
                                                                             vdHndl,
                                                                             false);
                     clPolyVek.Closed = true;

@@ -20,7 +20,7 @@ namespace aldenor.DGM_VD
   /// <summary>
   /// Basisklasse des Datenmodells aldenor_DGM für das Zeichenprogramm VectorDraw.
   /// </summary>
-  public class VectorDrawDgmLoader : DgmBase
+  public partial class VectorDrawDgmLoader : DgmBase
   {
     /// <summary>
     /// Referenz auf das VectorDraw-Dokument.
@@ -202,7 +202,7 @@ namespace aldenor.DGM_VD
       m_clVdDocument = clVdDocument;
       // The start colour is derived from the default index 4, with the alpha taken from the
       // drawing colour itself.
-      m_clCurrentColor = VDrawHelper.ColorIndexToSysColor(clVdDocument, this.m_nCurrentColorIndex);
+      m_clCurrentColor = CL_aldenorVDRAW.ColorIndexToSysColor(clVdDocument, this.m_nCurrentColorIndex);
       // Sofort die Cultur auf US setzen. Somit ist auch die Feldtrennung im Steuercode 
       // (VectorDraw) auf Punkt eingestellt.
       clDgmApp.IO_Culture = "en-US";
@@ -230,7 +230,7 @@ namespace aldenor.DGM_VD
 
         clDgmApp.m_nCurrentColorIndex = this.m_nCurrentColorIndex ;
         clDgmApp.m_sCurrentAlphaBlending = this.m_sCurrentAlphaBlending ;
-        clDgmApp.m_clCurrentColor = VDrawHelper.ColorIndexToSysColor(this.m_clVdDocument, this.m_nCurrentColorIndex);
+        clDgmApp.m_clCurrentColor = CL_aldenorVDRAW.ColorIndexToSysColor(this.m_clVdDocument, this.m_nCurrentColorIndex);
         clDgmApp.m_bLoadedFromDrawing = this.m_bLoadedFromDrawing ;
 
         // Nur die Referenzen übernehmen, zur Optimierung der Speicheranforderung.
@@ -293,7 +293,7 @@ namespace aldenor.DGM_VD
         this.m_nCurrentColorIndex = 4;
         this.m_sCurrentAlphaBlending = 255;
       }
-      this.m_clCurrentColor = VDrawHelper.ColorIndexToSysColor(this.m_clVdDocument, this.m_nCurrentColorIndex);
+      this.m_clCurrentColor = CL_aldenorVDRAW.ColorIndexToSysColor(this.m_clVdDocument, this.m_nCurrentColorIndex);
       // The colour from the index is rebuilt with the current alpha. For example, alpha 128 and
       // RGB (0, 0, 255) give ARGB (128, 0, 0, 255).
       this.m_clCurrentColor = Color.FromArgb((int)this.m_sCurrentAlphaBlending, this.m_clCurrentColor.R, this.m_clCurrentColor.G, this.m_clCurrentColor.B);
@@ -327,7 +327,7 @@ namespace aldenor.DGM_VD
         // An explicitly set layer wins. Otherwise the name is built from the configured prefix and
         // the model's base name.
         if (!String.IsNullOrEmpty(this.m_csCurrentLayerDGM)) return this.m_csCurrentLayerDGM;
-        return VDrawHelper.CreateLayerName(base.Application.PraefixLayerDGM, base.BaseName);
+        return CL_aldenorVDRAW.CreateLayerName(base.Application.PraefixLayerDGM, base.BaseName);
       }
     }
 
@@ -339,7 +339,7 @@ namespace aldenor.DGM_VD
       get
       {
         if (!String.IsNullOrEmpty(this.m_csCurrentLayerBRK)) return this.m_csCurrentLayerBRK;
-        return VDrawHelper.CreateLayerName(base.Application.PraefixLayerBRK, base.BaseName);
+        return CL_aldenorVDRAW.CreateLayerName(base.Application.PraefixLayerBRK, base.BaseName);
       }
     }
 
@@ -351,7 +351,7 @@ namespace aldenor.DGM_VD
       get
       {
         if (!String.IsNullOrEmpty(this.m_csCurrentLayerRND)) return this.m_csCurrentLayerRND;
-        return VDrawHelper.CreateLayerName(base.Application.PraefixLayerRND, base.BaseName);
+        return CL_aldenorVDRAW.CreateLayerName(base.Application.PraefixLayerRND, base.BaseName);
       }
     }
 
@@ -363,7 +363,7 @@ namespace aldenor.DGM_VD
       get
       {
         if (!String.IsNullOrEmpty(this.m_csCurrentLayerPKT)) return this.m_csCurrentLayerPKT;
-        return VDrawHelper.CreateLayerName(base.Application.PraefixLayerPKT, base.BaseName);
+        return CL_aldenorVDRAW.CreateLayerName(base.Application.PraefixLayerPKT, base.BaseName);
       }
     }
 
@@ -375,7 +375,7 @@ namespace aldenor.DGM_VD
       get
       {
         if (!String.IsNullOrEmpty(this.m_csCurrentLayerRAS)) return this.m_csCurrentLayerRAS;
-        return VDrawHelper.CreateLayerName(base.Application.PraefixLayerRAS, base.BaseName);
+        return CL_aldenorVDRAW.CreateLayerName(base.Application.PraefixLayerRAS, base.BaseName);
       }
     }
 
@@ -388,7 +388,7 @@ namespace aldenor.DGM_VD
       {
         // Without a document, no layer can exist, so false is returned.
         if (this.m_clVdDocument == null) return false;
-        return VDrawHelper.LayerExist(this.LayerDgm, this.m_clVdDocument);
+        return CL_aldenorVDRAW.LayerExist(this.LayerDgm, this.m_clVdDocument);
       }
     }
 
@@ -400,7 +400,7 @@ namespace aldenor.DGM_VD
       get
       {
         if (this.m_clVdDocument == null) return false;
-        return VDrawHelper.LayerExist(this.LayerBrk, this.m_clVdDocument);
+        return CL_aldenorVDRAW.LayerExist(this.LayerBrk, this.m_clVdDocument);
       }
     }
 
@@ -412,7 +412,7 @@ namespace aldenor.DGM_VD
       get
       {
         if (this.m_clVdDocument == null) return false;
-        return VDrawHelper.LayerExist(this.LayerRnd, this.m_clVdDocument);
+        return CL_aldenorVDRAW.LayerExist(this.LayerRnd, this.m_clVdDocument);
       }
     }
 
@@ -424,7 +424,7 @@ namespace aldenor.DGM_VD
       get
       {
         if (this.m_clVdDocument == null) return false;
-        return VDrawHelper.LayerExist(this.LayerPkt, this.m_clVdDocument);
+        return CL_aldenorVDRAW.LayerExist(this.LayerPkt, this.m_clVdDocument);
       }
     }
 
@@ -436,7 +436,7 @@ namespace aldenor.DGM_VD
       get
       {
         if (this.m_clVdDocument == null) return false;
-        return VDrawHelper.LayerExist(this.LayerRas, this.m_clVdDocument);
+        return CL_aldenorVDRAW.LayerExist(this.LayerRas, this.m_clVdDocument);
       }
     }
 
@@ -462,7 +462,7 @@ namespace aldenor.DGM_VD
         this.m_nCurrentColorIndex = value;
         // Changing the index rebuilds the system colour and keeps the current alpha, so the index,
         // alpha and colour stay in step.
-        this.m_clCurrentColor = VDrawHelper.ColorIndexToSysColor(this.m_clVdDocument, this.m_nCurrentColorIndex);
+        this.m_clCurrentColor = CL_aldenorVDRAW.ColorIndexToSysColor(this.m_clVdDocument, this.m_nCurrentColorIndex);
         this.m_clCurrentColor = Color.FromArgb((int)this.m_sCurrentAlphaBlending, this.m_clCurrentColor.R, this.m_clCurrentColor.G, this.m_clCurrentColor.B);
       }
     }
@@ -480,7 +480,7 @@ namespace aldenor.DGM_VD
         this.m_sCurrentAlphaBlending = value;
         // Changing alpha recomputes the colour from the index, so the RGB always follows the
         // index.
-        this.m_clCurrentColor = VDrawHelper.ColorIndexToSysColor(this.m_clVdDocument, this.m_nCurrentColorIndex);
+        this.m_clCurrentColor = CL_aldenorVDRAW.ColorIndexToSysColor(this.m_clVdDocument, this.m_nCurrentColorIndex);
         this.m_clCurrentColor = Color.FromArgb((int)this.m_sCurrentAlphaBlending, this.m_clCurrentColor.R, this.m_clCurrentColor.G, this.m_clCurrentColor.B);
       }
     }
@@ -498,7 +498,7 @@ namespace aldenor.DGM_VD
         // later index or alpha change rebuilds the colour from that index, so exact RGB values may
         // be lost.
         this.m_sCurrentAlphaBlending = this.m_clCurrentColor.A;
-        this.m_nCurrentColorIndex = VDrawHelper.SysColorToColorIndex(this.m_clVdDocument, this.m_clCurrentColor);
+        this.m_nCurrentColorIndex = CL_aldenorVDRAW.SysColorToColorIndex(this.m_clVdDocument, this.m_clCurrentColor);
       }
     }
 
@@ -607,7 +607,7 @@ namespace aldenor.DGM_VD
     {
         // Tags the object with the application name, this model's base name and the given code.
         // IstDGM and GetName read this layout back.
-        VDrawHelper.Add_XData_Standard(VdObjekt, VectorDrawDgmLoader.m_csApplicationName, base.BaseName, nKennung );
+        CL_aldenorVDRAW.Add_XData_Standard(VdObjekt, VectorDrawDgmLoader.m_csApplicationName, base.BaseName, nKennung );
     }
     #endregion Interne XData-Standard-Behandlungen
     
@@ -925,7 +925,7 @@ namespace aldenor.DGM_VD
 
         case eDgmDelLayerItems.All:
           // Removes every object on the layer, tagged or not.
-          VDrawHelper.DeleteAllEntitiesOfLayer(csLayer, clVdDocument);
+          CL_aldenorVDRAW.DeleteAllEntitiesOfLayer(csLayer, clVdDocument);
           break;
       }
     }
@@ -989,7 +989,7 @@ namespace aldenor.DGM_VD
     {
       eDelLayerItems = eDgmDelLayerItems.Leave;
       // Können wir einfach den Layer anlegen.
-      if (!VDrawHelper.LayerExist(csNewLayer, this.m_clVdDocument)) return DialogResult.OK;
+      if (!CL_aldenorVDRAW.LayerExist(csNewLayer, this.m_clVdDocument)) return DialogResult.OK;
 
       // Once the layer exists, the default becomes All. If the dialog is cancelled, Cancel is
       // returned and the out value stays All.
@@ -1013,7 +1013,7 @@ namespace aldenor.DGM_VD
     {
       eDelLayerItems = eDgmDelLayerItems.Leave;
       // Können wir einfach den Layer anlegen.
-      if (!VDrawHelper.LayerExist(csNewLayer, clVdDocument)) return DialogResult.OK;
+      if (!CL_aldenorVDRAW.LayerExist(csNewLayer, clVdDocument)) return DialogResult.OK;
 
       // This is the same flow as the instance overload, but against the document that is passed
       // in.
@@ -1063,7 +1063,7 @@ namespace aldenor.DGM_VD
       double dPercent = 0.0;
       // The target layer is created first and remembered as the current DGM layer, so LayerDgm
       // returns this name from now on.
-      VDrawHelper.AddNewLayer(csLayer, this.m_clVdDocument);
+      CL_aldenorVDRAW.AddNewLayer(csLayer, this.m_clVdDocument);
       this.m_csCurrentLayerDGM = csLayer;
 
 
@@ -1126,7 +1126,7 @@ namespace aldenor.DGM_VD
           double dZ = (dZ1 + dZ2 + dZ3) / 3;
           // The scale colour is mapped to the nearest drawing colour index, because faces take an
           // index and not a system colour.
-          nColorIndex = VDrawHelper.SysColorToColorIndex(this.m_clVdDocument, base.Application.ColorScales.GetColor(dZ));
+          nColorIndex = CL_aldenorVDRAW.SysColorToColorIndex(this.m_clVdDocument, base.Application.ColorScales.GetColor(dZ));
         }
         
         // Fläche als Polyface zeichnen.
@@ -1183,7 +1183,7 @@ namespace aldenor.DGM_VD
       // XData eintragen.
       this.Add_XData_Standard(clPface, VectorDrawDgmLoader.PolyfaceXDataCode);
 
-      VDrawHelper.AddToActiveLayoutEntities(this.m_clVdDocument, clPface);
+      CL_aldenorVDRAW.AddToActiveLayoutEntities(this.m_clVdDocument, clPface);
 
       if (bMeterProgress)
         this.m_clVdDocument.MeterProgress.stop();

@@ -86,7 +86,59 @@ namespace MiviTro.Professional.ActionUtilities
         public static void View3D_Render(vdDocument document) { document.RenderMode = VectorDraw.Render.vdRender.Mode.Render; }
         public static void View3D_Wire2d(vdDocument document) { document.RenderMode = VectorDraw.Render.vdRender.Mode.Wire2d; }
 
-        public void Undo(string what) { }
+        /// <summary>
+        /// Undo groups: "BEGIN" opens one and keeps the layer table (each layer's name, on, frozen,
+        /// lock, colour, line type and weight, deleted flag), the active layer and every entity's
+        /// layer and deleted flag; "END" closes it; "" or "U" takes back the open group (else the
+        /// last closed one) by restoring that state. Other changes are not recorded.
+        /// </summary>
+        public void Undo(string what)
+        {
+            switch ((what ?? "").Trim().ToUpperInvariant())
+            {
+                case "BEGIN": undoOpen.Push(new UndoGroup(doc)); break;
+                case "END": if (undoOpen.Count > 0) undoClosed = undoOpen.Pop(); break;
+                case "":
+                case "U":
+                    if (undoOpen.Count > 0) undoOpen.Pop().Restore();
+                    else if (undoClosed != null) { undoClosed.Restore(); undoClosed = null; }
+                    break;
+            }
+        }
+        readonly Stack<UndoGroup> undoOpen = new Stack<UndoGroup>();
+        UndoGroup undoClosed;
+
+        sealed class UndoGroup
+        {
+            readonly vdDocument doc;
+            readonly vdLayer active;
+            readonly List<vdLayer> layers = new List<vdLayer>();
+            readonly List<vdLayer> states = new List<vdLayer>();
+            readonly List<Tuple<vdFigure, vdLayer, bool>> figures = new List<Tuple<vdFigure, vdLayer, bool>>();
+
+            internal UndoGroup(vdDocument document)
+            {
+                doc = document;
+                active = doc.ActiveLayer;
+                foreach (vdLayer l in doc.Layers) { layers.Add(l); states.Add((vdLayer)l.Clone(doc)); }
+                foreach (var f in doc.AllFigures()) figures.Add(Tuple.Create(f, f.Layer, f.Deleted));
+            }
+
+            internal void Restore()
+            {
+                foreach (vdLayer l in doc.Layers.ToArray()) if (!layers.Contains(l)) doc.Layers.RemoveItem(l);
+                for (int i = 0; i < layers.Count; i++)
+                {
+                    vdLayer l = layers[i], s = states[i];
+                    l.Name = s.Name; l.On = s.On; l.Frozen = s.Frozen; l.Lock = s.Lock; l.Deleted = s.Deleted;
+                    l.PenColor = s.PenColor; l.LineType = s.LineType; l.LineWeight = s.LineWeight;
+                    if (!doc.Layers.Contains(l)) doc.Layers.Insert(Math.Min(i, doc.Layers.Count), l);
+                }
+                doc.ActiveLayer = active;
+                foreach (var f in figures) { f.Item1.Layer = f.Item2; f.Item1.Deleted = f.Item3; }
+            }
+        }
+
         public void Cancel() { }
         public void Cancel1() { }
         public void RegenAll() { }

@@ -109,7 +109,7 @@ namespace MiviTro.Professional.vdObjects
         public byte AlphaBlending { get; set; } = 255;
         public short OldColorIndex { get; set; } = -1;
 
-        /// <summary>The palette index (0 ByBlock, 256 ByLayer, -1 a true colour).</summary>
+        /// <summary>The palette index (0 ByBlock, 256 ByLayer; a true colour gives the nearest palette colour).</summary>
         public int ColorIndex
         {
             get
@@ -117,7 +117,16 @@ namespace MiviTro.Professional.vdObjects
                 if (ColorFlag == ColorType.ByLayer) return 256;
                 if (ColorFlag == ColorType.ByBlock) return 0;
                 if (ColorFlag == ColorType.ByIndex) return index;
-                return -1;
+                // a true colour: the index of the nearest palette colour
+                var p = Palette ?? vdPalette.Default;
+                int best = -1, dist = int.MaxValue;
+                for (int i = 1; i < p.Count; i++)
+                {
+                    Color c = p[i].SystemColor;
+                    int d = (c.R - systemColor.R) * (c.R - systemColor.R) + (c.G - systemColor.G) * (c.G - systemColor.G) + (c.B - systemColor.B) * (c.B - systemColor.B);
+                    if (d < dist) { dist = d; best = i; }
+                }
+                return best;
             }
             set
             {

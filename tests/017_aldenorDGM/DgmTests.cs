@@ -204,7 +204,7 @@ namespace Tests.DGM017
       Assert.Equal(dgm.Punkte.Count, geladen.Punkte.Count);
       Assert.Equal(dgm.Dreiecke.Select(t => (t.m_lIndPkt1, t.m_lIndPkt2, t.m_lIndPkt3)), geladen.Dreiecke.Select(t => (t.m_lIndPkt1, t.m_lIndPkt2, t.m_lIndPkt3)));
       Assert.Single(geladen.Bruchkanten);
-      Assert.Equal(8, geladen.Rand.Count);
+      Assert.Equal(9, geladen.Rand.Count);          // 8 Randpunkte, der Startpunkt schließt den Zug
       Assert.Equal(dgm.Punkte[7].Koordinaten, geladen.Punkte[7].Koordinaten);
 
       // Punkte, Bruchkanten und Rand als .koo/.brk/.rnd

@@ -1,7 +1,6 @@
 using aldenor.DGM;
-using aldenor.DGM.Interfaces;
 using aldenor.GEO;
-using MigraDoc.Rendering;
+using MigraDocCore.Rendering;
 using MideZo.Data;
 using MideZo.Interfaces;
 using MideZo.Utilities;

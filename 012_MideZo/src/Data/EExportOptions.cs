@@ -7,6 +7,7 @@ namespace MideZo.Data
     {
         Model,
         DGMs,
-        All
+        All,
+        Backup
     }
 }

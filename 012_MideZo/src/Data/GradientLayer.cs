@@ -30,7 +30,13 @@ namespace MideZo.Data
 
         public double To { get; set; }
 
-        public SolidColorBrush ColorBrush { get; set; }
+        /// <summary>
+        /// Kept as object so that the class (and the drawing code that reads From, To and Color)
+        /// loads without the WPF assembly, e.g. under Mono.
+        /// </summary>
+        private object _colorBrush;
+
+        public SolidColorBrush ColorBrush { get { return (SolidColorBrush)_colorBrush; } set { _colorBrush = value; } }
 
         /// <summary>
         /// Returns the colour passed in, if there was one. Otherwise it converts the current brush,

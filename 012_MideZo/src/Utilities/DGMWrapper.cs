@@ -8,7 +8,6 @@ using aldenor.DGM;
 using aldenor.GEO;
 using aldenor.TG;
 using MideZo.Data;
-using MideZo.Data.Extensions;
 using MideZo.Interfaces;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
@@ -1676,7 +1675,7 @@ public class DGMWrapper : IDGMWrapper
                 // Points were added unnamed, so the lookup goes through the "#n" name that the
                 // point list is searched by. For example, vertex 7 is found as "#7". A negative
                 // result aborts the whole conversion.
-                var num = _melbeVik.Punkte.IndexNrSorted($"#{indPkt[j] + 1}", ref found);
+                var num = _melbeVik.Punkte.IndexNrSorted($"#{indPkt[j] + 1}", out found);
                 if (num < 0)
                 {
                     return DGM_Result.KEIN_SPEICHER;

@@ -1,12 +1,13 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
 using MideZo.Interfaces;
 using MideZo.Properties;
 using System;
 using System.Drawing;
 using System.Reflection;
+using ImageSource = MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource;
 
 namespace MideZo.Utilities {
     /// <summary> Erzeugt eine Nachweisdatei für die Baugrube Berechnung als PDF Datei.</summary>
@@ -25,6 +26,9 @@ namespace MideZo.Utilities {
             _document = new Document {
                 Info = { Title = title }
             };
+            // MigraDocCore reads images through an image source implementation.
+            if (ImageSource.ImageSourceImpl == null)
+                ImageSource.ImageSourceImpl = new PdfSharpCore.Utils.ImageSharpImageSource<SixLabors.ImageSharp.PixelFormats.Rgba32>();
         }
         #endregion 
 
@@ -123,10 +127,9 @@ namespace MideZo.Utilities {
             // The tab jumps to the right-aligned 17cm stop of Heading1, where the logo is placed.
             paragraph.AddTab();
             ImageConverter converter = new ImageConverter();
-            // The logo resource is embedded the same way as base64; a failed conversion leaves
-            // imageArray null and Convert.ToBase64String throws.
+            // The logo resource is embedded as bytes; a failed conversion leaves imageArray null.
             byte[] imageArray = converter.ConvertTo(Resources.OBMENO_Logo, typeof(byte[])) as byte[];
-            MigraDoc.DocumentObjectModel.Shapes.Image image = paragraph.AddImage($"base64:{Convert.ToBase64String(imageArray)}");
+            MigraDocCore.DocumentObjectModel.Shapes.Image image = paragraph.AddImage(ImageSource.FromBinary("OBMENO_Logo", () => imageArray));
             image.Height = "0.75cm";
             image.LockAspectRatio = true;
             image.RelativeVertical = RelativeVertical.Line;
@@ -146,11 +149,10 @@ namespace MideZo.Utilities {
             _document.LastSection.AddParagraph($"Baugrube: {_baugrube.Name}", "Heading2");
             // Dem Dokument einen Screenshot der Baugrube dazupacken
             ImageConverter converter = new ImageConverter();
-            // The bitmap is turned into bytes and embedded as base64, so no temporary image file
-            // is needed.
+            // The bitmap is turned into bytes and embedded, so no temporary image file is needed.
             byte[] imageArray = converter.ConvertTo(_bitmap, typeof(byte[])) as byte[];
             // Setze das Image und seine eigenschaften
-            MigraDoc.DocumentObjectModel.Shapes.Image image = _document.LastSection.AddImage($"base64:{Convert.ToBase64String(imageArray)}");
+            MigraDocCore.DocumentObjectModel.Shapes.Image image = _document.LastSection.AddImage(ImageSource.FromBinary("Baugrube", () => imageArray));
             // Überprüfe die Dimensionierung des Bildes, anhand des Ratio
             if ((double)_bitmap.Width / _bitmap.Height > 1.7) {
                 image.Width = "17cm"; // Landscape

@@ -6,7 +6,7 @@ namespace MideZo.Utilities {
         #region Set Colors
 
         /// <summary> Converts a Windows.Media.SolidColorBrush to a System.Drawing.Color without alpha blending.</summary>
-        public static System.Drawing.Color ConvertToSystemDrawingColor(System.Windows.Media.SolidColorBrush colorBrush) {
+        public static System.Drawing.Color ConvertToSystemDrawingColor(this System.Windows.Media.SolidColorBrush colorBrush) {
             // Despite the summary, the brush's alpha channel is copied unchanged.
             return System.Drawing.Color.FromArgb(colorBrush.Color.A, colorBrush.Color.R, colorBrush.Color.G, colorBrush.Color.B);
         }
@@ -21,7 +21,7 @@ namespace MideZo.Utilities {
 
 
         /// <summary> Converts a System.Drawing.Color to Windows.Media.SolidColorBrush without alpha blending.</summary>
-        public static System.Windows.Media.SolidColorBrush ConvertToSolidColorBrush(System.Drawing.Color color) {
+        public static System.Windows.Media.SolidColorBrush ConvertToSolidColorBrush(this System.Drawing.Color color) {
             // Despite the summary, the color's alpha channel is carried over to the brush
             // unchanged.
             return new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(color.A, color.R, color.G, color.B));

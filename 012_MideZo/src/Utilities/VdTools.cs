@@ -1,5 +1,4 @@
 using aldenor.GEO;
-using aldenor.GEO.VECTORDRAW;
 using MideZo.Data;
 using MideZo.Interfaces;
 using System;
@@ -12,16 +11,13 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using VectorDraw.Actions;
-using VectorDraw.Actions.Core;
 using VectorDraw.Geometry;
-using MiviTro.Professional.ActionUtilities.ExpUtilities;
 using MiviTro.Professional.Constants;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
 using VectorDraw.Render;
-using VectorDraw.SelectionFilter;
 
 namespace MideZo.Utilities
 {
@@ -595,9 +591,9 @@ namespace MideZo.Utilities
         /// This builds a yaw-pitch-roll rotation (Z then Y then X, as in R = Rz·Ry·Rx) from angles
         /// in radians.
         /// </summary>
-        private static Matrix GetRotationMatrix(double yaw, double pitch, double roll)
+        private static VectorDraw.Geometry.Matrix GetRotationMatrix(double yaw, double pitch, double roll)
         {
-            Matrix rotationMatrix = new Matrix();
+            VectorDraw.Geometry.Matrix rotationMatrix = new VectorDraw.Geometry.Matrix();
 
             double cosYaw = Math.Cos(yaw);
             double sinYaw = Math.Sin(yaw);
@@ -1042,7 +1038,7 @@ namespace MideZo.Utilities
         /// <param name="VdPolyline">The source entity</param>
         /// <param name="bImUhrzeigerSinn">Clockwise</param>
         /// <returns>PolyLine3D points</returns>
-        public static PolyLine3D GetPolyLine3DFromEntity(vdPolyline VdPolyline, bool bImUhrzeigerSinn)
+        public static PolyLine3D GetPolyLine3DFromEntity(this vdPolyline VdPolyline, bool bImUhrzeigerSinn)
         {
             PolyLine3D polyLine3D = new PolyLine3D();
             try
@@ -1131,7 +1127,7 @@ namespace MideZo.Utilities
         /// <param name="VdCircle">The source entity</param>
         /// <param name="bImUhrzeigerSinn">Clockwise</param>
         /// <returns>polyLine3D points</returns>
-        public static PolyLine3D GetPolyLine3DFromEntity(vdCircle VdCircle, bool bImUhrzeigerSinn)
+        public static PolyLine3D GetPolyLine3DFromEntity(this vdCircle VdCircle, bool bImUhrzeigerSinn)
         {
             PolyLine3D polyLine3D = new PolyLine3D();
             try

@@ -1,15 +1,15 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
-using MigraDoc.Rendering.Renderers;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
 using MideZo.Data;
-using PdfSharp.Pdf;
+using PdfSharpCore.Pdf;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Reflection;
-using Color = MigraDoc.DocumentObjectModel.Color;
+using Color = MigraDocCore.DocumentObjectModel.Color;
+using ImageSource = MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource;
 
 namespace MideZo.Utilities
 {
@@ -41,6 +41,9 @@ namespace MideZo.Utilities
             _gitterView = gitterView;
             _visibility = visibility;
             _document = new Document { Info = { Title = title} };
+            // MigraDocCore reads images through an image source implementation.
+            if (ImageSource.ImageSourceImpl == null)
+                ImageSource.ImageSourceImpl = new PdfSharpCore.Utils.ImageSharpImageSource<SixLabors.ImageSharp.PixelFormats.Rgba32>();
         }
 
         /// <summary>
@@ -172,10 +175,10 @@ namespace MideZo.Utilities
             para.AddTab();
 
             var converter = new ImageConverter();
-            // MigraDoc takes images as "base64:" strings here, so each bitmap is converted to
-            // bytes and then to Base64 text rather than written to a file.
+            // Each bitmap is converted to bytes and handed to MigraDoc as an image source rather
+            // than written to a file.
             var b = converter.ConvertTo(Properties.Resources.OBMENO_Logo, typeof(byte[])) as byte[];
-            var image = para.AddImage("base64:" + Convert.ToBase64String(b));
+            var image = para.AddImage(ImageSource.FromBinary("OBMENO_Logo", () => b));
 
             image.Height = "0.75cm";
             // With the aspect ratio locked, only the height is set (0.75 cm) and the width follows
@@ -219,7 +222,7 @@ namespace MideZo.Utilities
             var converter = new ImageConverter();
             var b = converter.ConvertTo(_gitterView, typeof(byte[])) as byte[];
             var section = _document.LastSection;
-            var image = section.AddImage("base64:" + Convert.ToBase64String(b));
+            var image = section.AddImage(ImageSource.FromBinary("Gitter", () => b));
             // A portrait grid is limited to 15 cm high; otherwise it is limited to 17 cm wide to
             // fit the text width. Only one dimension is set, and the locked aspect ratio sizes the
             // other.
@@ -394,7 +397,7 @@ namespace MideZo.Utilities
 
             var converter = new ImageConverter();
             var b = converter.ConvertTo(_view3D, typeof(byte[])) as byte[];
-            var image = section.AddImage("base64:" + Convert.ToBase64String(b));
+            var image = section.AddImage(ImageSource.FromBinary("Ansicht3D", () => b));
             // The width is fixed at 17 cm whatever the bitmap's shape, so a tall bitmap can run
             // past the page height.
             image.Width = "17cm";

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MiviTro.Professional.vdAction;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdObjects;
 
