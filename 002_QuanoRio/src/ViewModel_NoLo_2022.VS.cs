@@ -1,5 +1,4 @@
 using aldenor.Language;
-using aldenor.WPF.DialogBoxes;
 
 using obmeno.LizenzServer.Model;
 
@@ -284,9 +283,9 @@ public class ViewModel_NoLo_2022_VS : INotifyPropertyChanged
                 // Koordinatensystem_Enum.
                 switch (value)
                 {
-                    case eHöhensystem.keine:
-                    case eHöhensystem.NHN:
-                    case eHöhensystem.SAPOS:
+                    case eHöhensystem.without:
+                    case eHöhensystem.GCG2016:
+                    case eHöhensystem.local:
                     case eHöhensystem.Transdienst:
                         bBTN_OK = true;
                         break;
@@ -430,7 +429,7 @@ public class ViewModel_NoLo_2022_VS : INotifyPropertyChanged
                 // of true.
                 if (t == eKoordinatsystem.transGK)
                 {
-                    item.ValueKoordinatenSystemIsEnable = LizenzServer_Model.Instance.Check_Lizenz(eProgram.ProgramCB, new Version("1.0.0.0"), Translation.m_eAldenorLanguage, eParentAssembly.CB_Program);
+                    item.ValueKoordinatenSystemIsEnable = LizenzServer_Model.Instance.Check_Lizenz(eProgram.OBMENO_Transdienst, new Version("1.0.0.0"), Translation.m_eAldenorLanguage, eParentAssembly.WPF);
                 }
 
                 result.Add(item);

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using obmeno.Util;
-using aldenorTools;
 using System.IO;
 
 namespace ZendeTra
@@ -326,7 +325,7 @@ namespace ZendeTra
             DialogResult = DialogResult.Cancel;
             // Reloading from file discards all changes made in the dialog. The red close image in
             // the header runs this handler too.
-            Maincontroller.Daten.LayerCombiListe = Cl_XmlSerDeser<LayerCombi>.DeserializeXMLFile(Maincontroller.Daten.PlanVerzeichniss + "\\" + "LayerGruppen.xml");
+            Maincontroller.Daten.LayerCombiListe = Cl_XmlSerDeser<LayerCombi>.DeserializeXMLFile(Path.Combine(Maincontroller.Daten.PlanVerzeichniss, Maincontroller.Daten.GruppenDatei));
             Close();
         }
         #endregion

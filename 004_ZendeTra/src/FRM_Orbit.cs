@@ -7,19 +7,11 @@ using VectorDraw.Geometry;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.Constants;
-using MiviTro.Professional.Command;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using VectorDraw.Render;
 using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.BricsCADApplication;
-using MiviTro.Professional.ComponentModel;
-using MiviTro.Professional.dAppManagement;
 using System.IO;
-using VectorDraw.Raster;
-using MiviTro.Professional.Platforms;
-using MiviTro.Professional.Utilities;
-using MiviTro.Professional.dGrips;
 #endregion
 
 namespace ZendeTra
@@ -518,8 +510,8 @@ namespace ZendeTra
             Uebersetzung.Code = Laendercode;
             Uebersetzung.DLLName = "Controls";
             Uebersetzung.ResourceStream = new System.IO.MemoryStream(ZendeTra.Properties.Resources.aldenorOBMENO_Resources_VD_UserInterface);
-            Uebersetzung.UebersetzeObjekt("FRM_Orbit_LBL_Kopf");
-            Uebersetzung.UebersetzeObjekt("FRM_Orbit_LBL_Schrittwinkel");
+            Uebersetzung.UebersetzeObjekt("FRM_Orbit_", LBL_Kopf);
+            Uebersetzung.UebersetzeObjekt("FRM_Orbit_", LBL_Schrittwinkel);
 
             toolTip1.SetToolTip(this.BTN_Up, Uebersetzung.UebersetzeText("FRM_Orbit_TTIP_BTN_Up"));
             toolTip1.SetToolTip(this.BTN_Left, Uebersetzung.UebersetzeText("FRM_Orbit_TTIP_BTN_Left"));

@@ -1049,6 +1049,7 @@ namespace ZendeTra
 
       BTN_neuer_Layer.Visible = m_ButtonLayerAnlegenAnzeigen;
       BTN_Layer_umbenennen.Visible = m_ButtonLayerUmbenennenAnzeigen;
+      BTN_Layer_Gruppieren.Visible = m_ButtonGruppenAnzeigen;
 
       BTN_Schraffur.Visible = m_ButtonSchraffurAnzeigen;
       BTN_Schraffur.BackColor = m_SchraffurAn ? Color.FromArgb( 255, 204, 0 ) : Color.WhiteSmoke;
@@ -1510,7 +1511,7 @@ namespace ZendeTra
         CustomButtonOnOff.ActiveBackColor = Color.WhiteSmoke;
         CustomButtonOnOff.IsToggle = true;
         // Active mirrors vdLayer.On. Group headers show a summary of their members instead.
-        CustomButtonOnOff.Active = ListeLayer[LayerName].On;
+        CustomButtonOnOff.Active = IstGruppe ? Maincontroller.Daten.GruppeLayer[LayerName].LayerListe.All( l => ListeLayer[l].On ) : ListeLayer[LayerName].On;
         if ( IstGruppe )
           ButtonGruppeOnOffUmschalten( CustomButtonOnOff );
         else
@@ -1556,7 +1557,7 @@ namespace ZendeTra
         CustomButtonFrozen.ActiveBackColor = Color.WhiteSmoke;
         CustomButtonFrozen.IsToggle = true;
         // Active mirrors vdLayer.Frozen, so an active freeze button means the layer is frozen.
-        CustomButtonFrozen.Active = ListeLayer[LayerName].Frozen;
+        CustomButtonFrozen.Active = IstGruppe ? Maincontroller.Daten.GruppeLayer[LayerName].LayerListe.All( l => ListeLayer[l].Frozen ) : ListeLayer[LayerName].Frozen;
         if ( IstGruppe )
           ButtonGruppeFreezeUmschalten( CustomButtonFrozen );
         else

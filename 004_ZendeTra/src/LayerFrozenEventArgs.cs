@@ -1,16 +1,10 @@
 using System;
 using System.Windows.Forms;
 using TelsaNex;
-using TelsaNex.Menu;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
-using MiviTro.Professional.ActionCollection;
-using MiviTro.Professional.ActionCollection.ToolStripCollection;
-using MiviTro.Professional.Command;
 using MiviTro.Professional.Constants;
-using MiviTro.Professional.ControlUtilities;
 using MiviTro.Professional.Dialogs;
-using MiviTro.Professional.Header;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;

@@ -17,7 +17,6 @@ namespace ZendeTra
     using OsnapMode = VectorDraw.Geometry.OsnapMode;
     using Panel = System.Windows.Forms.Panel;
     using VectorDraw.Actions;
-    using VectorDraw.Geometry.OsnapPoints;
 
     #endregion
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using MiviTro.Professional.vdObjects;
 using TelsaNex;
 using ZendeTra.Properties;
-using OBMENO_User_Interface;
 
 #endregion
 

@@ -1,11 +1,10 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using OBMENOUtility;
 using VectorDraw.Geometry;
 
 namespace ZendeTra
 	{
-	internal class LayerCombi
+	public class LayerCombi
 		{
 		public List<einEintrag> LayerCombiListe = new List<einEintrag>();
 
@@ -64,7 +63,7 @@ namespace ZendeTra
 			}
 		}
 
-	internal class einEintrag
+	public class einEintrag
 		{
 		private string m_Bezeichnung = "";
 		private List<string> m_LayerListe = new List<string>();

@@ -1,25 +1,14 @@
 using System;
 using System.Data.Common;
 
-using MiviTro.Professional.Actions;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.ActionUtilities;
-using MiviTro.Professional.ConstDefines;
-using MiviTro.Professional.BoundingBox;
 using VectorDraw.Render;
 
 using aldenor.VDRAW;
 using aldenor.GEO;
-using aldenor.SYS;
-
-using obmeno.PaL.TopView;
-using obmeno.PaL.LengthwiseView;
-using obmeno.PaL.CrosswiseView;
-using obmeno.PaL.CrosswiseBackView;
-using obmeno.PaL.CrosswiseRightView;
-using obmeno.PaL.LengthwiseBackView;
 
 
 namespace obmeno.SelectedObjects

@@ -1,10 +1,6 @@
 using System.Windows;
 
 using aldenor.VDRAW;
-using aldenor.GUI;
-using aldenor.EXCEL;
-using aldenor.SYS;
-using aldenor.INI;
 
 namespace obmeno.SelectedObjects
 {

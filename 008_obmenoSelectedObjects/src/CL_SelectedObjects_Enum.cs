@@ -64,6 +64,13 @@ namespace obmeno.SelectedObjects.View
 		OwnDgm = 3,
 		Plane = 4,
 		Baugrube = 5,
-		Schuettlage = 6
+		Schuettlage = 6,
+		/// <summary>
+		/// Layer der Modellansicht (Wurzel, Bauteil, Bagger, OpenGL), siehe 035 CL_ViewStatus
+		/// </summary>
+		root = 7,
+		cmponnt = 8,
+		excvtr = 9,
+		openGL = 10
 	} //public enum eDgm
 } //namespace obmeno.SelectedObjects.View

@@ -1,6 +1,5 @@
 using System;
 using VectorDraw.Geometry;
-using MiviTro.Professional.ComponentModel;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdFigures;
@@ -25,7 +24,7 @@ namespace obmeno.SelectedObjects
             m_csLayer = "0";
             m_bDoLinksVomPolygon = true;
             m_dStep = 5;
-            m_eAusduennen = eAusduennen.AusduennenMitGeneralisieren;
+            m_eAusduennen = eAusduennen.Do_3D;
             m_dMaxWkl = 0.5;
             m_dToleranz = 1e-5;
             m_clPoly = null;
@@ -104,6 +103,32 @@ namespace obmeno.SelectedObjects
             // A positive result means the given point lies above the reference point, which is
             // offset-shifted when an offset is set.
             return clAktPoint.Z - this.clSelectedPointWithOffset.Z;
+        }
+
+        /// <summary>
+        /// returns the point on the selected Figure (Point) for the given point: the point itself, or with a
+        /// horizontal offset the point on the offset circle towards the given point
+        /// </summary>
+        public Point3D RefPointSelectedFigure_Point(Point3D clAktPoint)
+        {
+            Point3D clRefPoint = new Point3D(this.clSelectedPointWithOffset);
+            double dAbstand = clAktPoint.Distance2D(clRefPoint);
+            if (m_clParent.OffsetParameter.m_dHorizDist != 0 && dAbstand != 0)
+            {
+                double dFaktor = m_clParent.OffsetParameter.m_dHorizDist / dAbstand;
+                clRefPoint.X += (clAktPoint.X - clRefPoint.X) * dFaktor;
+                clRefPoint.Y += (clAktPoint.Y - clRefPoint.Y) * dFaktor;
+            }
+            return clRefPoint;
+        }
+
+        /// <summary>
+        /// returns the distance (2D) to the selected Figure (Point); with a horizontal offset the distance to
+        /// the offset circle (negative inside)
+        /// </summary>
+        public double DistanceToSelectedFigure_Point(Point3D clAktPoint)
+        {
+            return clAktPoint.Distance2D(this.clSelectedPointWithOffset) - m_clParent.OffsetParameter.m_dHorizDist;
         }
 
         /// <summary>
@@ -226,7 +251,7 @@ namespace obmeno.SelectedObjects
     	//##ModelId=445C41500220
         internal CL_SelectedFigure_Line(CL_SelectedFigure _Parent)
         {
-            _Parent.SelectedFigure = CL_SelectedFigure.eSelectedFigure.Line;
+            _Parent.SelectedFigure = eSelectedFigure.Line;
             this.m_clParent = _Parent;
         }
         
@@ -290,7 +315,7 @@ namespace obmeno.SelectedObjects
         //##ModelId=445E7BB402BE
         internal void Set_SelectedFigure_Line(vdFigure clFigure)
         {
-            this.m_clParent.SelectedFigure = CL_SelectedFigure.eSelectedFigure.Line;
+            this.m_clParent.SelectedFigure = eSelectedFigure.Line;
             this.clSelectedPolyLine = null;
 
             double dSchmallerStrichVon = 0.25;
@@ -384,16 +409,16 @@ namespace obmeno.SelectedObjects
 
             double dAbstand = clAltPkt.Distance2D(clNearestPoint2D);
 
-            bool bRechts = false;
+            bool bLinks;
             // Side is judged against OffsetParameter.m_clPoly, not against the offset polyline
             // used for the distance.
             aldenor.VDRAW.CL_aldenorVDRAW.GetSideOfPoly(clAltPkt,
                                 this.m_clParent.OffsetParameter.m_clPoly,
-                                ref bRechts);
+                                out bLinks);
 
             // Points on the right side of OffsetParameter.m_clPoly get a negative distance and all
             // others a positive one. A distance of 3 m on the right side returns −3.
-            if (bRechts)
+            if (!bLinks)
                 dAbstand = -dAbstand;
 
             return dAbstand;
@@ -559,7 +584,7 @@ namespace obmeno.SelectedObjects
                 return;
 
             // Orientation lines only belong to a selected line, never to a point.
-            if (m_clParent.SelectedFigure != CL_SelectedFigure.eSelectedFigure.Line)
+            if (m_clParent.SelectedFigure != eSelectedFigure.Line)
                 return;
 
             // This is a reference comparison. The references differ only when an offset polyline
@@ -611,7 +636,7 @@ namespace obmeno.SelectedObjects
 
             // If the search segment does not cross the polyline, the lengthwise lines are removed
             // and nothing is drawn.
-            if (!obmeno_PaL.VDTools.CL_obmenoVDRAW.Schnittpunkt(clPnt, clPnt1, clEquipmentReferencePoint, clSelectedPolyLine, ref clPntSchnittpunkt))
+            if (!obmeno_PaL.VDTools.CL_obmenoVDRAW.Schnittpunkt(clPnt, clPnt1, clEquipmentReferencePoint, clSelectedPolyLine, out clPntSchnittpunkt))
             {
                 // This removes both lengthwise lines, plain and offset, whichever handle was
                 // passed in.

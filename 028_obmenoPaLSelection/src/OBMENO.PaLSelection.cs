@@ -8,7 +8,6 @@ using System.Drawing;
 using System.IO;
 using System.Xml.Serialization;
 using obmeno.Util;
-using obmeno.Controls;
 
 namespace obmeno.PaLSelection
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
-using obmeno.Files;
 using obmeno.PaL;
 using obmeno.WPF.OBMENO_Button;
 

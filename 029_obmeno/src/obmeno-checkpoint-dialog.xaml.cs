@@ -61,11 +61,11 @@ namespace obmeno
         /// <summary>
         /// Defaults to English.
         /// </summary>
-        private OBMENO_CheckPoint_Dialog(string BaustellenPath, CL_obmenoFixAndStakeOutPoints cl_obmenoFixAndStakeOutPoints, string csProgramm, vdDocument clVdDocument) : this(BaustellenPath, cl_obmenoFixAndStakeOutPoints, csProgramm, clVdDocument, eAldenorLanguage.English)
+        private OBMENO_CheckPoint_Dialog(string BaustellenPath, CL_obmenoFixAndStakeOutPoints cl_obmenoFixAndStakeOutPoints, string csProgramm, vdDocument clVdDocument) : this(BaustellenPath, cl_obmenoFixAndStakeOutPoints, csProgramm, clVdDocument, eAldenorLanguage.EN)
         {
         }
 
-        public eAldenorLanguage m_eAldenorLanguage = aldenor.Language.eAldenorLanguage.English;
+        public eAldenorLanguage m_eAldenorLanguage = aldenor.Language.eAldenorLanguage.EN;
         public OBMENO_CheckPoint_Dialog(string BaustellenPath, CL_obmenoFixAndStakeOutPoints cl_obmenoFixAndStakeOutPoints, string csProgramm, vdDocument clVdDocument, eAldenorLanguage eSprache)
         {
             InitializeComponent();

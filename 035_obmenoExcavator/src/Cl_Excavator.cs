@@ -14,6 +14,7 @@ using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
+using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator
 {
@@ -139,7 +140,7 @@ namespace obmeno.Excavator
                 // This duplicates CheckIsExcavatorOnDGM. Both need a DGM and a reference point
                 // inside it.
                 int n = -1;
-                Point3D pPkt3d = m_cl_ExcavatorPositions.Pos_ExcavatorReference;
+                Point3D pPkt3d = m_cl_ExcavatorPositions.Pos_ExcavatorReference.Clone();
 
                 if (DGM != null)
                     return DGM.InterpolPktHoehe(pPkt3d, ref n);
@@ -398,7 +399,7 @@ namespace obmeno.Excavator
             SelectedFigure.OffsetParameter.m_dHorizDist = _dHorizontalDistance;
             SelectedFigure.OffsetParameter.m_dVertDist = _dVerticalDistance;
 
-            if (SelectedFigure.SelectedFigure != eSelectedFigure.Nothing)
+            if (SelectedFigure.SelectedFigure != eSelectedFigure.None)
             {
                 SelectedFigure.ChangeOffsetOfSelectedFigure();
                 DrawRubberband();
@@ -417,7 +418,7 @@ namespace obmeno.Excavator
             SelectedFigure.OffsetParameter.m_dHorizDist = 0;
             SelectedFigure.OffsetParameter.m_dVertDist = 0;
 
-            if (SelectedFigure.SelectedFigure != eSelectedFigure.Nothing)
+            if (SelectedFigure.SelectedFigure != eSelectedFigure.None)
             {
                 SelectedFigure.ChangeOffsetOfSelectedFigure();
                 DrawRubberband();
@@ -548,7 +549,7 @@ namespace obmeno.Excavator
                 return false;
 
             int n = -1;
-            Point3D pPkt3d = m_cl_ExcavatorPositions.Pos_ExcavatorReference;
+            Point3D pPkt3d = m_cl_ExcavatorPositions.Pos_ExcavatorReference.Clone();
             return DGM.InterpolPktHoehe(pPkt3d, ref n);
         }
 
@@ -688,16 +689,16 @@ namespace obmeno.Excavator
         }
 
         /// <summary>
-        /// InterpolPktHoehe takes the point it is given, and that point is the same Point3D object
-        /// as Pos_ExcavatorReference. If it overwrites Z, both sides of the subtraction read the
-        /// same value. NaN is returned when there is no DGM or the point lies outside it.
+        /// InterpolPktHoehe writes the terrain height into the Z of the copy it is given, so the
+        /// difference is the reference height minus the terrain height minus the vertical offset.
+        /// NaN is returned when there is no DGM or the point lies outside it.
         /// </summary>
         private double DeltaHeightToDgm()
         {
             if (DGM == null)
                 return double.NaN;
 
-            Point3D pExcavatorPos = m_cl_ExcavatorPositions.Pos_ExcavatorReference;
+            Point3D pExcavatorPos = m_cl_ExcavatorPositions.Pos_ExcavatorReference.Clone();
 
             int n = -1;
             if (!DGM.InterpolPktHoehe(pExcavatorPos, ref n))
@@ -749,15 +750,14 @@ namespace obmeno.Excavator
             if (CheckIsExcavatorOnDGM())
             {
                 int n = -1;
-                Point3D pPkt3d = m_cl_ExcavatorPositions.Pos_ExcavatorReference;
-                // pPkt3d is the same reference as Pos_ExcavatorReference, so adding the offset
-                // below also changes the stored reference point.
+                Point3D pPkt3d = m_cl_ExcavatorPositions.Pos_ExcavatorReference.Clone();
+                // Interpolation writes the terrain height into the Z of this copy.
                 DGM.InterpolPktHoehe(pPkt3d, ref n);
 
                 if (SelectedFigure.OffsetParameter.m_dVertDist != 0)
                     pPkt3d.Z = pPkt3d.Z + SelectedFigure.OffsetParameter.m_dVertDist;
 
-                if (SelectedFigure.SelectedFigure == eSelectedFigure.Nothing)
+                if (SelectedFigure.SelectedFigure == eSelectedFigure.None)
                     return new Point3D(double.NaN, double.NaN, pPkt3d.Z);
                 else
                 {
@@ -962,7 +962,7 @@ namespace obmeno.Excavator
             Update_QuickHitch();
             Update_Attachment();
             // A SelectedFigure value of 0 is compared against the enum's zero value, not against
-            // eSelectedFigure.Nothing by name.
+            // eSelectedFigure.None by name.
             if (SelectedFigure.SelectedFigure != 0)
                 DrawRubberband();
             else
@@ -1068,9 +1068,9 @@ namespace obmeno.Excavator
             Point3D p3d = m_cl_ExcavatorPositions.BoomBolt.Position_Global.Clone();
             p3d.Add(m_cl_ExcavatorPositions.RotationCenter.Position_Global);
 
-            m_vd_HDL_RefPoint_GNSS = CL_aldenorVDRAW.CreateSphere(VD_Document, m_cl_ExcavatorPositions.Pos_GNSS, 0.1, m_cs_Layer_Excavator, System.Drawing.Color.Green);
-            m_vd_HDL_RefPoint_RotationCenter = CL_aldenorVDRAW.CreateSphere(VD_Document, m_cl_ExcavatorPositions.RotationCenter.Position_Global, 0.1, m_cs_Layer_Excavator, System.Drawing.Color.Orange);
-            m_vd_HDL_RefPoint_BoomBolt = CL_aldenorVDRAW.CreateSphere(VD_Document, m_cl_ExcavatorPositions.BoomBolt.Position_Global, 0.1, m_cs_Layer_Excavator, System.Drawing.Color.Purple);
+            m_vd_HDL_RefPoint_GNSS = CL_aldenorVDRAW.CreateSphere(VD_Document, m_cl_ExcavatorPositions.Pos_GNSS, 0.1, m_cs_Layer_Excavator, System.Drawing.Color.Green, null);
+            m_vd_HDL_RefPoint_RotationCenter = CL_aldenorVDRAW.CreateSphere(VD_Document, m_cl_ExcavatorPositions.RotationCenter.Position_Global, 0.1, m_cs_Layer_Excavator, System.Drawing.Color.Orange, null);
+            m_vd_HDL_RefPoint_BoomBolt = CL_aldenorVDRAW.CreateSphere(VD_Document, m_cl_ExcavatorPositions.BoomBolt.Position_Global, 0.1, m_cs_Layer_Excavator, System.Drawing.Color.Purple, null);
         }
 
         private void Delete_Pos_Bolt()
@@ -1137,7 +1137,8 @@ namespace obmeno.Excavator
                 System.Drawing.Color.Green,
                 VdConstFill.vdFillModeSolid,
                 false,
-                System.Drawing.Color.Red);
+                System.Drawing.Color.Red,
+                null);
         }
         #endregion Bolzen
 

@@ -1,24 +1,11 @@
 using aldenor.GEO;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.ObjectSnapHelpers;
 using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdCommandLine;
 using VectorDraw.Render;
 using VectorDraw.Geometry;
 using MiviTro.Professional.Constants;
-using MiviTro.Professional.EventArguments;
 using MiviTro.Professional.ActionUtilities;
-using MiviTro.Professional.WindowsMenu;
-using MiviTro.Professional.ControlCharacteristics;
-using VectorDraw.WinRender;
-using VectorDraw.FileIO;
-using VectorDraw.History;
-using MiviTro.Professional.CurveObjects;
-using MiviTro.Professional.Constants.GripEventArgs;
-using VectorDraw.ExtendedControl;
-using VectorDraw.VshVrxAclr;
-using MiviTro.Professional.vdTables;
 
 namespace obmeno.Excavator
 {

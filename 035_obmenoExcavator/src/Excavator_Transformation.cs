@@ -6,13 +6,10 @@ using System.Collections.Generic;
 using VectorDraw.Geometry;
 using VectorDraw.Serialize;
 using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.ErrorObjects;
-using MiviTro.Professional.ODA;
 using MiviTro.Professional.Constants;
 using MiviTro.Professional.Control;
 using VectorDraw.Render;
 using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.VDEventArgu;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdPrimaries;
 
@@ -20,10 +17,7 @@ using aldenor.GEO;
 using aldenor.VDRAW;
 using aldenor.Matrix;
 
-using obj = aldenor.GEO.SELOBJ;
 using obmeno.Plan;
-using obmeno.Selection.Obj;
-using obmeno.Selection.Dataset;
 #endregion
 
 
@@ -60,7 +54,7 @@ namespace obmeno.Excavator
     internal double m_dAvrgLageGenauigkeit = 0.0;
     internal double m_dMaxLageGenauigkeit = 0.0;
     internal double m_dHoehenGenauigkeit = 0.0;
-    internal eAldenorUnitAngle m_eUnitAngle = eAldenorUnitAngle.RAD;
+    internal eAldenorUnitAngle m_eUnitAngle = eAldenorUnitAngle.Radian;
     internal Transformation_Result m_eLastResult = Transformation_Result.NONE;
 
     /// <summary>

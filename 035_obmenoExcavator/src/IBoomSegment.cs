@@ -1,6 +1,7 @@
 using aldenor.GEO;
 using obmeno.Excavator.Boom;
 using MiviTro.Professional.vdObjects;
+using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator
 {

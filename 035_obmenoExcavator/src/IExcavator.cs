@@ -6,6 +6,7 @@ using obmeno.Excavator.QuickHitch;
 using obmeno.SelectedObjects;
 using System.Collections.Generic;
 using MiviTro.Professional.vdObjects;
+using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator
 {
@@ -14,22 +15,6 @@ namespace obmeno.Excavator
         Crawler = 0,
         Wheel
     }
-
-    /// <summary>
-    /// Unkown is -1 so that the default 0 means the start 3D view.
-    /// </summary>
-    public enum eView
-    {
-        Unkown = -1,
-        Start_3D = 0,
-        Top,
-        Top_Forward,
-        Lengthwise,
-        Crosswise,
-        LengthwiseBack,
-        CrosswiseRight
-    }
-
 
     /// <summary>
     /// Ties the whole machine, the terrain model and the selected figure together and redraws them

@@ -1,6 +1,7 @@
 using aldenor.GEO;
 using obmeno.Excavator.QuickHitch;
 using MiviTro.Professional.vdObjects;
+using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator
 {

@@ -2,18 +2,16 @@ using System;
 using System.Collections.Generic;
 using VectorDraw.Geometry;
 using MiviTro.Professional.Constants;
-using MiviTro.Professional.ErrorObjects;
-using MiviTro.Professional.vdBehaviors;
 
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.Actions;
 
 using aldenor.GEO;
 using aldenor.VDRAW;
 using obmeno.Excavator.View;
+using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator
 {
@@ -404,8 +402,8 @@ namespace obmeno.Excavator
 				pt_P1_1.SetValue(pt.X, pt.Y, pt.Z);
 
 				//schaut Richtung Bagger
-				pt_P1_2.SetValue(pt.X + 10.0 * Math.Cos(aldenorGeo.Angle2Rad(Rotation, eAldenorUnitAngle.RAD)),
-								 pt.Y + 10.0 * Math.Sin(aldenorGeo.Angle2Rad(Rotation, eAldenorUnitAngle.RAD)),
+				pt_P1_2.SetValue(pt.X + 10.0 * Math.Cos(aldenorGeo.Angle2Rad(Rotation, eAldenorUnitAngle.Radian)),
+								 pt.Y + 10.0 * Math.Sin(aldenorGeo.Angle2Rad(Rotation, eAldenorUnitAngle.Radian)),
 								 pt.Z);
 
 				//schaut nach oben Z-Richtung von 1
@@ -417,7 +415,7 @@ namespace obmeno.Excavator
 
 				// The clip planes lie across the heading, 90° further on. The angle is wrapped
 				// once so it stays within 2π.
-				double dAngle = aldenorGeo.Angle2Rad(_d_Rotation, eAldenorUnitAngle.RAD);
+				double dAngle = aldenorGeo.Angle2Rad(_d_Rotation, eAldenorUnitAngle.Radian);
 				dAngle += (Math.PI / 2.0);
 				if (dAngle > (2.0 * Math.PI)) dAngle -= 2.0 * Math.PI;
 
@@ -427,7 +425,7 @@ namespace obmeno.Excavator
 				break;
 			case eView.Lengthwise:
 
-				double dAngle2 = aldenorGeo.Angle2Rad(_d_Rotation, eAldenorUnitAngle.RAD);
+				double dAngle2 = aldenorGeo.Angle2Rad(_d_Rotation, eAldenorUnitAngle.Radian);
 				dAngle2 -= (Math.PI / 2.0);
 
 				//Punkt 1 
@@ -450,7 +448,7 @@ namespace obmeno.Excavator
 				_vd_Document.World2ViewMatrix.SetFrom(pt_P1_1, new Vector(pt_P1_1, pt_P1_2), new Vector(pt_P1_1, pt_P1_3));
 
 				//ClipView
-				double dAngle2_1 = aldenorGeo.Angle2Rad(_d_Rotation, eAldenorUnitAngle.RAD);
+				double dAngle2_1 = aldenorGeo.Angle2Rad(_d_Rotation, eAldenorUnitAngle.Radian);
 
 				Point3D clFor = new Point3D(_CL_ExcavatorPositions.Pos_ExcavatorReference);
 				// Turns the reference point back by the heading, so X gives its distance along the

@@ -161,7 +161,7 @@ namespace obmeno.Rover
             BlockSymbolRoverFilePath_Rover_Tilt = _csBlockSymbolRoverFilePath_Rover_Tilt;
             BlockSymbolRoverFilePath_Laser = _csBlockSymbolRoverFilePath_Laser;
             AutoZoomToCenter = true;
-            m_eView = obmeno.SelectedObjects.View.eView.eViewTop;
+            m_eView = obmeno.SelectedObjects.View.eView.Top;
 
 
             DGM = null;
@@ -521,11 +521,11 @@ namespace obmeno.Rover
         /// <summary>
         /// Gibt/Listet die Blickrichtung
         /// </summary> 
-        public View.eView View
+        public SelectedObjects.View.eView View
         {
             get
             {
-                View.eView _eView = m_eView;
+                SelectedObjects.View.eView _eView = m_eView;
                 return _eView;
             }
             set

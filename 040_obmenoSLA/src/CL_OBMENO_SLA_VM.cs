@@ -703,7 +703,7 @@ namespace obmeno.SLA
                                 }
                             }
                         }
-                        Plane pln = new Plane(Offset, _List.ToArray());
+                        AdjustedPlane.PlaneAdjusted pln = new AdjustedPlane.PlaneAdjusted(Offset, _List.ToArray());
 
                        
                         // Maps the first four corners from Get4 onto P1 to P4, in that order. Any
@@ -1036,7 +1036,7 @@ namespace obmeno.SLA
             Event(eAktion.AnythingChange);
         }
 
-        public static aldenor.Language.eAldenorLanguage m_eAldenorLanguage = aldenor.Language.eAldenorLanguage.Deutsch;
+        public static aldenor.Language.eAldenorLanguage m_eAldenorLanguage = aldenor.Language.eAldenorLanguage.DE;
         private static aldenor.Language.CL_aldenorLanguageSettings m_cl_aldenorLanguageSettings = new aldenor.Language.CL_aldenorLanguageSettings();
         internal SelectionControl m_clAuswahl = new SelectionControl();
         internal CL_OBMENO_Verdichter m_clVerdichter= new CL_OBMENO_Verdichter(CL_OBMENO_Verdichter.eAV_Typ.None, 0, 0, 0, false);
@@ -1087,13 +1087,13 @@ namespace obmeno.SLA
         /// and the local licence check otherwise. In the local check, every status other than the
         /// two "no" states allows the report.
         /// </summary>
-        private void CheckLizenz()
+        internal void CheckLizenz()
         {
             if(this.m_CL_UserConfig.LizenzServer)
             {
                 LizenzServer_Model m_LS_Model = LizenzServer_Model.Instance;
                 Version version = Assembly.GetExecutingAssembly().GetName().Version;
-                if (m_LS_Model.Check_Lizenz(eProgram.SLA, version, m_eAldenorLanguage))
+                if (m_LS_Model.Check_Lizenz(eProgram.OBMENO_Schüttlagenassistent, version, m_eAldenorLanguage))
                 {ProtokollErlaubt = true;}
                 else{ ProtokollErlaubt = false; }  
             }

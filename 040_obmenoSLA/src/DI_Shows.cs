@@ -168,31 +168,28 @@ namespace obmeno.SLA
       string Fname = "OBMENO-Wissen_de.pdf";
       switch (eSprache)
       {
-        case eAldenorLanguage.LNG_LANGUAGE_GERMAN:
+        case eAldenorLanguage.DE:
           Fname = "OBMENO-Wissen_DE.pdf";
           break;
-        case eAldenorLanguage.LNG_LANGUAGE_GERMAN_SWISS:
-          Fname = "OBMENO-Wissen_DE.pdf";
-          break;
-        case eAldenorLanguage.LNG_LANGUAGE_ENGLISH:
+        case eAldenorLanguage.EN:
           Fname = "OBMENO-Wissen_EN.pdf";
           break;
-        case eAldenorLanguage.LNG_LANGUAGE_ITALIAN:
+        case eAldenorLanguage.IT:
           Fname = "OBMENO-Wissen_IT.pdf";
           break;
-        case eAldenorLanguage.LNG_LANGUAGE_FRENCH:
+        case eAldenorLanguage.FR:
           Fname = "OBMENO-Wissen_FR.pdf";
           break;
-        case eAldenorLanguage.LNG_LANGUAGE_SPANISH:
+        case eAldenorLanguage.ES:
           Fname = "OBMENO-Wissen_ES.pdf";
           break;
-        case eAldenorLanguage.LNG_LANGUAGE_POLISH:
+        case eAldenorLanguage.PL:
           Fname = "OBMENO-Wissen_PL.pdf";
           break;
-        case eAldenorLanguage.LNG_LANGUAGE_CZECH:
+        case eAldenorLanguage.CZ:
           Fname = "OBMENO-Wissen_CZ.pdf";
           break;
-        case eAldenorLanguage.LNG_LANGUAGE_RUSSIAN:
+        case eAldenorLanguage.RU:
           Fname = "OBMENO-Wissen_RU.pdf";
           break;
       }

@@ -47,6 +47,9 @@ namespace obmeno.SLA
             // The style sheet is merged when the control is loaded, not in the constructor, so it
             // is added again on each Loaded event.
             Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = resourceLocater });
+
+            // The protocol is offered only as far as the licence allows.
+            Viewmodel.CheckLizenz();
         }
         #endregion
 

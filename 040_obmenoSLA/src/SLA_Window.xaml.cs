@@ -312,7 +312,7 @@ namespace obmeno.SLA
         {
             if (m_CL_UserConfig.LizenzServer)
             {
-                if (LizenzServer_Model.Instance.Check_Lizenz(eProgram.OBMENO_SLA, System.Reflection.Assembly.GetExecutingAssembly().GetName().Version, m_eAldenorLanguage))
+                if (LizenzServer_Model.Instance.Check_Lizenz(eProgram.OBMENO_Schüttlagenassistent, System.Reflection.Assembly.GetExecutingAssembly().GetName().Version, m_eAldenorLanguage))
                     btn_Protokoll.IsEnabled = true;
                 else
                     btn_Protokoll.IsEnabled = false;
@@ -586,7 +586,7 @@ namespace obmeno.SLA
 
 
                     //bestimmt eine Ebene um die P1.Z, P2.Z, P3.Z zu suchen
-                    Plane ebene = new Plane(nGröße, liPoint2.ToArray());
+                    AdjustedPlane.PlaneAdjusted ebene = new AdjustedPlane.PlaneAdjusted(nGröße, liPoint2.ToArray());
 
                     // Vier bestimmen
                     int i1 = 1;
@@ -615,11 +615,11 @@ namespace obmeno.SLA
             if (bGültig)
             {
                 // alle getestet und valide => ebene erzeugung
-                int nR;
-                m_clNewDgm.Punkte.AddNewPunkt(P1, "1", out nR);
-                m_clNewDgm.Punkte.AddNewPunkt(P2, "2", out nR);
-                m_clNewDgm.Punkte.AddNewPunkt(P3, "3", out nR);
-                m_clNewDgm.Punkte.AddNewPunkt(P4, "4", out nR);
+                int nR = -1;
+                m_clNewDgm.Punkte.AddNewPunkt(P1, "1", ref nR);
+                m_clNewDgm.Punkte.AddNewPunkt(P2, "2", ref nR);
+                m_clNewDgm.Punkte.AddNewPunkt(P3, "3", ref nR);
+                m_clNewDgm.Punkte.AddNewPunkt(P4, "4", ref nR);
 
                 // The old surface is cleared before the new one is triangulated. If the
                 // triangulation fails, no surface remains and m_clAktDgm still refers to the
@@ -649,8 +649,8 @@ namespace obmeno.SLA
             // DGMNeu
             foreach (Point3D P1 in List)
             {
-                int nR;
-                m_clNewDgm.Punkte.AddNewPunkt(P1, i.ToString(), out nR);
+                int nR = -1;
+                m_clNewDgm.Punkte.AddNewPunkt(P1, i.ToString(), ref nR);
             }
 
             if (m_clAktDgm != null)

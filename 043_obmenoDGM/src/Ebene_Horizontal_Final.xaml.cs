@@ -172,7 +172,7 @@ namespace obmeno.DGM
             m_clPoint = Point;
             SetEbene();
             CL_aldenorVDRAW.GetOrCreateLayer(m_clParentPage.m_vdDokument, m_clParentPage.m_csLayerEbenePunkte);
-            CL_aldenorVDRAW.CreateCircle(m_clParentPage.m_vdDokument, Point, 0.25, m_clParentPage.m_csLayerEbenePunkte);
+            CL_aldenorVDRAW.CreateCircle(m_clParentPage.m_vdDokument, Point, 0.25, m_clParentPage.m_csLayerEbenePunkte, 0, null);
         }
 
         /// <summary>

@@ -11,8 +11,6 @@ using System.Windows.Media;
 using System.Windows.Input;
 using System.Windows.Documents;
 
-using obmeno.paL;
-using obmeno.UTIL;
 
 using VectorDraw.Serialize;
 using VectorDraw.Geometry;
@@ -637,7 +635,7 @@ namespace obmeno.DGM
             Boolean Value = false;
             Point3D p3dTemp = new Point3D();
             // p3dTemp is not used. Only the side flag filled in by GetSideOfPoly is returned.
-            CL_aldenorVDRAW.GetSideOfPoly(m_liPoint3d[2], PolyBase, ref Value);
+            CL_aldenorVDRAW.GetSideOfPoly(m_liPoint3d[2], PolyBase, out Value);
 
             return Value;
         }

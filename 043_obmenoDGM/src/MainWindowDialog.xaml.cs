@@ -200,8 +200,8 @@ namespace obmeno.DGM
 		{
 			System.Windows.Forms.TextBox tbInput = new System.Windows.Forms.TextBox();
 			tbInput.Text = cs;
-			string csLanguage = obmeno.Util.Language.FromWielandToHermann(m_cl_aldenorLanguageSettings.AktLanguage);
-			using (EvraRio.TastaturAlpha tastaturAlpha = new EvraRio.TastaturAlpha(tbInput, obmeno.Util.Language.FromWielandToHermann(m_cl_aldenorLanguageSettings.AktLanguage)))
+			string csLanguage = obmeno.Util.Language.FromBribeliaToSolmevo(m_cl_aldenorLanguageSettings.AktLanguage);
+			using (EvraRio.TastaturAlpha tastaturAlpha = new EvraRio.TastaturAlpha(tbInput, obmeno.Util.Language.FromBribeliaToSolmevo(m_cl_aldenorLanguageSettings.AktLanguage)))
 			{
 				tastaturAlpha.ShowDialog();
 				if (tastaturAlpha.DialogResult == System.Windows.Forms.DialogResult.OK)

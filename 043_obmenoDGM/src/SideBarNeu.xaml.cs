@@ -10,8 +10,6 @@ using EvraRio;
 using obmeno.PaL;
 using aldenor.GEO;
 using MiviTro.Professional.vdObjects;
-using obmeno.Core;
-using obmeno.WPFControl;
 using Forms = System.Windows.Forms;
 
 namespace obmeno.DGM
@@ -412,8 +410,8 @@ namespace obmeno.DGM
         {
             System.Windows.Forms.TextBox txt = new Forms.TextBox();
             txt.Text = cs;
-            string csSprache = Language.FromWielandToHermann(m_cl_aldenorLanguageSettings.AktLanguage);
-            using (TastaturAlpha clK = new TastaturAlpha(txt, Language.FromWielandToHermann(m_cl_aldenorLanguageSettings.AktLanguage)))
+            string csSprache = obmeno.Util.Language.FromBribeliaToSolmevo(m_cl_aldenorLanguageSettings.AktLanguage);
+            using (TastaturAlpha clK = new TastaturAlpha(txt, obmeno.Util.Language.FromBribeliaToSolmevo(m_cl_aldenorLanguageSettings.AktLanguage)))
             {
                 clK.ShowDialog();
                 if (clK.DialogResult == System.Windows.Forms.DialogResult.OK)

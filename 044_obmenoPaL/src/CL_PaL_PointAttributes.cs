@@ -7,8 +7,6 @@ using VectorDraw.Serialize;
 using MiviTro.Professional.Constants;
 using VectorDraw.Render;
 using aldenor.GEO.aldenorTools;
-using aldenor.GEO.aldenorDGN;
-using OBMENO_Tools_Global;
 
 namespace obmeno.PaL
 {

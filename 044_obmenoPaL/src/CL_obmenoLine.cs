@@ -293,7 +293,7 @@ namespace obmeno.PaL
                 {
                     // Only the area result is used; the cut volume is discarded.
                     double dVolume_cut = 0.0;
-                    clDGM.Flaechen(ref dVolume_cut, ref dArea);
+                    clDGM.Flaechen(out dVolume_cut, out dArea);
                 }
             }
             catch { dArea = 0.0; }

@@ -8,7 +8,6 @@ using MiviTro.Professional.Constants;
 using MiviTro.Professional.vdFigures;
 using aldenor.GEO;
 using aldenor.GEO.aldenorTools;
-using aldenor.XLS;
 using aldenor.VDRAW;
 using VectorDraw.Geometry;
 using obmeno.PaL.VDTools;
@@ -201,12 +200,12 @@ namespace obmeno.PaL
                     m_vdHndlDigiPolyLine = CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, m_obmenoCurrentLine.Polyline,
                                                                 m_obmenoCurrentLineSymbol.Width,
                                                                 m_obmenoCurrentLineSymbol.Layername,
-                                                                m_obmenoCurrentLineSymbol.aldenorColor.SysColor, m_obmenoCurrentLineSymbol.Linetype);
+                                                                m_obmenoCurrentLineSymbol.aldenorColor.SysColor, m_obmenoCurrentLineSymbol.Linetype, 1d, null);
                 else
                     m_vdHndlDigiPolyLine = CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument, m_obmenoCurrentLine.Polyline,
                                                                 m_obmenoCurrentLineSymbol.Width,
                                                                 m_obmenoCurrentLineSymbol.Layername,
-                                                                m_obmenoCurrentLineSymbol.aldenorColor.SysColor);
+                                                                m_obmenoCurrentLineSymbol.aldenorColor.SysColor, null);
 
             }
             else
@@ -475,7 +474,7 @@ namespace obmeno.PaL
             if (m_liPoints.Count >= 3 && m_vdArc != null)
             {
                 m_vdArc.HighLight = false;
-                PolyLine3D CL_ArcPlolyline = CL_aldenorVDRAW.GetPolyVekFromEntity(m_vdArc);
+                PolyLine3D CL_ArcPlolyline = CL_aldenorVDRAW.GetPolyVekFromEntity(m_vdArc, false);
               
 				CL_aldenorXData _clXData = m_obmenoCurrentLine.Get_XData(csApplicationName, csTheme, eOBMENO_XDataID.LineMeasured);
                 vdHandle vdHandle = null; 

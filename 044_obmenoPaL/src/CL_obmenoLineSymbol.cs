@@ -58,6 +58,10 @@ namespace obmeno.PaL
             MyCollection = null;
             Symbol = string.Empty;
         }
+        public CL_obmenoLineSymbol(string csCode, double dWidth, string csLinetype, string csLayername, string csColorname)
+            : this(csCode, dWidth, csLinetype, csLayername, csColorname, null)
+        {
+        }
         /// <summary>
         /// Konstruktor einer Linie
         /// </summary>
@@ -135,6 +139,10 @@ namespace obmeno.PaL
             MyCollection = _MyCollection;
             Symbol = csSymbol;
             PathRelative_Pic = csPath;
+        }
+        public CL_obmenoLineSymbol(string csCode, double dWidth, string csLinetype, string csLayername, int ARGB, CL_obmenoLineSymbolCollection _MyCollection, string csSymbol)
+            : this(csCode, dWidth, csLinetype, csLayername, ARGB, _MyCollection, csSymbol, string.Empty)
+        {
         }
         /// <summary>
         /// Konstruktor einer Linie

@@ -35,6 +35,11 @@ namespace obmeno.PaL
       MyCollection = null;
     }
 
+    public CL_obmenoPointSymbol(string csCode, string csPathRelative_Symbol, double dScale, string csLayername)
+      : this(csCode, csPathRelative_Symbol, dScale, csLayername, null)
+    {
+    }
+
     public CL_obmenoPointSymbol(string csCode, string csPathRelative_Symbol, double dScale, string csLayername, CL_obmenoPointSymbolCollection _MyCollection)
     {
       Code = csCode;

@@ -578,7 +578,7 @@ namespace obmeno.PaL
 
 				// Symbols are created with the user table as their owner, so their full file names
 				// are built from the user table's RootPath and not from this collection's.
-				CL_obmenoPointSymbol currentSymbol = new CL_obmenoPointSymbol(csILVISSignal, csVdclPath, scale, csBitmapPath, UserSymbolTable, layerName);
+				CL_obmenoPointSymbol currentSymbol = new CL_obmenoPointSymbol(csILVISSignal, csVdclPath, scale, layerName, UserSymbolTable, csBitmapPath);
 
 				// Buttons are named in groups of nine: with count 5, btt_no is 0 and the key is
 				// "button_pkt_User05". With count 12, btt_no is 1 and the key is

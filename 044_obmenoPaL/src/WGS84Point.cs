@@ -6,10 +6,7 @@ using MiviTro.Professional.vdObjects;
 using VectorDraw.Serialize;
 using MiviTro.Professional.Constants;
 using VectorDraw.Render;
-using aldenor.GEO.melbeVik;
-using aldenor.GEO.aldenorDGN;
 using aldenor.GEO.aldenorTools;
-using aldenor.GEO.aldenorUTM;
 
 namespace obmeno.PaL
 {

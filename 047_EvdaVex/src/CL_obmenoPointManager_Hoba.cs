@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using aldenor.GEO;
-using aldenor.TOOL;
-using aldenor.XDATEN;
 using obmeno.PaL;
 using VectorDraw.Geometry;
 

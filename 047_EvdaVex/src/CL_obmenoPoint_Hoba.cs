@@ -1,6 +1,5 @@
 using aldenor.GEO;
 using aldenor.VDRAW;
-using aldenor.XDATEN;
 using obmeno.PaL;
 using VectorDraw.Geometry;
 using MiviTro.Professional.vdObjects;

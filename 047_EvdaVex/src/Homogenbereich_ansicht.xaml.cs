@@ -12,7 +12,6 @@ using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdObjects;
 using VectorDraw.Render;
-using MiviTro.Professional.vdSelections;
 using VectorDraw.Geometry;
 
 namespace EvdaVex

@@ -6,7 +6,6 @@ using EvdaVex.Konstrukte;
 using EvdaVex.Konstrukte.Punktaufnahme;
 using obmeno.WPF;
 using MiviTro.Professional.vdObjects;
-using maHelpers.Vektor;
 using EvdaVex.Xml.Xml_Layer;
 
 namespace EvdaVex

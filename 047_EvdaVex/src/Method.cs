@@ -12,7 +12,6 @@ namespace EvdaVex
     using System.Windows.Shapes;
     using System.Windows.Media;
     using System.Xml.Serialization;
-    using obmeno.PaL.Output;
     using System.Windows.Documents;
 
     #endregion

@@ -1,9 +1,7 @@
 using QuanoRio.Properties;
-using OBMENO_PaL;
 using OBMENO_Sprache;
 using OBMENOMessageBoxen;
 using obmeno.LocTabu;
-using OBMENO_Tastatur;
 using System;
 using System.Windows;
 using System.Windows.Input;

@@ -1,14 +1,12 @@
 using aldenor.GEO;
 using aldenor.VDRAW;
-using OBMENO.Vectordraw.Forms;
 using obmeno.Excavator.Boom;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdFigures;
-using aldenor.Report;
 using obmeno.Util;
-using aldenor.VDRAW.Absolute;
+using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator.Attachment
 {

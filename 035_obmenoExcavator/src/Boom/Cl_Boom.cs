@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using MiviTro.Professional.Constants;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdObjects;
-using aldenor.Report;
 using MiviTro.Professional.vdFigures;
+using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator.Boom
 {

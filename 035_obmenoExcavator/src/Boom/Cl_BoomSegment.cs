@@ -5,6 +5,7 @@ using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
+using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator.Boom
 {
@@ -273,7 +274,8 @@ namespace obmeno.Excavator.Boom
                 Bolt_1.Position_Global,
                 0.1,
                 m_cs_LayerName,
-                System.Drawing.Color.Blue
+                System.Drawing.Color.Blue,
+                null
                 );
 
             m_vd_HDL_Pos_Bolt_2 = aldenor.VDRAW.CL_aldenorVDRAW.CreateSphere
@@ -282,7 +284,8 @@ namespace obmeno.Excavator.Boom
                 Bolt_2.Position_Global,
                 0.1,
                 m_cs_LayerName,
-                System.Drawing.Color.Red
+                System.Drawing.Color.Red,
+                null
                 );
         }
 

@@ -1,13 +1,11 @@
 using aldenor.GEO;
 using aldenor.VDRAW;
-using OBMENO.Vectordraw.Forms;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdFigures;
-using aldenor.Report;
 using obmeno.Util;
-using aldenor.VDRAW.Absolute;
+using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator.QuickHitch
 {

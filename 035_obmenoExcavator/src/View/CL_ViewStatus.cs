@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using aldenor.GEO;
+using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator.View
 {

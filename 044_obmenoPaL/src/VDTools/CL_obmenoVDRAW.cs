@@ -7,7 +7,6 @@ using System.Globalization;
 
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
-using MiviTro.Professional.PrdCollections;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
@@ -273,14 +272,14 @@ namespace obmeno.PaL.VDTools
                 }
 
                 //--------------------
-                if (CL_aldenorVDRAW.GetBlockRefInsertPosition(clFigure, ref clPoint))  // 250114  
+                if (CL_aldenorVDRAW.GetBlockRefInsertPosition(clFigure, out clPoint))  // 250114  
                 {
                     bIsPoint = true;
                     return true;
                 }
 
                 //------------------------
-                if (CL_aldenorVDRAW.GetBlockRefInsertPosition(clFigure, ref clPoint))
+                if (CL_aldenorVDRAW.GetBlockRefInsertPosition(clFigure, out clPoint))
                 {
                     bIsPoint = true;
                     return true;
@@ -511,9 +510,9 @@ namespace obmeno.PaL.VDTools
 
                     // Thinning runs after building and before creating the entity, so the drawing
                     // gets the reduced vertex list, and so does the clPltPoly out value.
-                    if (clParameter.m_eAusduennen != CL_aldenorPolyOffsetParameter.eAusduennen.AUS)
+                    if (clParameter.m_eAusduennen != CL_aldenorPolyOffsetParameter.eAusduennen.None)
                     {
-                        if (clParameter.m_eAusduennen == CL_aldenorPolyOffsetParameter.eAusduennen._2D)
+                        if (clParameter.m_eAusduennen == CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D)
                             clPltPoly.PunkteAusduennen_2D(clParameter.m_dMaxWkl);
                         else
                             clPltPoly.PunkteAusduennen_3D(clParameter.m_dToleranz);

@@ -184,8 +184,8 @@ namespace obmeno.LocTabu
       {
       get
         {
-        // True only when the zone selection is Auto.
-        if ( m_ViewModel_NoLo_2022.Zone_Enum == eZone.Auto ) return true;
+        // True only when the zone selection is "with zone".
+        if ( m_ViewModel_NoLo_2022.Zone_Enum == eZone.mitZone ) return true;
         return false;
         }
       }

@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MiviTro.Professional.Constants;
+using MiviTro.Professional.Control;
+using MiviTro.Professional.vdFigures;
+using MiviTro.Professional.vdObjects;
+using MiviTro.Professional.vdPrimaries;
+using TelsaNex;
+using VectorDraw.Geometry;
+using Xunit;
+using ZendeTra;
+using static Tests.EvraRio.Bedienung;
+
+namespace Tests.ZendeTra
+{
+    /// <summary>
+    /// The CAD dialogs of 004 on a drawing of the CAD stand-in, driven like a user under Mono.
+    /// Layer names differ between the tests, since the dialogs keep their groups in shared state.
+    /// </summary>
+    [Collection("WinForms")]
+    public class ZendeTraTests
+    {
+        static vdDocument NeuePlan(params string[] Layer)
+        {
+            vdDocument Plan = new VectorDrawBaseControl().ActiveDocument;
+            foreach (string Name in Layer)
+                Plan.Layers.Add(Name);
+            return Plan;
+        }
+
+        static T Finde<T>(Control Wurzel, string Name) where T : Control
+        {
+            return Wurzel.Controls.Find(Name, true).OfType<T>().First();
+        }
+
+        /// <summary>The controls of a layer row: aktiv, name, on/off, freeze, lock, colour, line, delete.</summary>
+        static Control Zeile(Form Fenster, string Layer, int Spalte)
+        {
+            return Finde<Control>(Fenster, "PNL_Controls").Controls[Layer].Controls[Spalte];
+        }
+
+        static void Aufrufen(Control Ziel, string Methode, EventArgs Argument)
+        {
+            typeof(Control).GetMethod(Methode, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ziel, new object[] { Argument });
+        }
+
+        /// <summary>Drives the next modal form named Name once it is shown from within a handler.</summary>
+        static void Danach(string Name, Action<Form> bedienen, List<Exception> Fehler)
+        {
+            Timer Timer = new Timer { Interval = 300 };
+            Timer.Tick += (s, e) =>
+            {
+                Timer.Stop();
+                Timer.Dispose();
+                Form Fenster = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Name == Name);
+                try
+                {
+                    Assert.NotNull(Fenster);
+                    bedienen(Fenster);
+                }
+                catch (Exception ex)
+                {
+                    Fehler.Add(ex);
+                    if (Fenster != null && Fenster.Visible) Fenster.Close();
+                }
+            };
+            Timer.Start();
+        }
+
+        [Theory]
+        [InlineData("BTN_OK", true)]
+        [InlineData("BTN_Abbruch", false)]
+        public void Layermanager_NeuUmbenennenSchaltenFarbe_OKBehaeltAbbruchNimmtZurueck(string Knopf, bool Behalten)
+        {
+            vdDocument Plan = NeuePlan("Mauer", "Kanal");
+            vdLayer Mauer = Plan.Layers.FindName("Mauer");
+            var Fehler = new List<Exception>();
+            DialogResult Ergebnis = DialogResult.None;
+
+            Ausfuehren<Layer>(() =>
+            {
+                using (Layer Fenster = new Layer(Plan, false, true, "de-DE", true))
+                    Ergebnis = Fenster.ShowDialog();
+            }, Fenster =>
+            {
+                // Farbe über LinieFarbe1: Index 1, dann Linienseite mit Typ und Stärke
+                Danach("LinieFarbe1", Dialog =>
+                {
+                    Aufrufen(Finde<Label>(Dialog, "LBL_Farbe_1"), "OnClick", EventArgs.Empty);
+                    Finde<CustomButton>(Dialog, "BTN_Linie").PerformClick();
+                    ListBox Typen = Finde<ListBox>(Dialog, "LST_Linientyp");
+                    Typen.SelectedItem = Typen.Items.Cast<vdLineType>().Single(t => t.Name == "DPIDash");
+                    ListBox Staerken = Finde<ListBox>(Dialog, "LST_Staerke");
+                    Staerken.SelectedIndex = 7;
+                    Finde<CustomButton>(Dialog, "BTN_OK").PerformClick();
+                }, Fehler);
+                Aufrufen(Zeile(Fenster, "Mauer", 5), "OnClick", EventArgs.Empty);
+                Assert.Empty(Fehler);
+                Assert.Equal(Plan.Palette[1].SystemColor, Zeile(Fenster, "Mauer", 5).BackColor);
+
+                ((CustomButton)Zeile(Fenster, "Mauer", 2)).PerformClick();
+                ((CustomButton)Zeile(Fenster, "Mauer", 3)).PerformClick();
+                ((CustomButton)Zeile(Fenster, "Mauer", 4)).PerformClick();
+
+                Finde<CustomButton>(Fenster, "BTN_neuer_Layer").PerformClick();
+                Finde<TextBox>(Fenster, "TXT_neuer_Name").Text = "Schacht";
+                Finde<CustomButton>(Fenster, "BTN_neuer_Name_OK").PerformClick();
+                Assert.NotNull(Finde<Control>(Fenster, "PNL_Controls").Controls["Schacht"]);
+
+                // Umbenennen am PC: Zeile wählen, Name in der Zeile bearbeiten, Return
+                Aufrufen(Finde<Control>(Fenster, "PNL_Controls").Controls["Kanal"], "OnClick", EventArgs.Empty);
+                Finde<CustomButton>(Fenster, "BTN_Layer_umbenennen").PerformClick();
+                TextBox Name = (TextBox)Zeile(Fenster, "Kanal", 1);
+                Name.Text = "Kanal Nord";
+                Aufrufen(Name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Return));
+
+                Finde<CustomButton>(Fenster, Knopf).PerformClick();
+            });
+
+            Assert.Equal(Behalten ? DialogResult.OK : DialogResult.Cancel, Ergebnis);
+            Assert.Equal(!Behalten, Mauer.On);
+            Assert.Equal(Behalten, Mauer.Frozen);
+            Assert.Equal(Behalten, Mauer.Lock);
+            Assert.Equal(Behalten ? 1 : 7, Mauer.PenColor.ColorIndex);
+            Assert.Equal(Behalten ? "DPIDash" : "Solid", Mauer.LineType.Name);
+            Assert.Equal(Behalten ? VdConstLineWeight.cl025 : VdConstLineWeight.LW_DEFAULT, Mauer.LineWeight);
+            Assert.Equal(Behalten, Plan.Layers.FindName("Schacht") != null);
+            Assert.Equal(Behalten ? "Schacht" : "0", Plan.ActiveLayer.Name);
+            Assert.Equal(Behalten, Plan.Layers.FindName("Kanal Nord") != null);
+            Assert.Equal(!Behalten, Plan.Layers.FindName("Kanal") != null);
+        }
+
+        [Fact]
+        public void Layergruppen_OKSpeichertBeimPlan_LayerLiestDatei_AbbruchVerwirft()
+        {
+            string Verzeichnis = Path.Combine(Path.GetTempPath(), "ZendeTraTests_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Verzeichnis);
+            try
+            {
+                vdDocument Plan = NeuePlan("Graben", "Rohr", "Strasse");
+                Assert.True(Plan.SaveAs(Path.Combine(Verzeichnis, "Halle.vdml")));
+                string Datei = Path.Combine(Verzeichnis, "Halle Layer Gruppen.xml");
+                var Fehler = new List<Exception>();
+
+                Ausfuehren<Layer>(() => Layer.Anzeigen(Plan, Verzeichnis, false, true), Fenster =>
+                {
+                    Danach("FRM_LayerGruppen", Gruppen =>
+                    {
+                        Finde<TextBox>(Gruppen, "TXT_Gruppe_Neu").Text = "Tiefbau";
+                        Finde<CustomButton>(Gruppen, "BTN_Neu").PerformClick();
+                        Finde<CustomButton>(Gruppen, "BTN_Layer_Toggle").PerformClick();
+                        foreach (string Name in new[] { "Graben", "Rohr" })
+                            Aufrufen(Finde<Control>(Gruppen, "PNL_Layer").Controls.Cast<Label>().Single(l => l.Text == Name), "OnClick", EventArgs.Empty);
+                        Finde<CustomButton>(Gruppen, "BTN_OK").PerformClick();
+                    }, Fehler);
+                    Finde<CustomButton>(Fenster, "BTN_Layer_Gruppieren").PerformClick();
+                    Assert.Empty(Fehler);
+
+                    // die Gruppe hat eine Kopfzeile, ihre Layer sind eingeklappt
+                    Control Zeilen = Finde<Control>(Fenster, "PNL_Controls");
+                    Assert.NotNull(Zeilen.Controls["Tiefbau"]);
+                    Assert.Null(Zeilen.Controls["Graben"]);
+                    Assert.NotNull(Zeilen.Controls["Strasse"]);
+                    Finde<CustomButton>(Fenster, "BTN_OK").PerformClick();
+                });
+                Assert.True(File.Exists(Datei));
+
+                // die Datei wird beim Öffnen gelesen
+                File.WriteAllText(Datei, File.ReadAllText(Datei).Replace("Tiefbau", "Leitungen"));
+                Ausfuehren<Layer>(() => Layer.Anzeigen(Plan, Verzeichnis, false, true), Fenster =>
+                {
+                    Danach("FRM_LayerGruppen", Gruppen =>
+                    {
+                        Finde<TextBox>(Gruppen, "TXT_Gruppe_Neu").Text = "Weg";
+                        Finde<CustomButton>(Gruppen, "BTN_Neu").PerformClick();
+                        Finde<CustomButton>(Gruppen, "BTN_Cancel").PerformClick();
+                    }, Fehler);
+                    Control Zeilen = Finde<Control>(Fenster, "PNL_Controls");
+                    Assert.NotNull(Zeilen.Controls["Leitungen"]);
+                    Assert.Null(Zeilen.Controls["Rohr"]);
+                    Finde<CustomButton>(Fenster, "BTN_Layer_Gruppieren").PerformClick();
+                    Assert.Empty(Fehler);
+
+                    // Abbruch liest die gespeicherten Gruppen zurück: "Weg" ist verworfen
+                    Danach("FRM_LayerGruppen", Gruppen =>
+                    {
+                        Assert.Equal(new[] { "Leitungen" }, Finde<Control>(Gruppen, "PNL_Gruppen").Controls.Cast<Control>().Select(l => l.Text));
+                        Finde<CustomButton>(Gruppen, "BTN_Cancel").PerformClick();
+                    }, Fehler);
+                    Finde<CustomButton>(Fenster, "BTN_Layer_Gruppieren").PerformClick();
+                    Assert.Empty(Fehler);
+                    Finde<CustomButton>(Fenster, "BTN_OK").PerformClick();
+                });
+            }
+            finally
+            {
+                Directory.Delete(Verzeichnis, true);
+            }
+        }
+
+        [Fact]
+        public void FarbenVerteilen_LegtJeFarbeEinenLayerAn_UndOrdnetDieObjekteZu()
+        {
+            vdDocument Plan = NeuePlan();
+            var Figuren = new List<vdLine>();
+            foreach (Color Farbe in new[] { Color.Red, Color.FromArgb(0, 0, 255), Color.Red })
+            {
+                vdLine Linie = new vdLine(Plan, new gPoint(0, 0), new gPoint(1, 1));
+                Linie.PenColor = new vdColor(Farbe);
+                Plan.Model.Entities.AddItem(Linie);
+                Figuren.Add(Linie);
+            }
+
+            using (AuswahlNachFarben Sortieren = new AuswahlNachFarben())
+                Assert.Same(Plan, Sortieren.FarbenVerteilen(Plan));
+
+            vdLayer Rot = Plan.Layers.FindName("255_0_0"), Blau = Plan.Layers.FindName("0_0_255");
+            Assert.Equal(Color.Red.ToArgb(), Rot.PenColor.SystemColor.ToArgb());
+            Assert.Equal(new[] { Rot, Blau, Rot }, Figuren.Select(f => f.Layer));
+        }
+
+        [Theory]
+        [InlineData("BTN_OK", DialogResult.OK, OsnapMode.MID | OsnapMode.CEN)]
+        [InlineData("BTN_Abbruch", DialogResult.Cancel, OsnapMode.END | OsnapMode.MID)]
+        public void Punktfang_ZeigtDenModusDesPlans_HakenSetzenIhn_AbbruchStelltZurueck(string Knopf, DialogResult Erwartet, OsnapMode Modus)
+        {
+            vdDocument Plan = NeuePlan();
+            Plan.osnapMode = OsnapMode.END | OsnapMode.MID;
+            DialogResult Ergebnis = DialogResult.None;
+            string Liste = null;
+
+            Ausfuehren<Punktfang>(() =>
+            {
+                using (Punktfang Fenster = new Punktfang(Plan, "de-DE"))
+                {
+                    Ergebnis = Fenster.ShowDialog();
+                    Liste = Fenster.PunktfangListe;
+                }
+            }, Fenster =>
+            {
+                Assert.True(Finde<CheckBox>(Fenster, "CHK_EndPoint").Checked);
+                Assert.True(Finde<CheckBox>(Fenster, "CHK_MidPoint").Checked);
+                Assert.False(Finde<CheckBox>(Fenster, "CHK_Center").Checked);
+                Finde<CheckBox>(Fenster, "CHK_Center").Checked = true;
+                Finde<CheckBox>(Fenster, "CHK_EndPoint").Checked = false;
+                Assert.Equal(OsnapMode.MID | OsnapMode.CEN, Plan.osnapMode);
+                Finde<Button>(Fenster, Knopf).PerformClick();
+            });
+
+            Assert.Equal(Erwartet, Ergebnis);
+            Assert.Equal(Modus, Plan.osnapMode);
+            Assert.Equal(Modus.ToString(), Liste);
+        }
+    }
+}
