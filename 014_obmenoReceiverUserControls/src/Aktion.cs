@@ -7,8 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 
 
-using obmeno.Parser;
-using obmeno.Integer;
 
 namespace obmeno.Receiver.UserControls
 {
@@ -28,6 +26,8 @@ namespace obmeno.Receiver.UserControls
             StopSplashScreen,
             CanNavigate,
             SaveUHF,
+            KorrekturdatenTimeOut,
+            KorrekturdatenStarten,
 
 
         }

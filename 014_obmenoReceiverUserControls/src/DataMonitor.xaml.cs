@@ -1,5 +1,4 @@
-using obmeno.COM_TCP;
-using obmeno.CRC;
+using obmeno.ConnectionVS;
 using obmeno.WPF.OBMENO_Button;
 using System;
 using System.Text;

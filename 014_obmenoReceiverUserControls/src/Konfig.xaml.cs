@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using aldenor.Language;
-using obmeno.COM_TCP;
+using obmeno.ConnectionVS;
 using obmeno.Receiver.Konfig;
 using static obmeno.Receiver.Konfig.CL_Receiver_Data;
 using obmeno.Receiver.Konfig.Konfig_Receiver_EventArgs;
@@ -32,7 +32,7 @@ namespace obmeno.Receiver.UserControls
 
         public static CL_aldenorLanguageSettings m_cl_aldenorLanguageSettings = new CL_aldenorLanguageSettings();
 
-        public static eAldenorLanguage m_eAldenorLanguage = eAldenorLanguage.De;
+        public static eAldenorLanguage m_eAldenorLanguage = eAldenorLanguage.DE;
 
         #endregion public static fields
 

@@ -11,8 +11,10 @@ using obmeno.Receiver.Konfig;
 using obmeno.Receiver.GNSS;
 using obmeno.Receiver.GNSS.RegEx;
 using obmeno.Receiver.GNSS.RegEx.Parser;
-using obmeno.COM_TCP;
+using obmeno.ConnectionVS;
 using obmeno.Korrekturdatendienst;
+using GNSS_Events = obmeno.Receiver.GNSS.RegEx.GNSS_Events;
+using Konfig_Receiver_EventArgs = obmeno.Receiver.Konfig.Konfig_Receiver_EventArgs;
 using UserControl = System.Windows.Controls.UserControl;
 using Application = System.Windows.Application;
 using Threading = System.Windows.Threading;
@@ -41,7 +43,7 @@ namespace obmeno.Receiver.UserControls
         /// The language is read when the sky chart is created, so it must be set before
         /// frame_Skyplot loads.
         /// </summary>
-        public static eAldenorLanguage m_eAldenorLanguage = eAldenorLanguage.English;
+        public static eAldenorLanguage m_eAldenorLanguage = eAldenorLanguage.EN;
 
         /// <summary>
         /// Wird von MainWindow ausgelesen ob CL_Receivereinstellungen aufgerufen werden kann
@@ -64,10 +66,10 @@ namespace obmeno.Receiver.UserControls
         /// </summary>
         double m_dPrecision = 0.3;
 
-        internal COM_TCP.Connection m_clConnection = null;
+        internal ConnectionVS.Connection m_clConnection = null;
         internal CL_Receiver m_clReceiver = null;
 
-        internal Konfig.CL_Receiver_Data.Receiver_Data m_clReceiver_Data = new Konfig.CL_Receiver_Data.Receiver_Data();
+        internal Receiver.Konfig.CL_Receiver_Data.Receiver_Data m_clReceiver_Data = new Receiver.Konfig.CL_Receiver_Data.Receiver_Data();
         internal clKDD m_clKorrekturdaten=null;
         internal GNSS.RegEx.CL_GNSS m_clGNSS = new GNSS.RegEx.CL_GNSS();
 
@@ -105,7 +107,7 @@ namespace obmeno.Receiver.UserControls
         /// </summary>
         /// <param name="clConnection"> Die aktive Verbindung zum RTCM-Empfänger</param>
         /// <param name="clReceiver"> Das aktive Receiver-Objekt </param>
-        public SystemCheck(Connection clConnection, CL_Receiver clReceiver, Konfig.CL_Receiver_Data.Receiver_Data clReceiver_Data, Boolean bKorrekturdaten, eAldenorLanguage Language ,ePositionMode ePosMode)
+        public SystemCheck(Connection clConnection, CL_Receiver clReceiver, Receiver.Konfig.CL_Receiver_Data.Receiver_Data clReceiver_Data, Boolean bKorrekturdaten, eAldenorLanguage Language ,ePositionMode ePosMode)
             :this(clConnection, clReceiver, clReceiver_Data, bKorrekturdaten, Language,ePosMode,null)
         {}
         /// <summary>
@@ -114,7 +116,7 @@ namespace obmeno.Receiver.UserControls
         /// </summary>
         /// <param name="clConnection"> Die aktive Verbindung zum RTCM-Empfänger</param>
         /// <param name="clReceiver"> Das aktive Receiver-Objekt </param>
-        public SystemCheck(Connection clConnection, CL_Receiver clReceiver, Konfig.CL_Receiver_Data.Receiver_Data clReceiver_Data, Boolean bKorrekturdaten, eAldenorLanguage Language, ePositionMode ePosMode, clKDD _clKDD, double Precision=0.03)
+        public SystemCheck(Connection clConnection, CL_Receiver clReceiver, Receiver.Konfig.CL_Receiver_Data.Receiver_Data clReceiver_Data, Boolean bKorrekturdaten, eAldenorLanguage Language, ePositionMode ePosMode, clKDD _clKDD, double Precision=0.03)
         {
             InitializeComponent();
 
@@ -156,7 +158,7 @@ namespace obmeno.Receiver.UserControls
             }
         }
 
-        public Konfig.CL_Receiver_Data.Receiver_Data GetReceiverData
+        public Receiver.Konfig.CL_Receiver_Data.Receiver_Data GetReceiverData
         {
             get { return m_clReceiver_Data; }
         }

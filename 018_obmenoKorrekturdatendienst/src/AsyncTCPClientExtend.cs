@@ -121,13 +121,14 @@ namespace obmeno.Korrekturdatendienst
         public void Write(byte[] bytes)
         {
             // GetStream throws when the client is not connected. That is the error a caller's try
-            // around Write can catch; errors from EndWrite surface in WriteCallback instead.
+            // around Write can catch; errors from EndWrite (peer has closed) end in WriteCallback.
             tcpClient.GetStream().BeginWrite(bytes, 0, bytes.Length, WriteCallback, null);
         }
 
         private void WriteCallback(IAsyncResult result)
         {
-            tcpClient.GetStream().EndWrite(result);
+            try { tcpClient.GetStream().EndWrite(result); }
+            catch { }
         }
 
         private void ConnectCallback(IAsyncResult result)

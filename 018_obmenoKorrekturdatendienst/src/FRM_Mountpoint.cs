@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using TelsaNex;
 
 namespace obmeno.Korrekturdatendienst
 {
@@ -118,8 +119,8 @@ namespace obmeno.Korrekturdatendienst
 	        this.LBL_MountpointsGefunden = new System.Windows.Forms.Label();
 	        this.LBL_Kopf = new System.Windows.Forms.Label();
 	        this.PIC_OBMENO_Logo = new System.Windows.Forms.PictureBox();
-	        this.BTN_Mointpoint_Uebernehmen = new obmeno.Korrekturdatendienst.CustomButton();
-	        this.BTN_Mountpoint_abbruch = new obmeno.Korrekturdatendienst.CustomButton();
+	        this.BTN_Mointpoint_Uebernehmen = new TelsaNex.CustomButton();
+	        this.BTN_Mountpoint_abbruch = new TelsaNex.CustomButton();
 	        this.PNL_Mountpoint.SuspendLayout();
 	        ((System.ComponentModel.ISupportInitialize) (this.GRID_Mountpoint)).BeginInit();
 	        ((System.ComponentModel.ISupportInitialize) (this.PIC_OBMENO_Logo)).BeginInit();
@@ -247,7 +248,7 @@ namespace obmeno.Korrekturdatendienst
 	        this.BTN_Mointpoint_Uebernehmen.Location = new System.Drawing.Point(806, 553);
 	        this.BTN_Mointpoint_Uebernehmen.MarkerColor = System.Drawing.Color.Red;
 	        this.BTN_Mointpoint_Uebernehmen.Name = "BTN_Mointpoint_Uebernehmen";
-	        this.BTN_Mointpoint_Uebernehmen.RoundCorners = obmeno.Korrekturdatendienst.Corners.All;
+	        this.BTN_Mointpoint_Uebernehmen.RoundCorners = TelsaNex.Corners.All;
 	        this.BTN_Mointpoint_Uebernehmen.Size = new System.Drawing.Size(150, 64);
 	        this.BTN_Mointpoint_Uebernehmen.TabIndex = 89;
 	        this.BTN_Mointpoint_Uebernehmen.Text = "OK";
@@ -273,7 +274,7 @@ namespace obmeno.Korrekturdatendienst
 	        this.BTN_Mountpoint_abbruch.Location = new System.Drawing.Point(50, 553);
 	        this.BTN_Mountpoint_abbruch.MarkerColor = System.Drawing.Color.Red;
 	        this.BTN_Mountpoint_abbruch.Name = "BTN_Mountpoint_abbruch";
-	        this.BTN_Mountpoint_abbruch.RoundCorners = obmeno.Korrekturdatendienst.Corners.All;
+	        this.BTN_Mountpoint_abbruch.RoundCorners = TelsaNex.Corners.All;
 	        this.BTN_Mountpoint_abbruch.Size = new System.Drawing.Size(150, 64);
 	        this.BTN_Mountpoint_abbruch.TabIndex = 90;
 	        this.BTN_Mountpoint_abbruch.Translate = false;

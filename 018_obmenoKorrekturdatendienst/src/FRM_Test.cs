@@ -4,10 +4,8 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Net.Sockets;   // für Rovertests
 using System.Collections.Generic;
-using obmeno.Tastatur;
 using OBMENO_COM;
 using System.Data;
-using OBMENO;
 
 namespace obmeno.Korrekturdatendienst
 {

@@ -712,7 +712,7 @@ namespace obmeno.Korrekturdatendienst
             // main loop.
             if (caller == eCaller.Navi)
             {
-                if (ggaTimer == null) { ggaTimer = new GGA_Timer(1000); }
+                if (ggaTimer == null) { ggaTimer = new GGA_Timer_1(1000); }
                 ggaTimer.Gga_SendDelegate += GgaSend;
                 ggaTimer.AddTimer();
                 Util.LoggerNTRIP("ggaTimer initialized");
@@ -1047,7 +1047,7 @@ namespace obmeno.Korrekturdatendienst
         public static ManualResetEvent allDone = new ManualResetEvent(false);
         private static CultureInfo cultInfo = CultureInfo.InvariantCulture;
         private static NumberStyles NumForm = NumberStyles.Any;
-        private static GGA_Timer ggaTimer = null;
+        private static GGA_Timer_1 ggaTimer = null;
 
 
         // Called when a client has connected to the server and needs to be accepted

@@ -1,3 +1,5 @@
+using TelsaNex;
+
 namespace obmeno.Korrekturdatendienst
 {
 	partial class NTRIP

@@ -6,7 +6,7 @@ using System.Net;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
-using Kommunikation;
+using static obmeno.Korrekturdatendienst.Kommunikation;
 using Connector;
 using static Connector.Daten;
 

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Threading;
 using obmeno.Util;
-using obmeno.Connector.Daten;
 using System.Globalization;
 
 namespace obmeno.Korrekturdatendienst
