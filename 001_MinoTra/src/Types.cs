@@ -14,13 +14,7 @@ namespace MinoTra
         utmWithoutZone,
         helmert4,
         helmert7,
-        transGK,
-        Loc,
-        ProLoc,
-        Erweitert,
-        Auto,
-        Helmert,
-        FeetDec
+        transGK
     }
 
     /// <summary>
@@ -35,11 +29,7 @@ namespace MinoTra
         [Description("GCG2016")]
         GCG2016,
         [Description("None")]
-        None,
-        [Description("OrthoHAF")]
-        OrthoHAF,
-        [Description("OrthoHKN")]
-        OrthoHKN
+        None
     }
 
     /// <summary>

@@ -29,6 +29,10 @@ namespace obmeno
         private readonly double m_dMitte;
         private readonly double m_dRadius;
 
+        public WPF_Dosenlibelle(double Hoehe, double Breite) : this(Hoehe, Breite, eBackground.Hell)
+        {
+        }
+
         public WPF_Dosenlibelle(double Hoehe, double Breite, eBackground Hintergrund)
         {
             double Groesse = Math.Min(Hoehe, Breite);
@@ -47,6 +51,14 @@ namespace obmeno
             m_Blase = Kreis(m_dRadius / 5, Brushes.DarkGreen);
             m_Blase.Fill = Brushes.LimeGreen;
             SetBubble(0, 0);
+        }
+
+        /// <summary>
+        /// Kantenlänge der quadratischen Libelle
+        /// </summary>
+        public double GetSize()
+        {
+            return Width;
         }
 
         /// <summary>

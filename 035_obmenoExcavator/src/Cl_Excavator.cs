@@ -610,6 +610,18 @@ namespace obmeno.Excavator
         }
 
         /// <summary>
+        /// Only the GNSS position changes; heading, carriage, boom and quick hitch keep their last
+        /// values. The machine is recalculated and drawn at the new place.
+        /// </summary>
+        public void DataChange(aldenor.GEO.Point3D _clNewGNSSPos)
+        {
+            m_cl_ExcavatorPositions.Pos_GNSS = _clNewGNSSPos;
+            Calculate_Excavator();
+            Update_Excavator();
+            Update_Pos_Bolt();
+        }
+
+        /// <summary>
         /// The heading is inverted to reverse its direction of turn. The offset is the sum of the
         /// boom-to-GNSS offset, the transformation rotation and the meridian convergence,
         /// normalized, and it is applied through NormalizeAngle.

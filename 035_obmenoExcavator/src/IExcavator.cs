@@ -84,6 +84,11 @@ namespace obmeno.Excavator
             bool Draw
             );
 
+        /// <summary>
+        /// A new GNSS position only; the angles keep their last values.
+        /// </summary>
+        void DataChange(Point3D _clNewGNSSPos);
+
         double DeltaHeight();
         double DistanceToSelectedFigure();
         void ChangeSideOfSelectedFigure();

@@ -34,7 +34,7 @@ namespace MiviTro.Professional.ActionUtilities
         public object getUserRect(gPoint reference) { return null; }
         public object getUserPan() { return null; }
         public vdSelection getUserSelection() { return null; }
-        public object getUserPerigramViewCS(bool a, bool b) { return null; }
+        public gPoints getUserPerigramViewCS(bool a, bool b) { return null; }
     }
 
     /// <summary>The document's commands.</summary>

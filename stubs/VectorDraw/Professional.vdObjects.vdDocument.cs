@@ -143,6 +143,7 @@ namespace MiviTro.Professional.vdObjects
         public void ZoomPrevious() { }
         public void DrawScreenTemporary(object what) { }
         public void PostCommandActionString(object control, string command) { }
+        public object ActiveActionControl { get { return null; } }
         public void SendCommandActionString(string command) { }
         public void GarbageCollector() { }
         /// <summary>No file dialog here: answers "cancelled" (null).</summary>

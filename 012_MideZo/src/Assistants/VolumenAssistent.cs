@@ -39,6 +39,8 @@ namespace MideZo.Assistants
 
         public bool RingDefined => _ring != null;
 
+        public vdDocument Document => _vdDocument;
+
         public VolumenAssistent(vdDocument vdDocument, string tempDir)
         {
             _vdDocument = vdDocument;
@@ -91,6 +93,19 @@ namespace MideZo.Assistants
 
             _vdDocument.CommandAction.View3D("VTOP");
             _vdDocument.CommandAction.Zoom("W", box.UpperLeft, box.LowerRight);
+        }
+
+        /// <summary>
+        /// The grid zoom has something to show once a calculation has drawn the grid layer.
+        /// </summary>
+        public bool GridZoomCanExecute()
+        {
+            foreach (vdFigure p in _vdDocument.ActiveLayOut.Entities)
+            {
+                if (p.Layer.Name == Layers.Grid)
+                    return true;
+            }
+            return false;
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using MideZo.Data;
+using MiviTro.Professional.vdObjects;
 using System.Collections.Generic;
 using VectorDraw.Geometry;
 
@@ -20,10 +21,12 @@ namespace MideZo.Interfaces
         VolumenInfo Info { get; }
         VolumenLayers Layers { get; }
         bool RingDefined { get; }
+        vdDocument Document { get; }
 
         void ChangeDGMVisibility(string name, bool on);
         List<DgmVisibility> GetAllDGMs();
         void GridZoom();
+        bool GridZoomCanExecute();
 
         /// <summary>
         /// The returned flag reports whether setting the ring succeeded; RingDefined reports the

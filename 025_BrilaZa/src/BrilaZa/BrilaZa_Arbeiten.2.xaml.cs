@@ -4,9 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using aldenor.VDRAW;
-using aldenor.DGM.Trgl;
-using aldenor.DGM.Raster;
-using aldenor.DGM.Formular;
 using obmeno.Geo.Source.Dialoge.Editor;
 using obmeno.SelectedObjects.View;
 using BrilaZa.Source.Arbeiten;
@@ -19,7 +16,6 @@ using VectorDraw.Actions;
 using VectorDraw.Geometry;
 using MiviTro.Professional.Control;
 using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdContexts;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
@@ -27,23 +23,16 @@ using VectorDraw.Render;
 using obmeno.CheckPoint;
 using BrilaZa;
 using aldenor.DGM_VD;
-using BRILAZA_NAVI.Source.Arbeiten;
 using System.Windows.Controls.Primitives;
-using obmeno.OBMENOMessageBox;
-using obmeno.Geo.Source.Projekt.AK;
+using OBMENOMessageBoxen;
 using System.Drawing;
-using obmeno.History;
 using obmeno.DGM;
 
 using obmeno.Rover;
-using obmeno.Rover.Global;
 using obmeno.Excavator;
-using obmeno.Excavator.Global;
 using System.Security.Policy;
 using obmeno.PaL.VDTools;
-using obmeno.Transformation;
 using obmeno.Massband.VectorDraw;
-using aldenorFileManager;
 
 namespace BrilaZa
 {
@@ -59,7 +48,7 @@ namespace BrilaZa
         /// </summary>
         public enum eWorkingMode
         {
-            Same, Rover, Simulation, Reply
+            Same, Rover, Simulation, Reply, Console
         }
 
         #endregion Laufzeitvariablen
@@ -272,11 +261,11 @@ namespace BrilaZa
             {
                 string festpunkte = Path.Combine(CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.Path, CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.Festpunkte);
                 if (File.Exists(festpunkte))
-                    this.m_clFixAndStakeOutPoints.ReadCsv(festpunkte, eDateMode.NewFile, eOBMENO_XDataID.Fix_Points);
+                    this.m_clFixAndStakeOutPoints.ReadCsv(festpunkte, eDateMode.New, eOBMENO_XDataID.ReferencePoint);
 
                 // The fixed points are drawn even when their file is missing, so whatever is
                 // already held still shows up.
-                this.m_clFixAndStakeOutPoints.Draw(m_vd_Frame.m_vd_Dokument, this.m_obmenoPointManager_FixPoints, eOBMENO_XDataID.Fix_Points, CL_OBMENO_Pilot_Global.m_csApplicationName);
+                this.m_clFixAndStakeOutPoints.Draw(m_vd_Frame.m_vd_Dokument, this.m_obmenoPointManager_FixPoints, eOBMENO_XDataID.ReferencePoint, CL_OBMENO_Pilot_Global.m_csApplicationName);
             }
             catch (Exception ex)
             {
@@ -288,9 +277,9 @@ namespace BrilaZa
             {
                 string absteckpunkte = CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.GetFullFileName(CL_Gewerk.eFile.Absteckpunkte);
                 if (File.Exists(absteckpunkte))
-                    this.m_clFixAndStakeOutPoints.ReadCsv(absteckpunkte, eDateMode.NewFile, eOBMENO_XDataID.StakeOut_Points);
+                    this.m_clFixAndStakeOutPoints.ReadCsv(absteckpunkte, eDateMode.New, eOBMENO_XDataID.StakeOutPoint);
 
-                this.m_clFixAndStakeOutPoints.Draw(m_vd_Frame.m_vd_Dokument, eOBMENO_XDataID.StakeOut_Points,
+                this.m_clFixAndStakeOutPoints.Draw(m_vd_Frame.m_vd_Dokument, eOBMENO_XDataID.StakeOutPoint,
                     CL_OBMENO_Pilot_Global.m_csApplicationName);
             }
             catch (Exception ex)
@@ -365,7 +354,7 @@ namespace BrilaZa
                     // m_bVdMouseDown is cleared only by mouse up, so a held button moves the
                     // simulated rover once per press.
                     if (m_bVdMouseDown || m_bMouseEventOff ) return;
-                    if (m_eAktView == eView.View_3D && m_eWorkingMode == eWorkingMode.Rover && !m_bPanActive && m_eMouseMode != eMouseMode.Schnitt && m_eMouseMode != eMouseMode.Volumen_Umring)
+                    if (m_eAktView == eView.Start_3D && m_eWorkingMode == eWorkingMode.Rover && !m_bPanActive && m_eMouseMode != eMouseMode.Schnitt && m_eMouseMode != eMouseMode.Volumen_Umring)
                     {
                         m_bVdMouseDown = true;
 
@@ -431,7 +420,7 @@ namespace BrilaZa
                         else
                             m_Schnitt_Line.Insert(0, clActPoint);
 
-                        vdHandle clHandle = CL_aldenorVDRAW.CreatePolyline3D(m_vd_Frame.m_vd_Dokument, m_Schnitt_Line, m_csLayerSchnitt, 10);
+                        vdHandle clHandle = CL_aldenorVDRAW.CreatePolyline3D(m_vd_Frame.m_vd_Dokument, m_Schnitt_Line, m_csLayerSchnitt, 10, null);
 
                         vdPolyline clPolyline = (vdPolyline)m_vd_Frame.m_vd_Dokument.FindFromHandle(clHandle, typeof(vdPolyline));
                         if (clPolyline != null)
@@ -704,7 +693,7 @@ namespace BrilaZa
             // only shift its end.
             if (m_nCurrNrOfPointsInLine == 1 && m_vdRubberband == null)
             {
-                m_vdRubberband = aldenor.VDRAW.CL_aldenorVDRAW.CreateLine(m_vd_Frame.m_vd_Dokument, m_clLastPointOfLine, new aldenor.GEO.Point3D(clPoint), "OBMENO-Rubberband", color, 0.02);
+                m_vdRubberband = aldenor.VDRAW.CL_aldenorVDRAW.CreateLine(m_vd_Frame.m_vd_Dokument, m_clLastPointOfLine, new aldenor.GEO.Point3D(clPoint), "OBMENO-Rubberband", color, 0.02, null);
                 bUpdate = true;
             }
 

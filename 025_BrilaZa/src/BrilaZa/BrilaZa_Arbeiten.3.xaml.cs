@@ -17,6 +17,7 @@ using obmeno.PaL;
 using obmeno.SelectedObjects;
 using aldenor.GEO;
 using Brushes = System.Windows.Media.Brushes;
+using Parser = obmeno.Receiver.GNSS.RegEx.Parser;
 
 namespace BrilaZa
 {
@@ -38,7 +39,7 @@ namespace BrilaZa
                 }
 
                 #region EntwLoc
-                if (m_clTranformation.GetLocType() == eLocType.Entw)
+                if (m_clTranformation.GetLocType() == eLocType.none)
                 {
                     // With this loc type no position transform is active, so the easting and
                     // northing are shown as NaN and only the height is filled in.
@@ -72,10 +73,10 @@ namespace BrilaZa
                 }
                 #endregion
 
-                // A loc is created from the current position only when the height mode is neither
-                // Nivelement nor OBMENO and the coordinate system is ETRS89, KatasterETRS89 or
-                // WGS84.
-                if (m_clFrame_NoLoc != null && m_clFrame_NoLoc.HeightMode != eHöhensystem.Nivelement && m_clFrame_NoLoc.HeightMode != eHöhensystem.OBMENO && (m_clFrame_NoLoc.LocMode == eKoordinatsystem.ETRS89 || m_clFrame_NoLoc.LocMode == eKoordinatsystem.KatasterETRS89 || m_clFrame_NoLoc.LocMode == eKoordinatsystem.WGS84))
+                // A loc is created from the current position only when the height is not the
+                // local height reference (that loc is created when its measurement ends) and the
+                // coordinate system is local or UTM.
+                if (m_clFrame_NoLoc != null && m_clFrame_NoLoc.HeightMode != eHöhensystem.local && (m_clFrame_NoLoc.LocMode == eKoordinatsystem.local || m_clFrame_NoLoc.LocMode == eKoordinatsystem.utm))
                 {
                     // Both latitude and longitude must be valid here, while the display call above
                     // runs when either of them is valid.
@@ -93,7 +94,7 @@ namespace BrilaZa
 
                 switch (m_clTranformation.GetLocType())
                 {
-                    case eLocType.Tilt:
+                    case eLocType.transGK:
                         switch (CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type)
                         {
                             // Slopesystem Rover
@@ -102,7 +103,7 @@ namespace BrilaZa
                                 // is active, the calls further down then pass the tilt-corrected
                                 // data.
                                 m_clRover.DataChange(sLokalToPoint3D(m_clTranformation.WGS84ToLocal_TD(new sWGS84() { Latitude = m_clLastGGA.Latitude_Decimal, Longitude = m_clLastGGA.Longitude_Decimal, Altitude = m_clLastGGA.Altitude + m_clLastGGA.GeoidalSeparation }, new sWGS84() { Latitude = m_clLastGMP.Rechtswert, Longitude = m_clLastGMP.Hochwert, Altitude = m_clLastGMP.Altitude }, eAngleFormat.Grad_Centesimal)), new WGS84Point(m_clLastGGA.Latitude_Decimal, m_clLastGGA.Longitude_Decimal, m_clLastGGA.Altitude + m_clLastGGA.GeoidalSeparation));
-                                if (m_ucRoverTilt_Button != null && m_ucRoverTilt_Button.RoverTiltButton.State == clRoverTilt_Button.eState.Neigen)
+                                if (m_ucRoverTilt_Button != null && m_ucRoverTilt_Button.RoverTiltButton.State == clRoverTilt_Button.eState.On)
                                 {
                                     m_clRover.SlopeAktiv = true;
                                     // On the first tilt epoch only the helper transformation is
@@ -115,9 +116,9 @@ namespace BrilaZa
                                         string m_sPathLik_Tilt = Path.Combine(CL_OBMENO_Pilot_Global.FolderPath_PilotData, CL_OBMENO_Pilot_Global.m_csApplicationName, "LocTransTilt.utm");
                                         //Erstelle im Pilotordner Scope eine *.utm für die Neigungslik
                                         //TD Neigung
-                                        m_clTranformation_1.Initialize(eLocType.ProLoc, KarneyVeness.GetZoneKV(m_clLastGGA.Latitude_Decimal, m_clLastGGA.Longitude_Decimal),
+                                        m_clTranformation_1.Initialize(eLocType.utmWithZone, KarneyVeness.GetZoneKV(m_clLastGGA.Latitude_Decimal, m_clLastGGA.Longitude_Decimal),
                                             0.0, 0.0,
-                                            new sWGS84() { Latitude = m_clLastSlope_Data.Latitude, Longitude = m_clLastSlope_Data.Longitude, Altitude = m_clLastSlope_Data.Alitude }, ref m_sPathLik_Tilt, eAngleFormat.Dezimalgrad);
+                                            new sWGS84() { Latitude = m_clLastSlope_Data.Latitude, Longitude = m_clLastSlope_Data.Longitude, Altitude = m_clLastSlope_Data.Alitude }, ref m_sPathLik_Tilt, eAngleFormat.decimalDegree);
                                         // The same path variable that the first Initialize call
                                         // wrote is read back here. That call takes it by ref, so
                                         // it may have changed the path.
@@ -131,13 +132,13 @@ namespace BrilaZa
                                                     Latitude = m_clLastSlope_Data.Latitude,
                                                     Longitude = m_clLastSlope_Data.Longitude,
                                                     Altitude = m_clLastSlope_Data.Alitude
-                                                }, eAngleFormat.Dezimalgrad);
+                                                }, eAngleFormat.decimalDegree);
                                         sLocal sLocal_TiltTD = m_clTranformation_1.WGS84ToLocal(new sWGS84()
                                         {
                                             Latitude = m_clLastSlope_Data.TiltLatitude,
                                             Longitude = m_clLastSlope_Data.TiltLongitude,
                                             Altitude = m_clLastSlope_Data.TiltAltitide
-                                        }, eAngleFormat.Dezimalgrad);
+                                        }, eAngleFormat.decimalDegree);
                                         // This is the offset between the slope sensor's position
                                         // and its tilt position, worked out in the helper
                                         // transformation. It is subtracted from the rover position
@@ -173,17 +174,17 @@ namespace BrilaZa
                         }
                         break;
                     // Slopesystem LHN im 2d-Modus OBMENO-NivGeo, Soll
-                    case eLocType.Loc:
-                    case eLocType.ProLoc:
-                    case eLocType.Erweitert:
-                    case eLocType.Auto:
-                    case eLocType.Helmert:
-                    case eLocType.Entw:
+                    case eLocType.local:
+                    case eLocType.utmWithZone:
+                    case eLocType.utmWithoutZone:
+                    case eLocType.helmert4:
+                    case eLocType.helmert7:
+                    case eLocType.none:
                         switch (CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type)
                         {
                             //Slope Rover
                             case eMaschine.Rover:
-                                if (m_ucRoverTilt_Button != null && m_ucRoverTilt_Button.RoverTiltButton.State == clRoverTilt_Button.eState.Neigen)
+                                if (m_ucRoverTilt_Button != null && m_ucRoverTilt_Button.RoverTiltButton.State == clRoverTilt_Button.eState.On)
                                 {
                                     m_clRover.SlopeAktiv = true;
                                     if (viewmodel.LaserxActive)
@@ -197,7 +198,7 @@ namespace BrilaZa
                                     // The first position uses Dezimalgrad and the tilt position
                                     // uses Grad_Centesimal, so each conversion must be given the
                                     // matching angle format.
-                                    m_clRover.DataChange(sLokalToPoint3D(m_clTranformation.WGS84ToLocal(new sWGS84() { Latitude = m_clLastSlope_Data.Latitude, Longitude = m_clLastSlope_Data.Longitude, Altitude = m_clLastSlope_Data.Alitude }, eAngleFormat.Dezimalgrad)), sLokalToPoint3D(m_clTranformation.WGS84ToLocal(new sWGS84() { Latitude = m_clLastSlope_Data.TiltLatitude, Longitude = m_clLastSlope_Data.TiltLongitude, Altitude = m_clLastSlope_Data.TiltAltitide }, eAngleFormat.Grad_Centesimal)), new WGS84Point(m_clLastSlope_Data.Latitude, m_clLastSlope_Data.Longitude, m_clLastSlope_Data.Alitude), m_dLaserX_Distance);
+                                    m_clRover.DataChange(sLokalToPoint3D(m_clTranformation.WGS84ToLocal(new sWGS84() { Latitude = m_clLastSlope_Data.Latitude, Longitude = m_clLastSlope_Data.Longitude, Altitude = m_clLastSlope_Data.Alitude }, eAngleFormat.decimalDegree)), sLokalToPoint3D(m_clTranformation.WGS84ToLocal(new sWGS84() { Latitude = m_clLastSlope_Data.TiltLatitude, Longitude = m_clLastSlope_Data.TiltLongitude, Altitude = m_clLastSlope_Data.TiltAltitide }, eAngleFormat.Grad_Centesimal)), new WGS84Point(m_clLastSlope_Data.Latitude, m_clLastSlope_Data.Longitude, m_clLastSlope_Data.Alitude), m_dLaserX_Distance);
                                 }
                                 else
                                 {
@@ -325,7 +326,7 @@ namespace BrilaZa
                                 viewmodel.Abstand = m_clRover.DistanceToSelectedFigure();
                             }
                             break;
-                        case eSelectedFigure.Polyline:
+                        case eSelectedFigure.Line:
                             viewmodel.Norden = double.NaN;
                             viewmodel.Osten = double.NaN;
                             viewmodel.Abstand = m_clRover.DistanceToSelectedFigure();
@@ -388,7 +389,7 @@ namespace BrilaZa
                             viewmodel.Osten = m_clExcavator.Ref_Point().X - m_clExcavator.Ref_Point().X;
                             viewmodel.Abstand = m_clExcavator.DistanceToSelectedFigure();
                             break;
-                        case eSelectedFigure.Polyline:
+                        case eSelectedFigure.Line:
                             viewmodel.Norden = double.NaN;
                             viewmodel.Osten = double.NaN;
                             viewmodel.Abstand = m_clExcavator.DistanceToSelectedFigure();

@@ -1,36 +1,14 @@
 using aldenor.GEO;
-using aldenor.LIST.CL_aldenorLIST;
-using aldenor.ProgressList;
 using aldenor.Tools;
 using aldenor.VDRAW;
 using OBMENO_Baugrube;
 using obmeno.Geo.Assistenten.Baugrube;
-using obmeno.Geo.Assistenten.Koordinaten;
-using obmeno.Geo.Assistenten.Maßband;
-using obmeno.Geo.Assistenten.Messbutton;
-using obmeno.Geo.Assistenten.Refpunkt_Drucker;
-using obmeno.Geo.Assistenten.RoverSteuerung;
-using obmeno.Geo.Assistenten.Vermessung;
-using obmeno.Geo.Assistenten.Versatz;
-using obmeno.Geo.Assistenten.Verwaltung;
-using obmeno.Geo.Source.ActIcon;
-using obmeno.Geo.Source.Ausrichten;
 using obmeno.Geo.Source.Dialoge.LineBundel;
-using obmeno.Geo.Source.EN_Schieber;
-using obmeno.Geo.Source.obmenoBlockEditor;
-using obmeno.Geo.Source.StattionsZählung;
-using obmeno.Korrekturdaten.CL_Korrekturdaten;
 using obmeno.LizenzServer.Model;
 using obmeno.PaL;
-using obmeno.PaL.Shift;
-using obmeno.PaL.Shift.Types;
-using obmeno.Receiver.GNSS.Packet;
 using obmeno.Receiver.Konfig;
-using obmeno.Receiver.Konfig.Interface;
 using obmeno.WPF.OBMENO_Button;
-using obmeno.WPF.evraRio;
 using OBMENOMessageBoxen;
-using OBMENOResources;
 using EvraRio;
 using SplashScreenClientLib;
 using System;
@@ -49,7 +27,7 @@ using System.Windows.Shapes;
 using System.Windows.Threading;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
-using static obmeno.Receiver.GNSS.RegEx.Parser;
+using obmeno.Receiver.GNSS.RegEx.Parser;
 
 namespace BrilaZa
 {
@@ -114,7 +92,7 @@ namespace BrilaZa
         internal void Navigate_Assistent_Baugrube()
         {
             // lizenzcheck
-            var lc = obmeno.LizenzServer.Model.LizenzServer_Model.Instance.Check_Lizenz(obmeno.LizenzServer.Model.eProgram.OBMENO_Baugrube, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage, eParentAssembly.BrilaZa);
+            var lc = obmeno.LizenzServer.Model.LizenzServer_Model.Instance.Check_Lizenz(obmeno.LizenzServer.Model.eProgram.OBMENO_Baugrubenassistent, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage, eParentAssembly.WPF);
             // -> false
             if (!lc)
             {
@@ -415,12 +393,12 @@ namespace BrilaZa
                             m_clTempControlPoints.Add(m_obmenoPointManager.GetNew_ControlPoint(AktMessurePoint, CL_OBMENO_Pilot_Global.m_clPointSymbols.DefaultSymbol, m_csPunktGenauigkeit, m_csDeviceInfo, _WGS84Point));
 
                             if (m_eMeasurementMode == eMeasurementMode.Punkt_Versatz)
-                                InsertCalculatedPoint(AktMessurePoint, eOBMENO_XDataID.BRILAZA_PointNotReal, null);
+                                InsertCalculatedPoint(AktMessurePoint, eOBMENO_XDataID.PointCalculated, null);
                             else
                             if (m_eMeasurementMode == eMeasurementMode.Punkt_Präzisionsmessung)
-                                Insert_FixPoint(AktMessurePoint, eOBMENO_XDataID.BRILAZA_Point, _WGS84Point);
+                                Insert_FixPoint(AktMessurePoint, eOBMENO_XDataID.PointMeasured, _WGS84Point);
                             else
-                                InsertPoint(AktMessurePoint, eOBMENO_XDataID.BRILAZA_Point, _WGS84Point);
+                                InsertPoint(AktMessurePoint, eOBMENO_XDataID.PointMeasured, _WGS84Point);
                         }
 
                         ClearAnweisung();
@@ -445,7 +423,7 @@ namespace BrilaZa
                             // second point. Two identical points give a zero distance, so the
                             // factor and the coordinates are not finite.
                             NewPoint = new aldenor.GEO.Point3D(m_liPoints[1].X + ExtraFactor * (m_liPoints[1].X - m_liPoints[0].X), m_liPoints[1].Y + ExtraFactor * (m_liPoints[1].Y - m_liPoints[0].Y), m_liPoints[1].Z + ExtraFactor * (m_liPoints[1].Z - m_liPoints[0].Z));
-                            InsertCalculatedPoint(NewPoint, eOBMENO_XDataID.BRILAZA_PointNotReal, null);
+                            InsertCalculatedPoint(NewPoint, eOBMENO_XDataID.PointCalculated, null);
                             Redraw = true;
                             StopFunctions_Point(false);
                         }
@@ -471,7 +449,7 @@ namespace BrilaZa
                             {
                                 if (m_clPunktMenu != null && m_clPunktMenu.Viewmodel.m_clToDrawSymbol != null)
                                 {
-                                    InsertCalculatedPoint(SchnittPunkt, eOBMENO_XDataID.BRILAZA_PointNotReal, null);
+                                    InsertCalculatedPoint(SchnittPunkt, eOBMENO_XDataID.PointCalculated, null);
                                     Redraw = true;
                                 }
                             }
@@ -499,7 +477,7 @@ namespace BrilaZa
                                 // the rover's current ground position, not from the second
                                 // measured point, and no WGS84 coordinates are stored.
                                 NewPoint = new aldenor.GEO.Point3D(m_liPoints[0].X, m_liPoints[0].Y, m_clRover.Ground_Pos.Z);
-                                InsertPoint(NewPoint, eOBMENO_XDataID.BRILAZA_Point, new WGS84Point());
+                                InsertPoint(NewPoint, eOBMENO_XDataID.PointMeasured, new WGS84Point());
                                 SetAnweisung("1. Lage messen");
                                 StopFunctions_Point(false);
                             }
@@ -541,7 +519,7 @@ namespace BrilaZa
                                 }
                                 else if (m_clPunktMenu != null && m_clPunktMenu.Viewmodel.m_clToDrawSymbol != null)
                                 {
-                                    m_clObmenoPointCircleCenter = InsertCalculatedPoint(RadienMittelpunkt, eOBMENO_XDataID.BRILAZA_PointNotReal, Bemerkung);
+                                    m_clObmenoPointCircleCenter = InsertCalculatedPoint(RadienMittelpunkt, eOBMENO_XDataID.PointCalculated, Bemerkung);
                                     m_clObmenoPointCircleCenter.Attributes.HighLight(m_vd_Frame.m_vd_Dokument, true);
                                     SetAnweisung("4. Punkt messen für höhere Genauigkeit");
                                 }

@@ -1,34 +1,19 @@
 using aldenor.GEO;
-using aldenor.ReceiverData;
 using aldenor.Tools;
 using aldenor.VDRAW;
-using aldenorBase_VD.VDCOMMAND;
 using HidSharp;
 using Microsoft.Win32;
-using obmeno.Base;
-using obmeno.COM;
-using obmeno.COM.SerialCommunication;
-using obmeno.COM.TCP;
 using obmeno.DGM;
-using obmeno.ErrorCodeDescription;
 using obmeno.LocTabu;
 using obmeno.LogScale;
-using obmeno.Network;
 using obmeno.PaL;
 using obmeno.PaLSelection;
-using obmeno.PaL_Export;
-using obmeno.ProcessResult;
 using obmeno.Receiver.GNSS.RegEx.Parser;
 using obmeno.Receiver.Konfig;
 using obmeno.Sensors;
 using obmeno.Util;
 using obmeno.WPF;
 using obmeno.WPF.OBMENO_Button;
-using OBMENO_Excavator;
-using BrilaZa.ViewBag;
-using OBMENO_SelectedObjects.PnL;
-using OBMENO_SelectedObjects.PnL.ParameterSteering;
-using QRCoder;
 using SplashScreenClientLib;
 using System;
 using System.IO;
@@ -86,8 +71,8 @@ namespace BrilaZa
             // The drawn fix points are removed and reread from the file just written. The drawing
             // then matches the file's contents, including the point just added.
             m_clFixAndStakeOutPoints.FixPoints.RemoveAll(m_vd_Frame.m_vd_Dokument);
-            m_clFixAndStakeOutPoints.ReadCsv(_File, obmeno.PaL.eDateMode.DayMonthYear, obmeno.PaL.eOBMENO_XDataID.ptFixStakeOutPoint);
-            m_clFixAndStakeOutPoints.Draw(m_vd_Frame.m_vd_Dokument, m_obmenoPointManager_FixPoints, obmeno.PaL.eOBMENO_XDataID.ptFixStakeOutPoint, CL_OBMENO_Pilot_Global.m_csApplicationName);
+            m_clFixAndStakeOutPoints.ReadCsv(_File, obmeno.PaL.eDateMode.New, obmeno.PaL.eOBMENO_XDataID.ReferencePoint);
+            m_clFixAndStakeOutPoints.Draw(m_vd_Frame.m_vd_Dokument, m_obmenoPointManager_FixPoints, obmeno.PaL.eOBMENO_XDataID.ReferencePoint, CL_OBMENO_Pilot_Global.m_csApplicationName);
         }
 
         private obmeno.PaL.CL_obmenoPoint InsertCalculatedPoint(Point3D clNewPoint, obmeno.PaL.eOBMENO_XDataID eOBMENO_XData, string csDescription)
@@ -123,8 +108,8 @@ namespace BrilaZa
             string _csSymbolFN = String.Empty;
             switch (m_eMeasurementMode)
             {
-                case obmeno.PaL.eMeasurementMode.Linie:
-                case obmeno.PaL.eMeasurementMode.Linie_Versatz:
+                case eMeasurementMode.Linie:
+                case eMeasurementMode.Linie_Versatz:
                     switch (e_LineEnd)
                     {
                         case eLineEnd.Area:
@@ -149,7 +134,7 @@ namespace BrilaZa
                     m_clPointsAndLines.UpdateAndSave(_clObmenoLine, m_vd_Frame.m_vd_Dokument, m_clLinieMenu.Viewmodel.m_clToDrawSymbol, CL_OBMENO_Pilot_Global.m_csApplicationName, "PointsAndLines");
                     break;
 
-                case obmeno.PaL.eMeasurementMode.Linie_Erweitern:
+                case eMeasurementMode.Linie_Erweitern:
                     switch (e_LineEnd)
                     {
                         case eLineEnd.Area:
@@ -174,7 +159,7 @@ namespace BrilaZa
                     m_clLinieMenu.Viewmodel.StartIsEnable = true;
                     break;
 
-                case obmeno.PaL.eMeasurementMode.Linie_Bogen:
+                case eMeasurementMode.Linie_Bogen:
                     break;
 
                 default:
@@ -233,16 +218,16 @@ namespace BrilaZa
         /// Sets the mode and prepares its state. It returns false only when the started command
         /// reports failure, namely Bündel, Erweitern or Verbinden.
         /// </summary>
-        internal bool StartExtendedFunctions(obmeno.PaL.eMeasurementMode _eMeasurementMode)
+        internal bool StartExtendedFunctions(eMeasurementMode _eMeasurementMode)
         {
             m_bActionIsCanceled = false;
             bool bReturn = true;
             m_eMeasurementMode = _eMeasurementMode;
             switch (m_eMeasurementMode)
             {
-                case obmeno.PaL.eMeasurementMode.Punkt_Meterstab:
-                case obmeno.PaL.eMeasurementMode.Punkt_Einfluchten:
-                case obmeno.PaL.eMeasurementMode.Punkt_RadienMittelpunkt:
+                case eMeasurementMode.Punkt_Meterstab:
+                case eMeasurementMode.Punkt_Einfluchten:
+                case eMeasurementMode.Punkt_RadienMittelpunkt:
                     m_liPoints.Clear();
                     DropTempVdFigures();
                     // The point-constructing modes also drop the collected control points. The
@@ -252,8 +237,8 @@ namespace BrilaZa
                     SetMessureBTNState(eMessButtonState.Green);
                     break;
 
-                case obmeno.PaL.eMeasurementMode.Punkt_Versatz:
-                case obmeno.PaL.eMeasurementMode.Linie_Versatz:
+                case eMeasurementMode.Punkt_Versatz:
+                case eMeasurementMode.Linie_Versatz:
                     m_liPoints.Clear();
                     DropTempVdFigures();
                     m_clObmenoPointCircleCenter = null;
@@ -263,11 +248,11 @@ namespace BrilaZa
                     }
                     break;
 
-                case obmeno.PaL.eMeasurementMode.Linie_Bündel:
+                case eMeasurementMode.Linie_Bündel:
                     bReturn = Command_Linie_Bündel();
                     break;
 
-                case obmeno.PaL.eMeasurementMode.Linie_Bogen:
+                case eMeasurementMode.Linie_Bogen:
                     m_liPoints.Clear();
                     DropTempVdFigures();
                     // The arc is started here and is only saved by EndArc in StopFunctions_Line.
@@ -275,14 +260,14 @@ namespace BrilaZa
                     SetMessureBTNState(eMessButtonState.Green);
                     break;
 
-                case obmeno.PaL.eMeasurementMode.Linie_Erweitern:
+                case eMeasurementMode.Linie_Erweitern:
                     // The button turns red before the extend command starts, so the user cannot
                     // measure until a line has been picked.
                     SetMessureBTNState(eMessButtonState.Red);
                     bReturn = Command_LinienErweitern();
                     break;
 
-                case obmeno.PaL.eMeasurementMode.Linie_Verbinden:
+                case eMeasurementMode.Linie_Verbinden:
                     bReturn = Command_LinienVerbinden();
                     break;
 
@@ -305,7 +290,7 @@ namespace BrilaZa
                     }
                     break;
 
-                case obmeno.PaL.eMeasurementMode.Punkt:
+                case eMeasurementMode.Punkt:
                     m_clPunktMenu.Viewmodel.ErweiterteButtons_Enable(true);
                     break;
 
@@ -325,7 +310,7 @@ namespace BrilaZa
             obmeno.PaL.CL_obmenoLine clObmenoLine = null;
             switch (m_eMeasurementMode)
             {
-                case obmeno.PaL.eMeasurementMode.Linie_Bogen:
+                case eMeasurementMode.Linie_Bogen:
                     // EndArc may return null, for example when not enough points were taken. In
                     // that case nothing is saved.
                     clObmenoLine = m_obmenoLineManager.EndArc(CL_OBMENO_Pilot_Global.m_csApplicationName,
@@ -338,7 +323,7 @@ namespace BrilaZa
                     }
                     break;
 
-                case obmeno.PaL.eMeasurementMode.Linie_Erweitern:
+                case eMeasurementMode.Linie_Erweitern:
                     if (m_obmenoCurrentLine != null)
                     {
                         clObmenoLine = m_obmenoLineManager.EndAppendToLine(CL_OBMENO_Pilot_Global.m_csApplicationName,
@@ -359,19 +344,19 @@ namespace BrilaZa
                     ClearRubberBand();
                     break;
 
-                case obmeno.PaL.eMeasurementMode.Linie_Bündel:
+                case eMeasurementMode.Linie_Bündel:
                     m_vd_Frame.m_vd_Dokument.CommandAction.Cancel1();
                     // The flag tells the pending bundle command that it was cancelled and not
                     // completed.
                     m_bActionIsCanceled = true;
                     break;
 
-                case obmeno.PaL.eMeasurementMode.Linie:
-                case obmeno.PaL.eMeasurementMode.Linie_Versatz:
+                case eMeasurementMode.Linie:
+                case eMeasurementMode.Linie_Versatz:
                     CancelActiveLine();
                     break;
 
-                case obmeno.PaL.eMeasurementMode.Linie_Verbinden:
+                case eMeasurementMode.Linie_Verbinden:
                     break;
 
                 default:
@@ -410,7 +395,7 @@ namespace BrilaZa
         {
             // While tilt measurement is active, precision measurement is blocked. The button stays
             // red until tilt is switched off.
-            if (m_ucRoverTilt_Button != null && m_ucRoverTilt_Button.RoverTiltButton.State != OBMENO_WPF.MTB.eMTB_State.None)
+            if (m_ucRoverTilt_Button != null && m_ucRoverTilt_Button.RoverTiltButton.State != obmeno.Receiver.UserControls.clRoverTilt_Button.eState.Off)
             {
                 SetAnweisung(App.Translate("", "Schrägmessung deaktivieren"));
                 SetMessureBTNState(eMessButtonState.Red);
@@ -483,7 +468,7 @@ namespace BrilaZa
             // The step is a twentieth of the DGM extent on the chosen axis, and the loop caps at
             // 10 steps. So the search covers at most half the extent. Example: R from 100 to 140
             // gives a step of 2 and a reach of 20.
-            double incr = (rhdir == rhDirection.header) ?
+            double incr = (rhdir == rhDirection.rechts) ?
                 (-clDorvoVio.R_min + clDorvoVio.R_max) / 20.0 :
                 (-clDorvoVio.H_min + clDorvoVio.H_max) / 20.0;
             incr = (lrdir == lrDirection.left) ? -incr : incr;

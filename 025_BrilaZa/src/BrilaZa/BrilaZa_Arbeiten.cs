@@ -1,33 +1,20 @@
 using aldenor.GEO;
-using aldenor.AldenorDocument;
 using aldenor.Tools;
 using aldenor.VDRAW;
 using obmeno.Util;
-using LoguraDateiLibCSharp;
-using LoguraDateiLibCSharp.LoguraDaten;
 using Microsoft.Win32;
-using obmeno.Convert;
 using obmeno.DGM;
 using obmeno.Geo.Source;
 using obmeno.Geo.Source.Dialoge;
 using obmeno.Geo.Source.Dialoge.Editor;
 using obmeno.LocTabu;
 using obmeno.PaL;
-using obmeno.PaL.AttributeDialoge;
 using obmeno.PaL.VDTools;
 using obmeno.Receiver.GNSS;
 using QuanoRio;
 using MinoTra;
 using obmeno.WPF.OBMENO_Button;
-using obmeno.WPF.OBMENO_DialogElements;
-using obmeno.WPF.OBMENO_Measure;
-using obmeno.WPF.OBMENOBaseControl.OBMENOButtons;
-using OBMENOCheckPoint;
-using OBMENOLizenzServer;
-using OBMENOLizenzServerAPI;
 using OBMENOMessageBoxen;
-using OBMENOWpf.Receiver.Konfig.Source.Pages;
-using Right.PilotServices;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -38,11 +25,7 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using VectorDraw.Actions;
-using MiviTro.Professional.Actions;
-using MiviTro.Professional.Command_s;
-using MiviTro.Professional.ComponentModel;
 using MiviTro.Professional.Constants;
-using MiviTro.Professional.PromptResults;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
@@ -54,7 +37,6 @@ using OBMENOMessageBox = OBMENOMessageBoxen.ObmenoMessageBox;
 using Point = System.Windows.Point;
 using Point3D = global::aldenor.GEO.Point3D;
 using Rectangle = System.Windows.Shapes.Rectangle;
-using Userrechte = global::Right.PilotServices.Userrechte;
 
 namespace BrilaZa
 {
@@ -421,7 +403,7 @@ namespace BrilaZa
                 {
                     switch (m_clFrame_NoLoc.LocMode)
                     {
-                        case eKoordinatsystem.Gauss_Krueger:
+                        case eKoordinatsystem.localization:
 
                             ProcessStartInfo startInfo = new ProcessStartInfo(CL_OBMENO_Pilot_Global.m_clUserConfig.LokalisierungsFilePath);
 
@@ -475,54 +457,45 @@ namespace BrilaZa
 
                             break;
 
-                        case eKoordinatsystem.Meter:
-                            ToCreatedLocTyp = eLocType.Meter;
+                        case eKoordinatsystem.local:
+                            ToCreatedLocTyp = eLocType.local;
                             break;
 
-                        case eKoordinatsystem.US_foot:
-                            ToCreatedLocTyp = eLocType.FeetDec;
-                            break;
-
-                        case eKoordinatsystem.Netzkoordinaten_GK:
+                        case eKoordinatsystem.utm:
                             if (m_clFrame_NoLoc.ShowZone)
-                                ToCreatedLocTyp = eLocType.GK_Zone;
+                                ToCreatedLocTyp = eLocType.utmWithZone;
                             else
-                                ToCreatedLocTyp = eLocType.GK;
+                                ToCreatedLocTyp = eLocType.utmWithoutZone;
                             break;
                     }
 
                     // A height system is chosen only for the modes that build a transformation
-                    // here. Gauss_Krueger has already handed off to the external program.
-                    if (m_clFrame_NoLoc.LocMode == eKoordinatsystem.Netzkoordinaten_GK
-                        || m_clFrame_NoLoc.LocMode == eKoordinatsystem.Meter
-                        || m_clFrame_NoLoc.LocMode == eKoordinatsystem.US_foot)
+                    // here. localization has already handed off to the external program.
+                    if (m_clFrame_NoLoc.LocMode == eKoordinatsystem.utm
+                        || m_clFrame_NoLoc.LocMode == eKoordinatsystem.local)
                     {
                         switch (m_clFrame_NoLoc.HeightMode)
                         {
-                            case eHöhensystem.LocTabu:
+                            case eHöhensystem.local:
                                 m_eMeasurementMode = eMeasurementMode.LocTabu_Höhenbezug;
                                 Command_Höhenbezug();
                                 //Die nachfolgende Zuweisung wird hiermit bereits im vorhinein vorgenommen, weil der Transformationsdialog nach
                                 //Command_Höhenbezug "sofort" verlassen bzw ins Messmenue gewechselt wird. Ausschlaggebend ist hierfür die Independent-Property.
-                                ToCreatedHeightMode = eHeightMode.Ueberhoehung;
+                                ToCreatedHeightMode = eHeightMode.Local;
                                 break;
 
-                            case eHöhensystem.Ellipsoidische_Höhe:
-                                ToCreatedHeightMode = eHeightMode.Ellipsoidisch;
+                            case eHöhensystem.without:
+                                ToCreatedHeightMode = eHeightMode.GNSS;
                                 break;
 
-                            case eHöhensystem.Ortho_Höhe:
-                                ToCreatedHeightMode = eHeightMode.OrthoHAF;
-                                break;
-
-                            case eHöhensystem.Ortho2_Höhe:
-                                ToCreatedHeightMode = eHeightMode.OrthoHKN;
+                            case eHöhensystem.GCG2016:
+                                ToCreatedHeightMode = eHeightMode.GCG2016;
                                 break;
                         }
 
                         // For LocTabu, the tilt button stays hidden until
                         // Höhenbezug_DialogFinished shows it after the height reference completes.
-                        if (m_clFrame_NoLoc.HeightMode != eHöhensystem.LocTabu)
+                        if (m_clFrame_NoLoc.HeightMode != eHöhensystem.local)
                         {
                             if (m_ucRoverTilt_Button != null)
                                 m_ucRoverTilt_Button.Visibility = Visibility.Visible;
@@ -664,26 +637,26 @@ namespace BrilaZa
             m_clDGM.ShowDialog();
             switch (m_clDGM.DialogResult)
             {
-                case MELVONO_Window.eDialogResult.bDataGridViewCellDoubleClick:
+                case MELVONO_Window.eDialogResult.None:
                     break;
 
-                case MELVONO_Window.eDialogResult.bContextMenueNeu:
+                case MELVONO_Window.eDialogResult.Extend:
                     // A new DGM is recorded under the index chosen in the window, as an extension
                     // because bCreateNew is false.
                     m_nAktDgmKey = m_clDGM.Selected_DGM_Index;
                     Command_DGM_aufnehmen(false);
                     break;
 
-                case MELVONO_Window.eDialogResult.bContextMenueEbeneDefinieren:
+                case MELVONO_Window.eDialogResult.New:
                     m_clSidebar_Ebene = new SideBarNeu(CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Path, m_clPointsAndLines.DGMs.DgmEntries, true, m_clDgmApp, m_vd_Frame.m_vd_Dokument, App.m_eAldenorLanguage);
                     m_clSidebar_Ebene.Event_DoAktion += new EventHandler<DoAktion>(Event_Sidebar_Ebene);
                     frame_menue.Navigate(m_clSidebar_Ebene);
                     break;
 
-                case MELVONO_Window.eDialogResult.bCancel:
+                case MELVONO_Window.eDialogResult.Cancel:
                     break;
 
-                case MELVONO_Window.eDialogResult.bDataGridViewCellDoubleClickBezugsebene:
+                case MELVONO_Window.eDialogResult.OK:
                     #region DGM-Ebene wählen
                     m_clDorvoVio_3 = new aldenor.DGM_VD.CL_dorvoVioRAW(m_clDgmApp, m_vd_Frame.m_vd_Dokument);
 

@@ -1,11 +1,7 @@
 using obmeno.Geo.Machines;
 using obmeno.Geo.Machines.Excavator;
-using obmeno.Geo.Machines.Excavator.Adjustment;
 using obmeno.Geo.Machines.Excavator.Attachment.Dimension;
-using obmeno.Geo.VectorDraw.Various_Functions;
-using obmeno.Util.Access.Routing_Excel;
 using ZendeTra;
-using QRCoder;
 using SplashScreenClientLib;
 using System;
 using System.Collections.Generic;
@@ -18,71 +14,37 @@ using System.Windows.Markup;
 using System.Windows.Media;
 using Accord.Video.FFMPEG;
 using aldenor.VDRAW;
-using obmeno.AssistantManager.RangeChecker;
-using obmeno.Baugrube;
-using obmeno.Check;
 using obmeno.CheckPoint;
-using obmeno.COM;
-using obmeno.Dosenlibelle;
 using obmeno.Geo;
 using obmeno.Geo.VectorDraw;
 using obmeno.LocTabu;
 using obmeno.LogScale;
 using obmeno.PaL;
-using obmeno.Profil;
 using obmeno.Receiver.Konfig;
-using obmeno.Receiver.Lizenz;
+using Konfig_Receiver_EventArgs = obmeno.Receiver.Konfig.Konfig_Receiver_EventArgs;
 using obmeno.Rover;
 using obmeno.Sensors;
-using obmeno.Topicon.QuickTilt;
-using obmeno.Transformation;
 using obmeno.Util;
-using obmeno.Util.Enums;
-using obmeno.Util.Enums.File;
-using obmeno.VD_UserIF;
-using obmeno.Volumen;
-using Evsalor.Infrastructure.Gui.MessageBoxenServices;
-using vc = aldenor.SPRACHE.aldenorVc;
 using VectorDraw.Geometry;
-using MiviTro.Professional.Actions;
 using MiviTro.Professional.ActionUtilities;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdLibraries;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.Utilities;
 using VectorDraw.Render;
 using VectorDraw.Serialize;
-using MiviTro.Professional.ConsoleCommands;
-using VDrawBaseControl.Control.Utilities;
-using MiviTro.Professional.PromptForms;
 using aldenor.DGM;
-using obmeno.ChangeLog;
-using obmeno.COM_TCP;
-using obmeno.Dgm;
-using obmeno.DiaUtilities;
+using obmeno.ConnectionVS;
 using obmeno.Excavator;
+using Boom = obmeno.Excavator.Boom;
+using QuickHitch = obmeno.Excavator.QuickHitch;
+using Attachment = obmeno.Excavator.Attachment;
 using obmeno.Geo.Machines.Excavator.Attachment;
-using obmeno.Geo.Machines.Excavator.Utilities;
-using obmeno.LizenzManager;
-using obmeno.LizenzManager.enums;
-using obmeno.OBMENOMessageBox;
-using obmeno.PaL.Dialogs;
+using OBMENOMessageBoxen;
 using obmeno.PaLSelection;
-using obmeno.Performance;
-using obmeno.PictureControl;
 using obmeno.Receiver.GNSS.RegEx.GNSS_Events;
 using obmeno.Receiver.UserControls;
-using obmeno.Rover.VectorDraw.Symbols;
-using obmeno.Screenshot;
-using obmeno.Util.Maschine;
-using obmeno.Util.Views;
-using obmeno.VD_IniFile;
-using obmeno.VD_UserIF.Dialog;
-using vt = aldenor.SPRACHE.aldenorVt;
 using AForge.Video.DirectShow;
-using obmeno.Korrekturdaten;
 
 namespace BrilaZa
 {
@@ -126,7 +88,7 @@ namespace BrilaZa
             m_csBlockStiel = System.IO.Path.Combine(m_csStartupPath, "SystemDrawings\\BL_Stiel_3D_Norm1.vdcl");
             m_csBlockLoeffel = System.IO.Path.Combine(m_csStartupPath, "SystemDrawings\\BL_Loeffel_3D_Norm1.vdcl");
 
-            CL_ExcavatorDimensions clExcavatorDimension  = new CL_ExcavatorDimensions();
+            obmeno.Excavator.CL_ExcavatorDimensions clExcavatorDimension  = new obmeno.Excavator.CL_ExcavatorDimensions();
 
             clExcavatorDimension.Height_UnderCarriage = CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Dimensions.UnderCarriage.Height;
             clExcavatorDimension.Depth_UnderCarriage = CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Dimensions.UnderCarriage.Length;
@@ -148,7 +110,7 @@ namespace BrilaZa
             // m_clAttachment is handed to it.
             Command_Load_Excavator_Attachment();
 
-            CL_ExcavatorAttributes clExcavatorAttributes = new CL_ExcavatorAttributes();
+            obmeno.Excavator.CL_ExcavatorAttributes clExcavatorAttributes = new obmeno.Excavator.CL_ExcavatorAttributes();
 
             Dictionary<int, IBoomSegment> bmBoomSegments = new Dictionary<int, IBoomSegment>();
 
@@ -159,7 +121,7 @@ namespace BrilaZa
             {
 
                 IBoomSegment clBoomSegment = new Boom.Cl_BoomSegment(System.IO.Path.Combine(m_csStartupPath, "SystemDrawings"), "BL_Ausleger1_3D_Norm1.vdcl", "BL_Ausleger1_3D_Norm1.vdcl");
-                clBoomSegment.Initialize(Boom.eBoomSegmentType.BoomSegment1, new Boom.CL_BoomSegmentDimensions
+                clBoomSegment.Initialize(Boom.eBoomSegmentType.Mono, new Boom.CL_BoomSegmentDimensions
                 {
                     Depth_BoomSegment = CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Dimensions.Boom.BoomSegments[eSegmentTyp.Boom]
                 }, m_vd_Frame.m_vd_Dokument);
@@ -167,7 +129,7 @@ namespace BrilaZa
                 bmBoomSegments.Add(0, clBoomSegment);
 
                 IBoomSegment clStick = new Boom.Cl_BoomSegment(System.IO.Path.Combine(m_csStartupPath, "SystemDrawings"), "BL_Ausleger1_3D_Norm1.vdcl", "BL_Ausleger1_3D_Norm1.vdcl");
-                clStick.Initialize(Boom.eBoomSegmentType.BoomSegment2, new Boom.CL_BoomSegmentDimensions
+                clStick.Initialize(Boom.eBoomSegmentType.Normal, new Boom.CL_BoomSegmentDimensions
                 {
                     Depth_BoomSegment = CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Dimensions.Boom.BoomSegments[eSegmentTyp.Stick]
                 }, m_vd_Frame.m_vd_Dokument);
@@ -179,7 +141,7 @@ namespace BrilaZa
             else
             {
                 IBoomSegment clBoomSegment = new Boom.Cl_BoomSegment(System.IO.Path.Combine(m_csStartupPath, "SystemDrawings"), "BL_Ausleger1_3D_Norm1.vdcl", "BL_Ausleger1_3D_Norm1.vdcl");
-                clBoomSegment.Initialize(Boom.eBoomSegmentType.BoomSegment2, new Boom.CL_BoomSegmentDimensions
+                clBoomSegment.Initialize(Boom.eBoomSegmentType.Normal, new Boom.CL_BoomSegmentDimensions
                 {
                     Depth_BoomSegment = CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Dimensions.Boom.BoomSegments[eSegmentTyp.Boom]
                 }, m_vd_Frame.m_vd_Dokument);
@@ -188,7 +150,7 @@ namespace BrilaZa
 
 
                 IBoomSegment clAdjustableBoom = new Boom.Cl_BoomSegment(System.IO.Path.Combine(m_csStartupPath, "SystemDrawings"), "BL_Ausleger1_3D_Norm1.vdcl", "BL_Ausleger1_3D_Norm1.vdcl");
-                clAdjustableBoom.Initialize(Boom.eBoomSegmentType.BoomSegment2, new Boom.CL_BoomSegmentDimensions
+                clAdjustableBoom.Initialize(Boom.eBoomSegmentType.Normal, new Boom.CL_BoomSegmentDimensions
                 {
                     Depth_BoomSegment = CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Dimensions.Boom.BoomSegments[eSegmentTyp.AdjustableBoom]
                 }, m_vd_Frame.m_vd_Dokument);
@@ -196,7 +158,7 @@ namespace BrilaZa
                 bmBoomSegments.Add(1, clAdjustableBoom);
 
                 IBoomSegment clStick = new Boom.Cl_BoomSegment(System.IO.Path.Combine(m_csStartupPath, "SystemDrawings"), "BL_Ausleger1_3D_Norm1.vdcl", "BL_Ausleger1_3D_Norm1.vdcl");
-                clStick.Initialize(Boom.eBoomSegmentType.BoomSegment2, new Boom.CL_BoomSegmentDimensions
+                clStick.Initialize(Boom.eBoomSegmentType.Normal, new Boom.CL_BoomSegmentDimensions
                 {
                     Depth_BoomSegment = CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Dimensions.Boom.BoomSegments[eSegmentTyp.Stick]
                 }, m_vd_Frame.m_vd_Dokument);
@@ -225,7 +187,7 @@ namespace BrilaZa
                 m_clAttachment);
 
             // The model starts in drawing view after loading.
-            m_clExcavator.ChangeToView(eView.Drawing);
+            m_clExcavator.ChangeToView(obmeno.SelectedObjects.View.eView.Start_3D);
         }
 
         private void Command_Load_Excavator_Attachment()
@@ -345,7 +307,7 @@ namespace BrilaZa
 
         private bool Check_Loc()
         {
-            if (m_clTranformation.GetLocType() == MinoTra.eLocType.Tabu)
+            if (m_clTranformation.GetLocType() == MinoTra.eLocType.none)
             {
                 // The Tabu localisation file is resolved relative to the site folder. A missing
                 // file reports failure instead of throwing.
@@ -370,7 +332,7 @@ namespace BrilaZa
 
             // Check-point verification runs only for localisation types other than Tabu. The
             // dialog is created once and reused while m_clPrüfpunkt is not null.
-            if (m_clTranformation.GetLocType() != MinoTra.eLocType.Tabu)
+            if (m_clTranformation.GetLocType() != MinoTra.eLocType.none)
             {
                 if (m_clPrüfpunkt == null)
                 {
@@ -427,7 +389,7 @@ namespace BrilaZa
             {
                 try
                 {
-                    vdhdlPickedFigure = m_clFixAndStakeOutPoints.Select_Point(m_vd_Frame.m_vd_Dokument, "Punkt wählen", ref clOBMENOPoint);
+                    vdhdlPickedFigure = m_clFixAndStakeOutPoints.Select_Point(m_vd_Frame.m_vd_Dokument, "Punkt wählen", out clOBMENOPoint);
                     // A returned point overrides the handle from the pick, so the stored handle
                     // always belongs to the chosen point's drawing entity.
                     if (clOBMENOPoint != null) vdhdlPickedFigure = clOBMENOPoint.Attributes.VdrawHandle;

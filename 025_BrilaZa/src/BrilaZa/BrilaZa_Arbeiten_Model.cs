@@ -8,7 +8,6 @@ using BrilaZa.Source;
 using obmeno.Receiver.Konfig;
 using System.Windows;
 using System.Windows.Controls;
-using BrilaZa.UserControls.Arbeiten;
 
 namespace BrilaZa
 {
@@ -641,7 +640,7 @@ namespace BrilaZa
 			}
 		}
 
-		private eReceiverType _ReceiverType = eReceiverType.None;
+		private eReceiverType _ReceiverType = eReceiverType.Unknown;
 		public eReceiverType ReceiverType
 		{
 			get { return _ReceiverType; }

@@ -1,6 +1,3 @@
-using aldenor.String;
-using aldenor.ZoomPan;
-using aldenorVDraw;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -13,13 +10,9 @@ using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdCollections;
 using VectorDraw.Generics;
 using VectorDraw.Serialize;
-using MiviTro.Professional.vdCommandLine;
 using System.IO;
 using System.Diagnostics;
 using VectorDraw.Actions;
-using aldenor.Enum;
-using obmeno.WPF.toolsPilot;
-using obmeno.WPF.Selektion;
 using VectorDraw.Geometry;
 using System.Windows.Shell;
 

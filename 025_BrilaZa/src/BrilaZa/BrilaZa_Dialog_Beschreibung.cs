@@ -4,23 +4,11 @@ using System.Windows.Controls;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdFigures;
-using obmeno.Sprache;
-using aldenor.String;
-using aldenor.ZoomPan;
-using gtClass.Projects;
-using aldenorVDraw;
-using gtClass.Drawings;
 using MiviTro.Professional.ActionUtilities;
 using MiviTro.Professional.vdObjects;
 using VectorDraw.Actions;
-using aldenor.Enum;
-using MiviTro.Professional.vdCommandLine;
 using System.Windows.Interop;
 using VectorDraw.Render;
-using aldenor.Forms;
-using aldenor.Dialogs;
-using obmeno.WPF.toolsPilot;
-using obmeno.WPF.Selektion;
 using VectorDraw.Geometry;
 
 namespace BrilaZa

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using aldenor.Windows;
-using gtClass.Projects;
-using aldenor.String;
 
 
 using System.Windows;
@@ -9,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 
 using System.ComponentModel;
-using obmeno.WPF.Selektion;
 
 
 using System.Windows.Ink;

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.IO;
-using CL_OBMENOClientServerCommunication_XSD;
 
 using aldenor.DGM;
 using aldenor.DGM_VD;
@@ -149,7 +148,7 @@ namespace BrilaZa
                     if (csError != null)
                     {
                         using (ObmenoMessageBox clMsgb = new ObmenoMessageBox(MsgTitle.obmenoErrorFatal, ButLayout.obmenoOKOnly, csError, new System.Drawing.Point(0, 0),
-                                                            new System.Drawing.Size(720, 560), OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode))
+                                                            new System.Drawing.Size(720, 560), CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode))
                         {
                             clMsgb.ShowDialog();
                         }
@@ -197,9 +196,9 @@ namespace BrilaZa
                     // returned through DgmEbene.
                     if (m_bSaveToFile && !string.IsNullOrWhiteSpace(m_csDgmName))
                     {
-                        if (!Directory.Exists(OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Ebene_Path))
+                        if (!Directory.Exists(CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Ebene_Path))
                         {
-                            Directory.CreateDirectory(OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Ebene_Path);
+                            Directory.CreateDirectory(CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Ebene_Path);
                         }
 
                         // Contains rather than EndsWith, so a name that only holds ".dg1"
@@ -207,7 +206,7 @@ namespace BrilaZa
                         if (!m_csDgmName.ToLower().Contains(".dg1"))
                             m_csDgmName += ".dg1";
 
-                        m_clNewDgm.FileName_Pkt = System.IO.Path.Combine(OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Ebene_Path, m_csDgmName);
+                        m_clNewDgm.FileName_Pkt = System.IO.Path.Combine(CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Ebene_Path, m_csDgmName);
                         m_clNewDgm.SaveDgmToFile();
                     }
                 }
@@ -215,7 +214,7 @@ namespace BrilaZa
                 if (this.m_clNewDgm == null)
                 {
                     using (ObmenoMessageBox clMsgb = new ObmenoMessageBox(MsgTitle.obmenoErrorFatal, ButLayout.obmenoOKOnly, App.Translate("WARN_EbeneNichtBerechenbar", "Ebene konnte nicht beechnet werden!"), new System.Drawing.Point(0, 0),
-                                                        new System.Drawing.Size(720, 560), OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode))
+                                                        new System.Drawing.Size(720, 560), CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode))
                     {
                         clMsgb.ShowDialog();
                     }
@@ -224,7 +223,7 @@ namespace BrilaZa
                 {
                     // With no file written this path is just the plane directory, so a caller must
                     // not treat it as a loadable file.
-                    this.m_csPathEbene = System.IO.Path.Combine(OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Ebene_Path, m_csDgmName ?? string.Empty);
+                    this.m_csPathEbene = System.IO.Path.Combine(CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Ebene_Path, m_csDgmName ?? string.Empty);
                     this.Close();
                 }
             }
@@ -238,11 +237,11 @@ namespace BrilaZa
                     // The loaded model becomes the active model of the parent page and is drawn as
                     // a point net on the DGM3 layer, which is then frozen.
                     this.m_clParentPage.m_clDorvoVio_3.LoadKomplett(this.m_csPathEbene, false);
-                    this.m_clParentPage.m_clDorvoVio_3.DrawAsPNetz(OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clUserConfig.Color_DGM_2.GetColor, 125, this.m_clParentPage.m_csLayerDGM3);
+                    this.m_clParentPage.m_clDorvoVio_3.DrawAsPNetz(CL_OBMENO_Pilot_Global.m_clUserConfig.Color_DGM_2.GetColor, 125, this.m_clParentPage.m_csLayerDGM3);
                     aldenor.VDRAW.CL_aldenorVDRAW.LayerFreeze(this.m_clParentPage.m_csLayerDGM3, true, this.m_clParentPage.m_vd_Frame.m_vd_Dokument);
 
                     this.m_clParentPage.m_clDorvoVio_Akt = this.m_clParentPage.m_clDorvoVio_3;
-                    OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_eActiveDgm = eDgm.Plane;
+                    CL_OBMENO_Pilot_Global.m_eActiveDgm = eDgm.Plane;
                     this.m_clParentPage.m_clMainMenu.enable_menue_dgm(null);
                 }
 
@@ -297,7 +296,7 @@ namespace BrilaZa
             System.Windows.Forms.TextBox tx_TMP = new System.Windows.Forms.TextBox();
             tx_TMP.Text = this.txt_Name.Content.ToString();
 
-            using (EvraRio.TastaturAlpha clTast = new EvraRio.TastaturAlpha(tx_TMP, OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode))
+            using (EvraRio.TastaturAlpha clTast = new EvraRio.TastaturAlpha(tx_TMP, CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode))
             {
                 clTast.ShowDialog();
                 if (clTast.DialogResult == System.Windows.Forms.DialogResult.OK)
@@ -340,9 +339,9 @@ namespace BrilaZa
             this.m_clPkt1 = new aldenor.GEO.Point3D(this.m_clParentPage.m_clRover.Ground_Pos);
             obmenoButtonExtension.SetIsSelected(this.btn_Messung1, true);
 
-            string csLayer = this.m_clParentPage.m_obmenoPointManager.ActualLayername(OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clPointSymbols.DefaultSymbol.Layername);
+            string csLayer = this.m_clParentPage.m_obmenoPointManager.ActualLayername(CL_OBMENO_Pilot_Global.m_clPointSymbols.DefaultSymbol.Layername);
             string csPktNr = this.m_clParentPage.m_obmenoPointManager.NewPointNo;
-            OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clPointSymbols.DrawStandard(this.m_clParentPage.m_vd_Frame.m_vd_Dokument, m_clPkt1, csPktNr, csLayer, OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_csApplicationName, "melvoNo");
+            CL_OBMENO_Pilot_Global.m_clPointSymbols.DrawStandard(this.m_clParentPage.m_vd_Frame.m_vd_Dokument, m_clPkt1, csPktNr, csLayer, CL_OBMENO_Pilot_Global.m_csApplicationName, "melvoNo");
             this.m_clParentPage.m_vd_Frame.m_vd_Dokument.Redraw(false);
 
             // The height of point 1 is shown with the current thread culture, unlike the typed
@@ -360,9 +359,9 @@ namespace BrilaZa
             this.txt_Höhe.Content = string.Empty;
             this.m_bHorizontal = false;
 
-            string csLayer = this.m_clParentPage.m_obmenoPointManager.ActualLayername(OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clPointSymbols.DefaultSymbol.Layername);
+            string csLayer = this.m_clParentPage.m_obmenoPointManager.ActualLayername(CL_OBMENO_Pilot_Global.m_clPointSymbols.DefaultSymbol.Layername);
             string csPktNr = this.m_clParentPage.m_obmenoPointManager.NewPointNo;
-            OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clPointSymbols.DrawStandard(this.m_clParentPage.m_vd_Frame.m_vd_Dokument, m_clPkt2, csPktNr, csLayer, OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_csApplicationName, "melvoNo");
+            CL_OBMENO_Pilot_Global.m_clPointSymbols.DrawStandard(this.m_clParentPage.m_vd_Frame.m_vd_Dokument, m_clPkt2, csPktNr, csLayer, CL_OBMENO_Pilot_Global.m_csApplicationName, "melvoNo");
             this.m_clParentPage.m_vd_Frame.m_vd_Dokument.Redraw(false);
         }
 
@@ -373,9 +372,9 @@ namespace BrilaZa
             this.txt_Höhe.Content = string.Empty;
             this.m_bHorizontal = false;
 
-            string csLayer = this.m_clParentPage.m_obmenoPointManager.ActualLayername(OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clPointSymbols.DefaultSymbol.Layername);
+            string csLayer = this.m_clParentPage.m_obmenoPointManager.ActualLayername(CL_OBMENO_Pilot_Global.m_clPointSymbols.DefaultSymbol.Layername);
             string csPktNr = this.m_clParentPage.m_obmenoPointManager.NewPointNo;
-            OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clPointSymbols.DrawStandard(this.m_clParentPage.m_vd_Frame.m_vd_Dokument, m_clPkt3, csPktNr, csLayer, OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_csApplicationName, "melvoNo");
+            CL_OBMENO_Pilot_Global.m_clPointSymbols.DrawStandard(this.m_clParentPage.m_vd_Frame.m_vd_Dokument, m_clPkt3, csPktNr, csLayer, CL_OBMENO_Pilot_Global.m_csApplicationName, "melvoNo");
             this.m_clParentPage.m_vd_Frame.m_vd_Dokument.Redraw(false);
         }
 
@@ -393,7 +392,7 @@ namespace BrilaZa
         private void LoadEbenen()
         {
             // Only .dg1 files are listed, compared without regard to case.
-            foreach (string fileName in System.IO.Directory.GetFiles(OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Ebene_Path))
+            foreach (string fileName in System.IO.Directory.GetFiles(CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Ebene_Path))
             {
                 if (!fileName.EndsWith(".dg1", StringComparison.OrdinalIgnoreCase))
                     continue;
@@ -407,7 +406,7 @@ namespace BrilaZa
 
         private void LoadDGM()
         {
-            foreach (string fileName in System.IO.Directory.GetFiles(OBMENO_Pilot_Global.CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.DGM_Path))
+            foreach (string fileName in System.IO.Directory.GetFiles(CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.DGM_Path))
             {
                 if (!fileName.EndsWith(".dg1", StringComparison.OrdinalIgnoreCase))
                     continue;

@@ -16,7 +16,6 @@ using aldenor.GEO;
 
 using obmeno.PaL;
 
-using MiviTro.Professional.vdDialogs;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdCollections;
@@ -26,15 +25,12 @@ using VectorDraw.Generics;
 using VectorDraw.Geometry;
 using MiviTro.Professional.Constants;
 using VectorDraw.Actions;
-using MiviTro.Professional.vdLayoutTabColl;
 using VectorDraw.Render;
 using VectorDraw.Serialize;
 
 using EvraRio;
-using BrilaZa.Dialoge;
 using obmeno.WPF.OBMENO_Button;
-using MiviTro.Professional.vdPrimaryCollection;
-using BrilaZa_Tools;
+using static BrilaZa.BrilaZa_Tools;
 using obmeno.Util;
 
 
@@ -202,7 +198,7 @@ namespace BrilaZa
           {
             // The marker circle is created once, at the first draw. After that the existing circle
             // is looked up by its handle and moved, so there is never a second circle.
-            m_VdHandle_Circle = m_clParentPage.m_vd_Frame.m_vd_Dokument.CreateCircle(new Point3D(m_clCenter.x, m_clCenter.y, m_clCenter.z), 0.25, 0.15, "BRILAZA_Editor");
+            m_VdHandle_Circle = CL_aldenorVDRAW.CreateCircle(m_clParentPage.m_vd_Frame.m_vd_Dokument, new Point3D(m_clCenter.x, m_clCenter.y, m_clCenter.z), 0.25, 0.15, "BRILAZA_Editor", 0, null);
           }
         }
         catch (Exception ex)

@@ -4,15 +4,12 @@ using System.Net.NetworkInformation;
 using System.Windows;
 using System.Windows.Controls;
 using BrilaZa.Source;
-using aldenor.Beracom;
-using BrilaZa_Source;
 using BrilaZa.Source.Configuration;
 using obmeno.Util;
 using obmeno.Receiver.Konfig;
 using obmeno.Plan;
 using System.ComponentModel;
 using aldenor.Tools;
-using aldenor.Tools.Konvert;
 using System.IO.Compression;
 using OBMENOMessageBoxen;
 using MelneRen;
@@ -20,16 +17,11 @@ using obmeno.Geo.Machines;
 using obmeno.Geo.Machines.Excavator;
 using System.Windows.Threading;
 using System.Windows.Media;
-using static VectorDraw.Actions.ExtRule;
 using BrilaZa.Source.Machines;
 using System.Drawing;
-using MiviTro.Professional.Threading;
-using static BrilaZa.Source.Machines.MTSGXL_Kommunikation;
 using obmeno.CheckPoint;
 using obmeno.WPF.OBMENO_Button;
-using static BrilaZa.BrilaZa_Navi;
 using System.Security.Policy;
-using obmeno.Geo.Machines.Excavator.EventArguments;
 
 namespace BrilaZa
 {
@@ -103,10 +95,10 @@ namespace BrilaZa
         /// Each menu hosts its create and edit page in frame_auswahl. The same page serves both
         /// "new" and "detail", told apart by CL_OBMENO_Pilot_Global.m_bNeu.
         /// </summary>
-        internal Uri m_Uri_Baustelle = new Uri("pack://application:,,,/Source/Configuration/OBMENO-Geo-Config-Baustelle.xaml", UriKind.RelativeOrAbsolute);
+        internal Uri m_Uri_Baustelle = new Uri("pack://application:,,,/OBMENO-Geo-Config-Baustelle.xaml", UriKind.RelativeOrAbsolute);
         internal Uri m_Uri_Gewerk = new Uri("pack://application:,,,/Source/Configuration/OBMENO-Geo-Config-Gewerk.xaml", UriKind.RelativeOrAbsolute);
-        internal Uri m_Uri_Rover = new Uri("pack://application:,,,/Source/Configuration/OBMENO-Geo-Config-Rover.xaml", UriKind.RelativeOrAbsolute);
-        internal Uri m_Uri_Bagger = new Uri("pack://application:,,,/Source/Configuration/OBMENO-Geo-Config-Bagger.xaml", UriKind.RelativeOrAbsolute);
+        internal Uri m_Uri_Rover = new Uri("pack://application:,,,/Source/Configuration/BrilaZa_Config_Rover.xaml", UriKind.RelativeOrAbsolute);
+        internal Uri m_Uri_Bagger = new Uri("pack://application:,,,/Source/Configuration/BrilaZa_Config_Bagger.xaml", UriKind.RelativeOrAbsolute);
         internal Uri m_Uri_Bagger_Abm = new Uri("pack://application:,,,/Source/Configuration/BrilaZa_Config_Baggerabmessungen.xaml", UriKind.RelativeOrAbsolute);
         internal Uri m_Uri_Stab = new Uri("pack://application:,,,/Source/Configuration/OBMENO-Geo-Config-Stab.xaml", UriKind.RelativeOrAbsolute);
         internal Uri m_Uri_Anbau = new Uri("pack://application:,,,/Source/Configuration/BrilaZa_Config_Anbau.xaml", UriKind.RelativeOrAbsolute);
@@ -336,7 +328,7 @@ namespace BrilaZa
         {
             viewmodel.CurrentMenu = BrilaZa_Start_Model.UpToNewMenu(viewmodel.CurrentMenu);
 
-            obmeno.Util.CL_OBMENO_Pilot_Global.m_bNeu = true;
+            CL_OBMENO_Pilot_Global.m_bNeu = true;
 
             viewmodel.neu_detail();
             switch (viewmodel.CurrentMenu)
@@ -375,14 +367,14 @@ namespace BrilaZa
             // frame shows it.
             viewmodel.CurrentMenu = BrilaZa_Start_Model.UpToDetailMenu(viewmodel.CurrentMenu);
 
-            obmeno.Util.CL_OBMENO_Pilot_Global.m_bNeu = false;
+            CL_OBMENO_Pilot_Global.m_bNeu = false;
 
             switch (viewmodel.CurrentMenu)
             {
                 case BrilaZa_Start_Model.MenuItem.MI_Baustelle_Detail:
                     frame_auswahl.Source = m_Uri_Baustelle;
                     // The file list of the selected site is read before the page shows it.
-                    obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpBaustelle.GetFilenamesFromDirectory(obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Path);
+                    CL_OBMENO_Pilot_Global.m_clTmpBaustelle.GetFilenamesFromDirectory(CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Path);
                     break;
                 case BrilaZa_Start_Model.MenuItem.MI_Rover_Detail:
                     frame_auswahl.Source = m_Uri_Rover;
@@ -403,7 +395,7 @@ namespace BrilaZa
                     break;
                 case BrilaZa_Start_Model.MenuItem.MI_Gewerk_Detail:
                     frame_auswahl.Source = m_Uri_Gewerk;
-                    obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpGewerk.GetFilenamesFromDirectory(obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpGewerk.Path);
+                    CL_OBMENO_Pilot_Global.m_clTmpGewerk.GetFilenamesFromDirectory(CL_OBMENO_Pilot_Global.m_clTmpGewerk.Path);
                     break;
 
             }
@@ -459,26 +451,26 @@ namespace BrilaZa
                 // A new CL_Baustelle is created on each entry into the site menu. It is seeded
                 // with the name and path from the user config, so OK without a new selection keeps
                 // the current site.
-                obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpBaustelle = new CL_Baustelle();
-                obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Name = obmeno.Util.CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.Name;
-                obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Path = obmeno.Util.CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.Path;
+                CL_OBMENO_Pilot_Global.m_clTmpBaustelle = new CL_Baustelle();
+                CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Name = CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.Name;
+                CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Path = CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.Path;
                 // The site list comes from the DefaultPath folder, and the current site name is
                 // preselected. An empty ignore name hides nothing unless a folder has an empty
                 // name.
-                ReadDirs(obmeno.Util.CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.DefaultPath, obmeno.Util.CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.Name, "", viewmodel.ListBoxItems);
-                obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpBaustelle.GetFilenamesFromDirectory(obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Path);
+                ReadDirs(CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.DefaultPath, CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.Name, "", viewmodel.ListBoxItems);
+                CL_OBMENO_Pilot_Global.m_clTmpBaustelle.GetFilenamesFromDirectory(CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Path);
                 break;
             case BrilaZa_Start_Model.MenuItem.MI_Gewerk:
                 // Trades are only listed while the selected site folder exists. Otherwise every
                 // action button is disabled, because a trade cannot be created, imported or edited
                 // without a site.
-                if (Directory.Exists(obmeno.Util.CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.Path))
+                if (Directory.Exists(CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.Path))
                 {
-                    obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpGewerk = new CL_Gewerk();
-                    obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpGewerk.Name = obmeno.Util.CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Name;
-                    obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpGewerk.Path = obmeno.Util.CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Path;
-                    ReadDirs(obmeno.Util.CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.DefaultPath, obmeno.Util.CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Name, "", viewmodel.ListBoxItems);
-                    obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpGewerk.GetFilenamesFromDirectory(obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpGewerk.Path);
+                    CL_OBMENO_Pilot_Global.m_clTmpGewerk = new CL_Gewerk();
+                    CL_OBMENO_Pilot_Global.m_clTmpGewerk.Name = CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Name;
+                    CL_OBMENO_Pilot_Global.m_clTmpGewerk.Path = CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Path;
+                    ReadDirs(CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.DefaultPath, CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Name, "", viewmodel.ListBoxItems);
+                    CL_OBMENO_Pilot_Global.m_clTmpGewerk.GetFilenamesFromDirectory(CL_OBMENO_Pilot_Global.m_clTmpGewerk.Path);
                 }
                 else
                 {
@@ -736,7 +728,7 @@ namespace BrilaZa
                                 // This reads the site list from the config DefaultPath, but
                                 // preselects the name of the temp object just created.
                                 ReadDirs(CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.DefaultPath, CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Name, "", viewmodel.ListBoxItems);
-                            obmeno.Util.CL_OBMENO_Pilot_Global.m_bNeu = false;
+                            CL_OBMENO_Pilot_Global.m_bNeu = false;
                             break;
                         case BrilaZa_Start_Model.MenuItem.MI_Rover_Neu:
                                 Rover_anlegen(this, EventArgs.Empty);
@@ -747,7 +739,7 @@ namespace BrilaZa
                                 // rover menu is opened normally, Stab.DefaultName is hidden
                                 // instead.
                                 ReadDirs(CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.DefaultPath, CL_OBMENO_Pilot_Global.m_clTmpRover.Name, "Stab", viewmodel.ListBoxItems);
-                                obmeno.Util.CL_OBMENO_Pilot_Global.m_bNeu = false;
+                                CL_OBMENO_Pilot_Global.m_bNeu = false;
                                 break;
                         case BrilaZa_Start_Model.MenuItem.MI_Bagger_Neu:
                                 Bagger_anlegen(this, EventArgs.Empty);
@@ -757,28 +749,28 @@ namespace BrilaZa
                                 // The literal "Anbau" is hidden here, while the normal excavator
                                 // menu hides Stab.DefaultName.
                                 ReadDirs(CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.DefaultPath, CL_OBMENO_Pilot_Global.m_clTmpBagger.Name, "Anbau", viewmodel.ListBoxItems);
-                                obmeno.Util.CL_OBMENO_Pilot_Global.m_bNeu = false;
+                                CL_OBMENO_Pilot_Global.m_bNeu = false;
                                 break;
                         case BrilaZa_Start_Model.MenuItem.MI_Stab_Neu:
                                 Stab_anlegen(this, EventArgs.Empty);
                                 viewmodel.auswahl();
                                 viewmodel.CurrentMenu = BrilaZa_Start_Model.MenuItem.MI_Stab;
                                 ReadDirs_xml(CL_OBMENO_Pilot_Global.m_clUserConfig.Stab.DefaultPath, CL_OBMENO_Pilot_Global.m_clTmpStab.Name);
-                                obmeno.Util.CL_OBMENO_Pilot_Global.m_bNeu = false;
+                                CL_OBMENO_Pilot_Global.m_bNeu = false;
                                 break;
                         case BrilaZa_Start_Model.MenuItem.MI_Anbau_Neu:
                                 Anbau_anlegen(this, EventArgs.Empty);
                                 viewmodel.auswahl();
                                 viewmodel.CurrentMenu = BrilaZa_Start_Model.MenuItem.MI_Anbau;
                                 ReadDirs_xml(CL_OBMENO_Pilot_Global.m_clUserConfig.Excavator_Attachment.Path, CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Name);
-                                obmeno.Util.CL_OBMENO_Pilot_Global.m_bNeu = false;
+                                CL_OBMENO_Pilot_Global.m_bNeu = false;
                                 break;
                         case BrilaZa_Start_Model.MenuItem.MI_Gewerk_Neu:
                                 Gewerk_anlegen(this, EventArgs.Empty);
                                 viewmodel.auswahl();
                                 viewmodel.CurrentMenu = BrilaZa_Start_Model.MenuItem.MI_Gewerk;
                                 ReadDirs(CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.DefaultPath, CL_OBMENO_Pilot_Global.m_clTmpGewerk.Name, "", viewmodel.ListBoxItems);
-                                obmeno.Util.CL_OBMENO_Pilot_Global.m_bNeu = false;
+                                CL_OBMENO_Pilot_Global.m_bNeu = false;
                                 break;
                         case BrilaZa_Start_Model.MenuItem.MI_Baustelle_Detail:
                                 // Detail pages are committed by raising the *_ändern event. The
@@ -844,7 +836,7 @@ namespace BrilaZa
                     string errortext = string.Empty;
                     // The config is written inside the try, so a failed commit skips this write.
                     // The write at the end of the method still runs.
-                    obmeno.Util.CL_OBMENO_Pilot_Global.m_clUserConfig.SerializeXML(CL_OBMENO_Pilot_Global.m_clUserConfig.DefaultPath, ref errortext); 
+                    CL_OBMENO_Pilot_Global.m_clUserConfig.SerializeXML(CL_OBMENO_Pilot_Global.m_clUserConfig.DefaultPath, ref errortext); 
                 }
                 catch
                 {
@@ -856,34 +848,34 @@ namespace BrilaZa
                         case BrilaZa_Start_Model.MenuItem.MI_Baustelle_Neu:
                             viewmodel.auswahl();
                             viewmodel.CurrentMenu = BrilaZa_Start_Model.MenuItem.MI_Baustelle;
-                            obmeno.Util.CL_OBMENO_Pilot_Global.m_bNeu = false;
+                            CL_OBMENO_Pilot_Global.m_bNeu = false;
                             break;
                         case BrilaZa_Start_Model.MenuItem.MI_Rover_Neu:
                             viewmodel.auswahl();
                             viewmodel.CurrentMenu = BrilaZa_Start_Model.MenuItem.MI_Rover;
                             viewmodel.SubMenuActive = BrilaZa_Start_Model.SubMenu.SubMenuRover;
-                            obmeno.Util.CL_OBMENO_Pilot_Global.m_bNeu = false;
+                            CL_OBMENO_Pilot_Global.m_bNeu = false;
                             break;
                         case BrilaZa_Start_Model.MenuItem.MI_Bagger_Neu:
                             viewmodel.auswahl();
                             viewmodel.CurrentMenu = BrilaZa_Start_Model.MenuItem.MI_Bagger;
                             viewmodel.SubMenuActive = BrilaZa_Start_Model.SubMenu.SubMenuBagger;
-                            obmeno.Util.CL_OBMENO_Pilot_Global.m_bNeu = false;
+                            CL_OBMENO_Pilot_Global.m_bNeu = false;
                             break;
                         case BrilaZa_Start_Model.MenuItem.MI_Stab_Neu:
                             viewmodel.auswahl();
                             viewmodel.CurrentMenu = BrilaZa_Start_Model.MenuItem.MI_Stab;
-                            obmeno.Util.CL_OBMENO_Pilot_Global.m_bNeu = false;
+                            CL_OBMENO_Pilot_Global.m_bNeu = false;
                             break;
                         case BrilaZa_Start_Model.MenuItem.MI_Anbau_Neu:
                             viewmodel.auswahl();
                             viewmodel.CurrentMenu = BrilaZa_Start_Model.MenuItem.MI_Anbau;
-                            obmeno.Util.CL_OBMENO_Pilot_Global.m_bNeu = false;
+                            CL_OBMENO_Pilot_Global.m_bNeu = false;
                             break;
                         case BrilaZa_Start_Model.MenuItem.MI_Gewerk_Neu:
                             viewmodel.auswahl();
                             viewmodel.CurrentMenu = BrilaZa_Start_Model.MenuItem.MI_Gewerk;
-                            obmeno.Util.CL_OBMENO_Pilot_Global.m_bNeu = false;
+                            CL_OBMENO_Pilot_Global.m_bNeu = false;
                             break;
                     }
                 }
@@ -1092,7 +1084,7 @@ namespace BrilaZa
             string errortext2 = string.Empty;
             // Only this second write reports errors to the user. The write inside the commit try
             // ignores its error text.
-            obmeno.Util.CL_OBMENO_Pilot_Global.m_clUserConfig.SerializeXML(CL_OBMENO_Pilot_Global.m_clUserConfig.DefaultPath, ref errortext2);
+            CL_OBMENO_Pilot_Global.m_clUserConfig.SerializeXML(CL_OBMENO_Pilot_Global.m_clUserConfig.DefaultPath, ref errortext2);
 
             if (!string.IsNullOrEmpty(errortext2))
             {
@@ -1272,11 +1264,11 @@ namespace BrilaZa
 
             MelneRen.Transfer explorer = new Transfer(
             "Import",
-            MelneRen.DriveType.Laptop,
+            MelneRen.DriveType.normal,
             "",
             m_WorkingDir);
 
-            explorer.LoadSave = MelneRen.DialogType.Load;
+            explorer.LoadSave = MelneRen.DialogType.Laden;
             explorer.Filter = selDir;
             explorer.DefaultExt = ".zip";
             explorer.ShowDialog();
@@ -1882,9 +1874,9 @@ namespace BrilaZa
 
                 MelneRen.Transfer explorer = new Transfer(
                     "Export",
-                    MelneRen.DriveType.Laptop,
+                    MelneRen.DriveType.normal,
                     viewmodel.m_AuswahlSelekt, m_WorkingDir);
-                explorer.LoadSave = MelneRen.DialogType.Save;
+                explorer.LoadSave = MelneRen.DialogType.Export;
                 // The selected list entry is offered as the archive name.
                 explorer.SaveAs = viewmodel.m_AuswahlSelekt;
                 explorer.Filter = selDir;
@@ -2490,34 +2482,34 @@ namespace BrilaZa
                 switch (viewmodel.CurrentMenu)
                 {
                     case BrilaZa_Start_Model.MenuItem.MI_Baustelle:
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Clear();
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Name = item.Content.ToString();
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Path = item.Tag.ToString();
+                        CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Clear();
+                        CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Name = item.Content.ToString();
+                        CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Path = item.Tag.ToString();
                         break;
                     case BrilaZa_Start_Model.MenuItem.MI_Gewerk:
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpGewerk.Clear();
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpGewerk.Name = item.Content.ToString();
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpGewerk.Path = item.Tag.ToString();
+                        CL_OBMENO_Pilot_Global.m_clTmpGewerk.Clear();
+                        CL_OBMENO_Pilot_Global.m_clTmpGewerk.Name = item.Content.ToString();
+                        CL_OBMENO_Pilot_Global.m_clTmpGewerk.Path = item.Tag.ToString();
                         break;
                     case BrilaZa_Start_Model.MenuItem.MI_Rover:
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpRover.Clear();
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpRover.Name = item.Content.ToString();
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpRover.Path = item.Tag.ToString();
+                        CL_OBMENO_Pilot_Global.m_clTmpRover.Clear();
+                        CL_OBMENO_Pilot_Global.m_clTmpRover.Name = item.Content.ToString();
+                        CL_OBMENO_Pilot_Global.m_clTmpRover.Path = item.Tag.ToString();
                         break;
                     case BrilaZa_Start_Model.MenuItem.MI_Bagger:
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpBagger.Clear();
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpBagger.Name = item.Content.ToString();
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpBagger.Path = item.Tag.ToString();
+                        CL_OBMENO_Pilot_Global.m_clTmpBagger.Clear();
+                        CL_OBMENO_Pilot_Global.m_clTmpBagger.Name = item.Content.ToString();
+                        CL_OBMENO_Pilot_Global.m_clTmpBagger.Path = item.Tag.ToString();
                         break;
                     case BrilaZa_Start_Model.MenuItem.MI_Stab:
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpStab.Clear();
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpStab.Name = item.Content.ToString();
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpStab.Path = item.Tag.ToString();
+                        CL_OBMENO_Pilot_Global.m_clTmpStab.Clear();
+                        CL_OBMENO_Pilot_Global.m_clTmpStab.Name = item.Content.ToString();
+                        CL_OBMENO_Pilot_Global.m_clTmpStab.Path = item.Tag.ToString();
                         break;
                     case BrilaZa_Start_Model.MenuItem.MI_Anbau:
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Clear();
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Name = item.Content.ToString();
-                        obmeno.Util.CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path = item.Tag.ToString();
+                        CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Clear();
+                        CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Name = item.Content.ToString();
+                        CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path = item.Tag.ToString();
                         break;
                 }
 

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.ObjectModel;
 using obmeno.Geo.Machines;
-using obmeno.Geo.Machines.Attachment;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows;
 using obmeno.Geo.Machines.Excavator;
 using System.Windows.Controls;
-using melneRen;
-using OBMENO_Drawing_Support.Geometer.Lines;
 using BrilaZa.Source;
 
 namespace BrilaZa

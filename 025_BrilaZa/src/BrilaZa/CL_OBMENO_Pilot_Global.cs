@@ -39,6 +39,7 @@ namespace BrilaZa
         /// </summary>
         internal static String FolderPath_PilotData = @"C:\obmeno-pilot-data\";
         internal static String m_csApplicationName = string.Empty;
+        internal static eOBMENO_XDataID m_ePL_Applikation = eOBMENO_XDataID.Line;
         #endregion
         #region Pfade
         private static String FileName_UserConfig = "UserConfig.xml";

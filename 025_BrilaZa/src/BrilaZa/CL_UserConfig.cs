@@ -110,7 +110,7 @@ namespace BrilaZa
             UserSymbolPath = @"C:\obmeno-pilot-data\UserSymbols";
             LokalisierungsFilePath = System.IO.Path.Combine(@"C:\Program Files (x86)\OBMENO\OBMENO-Lokalisierung", "OBMENO-Lokalisierung.exe");
             LänderCode = "de-DE";
-            eLanguage = eAldenorLanguage.Deutsch;
+            eLanguage = eAldenorLanguage.DE;
             AlleComPorts = false;
             Precision = 0.03;
             KeepConnectionOpen = 30;

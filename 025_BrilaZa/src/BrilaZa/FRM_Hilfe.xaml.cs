@@ -4,7 +4,6 @@ using System.Resources;
 using System.Windows.Media.Imaging;
 using System.Globalization;
 using obmeno.PaL;
-using obmeno.Transformation;
 
 
 namespace BrilaZa
@@ -45,42 +44,42 @@ namespace BrilaZa
             switch (_eMeasurementMode)
             {
                 case eMeasurementMode.Punkt_Meterstab:
-                    strHilfeImage = ".../Images/Help/meterstab.png";
+                    strHilfeImage = "/Images/Help/meterstab.png";
                     strHilfeText = "Unzugänglicher Punkt inkl. Höhe mit einem Meterstab messen: \n" +
                                    " Meterstab mit  0,00m am  Punkt anlegen. \n" +
                                     " 1. Messung bei ca. " + String.Format(CultureInfo.InvariantCulture, "{0:F3}", Meterstab_2) + " m auslösen! \n" +
                                     " 2. Messung bei genau " + String.Format(CultureInfo.InvariantCulture, "{0:F3}", Meterstab_1) + " m auslösen!";
                     break;
                 case eMeasurementMode.Punkt_Einfluchten:
-                    strHilfeImage = ".../Images/Help/einfluchten.png";
+                    strHilfeImage = "/Images/Help/einfluchten.png";
                     strHilfeText = "Unzugänglicher Punkt messen: \n Messung an einem äußeren Ende einer Flucht beginnen. \n Sorgfältig einfluchten! \n \n Keine Höheninformation!";
                     break;
 
                 case eMeasurementMode.Punkt_Versatz:
-                    strHilfeImage = ".../Images/Help/versatz.png";
+                    strHilfeImage = "/Images/Help/versatz.png";
                     strHilfeText = "Punkt mit Höhenversatz messen";
 
                     break;
 
                 case eMeasurementMode.Punkt_HoeheLage:
-                    strHilfeImage = ".../Images/Help/hoehe_lage.png";
+                    strHilfeImage = "/Images/Help/hoehe_lage.png";
                     // This mode shows a picture with no text, so the text block is emptied.
                     strHilfeText = string.Empty;
                     break;
 
 
             case eMeasurementMode.Punkt_RadienMittelpunkt:
-                    strHilfeImage = ".../Images/Help/radienmittelpunkt.png";
+                    strHilfeImage = "/Images/Help/radienmittelpunkt.png";
                     strHilfeText = "Radienmittelpunkt messen: \n 1.- 3. Messung genau auf dem Umfang messen \n 4. Messung zur Erhöhung der Genauigkeit möglich";
                     break;
 
                 case eMeasurementMode.Linie_Versatz:
-                    strHilfeImage = ".../Images/Help/versatz.png";
+                    strHilfeImage = "/Images/Help/versatz.png";
                     strHilfeText = "Linie mit Höhenversatz messen";
 
                     break;
                 case eMeasurementMode.Linie_Bündel:
-                    strHilfeImage = ".../Images/Help/kanalstabmessung.png";
+                    strHilfeImage = "/Images/Help/kanalstabmessung.png";
                     strHilfeText = "Linie auswählen und Anfangspunkt messen";
 
                     break;

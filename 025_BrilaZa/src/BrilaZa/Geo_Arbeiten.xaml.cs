@@ -8,58 +8,29 @@ using System.Windows.Media;
 using System.Windows.Navigation;
 using System.Windows.Shapes;
 using MelneRen;
-using EvraRio.WPF_Tastatur;
 using MiviTro.Professional.vdPrimaries;
 using aldenor.GEO;
-using aldenor.UI;
-using obmeno.GeneralEventsArgs;
 using obmeno.PaL;
-using obmeno.PaL.Linie.LinieBuilder;
-using obmeno.Receiver.Generic.Serializer;
 using obmeno.Receiver.GNSS;
-using obmeno.Receiver.GNSS.GeoTables;
-using obmeno.Receiver.Generic;
 using obmeno.Receiver.GNSS.RegEx.Parser;
 using obmeno.WPF.OBMENO_Button;
 using obmeno.Receiver.UserControls;
 using obmeno.Util;
-using obmeno.Util.Extentions;
-using melbeVik = aldenor.DGM.Model;
 using aldenor.DGM;
-using obmeno.PaL.Flaeche;
 using aldenor.Tools;
-using aldenorGEO_Calc = aldenor.GEO.Calculations;
 using aldenorTools = aldenor.Tools;
-using aldenorUIMessageBoxen = aldenor.UI.MessageBoxen;
 using System.Windows.Threading;
 using VectorDraw.Actions;
-using BrilaZa.Source.CommandControl;
 using BrilaZa.Source.Dialoge;
 using System.Windows.Forms;
 using obmeno.Geo.Source.Dialoge.LayerManager;
 using MiviTro.Professional.ActionUtilities;
 using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdSelection;
 using VectorDraw.Geometry;
 using VectorDraw.Serialize;
-using BrilaZa.Source.Navigation_ControlPanel;
-using OBMENO_Excavator.Source.Assistants.TrajectoryDialogs;
 using MiviTro.Professional.vdCollections;
-using ZendeTra.Source.MacroToolbox;
 using p = obmeno.Util.Properties;
-using obmeno.Korrekturdaten;
-using e = obmeno.Korrekturdaten.ntrip.Connection.CL_events;
-using obmeno.Korrekturdaten.DTO;
-using obmeno.Receiver.Multi;
-using OBMENO_Messbutton.Source.ViewModel;
-using OBMENO_Messbutton.Source.View;
-using OBMENO_Excavator;
-using MiviTro.Professional.LayOutControl;
-using MiviTro.Professional.vdCommandLine;
-using VectorDraw.Serialize.dxf;
-using GTCMTS = aldenor.OldOBMENOMessageBoxen;
 using aldenor;
-using VectorDraw.Serialize.obmeno;
 
 namespace BrilaZa
 {
@@ -123,7 +94,7 @@ namespace BrilaZa
                 this.Command_Unload_Gewerk();
                 m_bMouseEventOff = false;
                 m_bPanActive = false;
-                m_clParentPage.m_clConnectionManagment.m_clConnection_Receiver.OnException -= new System.EventHandler<obmeno.COM_TCP.ConnectionEventArgs>(this.Event_Connection_OnException);
+                m_clParentPage.m_clConnectionManagment.m_clConnection_Receiver.OnException -= new System.EventHandler<obmeno.ConnectionVS.ConnectionEventArgs>(this.Event_Connection_OnException);
                 m_clParentPage.m_clConnectionManagment.LaserxInRangeChange -= new EventHandler<bool>(Event_LaserxInRangeChange);
 
                 // Last received receiver data is reset to the null values so that stale positions
@@ -194,7 +165,7 @@ namespace BrilaZa
                     this.Dispatcher.Invoke(new Action(() =>
                    {
                        LaserX_Stop();
-                       m_clParentPage.m_clConnectionManagment.LaserX_Close(eLaserx_Context.Connection);
+                       m_clParentPage.m_clConnectionManagment.LaserX_Close(0);
                        viewmodel.LaserxIsSelected = false;
                    }));
                 }
@@ -546,7 +517,7 @@ namespace BrilaZa
         
         internal void Command_ChangeSideAtSelectFigure()
         {
-            if (m_clRover.SelectedFigure.SelectedFigure != eFigureType.None) m_clRover.ChangeSideOfSelectedFigure();
+            if (m_clRover.SelectedFigure.SelectedFigure != obmeno.SelectedObjects.eSelectedFigure.None) m_clRover.ChangeSideOfSelectedFigure();
         }
         #endregion einfügen v1
 
@@ -611,7 +582,7 @@ namespace BrilaZa
             string Filter = "DXF (*.dxf)|*.dxf";
             Transfer clTransfer = new Transfer
             {
-                LoadSave = DialogType.SaveDialog,
+                LoadSave = DialogType.Speichern,
                 Title = CL_OBMENO_Pilot_Global.m_csApplicationName + "DXF speichern",
                 AddExtension = true,
                 DefaultExt = "dxf",
@@ -653,7 +624,7 @@ namespace BrilaZa
                          + "DXF2000 (*.dxf)|*.dxf";
                     Transfer clTransferAgain = new Transfer
                     {
-                        LoadSave = DialogType.SaveDialog,
+                        LoadSave = DialogType.Speichern,
                         Title = CL_OBMENO_Pilot_Global.m_csApplicationName + "DXF speichern",
                         AddExtension = true,
                         DefaultExt = "dxf",
@@ -741,7 +712,7 @@ namespace BrilaZa
 
             Transfer _clTransfer = new Transfer
             {
-                LoadSave = DialogType.SaveDialog,
+                LoadSave = DialogType.Speichern,
                 Title = CL_OBMENO_Pilot_Global.m_csApplicationName + "PDF speichern",
                 AddExtension = true,
                 DefaultExt = "pdf",

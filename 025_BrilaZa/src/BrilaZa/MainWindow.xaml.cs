@@ -1,10 +1,9 @@
 using System;
 using System.Windows;
 using System.IO;
-using OBMENOMessageBoxes;
+using OBMENOMessageBoxen;
 using BrilaZa.Configuration;
 using System.Threading;
-using BrilaZa.Kalibrierung;
 using System.Windows.Media.Imaging;
 using obmeno.Util;
 using obmeno.Geo;
@@ -12,7 +11,6 @@ using System.Windows.Controls;
 using System.Windows.Navigation;
 using System.Resources;
 using System.Reflection;
-using obmeno.Receiver.Konfiguration;
 
 namespace BrilaZa
 {

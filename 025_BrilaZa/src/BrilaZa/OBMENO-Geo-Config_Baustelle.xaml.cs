@@ -76,7 +76,7 @@ namespace BrilaZa {
         private void txt_Festpunkte_Click(object sender, RoutedEventArgs e) {
             string _csFilter = "Festpunkt Dateien (*.koo *.csv *.txt)|*.koo *.csv *.txt" + "|" + "Alle Dateien (*.*)|*.*";
             Transfer _cTransfer = new Transfer();
-            _cTransfer.LoadSave = DialogType.Load;
+            _cTransfer.LoadSave = DialogType.Laden;
             _cTransfer.Title = CL_OBMENO_Pilot_Global.m_csApplicationName + "Festpunktdatei laden";
             _cTransfer.AddExtension = true;
             _cTransfer.DefaultExt = string.Empty;
@@ -102,7 +102,7 @@ namespace BrilaZa {
             string _csFilter = "OBMENO-Lokalisierungsdatei (*.loc *.utm .loc_trans)|*.loc *.utm *.loc_trans";
             
             Transfer _cTransfer = new Transfer();
-            _cTransfer.LoadSave = DialogType.Load;
+            _cTransfer.LoadSave = DialogType.Laden;
             _cTransfer.Title = CL_OBMENO_Pilot_Global.m_csApplicationName + "Lokalisierung laden";
             _cTransfer.AddExtension = true;
             _cTransfer.DefaultExt = ".loc";

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Windows;
 using aldenor.GEO;
 using System.Windows.Controls;
-using aldenor.Statistics;
-using aldenorGEO_XLS.GIS;
 using System.Resources;
 using BrilaZa.Source.Dialoge;
 using OBMENOMessageBoxen;

@@ -37,7 +37,7 @@ namespace BrilaZa
             File.Copy(m_csFilePath, m_csTempFilePath, true);
 
             //Standard bei allen visorgang
-            BrilaZa.Visibility = Visibility.Hidden;
+            Image_Interface.Visibility = Visibility.Hidden;
             Web_Interface.Visibility = Visibility.Hidden;
             
             // Extension match is case-sensitive, so ".JPG" falls through to the browser case.
@@ -46,7 +46,7 @@ namespace BrilaZa
                 case ".png":
                 case ".jpg":
                     {
-                        BrilaZa.Visibility = Visibility.Visible;
+                        Image_Interface.Visibility = Visibility.Visible;
 
                         var myBitmap = new BitmapImage();
                         myBitmap.BeginInit();
@@ -55,12 +55,12 @@ namespace BrilaZa
                         myBitmap.CacheOption = BitmapCacheOption.OnLoad;
                         myBitmap.UriSource = new Uri(m_csTempFilePath);
                         myBitmap.EndInit();
-                        BrilaZa.Source = myBitmap;
+                        Image_Interface.Source = myBitmap;
                         break;
                     }
                 case ".wav":
                     {
-                        BrilaZa.Visibility = Visibility.Visible;
+                        Image_Interface.Visibility = Visibility.Visible;
 
                         //Bild
                         var myBitmap = new BitmapImage();
@@ -68,7 +68,7 @@ namespace BrilaZa
                         myBitmap.CacheOption = BitmapCacheOption.OnLoad;
                         myBitmap.UriSource = new Uri("pack://application:,,,/Images/Buttons/Audio.png");
                         myBitmap.EndInit();
-                        BrilaZa.Source = myBitmap;
+                        Image_Interface.Source = myBitmap;
 
                         //Sound
                         System.Media.SoundPlayer sound = new System.Media.SoundPlayer(m_csTempFilePath);
@@ -78,7 +78,7 @@ namespace BrilaZa
                 case ".avi":
                 case ".wmv":
                     {
-                        BrilaZa.Visibility = Visibility.Visible;
+                        Image_Interface.Visibility = Visibility.Visible;
 
                         //Bild
                         var myBitmap = new BitmapImage();
@@ -86,7 +86,7 @@ namespace BrilaZa
                         myBitmap.CacheOption = BitmapCacheOption.OnLoad;
                         myBitmap.UriSource = new Uri("pack://application:,,,/Images/Buttons/Video.png");
                         myBitmap.EndInit();
-                        BrilaZa.Source = myBitmap;
+                        Image_Interface.Source = myBitmap;
 
                         //Browser
                         Web_Interface.Navigate(new Uri(m_csTempFilePath));

@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using OBMENOMessageBoxes;
+using OBMENOMessageBoxen;
 using obmeno.Util;
 using System.IO.Ports;
 using obmeno.LizenzServer.Model;
@@ -11,7 +11,6 @@ using BrilaZa.Configuration;
 using System.Windows.Threading;
 using obmeno.WPF;
 using System.Reflection;
-using BrilaZa.Add;
 
 
 
@@ -229,11 +228,11 @@ namespace BrilaZa
             switch (CL_OBMENO_Pilot_Global.m_clUserConfig.Programm)
             {
                 case eProgrammTyp.BRILAZA:
-                    if (LizenzServer_Model.Instance.Check_Lizenz(eProgram.BrilaZa, Assembly.GetEntryAssembly().GetName().Version, CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage, eParentAssembly.OBMENO_Pilot) == false)
+                    if (LizenzServer_Model.Instance.Check_Lizenz(eProgram.BRILAZA, Assembly.GetEntryAssembly().GetName().Version, CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage, eParentAssembly.WPF) == false)
                         System.Environment.Exit(0);
                     break;
                 case eProgrammTyp.OBMENO_NAVI:
-                    if (LizenzServer_Model.Instance.Check_Lizenz(eProgram.BrilaZa_Navi, Assembly.GetEntryAssembly().GetName().Version, CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage, eParentAssembly.OBMENO_Pilot) == false)
+                    if (LizenzServer_Model.Instance.Check_Lizenz(eProgram.OBMENO_NAVI, Assembly.GetEntryAssembly().GetName().Version, CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage, eParentAssembly.WPF) == false)
                         System.Environment.Exit(0);
 
                     break;

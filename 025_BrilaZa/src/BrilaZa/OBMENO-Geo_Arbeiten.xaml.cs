@@ -20,15 +20,11 @@ using aldenor;
 using aldenor.DGM;
 using aldenor.GEO;
 using aldenor.Tools;
-using aldenor.Tools.Control;
 using aldenor.VDRAW;
-using aldenorTools_VD;
-using BrilaZa._Command;
 using BrilaZa.Source;
 using BrilaZa.Source.Arbeiten;
 using obmeno.Geo;
 using obmeno.Geo.Assistenten.Baugrube;
-using obmeno.Geo.Source.Arbeiten;
 using obmeno.Geo.Source.Dialoge.CheckHeight;
 using obmeno.Geo.Source.Dialoge.Editor;
 using obmeno.Geo.Source.Dialoge.LayerManager;
@@ -42,30 +38,20 @@ using obmeno.Receiver.GNSS.RegEx.Parser;
 using obmeno.Receiver.UserControls;
 using obmeno.Rover;
 using obmeno.SelectedObjects.View;
-using OBMENO_Util;
 using obmeno.Util;
-using BrilaZa.Context;
 using OBMENOMessageBoxen;
 using obmeno.WPF.OBMENO_Button;
 using obmeno.PaL;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
-using MiviTro.Professional.ActionCollection;
-using MiviTro.Professional.ActionCollection.Tools;
 using MiviTro.Professional.ActionUtilities;
-using MiviTro.Professional.Actions;
-using MiviTro.Professional.CommandLinks;
-using MiviTro.Professional.ComponentModel;
 using MiviTro.Professional.Constants;
-using MiviTro.Professional.Ctl;
-using MiviTro.Professional.GeometryObjects;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdObjects;
 using VectorDraw.Serialize;
 using VectorDraw.Generics;
 using MELVONO;
 using obmeno.DGM;
-using BrilaZa.Source.Dialoge.MessageBox;
 using System.Windows.Input;
 using BrilaZa.Source.Dialoge;
 
@@ -176,7 +162,7 @@ namespace BrilaZa
     internal bool                           m_bShowDGM        = false; // DGMs eingeblendet
 
     // View Status 
-    internal eView                          m_eAktView        = eView.Plan;
+    internal eView                          m_eAktView        = eView.Top;
 
 
     //Polyline
@@ -227,7 +213,7 @@ namespace BrilaZa
 
     internal MinoTra.Transformation m_clTranformation = new MinoTra.Transformation();
 
-    internal obmeno.WF_Dosenlibelle m_clBubble      = null;
+    internal obmeno.WPF_Dosenlibelle m_clBubble      = null;
     internal BrilaZa_Tools   m_clTools       = new BrilaZa_Tools();
 
     /// <summary>
@@ -369,14 +355,14 @@ namespace BrilaZa
     internal string        m_csLastLineDescription = string.Empty;
     internal string        m_csLastPointDescription = string.Empty;
     
-    internal eLocMode             m_locMode         = eLocMode.NONE;
+    internal eLocMode             m_locMode         = eLocMode.none;
 
     private CL_gV_LayerSettings m_clLayerStates = null;
      
     internal FRM_NoLo_2022_VS m_clFrame_NoLoc = null;
     internal DialogPanelLocTabuMeasurement m_clFrame_Tabu = null;
 
-    private MinoTra.eLocType      ToCreatedLocTyp          = MinoTra.eLocType.None;
+    private MinoTra.eLocType      ToCreatedLocTyp          = MinoTra.eLocType.none;
     private MinoTra.eHeightMode   ToCreatedHeightMode      = MinoTra.eHeightMode.None;
 
     private bool m_bExeptionIsAlreadyOpen = false;

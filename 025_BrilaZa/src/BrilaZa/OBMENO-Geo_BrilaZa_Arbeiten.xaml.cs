@@ -4,24 +4,18 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
-using aldenor_WPF;
 
 using MiviTro.Professional.vdFigures;
 using VectorDraw.Geometry;
 using VectorDraw.Render;
 using MiviTro.Professional.vdObjects;
 using System.Drawing;
-using VD_Tools.ProfessionalUtilities;
-using VD_Tools.Utilities;
-using MiviTro.Professional.Utilities;
 using VectorDraw.Actions;
 using MiviTro.Professional.vdCollections;
-using BrilaZa.Sicherheitseinstellung;
 using System.Windows.Forms.Integration;
 using AForge.Video;
 using AForge.Video.DirectShow;
 using System.Drawing.Imaging;
-using VDRawDataTypes;
 
 
 namespace BrilaZa
@@ -76,18 +70,6 @@ namespace BrilaZa
             None = 0,
             Point = 1,
             Line = 2
-        }
-
-        internal enum eWorkingMode
-        {
-            /// <summary>
-            /// Wird im OBMENO-Pilot-Simulator verwendet
-            /// </summary>
-            Simulation = 0,
-            /// <summary>
-            /// Wird auf dem Rover verwendet
-            /// </summary>
-            Rover = 1
         }
 
         /// <summary>

@@ -6,27 +6,20 @@ using System.Windows.Shapes;
 using obmeno.WPF.OBMENO_Button;
 
 using obmeno.Geo.Machines;
-using obmeno.Geo.Receiver;
 using obmeno.Receiver.UserControls;
 
 using obmeno.Util;
-using BRILAZA.Properties;
-using Meinberg.GPS;
 using System.Threading;
 using obmeno.Receiver.GNSS.GNSS_EventArgs;
+using obmeno.Receiver.GNSS.RegEx.GNSS_Events;
 using BrilaZa.Configuration;
-using obmeno.COM_TCP;
+using obmeno.ConnectionVS;
 using obmeno.Receiver.Konfig;
+using Konfig_Receiver_EventArgs = obmeno.Receiver.Konfig.Konfig_Receiver_EventArgs;
 using System.Management;
-using BrilaZa.Network;
-using BrilaZa.Navi;
-using lgc.WPF.UTALConfig;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using obmeno.Receiver.GNSS.GNSS_PositionData;
-using BrilaZa_GeoSyVD;
 using VectorDraw.Geometry;
-using BrilaZa_GNSSData;
 
 namespace BrilaZa
 {
@@ -530,13 +523,13 @@ namespace BrilaZa
         {
             switch (e.DoAktion)
             {
-                case Aktion.eAktion.StartSplash:
+                case Aktion.eAktion.StartSplashScreen:
                     BrilaZa_Tools.StartSplash();
                     break;
-                case Aktion.eAktion.StopSplash:
+                case Aktion.eAktion.StopSplashScreen:
                     BrilaZa_Tools.StopSplash();
                     break;
-                case Aktion.eAktion.AktualisierungKorrekturdaten:
+                case Aktion.eAktion.CanNavigate:
                     // Replays the target that was deferred while the page refused to navigate. If
                     // nothing is pending, m_eNavigate is None and Navigate returns at once.
                     Navigate(m_eNavigate);
@@ -547,7 +540,7 @@ namespace BrilaZa
                     break;
                 case Aktion.eAktion.None:
                     break;
-                case Aktion.eAktion.RTK_Status_geändert:
+                case Aktion.eAktion.SaveUHF:
                     // An RTK status change persists the page's radio channel and protocol twice:
                     // in the user configuration and as Rover.xml in the rover's folder. Both must
                     // stay in step.

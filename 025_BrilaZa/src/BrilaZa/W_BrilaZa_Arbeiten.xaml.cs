@@ -1,90 +1,28 @@
 using aldenor.DGM;
 using aldenor.DGM_VD;
-using aldenor.GEO.Projektion;
-using aldenor.LM;
-using aldenor.NMEA;
-using aldenor.PALAUX;
-using aldenor.VD;
 using aldenor.VDRAW;
-using aldenor.WPF;
 using obmeno;
-using obmeno.Base;
 using obmeno.Excavator;
 using obmeno.Geo.Source;
-using obmeno.Geo.Source.Androh;
 using obmeno.Geo.Source.Simulator;
 using obmeno.Geo.VectorDraw;
-using obmeno.PaL.Layer;
 using obmeno.PaL.VDTools;
 using obmeno.Receiver.Konfig;
-using obmeno.Receiver.Konfig.Daten.BodyToIMO;
-using obmeno.Receiver.Konfig.Data.RoverTilt;
-using obmeno.Receiver.Konfig.aldenor_intern.ViewModel;
-using obmeno.Receiver.Konfig.Model;
-using obmeno.Receiver.Konfig.Model.Receiver;
-using obmeno.Receiver.Konfig.rtkData.Correction_Data;
-using obmeno.Receiver.Konfig.UC;
-using obmeno.Receiver.Konfig.UC.Simulation;
-using obmeno.Receiver.Konfig.UC.Simulation.M2Plus;
-using obmeno.Receiver.Konfig.UC.Simulation.M2Plus.DataParser;
-using obmeno.Receiver.Konfig.UC.Simulation.R2Plus;
-using obmeno.Receiver.Konfig.UC.Simulation.R2Plus.DataParser;
-using obmeno.Receiver.Konfig.Verbindung;
-using obmeno.Receiver.Konfig.VS_Inclination.UC;
-using obmeno.Receiver.Konfig.VS_Inclination.UC.Helper;
-using obmeno.Receiver.Konfig.WPF;
-using obmeno.Receiver.Konfig.WPF.Simulation;
-using obmeno.Receiver.Konfig.WPF.Tilt;
-using obmeno.Receiver.Konfig.WPF.Tilt.R2Plus;
-using obmeno.Receiver.Konfig.WPF.UC;
-using obmeno.Receiver.Konfig.WPF.WPF.Tilt.R2Plus;
-using obmeno.Receiver.Konfig.ZusKabel;
-using obmeno.Receiver.Konfig.ZusKabel.DataParser;
-using obmeno.Receiver.Konfig.ZusKabel.DataParser.Common;
-using obmeno.Receiver.Konfig.ZusKabel.DataParser.M2Plus;
-using obmeno.Receiver.Konfig.ZusKabel.DataParser.R2Plus;
-using obmeno.Receiver.Konfig.ZusKabel.Daten;
-using obmeno.Receiver.Konfig.ZusKabel.IMU.Daten;
-using obmeno.Receiver.Konfig.ZusKabel.IMU.UC.BodyToIMO;
-using obmeno.Receiver.Konfig.ZusKabel.IMU.UC.Daten;
-using obmeno.Receiver.Konfig.ZusKabel.IMU.UC.Inclination;
-using obmeno.Receiver.Konfig.ZusKabel.IMU.UC.Slope;
-using obmeno.Receiver.Konfig.ZusKabel.Inclination;
-using obmeno.Receiver.Konfig.ZusKabel.Inclination.Daten;
-using obmeno.Receiver.Konfig.ZusKabel.Inclination.ML;
-using obmeno.Receiver.Konfig.ZusKabel.Inclination.R2Plus;
-using obmeno.Receiver.Konfig.ZusKabel.Inclination.R2Plus.Gyro;
-using obmeno.Receiver.Konfig.ZusKabel.Inclination.R2Plus.Inklinometer;
-using obmeno.Receiver.Konfig.ZusKabel.Slope.Daten;
-using obmeno.Receiver.Konfig.ZusKabel.Slope.M2Plus;
-using obmeno.Receiver.Konfig.ZusKabel.Slope.R2Plus;
+using Konfig_Receiver_EventArgs = obmeno.Receiver.Konfig.Konfig_Receiver_EventArgs;
 using obmeno.Receiver.GNSS.RegEx;
 using obmeno.Receiver.GNSS.RegEx.GNSS_Events;
-using obmeno.Receiver.GNSS.RegEx.Parser;
-using obmeno.Receiver.NTRIP.Internet;
-using obmeno.Receiver.Receiver;
-using obmeno.Receiver.RTK;
-using obmeno.Receiver.RTK.OBMENO_base;
-using obmeno.Receiver.RTK.NTRIP;
-using obmeno.Receiver.RTK.NTRIP.Events;
+using obmeno.Receiver.GNSS;
+using e_POSITION_TYPE = obmeno.Receiver.GNSS.RegEx.Parser.e_POSITION_TYPE;
 using obmeno.Receiver.UserControls;
 using obmeno.SelectedObjects.View;
-using BrilaZa.Source.Android;
-using BrilaZa.Source.Net40.Android;
-using BrilaZa.Source.Update;
 using obmeno.LizenzServer.Model;
-using BrilaZa.Tools;
 using MinoTra;
-using MinoTra.Account;
 using System;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using VectorDraw.Algorithm;
 using VectorDraw.Geometry;
-using MiviTro.Professional.ActionUtility;
-using MiviTro.Professional.ActionUtilityExuctionList;
 using MiviTro.Professional.Constants;
 using MiviTro.Professional.Control;
 using MiviTro.Professional.vdCollections;
@@ -92,13 +30,7 @@ using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
 using VectorDraw.Render;
 using VectorDraw.Serialize;
-using static aldenor.NMEA.NMEA;
-using static obmeno.PaL.Layer.CL_LayerTabu;
-using ConnectionType = obmeno.Receiver.RTK.ConnectionType;
-using Container = AForge.Container;
 using Cursors = System.Windows.Input.Cursors;
-using drawCollection = BrilaZa.Source.Net40.Android.drawCollection;
-using drawCanvas = BrilaZa.Source.Net40.Android.drawCanvas;
 
 namespace BrilaZa
 {
@@ -121,9 +53,9 @@ namespace BrilaZa
                     if (this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.Receivertyp == obmeno.Receiver.Konfig.eReceiverType.S2 ||
                         this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.Receivertyp == obmeno.Receiver.Konfig.eReceiverType.R2Plus ||
                         this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.Receivertyp == obmeno.Receiver.Konfig.eReceiverType.M2Plus)
-                        m_clBubble = new WF_Dosenlibelle(90, 300, obmeno.eBackground.Ixdalin);
+                        m_clBubble = new WPF_Dosenlibelle(90, 300, obmeno.eBackground.Ixdalin);
                     else if (this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.Libelle.HasEBM)
-                        m_clBubble = new WF_Dosenlibelle(90, 300);
+                        m_clBubble = new WPF_Dosenlibelle(90, 300);
                     Frame_Bubble.Child = m_clBubble;
                 }
                 else
@@ -205,15 +137,15 @@ namespace BrilaZa
                 if ((this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.Receivertyp == eReceiverType.S2 &&
                     !string.IsNullOrEmpty(this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.SN_Receiver) &&
                             LizenzServer_Model.Instance.Check_Lizenz_Rover_S1(this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.SN_Receiver,
-                            eProgram.OBMENO_Pilot, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage)) |
+                            eProgram.OBMENO_PILOT, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage)) |
                            (this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.Receivertyp == eReceiverType.M2Plus &&
                             !string.IsNullOrEmpty(this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.SN_Receiver) &&
                             LizenzServer_Model.Instance.Check_Lizenz_Rover_S2(this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.SN_Receiver,
-                            eProgram.OBMENO_Pilot, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage)) |
+                            eProgram.OBMENO_PILOT, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage, eParentAssembly.WindowsForms)) |
                             (this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.Receivertyp == eReceiverType.R2Plus &&
                             !string.IsNullOrEmpty(this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.SN_Receiver) &&
                             LizenzServer_Model.Instance.Check_Lizenz_Rover_S2(this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.SN_Receiver,
-                            eProgram.OBMENO_Pilot, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage))
+                            eProgram.OBMENO_PILOT, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage, eParentAssembly.WindowsForms))
                     )
                 {
                     // The button is created and wired at most once. Later receiver events with a
@@ -252,12 +184,12 @@ namespace BrilaZa
             // While the tilt button is Unlocked, GGA does not move the actual point. The tilt
             // handlers (GNPOS for M2Plus/S2, INSNAVI for R2Plus) then drive Set_Point_Ist with the
             // tilt-compensated data instead.
-            if (m_ucRoverTilt_Button != null && m_ucRoverTilt_Button.RoverTiltButton.State == obmeno.Receiver.UserControls.clRoverTilt_Button.eState.Unlocked) { }
+            if (m_ucRoverTilt_Button != null && m_ucRoverTilt_Button.RoverTiltButton.State == obmeno.Receiver.UserControls.clRoverTilt_Button.eState.On) { }
             else
             {
                 // In Client_Server_ANDROH mode the actual point is driven by GMP events, not by
                 // GGA.
-                if (m_clTranformation.GetLocType() != eLocType.Client_Server_ANDROH)
+                if (m_clTranformation.GetLocType() != eLocType.transGK)
                     Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new System.Windows.Forms.MethodInvoker(() =>
                     {
                         Set_Point_Ist();
@@ -330,7 +262,7 @@ namespace BrilaZa
         private void Event_GNSS_OnChangeGMP(object sender, GMP_Data e)
         {
             //alle 200ms
-            if (m_clTranformation.GetLocType() == eLocType.Client_Server_ANDROH)
+            if (m_clTranformation.GetLocType() == eLocType.transGK)
                 Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new System.Windows.Forms.MethodInvoker(() =>
                 {
                     m_clLastGMP = e.Response;
@@ -462,12 +394,12 @@ namespace BrilaZa
             }
         }
 
-        private void Event_Connection_OnStatusChange(object sender, obmeno.COM_TCP.StatusEventArgs e)
+        private void Event_Connection_OnStatusChange(object sender, obmeno.ConnectionVS.StatusEventArgs e)
         {
 
         }
 
-        private void Event_Connection_OnException(object sender, obmeno.COM_TCP.ConnectionEventArgs e)
+        private void Event_Connection_OnException(object sender, obmeno.ConnectionVS.ConnectionEventArgs e)
         {
             if (!m_bExeptionIsAlreadyOpen)
             {
@@ -477,7 +409,7 @@ namespace BrilaZa
                 // the GNSS handler, this one never unsubscribes.
                 switch (e.Message)
                 {
-                    case obmeno.COM_TCP.eConnectionError.DataException:
+                    case obmeno.ConnectionVS.eConnectionError.DataException:
                         if (BrilaZa_Tools.Verbindung_unterbrochen(aldenor.Tools.CL_aldenorString.DefLinesCrLf(App.Translate("OBMENO-Geo_Tools_MSG_NoPositionData", "Fehler"))))
                         {
                             Verbindung_Close();
@@ -488,7 +420,7 @@ namespace BrilaZa
                             Verbindung_Close();
                         }
                         break;
-                    case obmeno.COM_TCP.eConnectionError.ConnectException:
+                    case obmeno.ConnectionVS.eConnectionError.ConnectException:
                         if (BrilaZa_Tools.Verbindung_unterbrochen(aldenor.Tools.CL_aldenorString.DefLinesCrLf(App.Translate("OBMENO-Geo-Tools_MSG_ConnectionProblem", "Fehler"))))
                         {
                             Verbindung_Close();
@@ -515,7 +447,7 @@ namespace BrilaZa
         {
             switch (_state)
             {
-                case obmeno.Receiver.UserControls.clRoverTilt_Button.eState.Unlocked:
+                case obmeno.Receiver.UserControls.clRoverTilt_Button.eState.On:
                     viewmodel.LaserxVisibility = System.Windows.Visibility.Visible;
                     break;
                 default:
@@ -534,26 +466,26 @@ namespace BrilaZa
         {
             switch (e.Response)
             {
-                case obmeno.DGM.eDoAktion.Points_Raus:
+                case obmeno.DGM.eDoAktion.SetAktPoint:
                     // Hands the rover's current ground position to the plane sidebar as a measured
                     // point.
                     m_clSidebar_Ebene.SetPoint(m_clRover.Ground_Pos);
                     break;
-                case obmeno.DGM.eDoAktion.schParabel_an:
+                case obmeno.DGM.eDoAktion.PointSelect:
                     m_eSelectionMode = eSelectionMode.SchiefeEbene_Point;
                     break;
-                case obmeno.DGM.eDoAktion.Linie_an:
+                case obmeno.DGM.eDoAktion.LineMessure:
                     m_eMeasurementMode = eMeasurementMode.Ebene_Linie;
                     SetMessureBTNState(eMessButtonState.Green);
                     break;
-                case obmeno.DGM.eDoAktion.Punkt_an:
+                case obmeno.DGM.eDoAktion.PointMessure:
                     m_eMeasurementMode = eMeasurementMode.Ebene_Punkt;
                     SetMessureBTNState(eMessButtonState.Green);
                     break;
-                case obmeno.DGM.eDoAktion.zurueck:
+                case obmeno.DGM.eDoAktion.CancelAktion:
                     //nix machen
                     break;
-                case obmeno.DGM.eDoAktion.Error:
+                case obmeno.DGM.eDoAktion.Close:
                     // On error both modes are reset, and the view returns to the main menu, so no
                     // half-started plane measurement stays active.
                     m_eMeasurementMode = eMeasurementMode.None;
@@ -589,7 +521,7 @@ namespace BrilaZa
                 case eMaschine.Rover:
                     break;
                 case eMaschine.Excavator:
-                    m_clExcavator.ChangeToView(_e_VectorDraw_View);
+                    m_clExcavator.ChangeToView((eView)_e_VectorDraw_View);
                     break;
             }
         }

@@ -5,8 +5,6 @@ using obmeno.Geo.Machines;
 using obmeno.PaL;
 using obmeno.PaL.VDTools;
 using obmeno.Receiver;
-using obmeno.Sensors.Radar;
-using obmeno.Sensors.Tachymeter;
 using obmeno.WPF;
 using obmeno.WPF.OBMENO_Button;
 using OBMENOMessageBoxen;
@@ -461,7 +459,7 @@ namespace BrilaZa
             // The pick point chooses which crossing counts when the polylines meet more than once;
             // 5000 is passed through unchanged. If no crossing is found, no point is set, but both
             // figures are still un-highlighted below.
-            if (CL_obmenoVDRAW.SchnittpunktEX(clPoly1, clPoly2, CrossPoint_PickPoint, 5000, ref pntCross))
+            if (CL_obmenoVDRAW.SchnittpunktEX(clPoly1, clPoly2, CrossPoint_PickPoint, 5000, out pntCross))
             {
                 CL_obmenoPoint clCrossPoint = new CL_obmenoPoint(pntCross);
 
@@ -540,7 +538,7 @@ namespace BrilaZa
                         CL_obmenoPoint clObmenoPoint = new CL_obmenoPoint(clPoint);
                         // The centre is drawn into the fixed and stake-out points before it is
                         // selected, so it stays in the drawing after this menu is left.
-                        m_clParentPage.m_clFixAndStakeOutPoints.Draw(m_clVdDocument, clObmenoPoint, eOBMENO_XDataID.mPointID, CL_OBMENO_Pilot_Global.m_csApplicationName);
+                        m_clParentPage.m_clFixAndStakeOutPoints.Draw(m_clVdDocument, clObmenoPoint, eOBMENO_XDataID.StakeOutPoint, CL_OBMENO_Pilot_Global.m_csApplicationName);
                         SetPoint(clObmenoPoint, false, null);
                     }
                     else
@@ -592,14 +590,14 @@ namespace BrilaZa
         /// </summary>
         private void Translate()
         {
-            txt_btn_Absteckung.Content = App.Translate("Glossar_Absteckung", txt_btn_Absteckung.Content.ToString()).DefLines();
-            txt_btn_PunktausListe.Text =  App.Translate("BrilaZa_Absteckung_PunktAusListe",txt_btn_PunktausListe.Text).DefLines();
-            txt_btn_Schnittpunkt.Text =  App.Translate("BrilaZa_Absteckung_Schnittpunkt", txt_btn_Schnittpunkt.Text).DefLines();
+            txt_btn_Absteckung.Content = CL_aldenorString.DefLines(App.Translate("Glossar_Absteckung", txt_btn_Absteckung.Content.ToString()));
+            txt_btn_PunktausListe.Text =  CL_aldenorString.DefLines(App.Translate("BrilaZa_Absteckung_PunktAusListe",txt_btn_PunktausListe.Text));
+            txt_btn_Schnittpunkt.Text =  CL_aldenorString.DefLines(App.Translate("BrilaZa_Absteckung_Schnittpunkt", txt_btn_Schnittpunkt.Text));
             // The translated label is used as a format string with the horizontal offset as {0}
             // and the vertical offset as {1}, formatted with the parent's culture.
-            txt_btn_Distance.Text = string.Format(m_clParentPage.cultInfo,App.Translate("LBL_Distance",txt_btn_Distance.Text).DefLines(),
-                m_clParentPage.m_clRover.SelectedFigure.OffsetParameter.m_dHorizDist, m_clParentPage.m_clRover.SelectedFigure.OffsetParameter.m_dVertDist).DefLinesCrLf();
-            txt_btn_Seite.Text = App.Translate("FRM_Navi_BUT_ChangeSide", txt_btn_Seite.Text).DefLines();
+            txt_btn_Distance.Text = CL_aldenorString.DefLinesCrLf(string.Format(m_clParentPage.cultInfo,CL_aldenorString.DefLines(App.Translate("LBL_Distance",txt_btn_Distance.Text)),
+                m_clParentPage.m_clRover.SelectedFigure.OffsetParameter.m_dHorizDist, m_clParentPage.m_clRover.SelectedFigure.OffsetParameter.m_dVertDist));
+            txt_btn_Seite.Text = CL_aldenorString.DefLines(App.Translate("FRM_Navi_BUT_ChangeSide", txt_btn_Seite.Text));
             // The rod height is shown with two decimals, for example 2.00 m. If no temporary rod
             // exists, the value is null and the number part is empty.
             txt_btn_Stabhoehe.Text = string.Format(m_clParentPage.cultInfo, App.Translate("Glossar_Stabhöhe", txt_btn_Stabhoehe.Text) + " {0:F2} m", CL_OBMENO_Pilot_Global.m_clTmpStab?.Hoehe);

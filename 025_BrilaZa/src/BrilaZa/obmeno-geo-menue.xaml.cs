@@ -82,7 +82,7 @@ namespace BrilaZa
 
             // The Baugrube assistant's file version is read from the DLL in the startup path, so
             // that file is expected to exist there.
-            Fvi_Baugrube = FileVersionInfo.GetVersionInfo(Path.Combine(m_clParentPage.m_csStartupPath, "OBMENO-Baugrube.dll"));
+            Fvi_Baugrube = FileVersionInfo.GetVersionInfo(Path.Combine(m_clParentPage.m_csStartupPath, "012_MideZo.dll"));
 
             csVersion_Baugrubenassisten = Fvi_Baugrube.FileVersion;
 
@@ -295,12 +295,12 @@ namespace BrilaZa
             {
                 switch (Bnt.My_Dialog_Result)
                 {
-                    case Button_Fenster.MyDialogResult.btn_yes:
+                    case Button_Fenster.MyDialogResult.btn_1:
                         {
                             m_clParentPage.Command_AufmassDrucken();
                             break;
                         }
-                    case Button_Fenster.MyDialogResult.btn_no:
+                    case Button_Fenster.MyDialogResult.btn_2:
                         {
                             m_clParentPage.Command_DXF();
                             break;

@@ -130,8 +130,8 @@ namespace FromObmenoNAVIOld
         {
             switch (_Attachment_Attributes.AttachmentType)
             {
-                case obmeno.Geo.Machines.Excavator.eAnbauTyp.Loeffel:
-                case obmeno.Geo.Machines.Excavator.eAnbauTyp.Bucket:
+                case obmeno.Geo.Machines.Excavator.eAnbauTyp.Tieflöffel:
+                case obmeno.Geo.Machines.Excavator.eAnbauTyp.Hochlöffel:
                     obmeno.Geo.Machines.Excavator.Attachment.Dimension.CL_Excavator_Attachment_Dimensions_Bucket _NewBucketDim = new obmeno.Geo.Machines.Excavator.Attachment.Dimension.CL_Excavator_Attachment_Dimensions_Bucket();
                     _NewBucketDim.Width = this.Dimensions.Width;
                     _NewBucketDim.Length_GI = this.Dimensions.Length_GI;

@@ -37,7 +37,7 @@ namespace FromObmenoNAVIOld
             {
                 obmeno.Geo.Machines.CL_ExcavatorSensor newsensor = new obmeno.Geo.Machines.CL_ExcavatorSensor();
                 // Clockwise maps to RightTurn, and everything else to LeftTurn.
-                newsensor.Orientation = item.OrientationClockwise ? obmeno.Geo.Machines.eOrientation.RightTurn : obmeno.Geo.Machines.eOrientation.LeftTurn;
+                newsensor.Orientation = item.OrientationClockwise ? obmeno.Geo.Machines.eOrientation.Clockwise : obmeno.Geo.Machines.eOrientation.Counterclockwise;
                 if (item.CalibrationContainer != null)
                 {
                     // The calibration is cloned, so the new sensor does not share the calibration

@@ -185,7 +185,7 @@ namespace FromObmenoNAVIOld
                         // On a plain bucket the tilt sensor is recorded at the bucket position and
                         // keeps the default reference system.
                         bucketSensor.InstallationLocation = eInstallationLocation.TiltBucket;
-                        bucketSensor.Orientation = (this.SchwenkSensor.OrientationClockwise) ? eOrientation.Clockwise : eOrientation.CounterClockwise;
+                        bucketSensor.Orientation = (this.SchwenkSensor.OrientationClockwise) ? eOrientation.Clockwise : eOrientation.Counterclockwise;
                         // The calibrations are cloned, so changes on the new sensor do not reach
                         // the old one.
                         bucketSensor.Calibrations = this.SchwenkSensor.CalibrationContainer.Clone();
@@ -203,7 +203,7 @@ namespace FromObmenoNAVIOld
                     // relative.
                     var TrTiltSensor = new CL_ExcavatorSensor();
                     TrTiltSensor.InstallationLocation = eInstallationLocation.TR_Tilt;
-                    TrTiltSensor.Orientation = (this.SchwenkSensor.OrientationClockwise) ? eOrientation.Clockwise : eOrientation.CounterClockwise;
+                    TrTiltSensor.Orientation = (this.SchwenkSensor.OrientationClockwise) ? eOrientation.Clockwise : eOrientation.Counterclockwise;
                     TrTiltSensor.Calibrations = this.SchwenkSensor.CalibrationContainer.Clone();
                     TrTiltSensor.ReferenceSystem = eReferenceSystem.Relativ;
 
@@ -220,7 +220,7 @@ namespace FromObmenoNAVIOld
                     var TrRotateSensor = new CL_ExcavatorSensor();
 
                     TrRotateSensor.InstallationLocation = eInstallationLocation.TR_Rotate;
-                    TrRotateSensor.Orientation = (this.RotatorSensor.OrientationClockwise) ? eOrientation.Clockwise : eOrientation.CounterClockwise;
+                    TrRotateSensor.Orientation = (this.RotatorSensor.OrientationClockwise) ? eOrientation.Clockwise : eOrientation.Counterclockwise;
                     TrRotateSensor.Calibrations = this.RotatorSensor.CalibrationContainer.Clone();
 
                     newSensors.AddSensor(TrRotateSensor);

@@ -9,6 +9,7 @@ namespace FromObmenoNAVIOld
         Fabrikneusensor = 1,
         OberwagenLaengsNeigungssensor = 2,
         Notdefined3 = 3,
+        AnbaugeraeteWechsel = 3,
         OberwagenQuerNeigungssensor = 4,
         Schwenkauslegersensor = 5,
         Auslegersensor = 6,

@@ -3,8 +3,6 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 
-using BrilaZa.Classes;
-using BrilaZa.Sprache;
 using obmeno.LizenzServer.View;
 using ZenlaTo;
 

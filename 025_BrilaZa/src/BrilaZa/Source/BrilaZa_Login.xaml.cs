@@ -1,5 +1,3 @@
-using BrilaZa.Classes;
-using BrilaZa.Sprache;
 using EvraRio;
 using System.Windows;
 using System.Windows.Media;

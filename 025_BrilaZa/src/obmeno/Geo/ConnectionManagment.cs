@@ -1,7 +1,6 @@
 using BrilaZa;
-using BrilaZa.Cl_Connection;
+using static BrilaZa.Cl_Connection;
 using BrilaZa.Source;
-using BrilaZa.Source.OBMENO_Users;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -12,7 +11,6 @@ using obmeno.Receiver.Konfig;
 using obmeno.Sensors;
 using obmeno.Receiver.GNSS.RegEx;
 using obmeno.Receiver.GNSS.RegEx.GNSS_Events;
-using obmeno.COM_TCP;
 using obmeno.ConnectionVS.BLE;
 using System.Collections.Generic;
 using obmeno.ConnectionVS;
@@ -33,8 +31,8 @@ namespace obmeno.Geo
         internal CL_Receiver m_clReceiver = new CL_Receiver(ePositionMode.RTK_Rover, CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.Connection.ConnectionData.corrDataService ? eKorrekturdaten.ManuellTCP_Scheme_2 : eKorrekturdaten.Empfang_UHF, CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.UHF_Channel, CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.UHF_Protocol);
         internal CL_Receiver_Data.Receiver_Data m_clReceiverData = CL_Receiver_Data.nullReceiver_Daten;
 
-        internal COM_TCP.Connection m_clConnection_Receiver = new COM_TCP.Connection();
-        internal COM_TCP.Connection m_clConnection_Sensors = new COM_TCP.Connection();
+        internal Connection m_clConnection_Receiver = new Connection();
+        internal Connection m_clConnection_Sensors = new Connection();
         internal clKDD m_clKDD = new clKDD();
         internal obmeno.Receiver.GNSS.RegEx.CL_GNSS m_clGNSS = new CL_GNSS();
         internal CL_Sensor_Parser m_clSensors = new CL_Sensor_Parser(null);
@@ -111,7 +109,7 @@ namespace obmeno.Geo
                         CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.Connection.ConnectionData.connMode == ConnectionMode.ConnTcp ? true : false,
                         CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.Connection.ConnectionData.connMode == ConnectionMode.ConnTcp ? CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.Connection.ConnectionData.ipAddress : CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.Connection.ConnectionData.comPort,
                         CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.Connection.ConnectionData.connMode == ConnectionMode.ConnTcp ? CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.Connection.ConnectionData.ipPort : CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.Connection.ConnectionData.baudrate,
-                        5000, 5000, true);
+                        5000, 5000, eConnection_Use.USE_device);
                 case eMaschine.Excavator:
                     m_clReceiver.OnReceiverDatenChange += Event_OnDataChange_Receiver;
 
@@ -121,7 +119,7 @@ namespace obmeno.Geo
                         CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Connections.ReceiverConnection.ConnectionData.connMode == ConnectionMode.ConnTcp ? true : false,
                         CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Connections.ReceiverConnection.ConnectionData.connMode == ConnectionMode.ConnTcp ? CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Connections.ReceiverConnection.ConnectionData.ipAddress : CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Connections.ReceiverConnection.ConnectionData.comPort,
                         CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Connections.ReceiverConnection.ConnectionData.connMode == ConnectionMode.ConnTcp ? CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Connections.ReceiverConnection.ConnectionData.ipPort : CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Connections.ReceiverConnection.ConnectionData.baudrate,
-                        5000, 5000, true);
+                        5000, 5000, eConnection_Use.USE_device);
 
                     // Sensors
                     if (!m_clConnection_Sensors.IsOpen)
@@ -129,7 +127,7 @@ namespace obmeno.Geo
                         CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Connections.SensorConnection.ConnectionData.connMode == ConnectionMode.ConnTcp ? true : false,
                         CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Connections.SensorConnection.ConnectionData.connMode == ConnectionMode.ConnTcp ? CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Connections.SensorConnection.ConnectionData.ipAddress : CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Connections.SensorConnection.ConnectionData.comPort,
                         CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Connections.SensorConnection.ConnectionData.connMode == ConnectionMode.ConnTcp ? CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Connections.SensorConnection.ConnectionData.ipPort : CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.Connections.SensorConnection.ConnectionData.baudrate,
-                        5000, 5000, true);
+                        5000, 5000, eConnection_Use.USE_device);
 
                     // The return values of OpenConnection are ignored. Success is judged by IsOpen
                     // after this one-second wait, which blocks the calling thread.

@@ -7,14 +7,10 @@ using obmeno.PaL;
 using obmeno.Geo.Source.Dialoge.Editor;
 using VectorDraw.Actions;
 using MiviTro.Professional.vdCollections;
-using BrilaZa.Source.Dialoge.Messagebox;
 using obmeno.WPF;
 using MiviTro.Professional.vdFigures;
-using OBMENO_Receiver_GNSS;
-using BrilaZa.Source.Dialoge.EditAttribute;
 using MiviTro.Professional.Control;
 using obmeno.Plan;
-using MiviTro.Professional.PlotOptions;
 
 namespace BrilaZa.Source.Arbeiten
 {

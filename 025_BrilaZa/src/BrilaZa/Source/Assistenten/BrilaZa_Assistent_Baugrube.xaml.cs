@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
-using aldenor.DGM.Typ;
 using aldenor.DGM_VD;
 using aldenor.VDRAW;
-using MideZo.Assistenten;
 using MideZo.Data;
 using MideZo.Interfaces;
-using BrilaZa_Assistenten_Utility;
-using BrilaZa_Buttons;
+using static BrilaZa.Source.Assistenten.BrilaZa_Assistenten_Utility;
 using VectorDraw;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
@@ -72,23 +69,23 @@ namespace BrilaZa.Source.Assistenten
             var rule = new IntRangeRule();
             switch (eAngle)
             { 
-                case EAngle.Böschungswinkel:
+                case EAngle.Grad:
                     rule.Min = 1;
                     rule.Max = 90;
                     break;
-                case EAngle.Böschungsverhältnis:
+                case EAngle.Gon:
                     rule.Min = 1;
                     rule.Max = 100;
                     break;
-                case EAngle.Pfahlsystemdurchmesser:
+                case EAngle.Percentage:
                     rule.Min = 1;
                     rule.Max = int.MaxValue;
                     break;
-                case EAngle.Waldbrühlscher_Ausgangsbalkon:
+                case EAngle.Ratio:
                     rule.Min = 1;
                     rule.Max = int.MaxValue;
                     break;
-                case EAngle.Waldbrühlscher_Böschungswinkel:
+                case EAngle.ReverseRatio:
                     rule.Min = 1;
                     rule.Max = int.MaxValue;
                     break;

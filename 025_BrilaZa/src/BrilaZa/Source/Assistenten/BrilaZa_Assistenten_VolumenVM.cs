@@ -1,18 +1,17 @@
 using MideZo.Interfaces;
-using BrilaZa.Source.Assistenten.Volumen;
+using OBMENO_Baugrube.Source;
+using static BrilaZa.Source.Assistenten.Volumen;
 using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
-using BrilaZa.Source.Assistenten.Utility;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdObjects;
 using MideZo.Assistants;
-using static BrilaZa.Source.Assistenten.Utility.BrilaZa_Assistenten_Utility;
+using static BrilaZa.Source.Assistenten.BrilaZa_Assistenten_Utility;
 using MideZo.Data;
 using MideZo.Utilities;
-using obmeno.Geo.Source.VectorDraw.Komprimieren;
 using System.Drawing;
 using Path = System.IO.Path;
 using File = System.IO.File;
@@ -24,7 +23,7 @@ namespace BrilaZa.Source.Assistenten
     /// View model for the volume assistant: the user picks a planned and an existing terrain model,
     /// optionally draws a boundary, and gets base area, cut and fill plus exports.
     /// </summary>
-    public class BrilaZa_Assistenten_VolumenVM : BrilaZa_ViewmodelBase
+    public partial class BrilaZa_Assistenten_VolumenVM : BrilaZa_ViewmodelBase
     {
         internal BrilaZa_Arbeiten m_clParentPage;
         private IVdContainer _vdContainer;
@@ -603,8 +602,8 @@ namespace BrilaZa.Source.Assistenten
         #endregion
 
 
-        public event EventHandler<Utility.BrilaZa_Assistenten_Utility.CompletedEventArgs> CompletedEvent;
-        protected virtual void OnCompleted(Utility.BrilaZa_Assistenten_Utility.CompletedEventArgs e)
+        public event EventHandler<BrilaZa_Assistenten_Utility.CompletedEventArgs> CompletedEvent;
+        protected virtual void OnCompleted(BrilaZa_Assistenten_Utility.CompletedEventArgs e)
         {
             CompletedEvent?.Invoke(this, e);
         }
@@ -627,7 +626,7 @@ namespace BrilaZa.Source.Assistenten
             return completed;
         }
 
-        private void RingVM_CompletedEvent(object sender, Utility.BrilaZa_Assistenten_Utility.CompletedEventArgs e)
+        private void RingVM_CompletedEvent(object sender, BrilaZa_Assistenten_Utility.CompletedEventArgs e)
         {
             ReceiveRing(e.Completed);
         }
@@ -731,7 +730,7 @@ namespace BrilaZa.Source.Assistenten
         private string OpenFolderDialog()
         {
             var dialog = new MelneRen.Transfer();
-            dialog.LoadSave = MelneRen.DialogType.SaveTargetDirectory;
+            dialog.LoadSave = MelneRen.DialogType.Export;
             dialog.GetOnlyDirectory = true;
             dialog.InitialDirectory = BrilaZa_Start.m_WorkingDir;
             dialog.ShowFiles = false;

@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using BrilaZa.Source.Assistenten.BrilaZa_Assistenten_Utility;
+using static BrilaZa.Source.Assistenten.BrilaZa_Assistenten_Utility;
 using MideZo.Interfaces;
 using MiviTro.Professional.ActionUtilities;
 

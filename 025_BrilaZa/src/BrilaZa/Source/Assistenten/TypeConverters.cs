@@ -1,5 +1,5 @@
 using MideZo.Data;
-using OBMENO_Plan.Source.Model;
+using OBMENO_Baugrube.Source;
 using System;
 using System.Windows.Data;
 

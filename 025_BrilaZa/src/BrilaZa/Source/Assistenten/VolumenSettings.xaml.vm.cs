@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using BrilaZa.Source.Dialoge;
-using BrilaZa.Source.Assistenten.BrilaZa_Assistenten_Utility;
+using static BrilaZa.Source.Assistenten.BrilaZa_Assistenten_Utility;
 using System.Windows.Threading;
 using MideZo.Data;
 

@@ -1,12 +1,7 @@
-using aldenor.COMPONENT;
-using aldenor.OFFSET;
-using InpCom_MessageBox_Control;
 using BrilaZa.Source.Dialoge;
 using obmeno.Geo.Machines.Excavator;
 using obmeno.Geo.Machines.Excavator.Attachment.Dimension;
 using obmeno.Geo.Machines.Excavator.Sensors.Calibration;
-using obmeno.LogForFile.Base;
-using obmeno.Receiver.Navigation.AntSwar2;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;

@@ -1,13 +1,7 @@
-using aldenor.MVVM;
-using OBMENO_Pilot_Geo.Source.Core.User;
 using obmeno.Geo.Machines;
 using obmeno.Geo.Machines.Excavator;
 using obmeno.Korrekturdatendienst;
-using obmeno.Korrekturdatendienst.Kommunikation;
 using obmeno.Util;
-using OBMENO_Navi;
-using OBMENO_Navi.Application.MenuSystem;
-using OBMENO_Navi.Source.Dialoge;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -22,7 +16,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Xml.Schema;
-using VDrawBaseControl;
 
 
 
@@ -564,7 +557,7 @@ namespace BrilaZa.Source.Configuration
                         CL_OBMENO_Pilot_Global.m_csApplicationName,
                         new System.Drawing.Point(0,0), 
                         CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode,
-                        Verbindungsart.ViaUART,
+                        obmeno.Korrekturdatendienst.Kommunikation.Verbindungsart.Seriell,
                         CL_OBMENO_Pilot_Global.m_clTmpBagger.Connections.ReceiverConnection.ConnectionData.comPort);
                     break;
                 case Cl_Connection.ConnectionMode.ConnTcp:
@@ -572,7 +565,7 @@ namespace BrilaZa.Source.Configuration
                         CL_OBMENO_Pilot_Global.m_csApplicationName,
                         new System.Drawing.Point(0,0), 
                         CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode,
-                        Verbindungsart.ViaLAN,
+                        obmeno.Korrekturdatendienst.Kommunikation.Verbindungsart.TcpIp,
                         CL_OBMENO_Pilot_Global.m_clTmpBagger.Connections.ReceiverConnection.ConnectionData.ipAddress);
                     break;
                 default:

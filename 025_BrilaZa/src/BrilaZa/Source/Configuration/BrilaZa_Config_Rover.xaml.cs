@@ -22,7 +22,6 @@ using obmeno.Korrekturdatendienst;
 
 using obmeno.ConnectionVS;
 using obmeno.ConnectionVS.BLE;
-using obmeno.Connection;
 
 namespace BrilaZa.Source.Configuration
 {
@@ -55,8 +54,8 @@ namespace BrilaZa.Source.Configuration
         {
             this.InitializeComponent();
             //hier die EventHandler die von der "Klasse" BrilaZa_Start gesendet werden
-            obmeno.Geo.BrilaZa_Start.Rover_anlegen += new EventHandler(Rover_Neu);
-            obmeno.Geo.BrilaZa_Start.Rover_ändern += new EventHandler(Rover_ändern);
+            BrilaZa_Start.Rover_anlegen += new EventHandler(Rover_Neu);
+            BrilaZa_Start.Rover_ändern += new EventHandler(Rover_ändern);
         }
         /// <summary>
         /// Same instance as the Grid's DataContext, because both use the ViewModel_ConfigRover
@@ -586,10 +585,10 @@ namespace BrilaZa.Source.Configuration
             switch (CL_OBMENO_Pilot_Global.m_clTmpRover.Connection.ConnectionData.connMode)
             {
                 case Cl_Connection.ConnectionMode.ConnSerial:
-                    NTRIP.Parameter(CL_OBMENO_Pilot_Global.m_csApplicationName, new System.Drawing.Point(0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode, obmeno.Korrekturdatendienst.Kommunikation.Verbindungsart.seriell, CL_OBMENO_Pilot_Global.m_clTmpRover.Connection.ConnectionData.comPort);
+                    NTRIP.Parameter(CL_OBMENO_Pilot_Global.m_csApplicationName, new System.Drawing.Point(0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode, obmeno.Korrekturdatendienst.Kommunikation.Verbindungsart.Seriell, CL_OBMENO_Pilot_Global.m_clTmpRover.Connection.ConnectionData.comPort);
                     break;
                 case Cl_Connection.ConnectionMode.ConnTcp:
-                    NTRIP.Parameter(CL_OBMENO_Pilot_Global.m_csApplicationName, new System.Drawing.Point(0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode, obmeno.Korrekturdatendienst.Kommunikation.Verbindungsart.tcp, CL_OBMENO_Pilot_Global.m_clTmpRover.Connection.ConnectionData.ipAddress);
+                    NTRIP.Parameter(CL_OBMENO_Pilot_Global.m_csApplicationName, new System.Drawing.Point(0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode, obmeno.Korrekturdatendienst.Kommunikation.Verbindungsart.TcpIp, CL_OBMENO_Pilot_Global.m_clTmpRover.Connection.ConnectionData.ipAddress);
                     break;
                 default:
                     NTRIP.Parameter(CL_OBMENO_Pilot_Global.m_csApplicationName, new System.Drawing.Point(0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode);

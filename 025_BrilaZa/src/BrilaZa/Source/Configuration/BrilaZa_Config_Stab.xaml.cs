@@ -13,7 +13,6 @@ using obmeno.Geo.Machines;
 using System.Globalization;
 using System.Windows.Threading;
 
-using OBMENO_ReceiverKonfig;
 
 using aldenor.Tools;
 

@@ -10,11 +10,9 @@ using System.IO;
 using aldenor.Tools;
 using MelneRen;
 using System.Windows.Media;
-using obmeno.COM_Message;
-using obmeno.COM_TCP;
+using obmeno.ConnectionVS;
 using obmeno.PaL;
-using VectorDraw.Snap.Engine;
-using BrilaZa_Tools;
+using static BrilaZa.BrilaZa_Tools;
 
 namespace BrilaZa.Source.Configuration
 {
@@ -184,7 +182,7 @@ namespace BrilaZa.Source.Configuration
         {
             string csFilter = "DXF (*.dxf)|*.dxf";
             Transfer objTransfer = new Transfer();
-            objTransfer.LoadSave = DialogType.Load;
+            objTransfer.LoadSave = DialogType.Laden;
             objTransfer.Title = CL_OBMENO_Pilot_Global.m_csApplicationName +
                 "DXF-Plan laden";
             objTransfer.AddExtension = true;
@@ -213,7 +211,7 @@ namespace BrilaZa.Source.Configuration
         {
             string csFilter = "Digitales Geländemodel (*.dg1)|*.dg1";
             Transfer objTransfer = new Transfer();
-            objTransfer.LoadSave = DialogType.Load;
+            objTransfer.LoadSave = DialogType.Laden;
             objTransfer.Title = CL_OBMENO_Pilot_Global.m_csApplicationName +
                 "DGM -1 laden";
             objTransfer.AddExtension = true;
@@ -239,7 +237,7 @@ namespace BrilaZa.Source.Configuration
         {
             string csFilter = "Digitales Geländemodel (*.dg1)|*.dg1";
             Transfer objTransfer = new Transfer();
-            objTransfer.LoadSave = DialogType.Load;
+            objTransfer.LoadSave = DialogType.Laden;
             objTransfer.Title = CL_OBMENO_Pilot_Global.m_csApplicationName +
                 "DGM-2 laden";
             objTransfer.AddExtension = true;
@@ -265,7 +263,7 @@ namespace BrilaZa.Source.Configuration
 			string csFilter = "Absteckpunkt Dateien (*.koo *.csv *.txt)|*.koo *.csv *.txt" +
 				"|" + "Alle Dateien (*.*)|*.*";
 			Transfer objTransfer = new Transfer();
-			objTransfer.LoadSave = DialogType.Load;
+			objTransfer.LoadSave = DialogType.Laden;
 			objTransfer.Title = CL_OBMENO_Pilot_Global.m_csApplicationName +
 				"Absteckpunkte laden";
 			objTransfer.AddExtension = true;

@@ -195,7 +195,7 @@ namespace BrilaZa.Source.Dialoge
             string csFileTypes = @"Alle Dateien (*.*)|.*";
 
             MelneRen.Transfer xplorer = new MelneRen.Transfer();
-            xplorer.LoadSave = MelneRen.DialogType.Load;
+            xplorer.LoadSave = MelneRen.DialogType.Laden;
             xplorer.Title = CL_OBMENO_Pilot_Global.m_csApplicationName + "Anlage auswählen";
             xplorer.AddExtension = true;
             xplorer.FileName = "";

@@ -1,4 +1,3 @@
-using BrilaZa.Explorer;
 using System;
 using System.IO;
 

@@ -5,10 +5,8 @@ using System.Windows.Input;
 using obmeno.WPF.OBMENO_Button;
 using aldenor.VDRAW;
 using EvraRio;
-using aldenor.Numeric;
 using obmeno.PaL;
 using obmeno.PaLSelection;
-using BrilaZa.ASSISTANTS.BaseClasses;
 using OBMENOMessageBoxen;
 using aldenor.GEO;
 using BrilaZa.Source.Dialoge;
@@ -879,7 +877,7 @@ namespace BrilaZa.Source.Menue
             {
                 try
                 {
-                    vdObjHdl = m_clParentPage.m_clPointsAndLines.Select_Line(m_clParentPage.m_vd_Frame.m_vd_Dokument, this.lbl_Symbol, ref clObmenoLine, ref clPickedPoint);
+                    vdObjHdl = m_clParentPage.m_clPointsAndLines.Select_Line(m_clParentPage.m_vd_Frame.m_vd_Dokument, this.lbl_Symbol, out clObmenoLine, out clPickedPoint);
                 }
                 catch (Exception)
                 {
@@ -1155,7 +1153,7 @@ namespace BrilaZa.Source.Menue
             // are updated only for a line that belongs to at least one of them.
             if (m_clParentPage.m_obmenoCurrentLine != null)
             {
-                clLine = m_clParentPage.m_obmenoLineManager.EndAppendToLine(CL_OBMENO_Pilot_Global.m_csApplicationName, "PointsAndLines", eOBMENO_XDataID.OBMENO_ID_LINE_EXTEND);
+                clLine = m_clParentPage.m_obmenoLineManager.EndAppendToLine(CL_OBMENO_Pilot_Global.m_csApplicationName, "PointsAndLines", eOBMENO_XDataID.LineMeasured);
                 if (clLine != null)
                 {
                     clLine.UpdateLineDescription(m_clParentPage.m_vd_Frame.m_vd_Dokument);

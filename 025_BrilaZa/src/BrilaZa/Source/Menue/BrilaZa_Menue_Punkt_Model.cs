@@ -3,7 +3,6 @@ using obmeno.PaL;
 using obmeno.PaLSelection;
 using obmeno.WPF.OBMENO_Button;
 using BrilaZa.Source.Machines;
-using BrilaZa.Source.Messen;
 using EvraRio;
 using System.Windows;
 using System.Windows.Forms;

@@ -82,7 +82,9 @@ namespace obmeno.Geo.Machines
 	public enum eOrientation
 	{
 		Clockwise,
-		Counterclockwise
+		Counterclockwise,
+		unknown,
+		PositionCheck
 	}
 
 

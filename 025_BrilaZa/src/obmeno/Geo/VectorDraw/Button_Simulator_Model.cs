@@ -1,7 +1,6 @@
 namespace obmeno.Geo.VectorDraw
 {
     using obmeno.Geo.Source.Simulator;
-    using obmeno.Util.WPF;
     using BrilaZa;
     using System;
     using System.Windows;
@@ -153,7 +152,7 @@ namespace obmeno.Geo.VectorDraw
             get
             {
                 if (m_Command_Button_Click == null)
-                    m_Command_Button_Click = new RelayCommand(o => ButtonClick(o), o => true);
+                    m_Command_Button_Click = new obmeno.Util.OBMENO_RelayCommand(o => ButtonClick(o), o => true);
                 return m_Command_Button_Click;
             }
         }

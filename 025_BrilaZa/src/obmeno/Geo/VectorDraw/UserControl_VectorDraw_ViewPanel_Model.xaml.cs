@@ -7,7 +7,6 @@ namespace obmeno.Geo.VectorDraw
     using System.Windows.Media;
     using System.Windows.Media.Imaging;
     using BrilaZa;
-    using obmeno.Util.WPF;
     using obmeno.Util;
 
     /// <summary>
@@ -424,7 +423,7 @@ namespace obmeno.Geo.VectorDraw
             get
             {
                 if (m_Command_ChangeView == null)
-                    m_Command_ChangeView = new RelayCommand(o => ChangeView(o), o => true);
+                    m_Command_ChangeView = new obmeno.Util.OBMENO_RelayCommand(o => ChangeView(o), o => true);
                 return m_Command_ChangeView;
             }
         }

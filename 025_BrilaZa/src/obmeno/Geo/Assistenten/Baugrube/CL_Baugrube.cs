@@ -1,8 +1,5 @@
 using aldenor.GEO;
-using aldenor.NRF;
-using aldenor.Receiver;
 using aldenor.VDRAW;
-using obmeno.Geo.Source.Assistenten.Baugrube;
 using obmeno.Geo.Source.Dialoge.CheckHeight;
 using obmeno.PaL;
 using MideZo.Data;
@@ -60,13 +57,13 @@ namespace obmeno.Geo.Assistenten.Baugrube
       // Any other value leaves the current measurement mode unchanged.
       switch (eCircle)
       {
-        case ECircleDefinition.eCenterRadius:
+        case ECircleDefinition.Radius:
           m_clParentPage.m_eMeasurementMode = BrilaZa.eMeasurementMode.Baugrube_Circle_1;
           break;
-        case ECircleDefinition.eCenter_2Point:
+        case ECircleDefinition.TwoPoints:
           m_clParentPage.m_eMeasurementMode = BrilaZa.eMeasurementMode.Baugrube_Circle_2;
           break;
-        case ECircleDefinition.e3Point:
+        case ECircleDefinition.ThreePoints:
           m_clParentPage.m_eMeasurementMode = BrilaZa.eMeasurementMode.Baugrube_Circle_3;
           break;
       }
@@ -161,7 +158,7 @@ namespace obmeno.Geo.Assistenten.Baugrube
       // depend on the line object.
       foreach (Point3D pt in Line)
       {
-        clTmpLine.VertexList.Add(new VectorDraw.Geometry.gPoint(pt.X, pt.Y, pt.Z));
+        clTmpLine.VertexList.Add(new global::VectorDraw.Geometry.gPoint(pt.X, pt.Y, pt.Z));
       }
 
       m_UC_Baugrube.Polyline = clTmpLine;
@@ -176,7 +173,7 @@ namespace obmeno.Geo.Assistenten.Baugrube
     {
       // Every measured point gets a small marker circle with radius 0.1 on the construction layer.
       // Messung_Beenden or Command_Baugrube_End removes these markers.
-      _ = CL_aldenorVDRAW.CreateCircle(m_clParentPage.m_vd_Frame.m_vd_Dokument, clNewPoint, 0.1, csLayer_Konstruktion, Color.Black);
+      _ = CL_aldenorVDRAW.CreateCircle(m_clParentPage.m_vd_Frame.m_vd_Dokument, clNewPoint, 0.1, csLayer_Konstruktion, Color.Black, null);
       m_List_CirclePoints.Add(clNewPoint);
       switch (m_clParentPage.m_eMeasurementMode)
       {
@@ -187,7 +184,7 @@ namespace obmeno.Geo.Assistenten.Baugrube
           {
             vdHandle hResult = CL_aldenorVDRAW.CreateCircle(m_clParentPage.m_vd_Frame.m_vd_Dokument, m_List_CirclePoints[0],
                                                         m_List_CirclePoints[0].Distance2D(m_List_CirclePoints[1]),
-                                                        csLayer_Konstruktion, Color.Black);
+                                                        csLayer_Konstruktion, Color.Black, null);
             // The handle is looked up again to get the created figure. The cast assumes the helper
             // created a circle.
             vdCircle clCircle = (vdCircle)(vdFigure)m_clParentPage.m_vd_Frame.m_vd_Dokument.FindFromHandle(hResult, typeof(vdFigure));
@@ -201,7 +198,7 @@ namespace obmeno.Geo.Assistenten.Baugrube
         case BrilaZa.eMeasurementMode.Baugrube_Circle_2:
           if (m_List_CirclePoints.Count == 2)
           {
-            vdHandle hResult = CL_aldenorVDRAW.CreateCircle_2Point(m_clParentPage.m_vd_Frame.m_vd_Dokument, m_List_CirclePoints[0], m_List_CirclePoints[1], 0.1, csLayer_Konstruktion, Color.Black, "Solid");
+            vdHandle hResult = CL_aldenorVDRAW.CreateCircle_2Point(m_clParentPage.m_vd_Frame.m_vd_Dokument, m_List_CirclePoints[0], m_List_CirclePoints[1], 0.1, csLayer_Konstruktion, Color.Black, "Solid", null);
             vdCircle clCircle = (vdCircle)(vdFigure)m_clParentPage.m_vd_Frame.m_vd_Dokument.FindFromHandle(hResult, typeof(vdFigure));
 
             Baugrube_Circle_Set(clCircle);
@@ -217,7 +214,7 @@ namespace obmeno.Geo.Assistenten.Baugrube
                                                                m_List_CirclePoints[0],
                                                                m_List_CirclePoints[1],
                                                                m_List_CirclePoints[2],
-                                                               0.1, csLayer_Konstruktion, Color.Black, "Solid");
+                                                               0.1, csLayer_Konstruktion, Color.Black, "Solid", null);
             vdCircle clCircle = (vdCircle)(vdFigure)m_clParentPage.m_vd_Frame.m_vd_Dokument.FindFromHandle(hResult, typeof(vdFigure));
 
             Baugrube_Circle_Set(clCircle);
@@ -253,7 +250,7 @@ namespace obmeno.Geo.Assistenten.Baugrube
           {
             vdHandle hResult = CL_aldenorVDRAW.CreateCircle(m_clParentPage.m_vd_Frame.m_vd_Dokument, m_List_CirclePoints[0],
                                                         m_List_CirclePoints[0].Distance2D(aktPoint),
-                                                        0.01, csLayer_Rubberband, Color.Black, VdFillModeNone);
+                                                        0.01, csLayer_Rubberband, Color.Black, VdFillModeNone, null);
           }
           // The redraw also runs when no preview was created, so that the removed old preview
           // disappears from the view.
@@ -262,7 +259,7 @@ namespace obmeno.Geo.Assistenten.Baugrube
         case BrilaZa.eMeasurementMode.Baugrube_Circle_2:
           if (m_List_CirclePoints.Count > 0)
           {
-            vdHandle hResult = CL_aldenorVDRAW.CreateCircle_2Point(m_clParentPage.m_vd_Frame.m_vd_Dokument, m_List_CirclePoints[0], aktPoint, 0.01, csLayer_Rubberband, Color.Black, "Solid");
+            vdHandle hResult = CL_aldenorVDRAW.CreateCircle_2Point(m_clParentPage.m_vd_Frame.m_vd_Dokument, m_List_CirclePoints[0], aktPoint, 0.01, csLayer_Rubberband, Color.Black, "Solid", null);
           }
           m_clParentPage.m_vd_Frame.m_vd_Dokument.Redraw(false);
           break;
@@ -274,7 +271,7 @@ namespace obmeno.Geo.Assistenten.Baugrube
             vdHandle hResult = CL_aldenorVDRAW.CreateCircle_3Point(m_clParentPage.m_vd_Frame.m_vd_Dokument,
                                                                m_List_CirclePoints[0],
                                                                m_List_CirclePoints[1],
-                                                               aktPoint, 0.01, csLayer_Rubberband, Color.Black, "Solid");
+                                                               aktPoint, 0.01, csLayer_Rubberband, Color.Black, "Solid", null);
           }
           m_clParentPage.m_vd_Frame.m_vd_Dokument.Redraw(false);
           break;

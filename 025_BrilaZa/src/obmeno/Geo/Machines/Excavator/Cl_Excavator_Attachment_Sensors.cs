@@ -1,7 +1,4 @@
 using aldenor.GEO;
-using obmeno.Geo.Sensors;
-using obmeno.Geo.Convert;
-using obmeno.Geo.Coordinates;
 using System.Xml.Serialization;
 using obmeno.Geo.Machines.Excavator.Sensors.Calibration;
 

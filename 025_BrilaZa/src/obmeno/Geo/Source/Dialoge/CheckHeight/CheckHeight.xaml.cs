@@ -1,7 +1,6 @@
-using aldenor.MTSWPF.VDraw.UserControls;
 using aldenor.VDRAW;
 using obmeno.PaL;
-using OBMENOMessageBoxen.OBMENO_MessageBox;
+using OBMENOMessageBoxen;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

@@ -10,7 +10,7 @@ using BrilaZa.Source;
 
 using VectorDraw.Geometry;
 using System.Data;
-using OBMENOMessageBoxen.OBMENO_MessageBox;
+using OBMENOMessageBoxen;
 using System.Security.Policy;
 using aldenor.GEO;
 

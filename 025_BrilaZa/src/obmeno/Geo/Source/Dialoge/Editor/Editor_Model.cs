@@ -4,7 +4,6 @@ using BrilaZa.Source;
 using System.Windows;
 using System.Windows.Input;
 using BrilaZa.Source.Dialoge;
-using MessageBox = BrilaZa.Source.Dialoge.MessageBox;
 
 
 namespace obmeno.Geo.Source.Dialoge.Editor

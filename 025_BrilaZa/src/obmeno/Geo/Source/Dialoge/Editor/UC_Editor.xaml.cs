@@ -7,13 +7,11 @@ using BrilaZa;
 using BrilaZa.Source.Dialoge;
 using aldenor.GEO;
 using VectorDraw.Geometry;
-using MiviTro.Professional.CommandLine; //Damit kann ich die einzelnen Primitives ansprechen.
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
 using aldenor.VDRAW;
-using aldenor.Drucker;
 using obmeno.PaL;
 using obmeno.Util;
 using obmeno.WPF.OBMENO_Button;

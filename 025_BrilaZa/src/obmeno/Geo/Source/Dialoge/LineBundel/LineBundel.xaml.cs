@@ -1,13 +1,11 @@
-using aldenor.MTSWPF.VDraw.UserControls;
 using aldenor.VDRAW;
 using obmeno.PaL;
-using OBMENOMessageBoxen.OBMENO_MessageBox;
+using OBMENOMessageBoxen;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
 using System.Windows.Shapes;
 using VectorDraw.Geometry;
-using obmeno.Geo.Source.Dialoge.LeicaUC;
 using System.Windows.Automation.Peers;
 using aldenor.GEO;
 

@@ -1,5 +1,4 @@
 using obmeno.Geo;
-using obmeno.Geo.Source.Dialoge.VisuellPaneel;
 using obmeno.PaL;
 using System;
 using System.Windows;
@@ -9,7 +8,6 @@ using System.Windows.Markup;
 using BrilaZa.Source;
 
 using VectorDraw.Geometry;
-using obmeno.Geo.Source.Dialoge.LeicaUC;
 using BrilaZa.Source.Dialoge;
 using aldenor.GEO;
 using aldenor.VDRAW;
@@ -511,7 +509,7 @@ namespace obmeno.Geo.Source.Dialoge.LineBundel
                 LinieOffsetParameter.m_bAutoHighlight = false;
                 LinieOffsetParameter.m_csLayer = m_csLineBundel;
 
-                LinieOffsetParameter.m_eAusduennen = CL_aldenorPolyOffsetParameter.eAusduennen.OffsetAusduennenOff;
+                LinieOffsetParameter.m_eAusduennen = CL_aldenorPolyOffsetParameter.eAusduennen.None;
 
                 // A zero distance is swapped for 0.0001, so a purely horizontal or purely vertical
                 // bundle still passes a nonzero value to the offset call.
@@ -519,7 +517,7 @@ namespace obmeno.Geo.Source.Dialoge.LineBundel
                 LinieOffsetParameter.m_dVertDist = LinieOffsetParameter.m_dVertDist == 0 ? 0.0001 : LinieOffsetParameter.m_dVertDist;
 
                 // PolyNew is filled by reference and is read below when saving.
-                MiviTro.Professional.vdObjects.vdHandle hEnt = PaL.VDTools.CL_obmenoVDRAW.CreatePoly3DOffset(m_vdDokument, LinieOffsetParameter, ref PolyNew, new CL_aldenorXData());
+                MiviTro.Professional.vdObjects.vdHandle hEnt = PaL.VDTools.CL_obmenoVDRAW.CreatePoly3DOffset(m_vdDokument, LinieOffsetParameter, out PolyNew, new CL_aldenorXData());
 
                 aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(m_clParentPage.m_vd_Frame.m_vd_Dokument, hEnt, false);
 

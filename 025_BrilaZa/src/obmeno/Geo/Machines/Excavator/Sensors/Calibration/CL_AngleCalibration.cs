@@ -165,7 +165,7 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
         /// </summary>
         public double Angle(aldenor.GEO.eAldenorUnitAngle eUnit)
         {
-            if (eUnit == aldenor.GEO.eAldenorUnitAngle.Bogen) return m_dWinkelRad;
+            if (eUnit == aldenor.GEO.eAldenorUnitAngle.Radian) return m_dWinkelRad;
             return aldenor.GEO.aldenorGeo.Rad2Angle(m_dWinkelRad, eUnit);
         }
         /// <summary>
@@ -182,7 +182,7 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
             }
             dAngle = aldenor.GEO.aldenorGeo.Angle2Rad(dAngle, aldenor.GEO.eAldenorUnitAngle.Grad);
             // Radians are returned directly to avoid a needless round trip through the converter.
-            if (eUnit == aldenor.GEO.eAldenorUnitAngle.Bogen) return dAngle;
+            if (eUnit == aldenor.GEO.eAldenorUnitAngle.Radian) return dAngle;
             return aldenor.GEO.aldenorGeo.Rad2Angle(dAngle, eUnit);
         }
     }
@@ -208,8 +208,8 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
     {
         public int Compare(Cl_AngleCalibration clAngleItem1, Cl_AngleCalibration clAngleItem2)
         {
-            if (clAngleItem1.CalibrAngle(aldenor.GEO.eAldenorUnitAngle.Bogen) < clAngleItem2.CalibrAngle(aldenor.GEO.eAldenorUnitAngle.Bogen)) return -1;
-            if (clAngleItem1.CalibrAngle(aldenor.GEO.eAldenorUnitAngle.Bogen) > clAngleItem2.CalibrAngle(aldenor.GEO.eAldenorUnitAngle.Bogen)) return 1;
+            if (clAngleItem1.CalibrAngle(aldenor.GEO.eAldenorUnitAngle.Radian) < clAngleItem2.CalibrAngle(aldenor.GEO.eAldenorUnitAngle.Radian)) return -1;
+            if (clAngleItem1.CalibrAngle(aldenor.GEO.eAldenorUnitAngle.Radian) > clAngleItem2.CalibrAngle(aldenor.GEO.eAldenorUnitAngle.Radian)) return 1;
             return 0;
         }
     }
@@ -222,8 +222,8 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
     {
         public int Compare(Cl_AngleCalibration clAngleItem1, Cl_AngleCalibration clAngleItem2)
         {
-            double d1 = Math.Sin(clAngleItem1.CalibrAngle(aldenor.GEO.eAldenorUnitAngle.Bogen));
-            double d2 = Math.Sin(clAngleItem2.CalibrAngle(aldenor.GEO.eAldenorUnitAngle.Bogen));
+            double d1 = Math.Sin(clAngleItem1.CalibrAngle(aldenor.GEO.eAldenorUnitAngle.Radian));
+            double d2 = Math.Sin(clAngleItem2.CalibrAngle(aldenor.GEO.eAldenorUnitAngle.Radian));
             if (d1 < d2) return -1;
             if (d1 > d2) return 1;
             return 0;

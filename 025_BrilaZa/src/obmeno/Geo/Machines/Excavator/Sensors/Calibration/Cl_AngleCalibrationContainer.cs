@@ -569,9 +569,9 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
                         diff = aldenorGeo.AngleGeZeroLtMax(diff, eUnitAngle);
                         switch (eUnitAngle)
                         {
-                            case eAldenorUnitAngle.rad: diff = aldenorGeo.Rad2Angle(diff, eAldenorUnitAngle.Degree);
+                            case eAldenorUnitAngle.Radian: diff = aldenorGeo.Rad2Angle(diff, eAldenorUnitAngle.Degree);
                                 break;
-                            case eAldenorUnitAngle.gon: diff = aldenorGeo.Gon2Grad(diff);
+                            case eAldenorUnitAngle.Grad: diff = aldenorGeo.Gon2Grad(diff);
                                 break;
                         }
                         return diff;
@@ -585,9 +585,9 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
 
                     switch (eUnitAngle)
                     {
-                        case eAldenorUnitAngle.rad: dGemessenerWinkelGrad = aldenorGeo.Rad2Angle(dMeasuredAngle, eAldenorUnitAngle.Degree);
+                        case eAldenorUnitAngle.Radian: dGemessenerWinkelGrad = aldenorGeo.Rad2Angle(dMeasuredAngle, eAldenorUnitAngle.Degree);
                             break;
-                        case eAldenorUnitAngle.gon: dGemessenerWinkelGrad = aldenorGeo.Gon2Grad(dMeasuredAngle);
+                        case eAldenorUnitAngle.Grad: dGemessenerWinkelGrad = aldenorGeo.Gon2Grad(dMeasuredAngle);
                             break;
                         default: dGemessenerWinkelGrad = dMeasuredAngle;
                             break;
@@ -625,9 +625,9 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
             // to the caller's unit.
             switch (eUnitAngle)
             {
-                case eAldenorUnitAngle.rad: dAngle = aldenorGeo.Angle2Rad(dAngle, eAldenorUnitAngle.Degree);
+                case eAldenorUnitAngle.Radian: dAngle = aldenorGeo.Angle2Rad(dAngle, eAldenorUnitAngle.Degree);
                     break;
-                case eAldenorUnitAngle.gon: dAngle = aldenorGeo.Grad2Gon(dAngle);
+                case eAldenorUnitAngle.Grad: dAngle = aldenorGeo.Grad2Gon(dAngle);
                     break;
             }
             return dAngle;
@@ -895,7 +895,7 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
                 {
                     if (!m_clItems[i].Use)
                         continue;
-                    clKoord = DeltaXYZ(m_clItems[i].AngleRadian, 0.0, eAldenorUnitAngle.rad);
+                    clKoord = DeltaXYZ(m_clItems[i].AngleRadian, 0.0, eAldenorUnitAngle.Radian);
 
                     m_clItems[i].m_dHoeheKalibriert = clKoord.Z;
                     m_clItems[i].m_dDeltaHoehe = m_clItems[i].Height - m_clItems[i].m_dHoeheKalibriert;

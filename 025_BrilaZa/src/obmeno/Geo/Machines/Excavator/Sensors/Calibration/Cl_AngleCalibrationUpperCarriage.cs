@@ -142,8 +142,8 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
 		public double Correction(eAldenorUnitAngle eUnit)
 		{
 			// The correction is stored in degrees and converted only when it is read.
-			if (eUnit == eAldenorUnitAngle.Bogen) return aldenorGeo.Angle2Rad(m_dCorrectionDegree, eAldenorUnitAngle.Grad);
-			if (eUnit == eAldenorUnitAngle.Gon) return aldenorGeo.Grad2Gon(m_dCorrectionDegree);
+			if (eUnit == eAldenorUnitAngle.Radian) return aldenorGeo.Angle2Rad(m_dCorrectionDegree, eAldenorUnitAngle.Grad);
+			if (eUnit == eAldenorUnitAngle.Grad) return aldenorGeo.Grad2Gon(m_dCorrectionDegree);
 			return m_dCorrectionDegree;
 		}
 
@@ -154,8 +154,8 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
 			// Input is normalised to degrees before it is stored; any unit other than Bogen or Gon
 			// is taken as degrees already.
 			double dAngleDegree = dAngle;
-			if (eUnit == eAldenorUnitAngle.Bogen) dAngleDegree = aldenorGeo.Rad2Angle(dAngle, eAldenorUnitAngle.Grad);
-			if (eUnit == eAldenorUnitAngle.Gon) dAngleDegree = aldenorGeo.Gon2Grad(dAngle);
+			if (eUnit == eAldenorUnitAngle.Radian) dAngleDegree = aldenorGeo.Rad2Angle(dAngle, eAldenorUnitAngle.Grad);
+			if (eUnit == eAldenorUnitAngle.Grad) dAngleDegree = aldenorGeo.Gon2Grad(dAngle);
 
 			m_clItemsPosition0.Add(new Cl_AngleUpperCarriage(dAngleDegree));
 
@@ -165,8 +165,8 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
 		public void Add_Position180(double dAngle, eAldenorUnitAngle eUnit)
 		{
             double dAngleDegree = dAngle;
-            if (eUnit == eAldenorUnitAngle.Bogen) dAngleDegree = aldenorGeo.Rad2Angle(dAngle, eAldenorUnitAngle.Grad);
-            if (eUnit == eAldenorUnitAngle.Gon) dAngleDegree = aldenorGeo.Gon2Grad(dAngle);
+            if (eUnit == eAldenorUnitAngle.Radian) dAngleDegree = aldenorGeo.Rad2Angle(dAngle, eAldenorUnitAngle.Grad);
+            if (eUnit == eAldenorUnitAngle.Grad) dAngleDegree = aldenorGeo.Gon2Grad(dAngle);
 
 			m_clItemsPosition180.Add(new Cl_AngleUpperCarriage(dAngleDegree));
 
