@@ -37,6 +37,8 @@ namespace MiviTro.Professional.vdCollections
             base.Add(item);
         }
         public new bool RemoveItem(T item) { doc?.Unregister(item); return Remove(item); }
+        /// <summary>Takes an item made outside the table into the document, as AddItem.</summary>
+        public new void Add(T item) { AddItem(item); }
         /// <summary>Adds a new item of that name, or gives back the one there is.</summary>
         public T Add(string name)
         {

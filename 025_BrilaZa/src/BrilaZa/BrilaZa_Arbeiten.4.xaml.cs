@@ -658,6 +658,10 @@ namespace BrilaZa
                         m_clBaugrube.Baugrube_Circle_Point_Add(MessurePoint);
                         break;
 
+                    case eMeasurementMode.SLA:
+                        m_clMainMenu.SLA_SetPoint(MessurePoint);
+                        break;
+
                     case eMeasurementMode.Ebene_Punkt:
                     case eMeasurementMode.Ebene_Linie:
                         if (m_clSidebar_Ebene != null)

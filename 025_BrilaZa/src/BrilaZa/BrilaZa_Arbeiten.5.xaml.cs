@@ -758,8 +758,8 @@ namespace BrilaZa
             return new Slope_Data()
             {
                 UTC = INSNAVI.UTC,
-                Latitude = m_clLastGGA.Latitude,
-                Longitude = m_clLastGGA.Longitude,
+                Latitude = m_clLastGGA.Latitude_Decimal,
+                Longitude = m_clLastGGA.Longitude_Decimal,
                 Alitude = m_clLastGGA.Altitude,
                 TiltLatitude = INSNAVI.Latitude,
                 TiltLongitude = INSNAVI.Longitude,

@@ -184,18 +184,34 @@ namespace BrilaZa
         /// </summary>
         public bool SerializeXML(String csFileName, ref String errorMessage)
         {
-            return obmeno.Util.Cl_XmlSerDeser<CL_UserConfig>.SerializeXmlFile(csFileName, this);
+            try
+            {
+                return obmeno.Util.Cl_XmlSerDeser<CL_UserConfig>.SerializeXmlFile(csFileName, this);
+            }
+            catch (Exception ex)
+            {
+                errorMessage = ex.Message;
+                return false;
+            }
         }
         /// <summary>
         /// <see cref="obmeno.Util.Cl_XmlSerDeser{T}"/>
         /// </summary>
         public static CL_UserConfig DeserializeXML(String csFileName, ref String errorMessage)
         {
-            // A missing file or empty name yields a fresh default config instead of an error;
-            // errorMessage is never filled here.
+            // A missing file or empty name yields a fresh default config instead of an error; an
+            // unreadable file yields one as well, with errorMessage telling why.
             if (String.IsNullOrWhiteSpace(csFileName) || !File.Exists(csFileName))
                 return new CL_UserConfig();
-            return obmeno.Util.Cl_XmlSerDeser<CL_UserConfig>.DeserializeXMLFile(csFileName);
+            try
+            {
+                return obmeno.Util.Cl_XmlSerDeser<CL_UserConfig>.DeserializeXMLFile(csFileName);
+            }
+            catch (Exception ex)
+            {
+                errorMessage = "UserConfig is empty because of:\n" + ex.Message;
+                return new CL_UserConfig();
+            }
         }
         /// <summary>
         /// Always writes the global config to its default path, whatever instance this is called

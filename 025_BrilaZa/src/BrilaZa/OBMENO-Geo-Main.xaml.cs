@@ -314,7 +314,7 @@ namespace BrilaZa
             txt_Benutzer.Text = App.Translate("Glossar_Benutzer", txt_Benutzer.Text);
             txt_Benutzer_Status.Text = App.Translate("Glossar_Benutzerstatus", txt_Benutzer_Status.Text) + ":";
             txt_Version.Text = App.Translate("FRM_Konfig_BUT_Version", txt_Version.Text) + ":";
-            txt_Titel.Text = App.Translate("FRM_First_LBL_Caption", txt_Version.Text);
+            txt_Titel.Text = App.Translate("FRM_First_LBL_Caption", txt_Titel.Text);
 
             // Setting Code updates aktuellesLand, which the flag picture is read from on the next
             // line.

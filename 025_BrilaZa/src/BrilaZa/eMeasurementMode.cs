@@ -33,6 +33,7 @@ namespace BrilaZa
         Baugrube_Circle_2,
         Baugrube_Circle_3,
         CheckPoint,
-        Maßband
+        Maßband,
+        SLA
     }
 }

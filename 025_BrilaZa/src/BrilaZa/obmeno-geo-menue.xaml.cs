@@ -48,6 +48,7 @@ namespace BrilaZa
         private string m_csLayerUmring = "Temp_Umring"; //Layer auf den die Umring Linien gezeichnet werden
         private FileVersionInfo Fvi_Baugrube = null;
         internal string m_csLayerBaugrube = "Temp_Baugrube"; //Layer auf den die Baugrubenlinien gezeichnet werden
+        private string m_csLayerSLA = "Temp_SLA"; //Layer auf den das DGM der Schüttlage gezeichnet wird
         internal bool m_bEinsichSelected = false;
 
         #region HöhenbezugAttribute
@@ -619,6 +620,8 @@ namespace BrilaZa
             if (SLAEventAlreadyConnected == false)
             {
                 Sla.Viewmodel.AssistentClose += SLA_Close;
+                Sla.Viewmodel.MessungAktivieren += SLA_MessungAktivieren;
+                Sla.Viewmodel.MessungDeaktivieren += SLA_MessungDeaktivieren;
                 SLAEventAlreadyConnected = true;
             }
             m_clParentPage.frame_menue.Content = Sla;
@@ -630,8 +633,40 @@ namespace BrilaZa
         private void SLA_Close(object sender, EventArgs e)
         {
             Sla.Viewmodel.AssistentClose -= SLA_Close;
+            Sla.Viewmodel.MessungAktivieren -= SLA_MessungAktivieren;
+            Sla.Viewmodel.MessungDeaktivieren -= SLA_MessungDeaktivieren;
             SLAEventAlreadyConnected = false;
             Sla = null;
+            m_clParentPage.Menue(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Pipe crown or fill layer recording started: the measure button takes the points.
+        /// </summary>
+        private void SLA_MessungAktivieren(object sender, EventArgs e)
+        {
+            m_clParentPage.m_eMeasurementMode = eMeasurementMode.SLA;
+            m_clParentPage.Command_Load_MeasuringTime(false);
+            m_clParentPage.NavigateToAufnahme();
+            m_clParentPage.SetMessureBTNState(eMessButtonState.Green);
+        }
+
+        private void SLA_MessungDeaktivieren(object sender, EventArgs e)
+        {
+            m_clParentPage.m_eMeasurementMode = eMeasurementMode.None;
+            m_clParentPage.SetMessureBTNState(eMessButtonState.NotVisible);
+        }
+
+        /// <summary>
+        /// A measured point goes to the assistant; the surface it builds (raised by the fill layer)
+        /// replaces the drawn one. Without an active recording the assistant returns null.
+        /// </summary>
+        internal void SLA_SetPoint(aldenor.GEO.Point3D MessurePoint)
+        {
+            // The assistant raises the point it gets, so it gets a copy.
+            aldenor.DGM_VD.CL_dorvoVioRAW clDgm = Sla.Viewmodel.SetPoint(new aldenor.GEO.Point3D(MessurePoint));
+            if (clDgm != null)
+                clDgm.DrawAsPNetz(CL_OBMENO_Pilot_Global.m_clUserConfig.Color_DGM_3.GetColor, 125, m_csLayerSLA);
         }
         #endregion
 

@@ -36,7 +36,7 @@ namespace FromObmenoNAVIOld
             foreach (var item in Sensoren.Sensoren_Modbus.Sensoren)
             {
                 obmeno.Geo.Machines.CL_ExcavatorSensor newsensor = new obmeno.Geo.Machines.CL_ExcavatorSensor();
-                // Clockwise maps to RightTurn, and everything else to LeftTurn.
+                // Clockwise maps to Clockwise, and everything else to Counterclockwise.
                 newsensor.Orientation = item.OrientationClockwise ? obmeno.Geo.Machines.eOrientation.Clockwise : obmeno.Geo.Machines.eOrientation.Counterclockwise;
                 if (item.CalibrationContainer != null)
                 {

@@ -112,6 +112,8 @@ namespace obmeno.Geo
                         5000, 5000, eConnection_Use.USE_device);
                 case eMaschine.Excavator:
                     m_clReceiver.OnReceiverDatenChange += Event_OnDataChange_Receiver;
+                    // The sensor link's data goes to the sensor parser.
+                    m_clConnection_Sensors.OnReceiving += Event_OnReceiving_Sensors;
 
                     // Receiver
                     if (!m_clConnection_Receiver.IsOpen)
@@ -157,6 +159,7 @@ namespace obmeno.Geo
                     break;
                 case eMaschine.Excavator:
                     m_clReceiver.OnReceiverDatenChange -= Event_OnDataChange_Receiver;
+                    m_clConnection_Sensors.OnReceiving -= Event_OnReceiving_Sensors;
                     m_clConnection_Receiver.CloseConnection();
                     m_clConnection_Sensors.CloseConnection();
                     break;
@@ -230,6 +233,11 @@ namespace obmeno.Geo
             {
                 KDD_Open();
             }
+        }
+
+        private void Event_OnReceiving_Sensors(object sender, DataStreamEventArgs e)
+        {
+            m_clSensors.Connection_OnReceiving(sender, e.Response);
         }
 
         /// <summary>

@@ -50,8 +50,13 @@ namespace BrilaZa.Source.Assistenten
             e.Result = MessageBox.Show(text, title, button, icon, MessageBoxResult.Yes);
         }
 
+        /// <summary>
+        /// The assistant has ended (OK after saving, or cancel): the work page shows its main menu
+        /// again.
+        /// </summary>
         private void Viewmodel_CompletedEvent(object sender, EventArgs e)
         {
+            Viewmodel.m_clParentPage.Menue(this, EventArgs.Empty);
         }
 
         /// <summary>

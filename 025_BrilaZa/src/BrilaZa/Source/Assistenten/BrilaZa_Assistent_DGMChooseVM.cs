@@ -67,6 +67,8 @@ namespace BrilaZa.Source.Assistenten
             IDGMWrapper dgmWrapper = new DGMWrapper(_vdContainer._vdDocument, csTempDir);
             if (!dgmWrapper.LoadFromFile(SelectedDGM.FilePath))
                 return;
+            // The pit's helper and topsoil surfaces load the chosen model again from this path.
+            dgmWrapper.FilePath = SelectedDGM.FilePath;
 
             await _dgmChosen(dgmWrapper);
         }

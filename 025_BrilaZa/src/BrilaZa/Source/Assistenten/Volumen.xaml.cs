@@ -1,4 +1,6 @@
 using OBMENO_Baugrube.Source;
+using System;
+using static BrilaZa.Source.Assistenten.BrilaZa_Assistenten_Utility;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -28,6 +30,20 @@ namespace BrilaZa.Source.Assistenten
 
             Viewmodel.Init(document, clParentPage);
             Viewmodel.MessageboxEvent += Viewmodel_MessageboxEvent;
+            Viewmodel.CompletedEvent += Viewmodel_CompletedEvent;
+        }
+
+        /// <summary>
+        /// OK has saved the protocol: the assistant ends as on cancel, back to the main menu and
+        /// out of the boundary mouse mode.
+        /// </summary>
+        private void Viewmodel_CompletedEvent(object sender, CompletedEventArgs e)
+        {
+            if (e.Completed)
+            {
+                Viewmodel.m_clParentPage.Menue(this, EventArgs.Empty);
+                Viewmodel.m_clParentPage.m_eMouseMode = eMouseMode.None;
+            }
         }
 
         private void Viewmodel_MessageboxEvent(object sender, MessageboxEventArgs e)

@@ -444,6 +444,7 @@ namespace BrilaZa.Source.Configuration
         private void Name_Execute()
         {
             Anbau.Name = InputString(Anbau.Name);
+            NotifyPropertyChanged("Anbau");
         }
         private void Width_Execute()
         {
@@ -593,8 +594,9 @@ namespace BrilaZa.Source.Configuration
         }
 
         /// <summary>
-        /// Saves to the attachment folder, then a subfolder named after the attachment, then the
-        /// file path the attachment reports. Changed is stamped before writing, so the time is in
+        /// Saves to the attachment folder, then a subfolder and file named after the attachment,
+        /// where Load_Attachment reads it, also for a new attachment whose Path still points at the
+        /// one selected in the list. Changed is stamped before writing, so the time is in
         /// the file even when the write fails. Write errors are swallowed, so the caller gets no
         /// signal that saving failed.
         /// </summary>
@@ -605,7 +607,7 @@ namespace BrilaZa.Source.Configuration
             var path = System.IO.Path.Combine(
                 _csExcavatorInfoPfad,
                 CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Name,
-                CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.GetXML_FilePath());
+                CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Name + ".xml");
             try
             {
                 Cl_XmlSerDeser<CL_Excavator_Attachment>.SerializeXmlFile(path, CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment);

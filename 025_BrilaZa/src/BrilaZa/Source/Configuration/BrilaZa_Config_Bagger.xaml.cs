@@ -30,8 +30,6 @@ namespace BrilaZa.Source.Configuration
         {
             InitializeComponent();
             Translate();
-            BrilaZa_Start.Bagger_anlegen += new EventHandler(Bagger_Neu);
-            BrilaZa_Start.Bagger_ändern += new EventHandler(Bagger_ändern);
 
             InitSW();
         }
@@ -95,6 +93,20 @@ namespace BrilaZa.Source.Configuration
                     }
                 }
             }
+
+            // A serial receiver link takes its port from the same list as the rover, and the
+            // stored port and baud rate are preselected.
+            cob_Serialport.Items.Clear();
+            foreach (BrilaZa_Tools.BTDevice device in BrilaZa_Tools.Bluetooth.GetBTDeviceList())
+            {
+                ComboBoxItem item = new ComboBoxItem();
+                item.Content = device.Port_Name;
+                item.Tag = device.Port;
+                item.IsSelected = device.Port == CL_OBMENO_Pilot_Global.m_clTmpBagger.Connections.ReceiverConnection.ConnectionData.comPort;
+                cob_Serialport.Items.Add(item);
+            }
+            foreach (ComboBoxItem item in cob_BaudRate.Items)
+                item.IsSelected = item.Tag.ToString() == CL_OBMENO_Pilot_Global.m_clTmpBagger.Connections.ReceiverConnection.ConnectionData.baudrate.ToString();
 
             if (CL_OBMENO_Pilot_Global.m_clTmpBagger.Connections.ReceiverConnection.ConnectionData.corrDataService)
                 cbo_Korrekturdaten.SelectedIndex = 1;
@@ -293,13 +305,22 @@ namespace BrilaZa.Source.Configuration
         }
 
         /// <summary>
-        /// Runs only when the control becomes visible. It resets the fields, fills them again
-        /// through InitGUI, and for an existing excavator locks the name and restores its
-        /// connections.
+        /// Hiding only detaches the start page's events. Showing attaches them, resets the fields,
+        /// fills them again through InitGUI, and for an existing excavator locks the name and
+        /// restores its connections.
         /// </summary>
         private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            if (!(bool)e.NewValue) return;
+            // Each visit of the page in the frame makes a new instance; only the shown one
+            // handles the start page's events, so a hidden one never saves its old fields.
+            if (!(bool)e.NewValue)
+            {
+                BrilaZa_Start.Bagger_anlegen -= new EventHandler(Bagger_Neu);
+                BrilaZa_Start.Bagger_ändern -= new EventHandler(Bagger_ändern);
+                return;
+            }
+            BrilaZa_Start.Bagger_anlegen += new EventHandler(Bagger_Neu);
+            BrilaZa_Start.Bagger_ändern += new EventHandler(Bagger_ändern);
 
             _bNeu = CL_OBMENO_Pilot_Global.m_bNeu;
 

@@ -53,9 +53,6 @@ namespace BrilaZa.Source.Configuration
         public BrilaZa_Config_Rover()
         {
             this.InitializeComponent();
-            //hier die EventHandler die von der "Klasse" BrilaZa_Start gesendet werden
-            BrilaZa_Start.Rover_anlegen += new EventHandler(Rover_Neu);
-            BrilaZa_Start.Rover_ändern += new EventHandler(Rover_ändern);
         }
         /// <summary>
         /// Same instance as the Grid's DataContext, because both use the ViewModel_ConfigRover
@@ -380,12 +377,19 @@ namespace BrilaZa.Source.Configuration
             //hier kommt die Nachricht an ob das Control angezeigt wird oder nicht
             if ((bool)e.NewValue == false)
             {
+                // Each visit of the page in the frame makes a new instance; only the shown one
+                // handles the start page's events, so a hidden one never saves its old fields.
+                BrilaZa_Start.Rover_anlegen -= new EventHandler(Rover_Neu);
+                BrilaZa_Start.Rover_ändern -= new EventHandler(Rover_ändern);
                 // Sensorliste soll gelöscht werden
                 Viewmodel.BLE_Scan_Stop(true);
                 Viewmodel.RoverLaserX = null;
             }
             else
             {
+                //hier die EventHandler die von der "Klasse" BrilaZa_Start gesendet werden
+                BrilaZa_Start.Rover_anlegen += new EventHandler(Rover_Neu);
+                BrilaZa_Start.Rover_ändern += new EventHandler(Rover_ändern);
                 _bNeu = CL_OBMENO_Pilot_Global.m_bNeu;
                 if (_bNeu == false)
                 {

@@ -42,11 +42,6 @@ namespace BrilaZa.Source.Configuration
 
             Translate();
 
-            // Static events: this instance stays referenced by BrilaZa_Start for as long as the
-            // handlers are attached, and nothing shown detaches them.
-            BrilaZa_Start.Details += new EventHandler(Stab_Detail);
-            BrilaZa_Start.Stab_anlegen += new EventHandler(Stab_Neu);
-
         }
 
         /// <summary>
@@ -122,15 +117,20 @@ namespace BrilaZa.Source.Configuration
         }
 
         /// <summary>
-        /// Reloads on every show, so the fields always reflect the current global pole; hiding does
-        /// nothing.
+        /// Reloads on every show, so the fields always reflect the current global pole. The static
+        /// start page events are attached only while shown: each visit of the page in the frame
+        /// makes a new instance, and a hidden one must not save its old fields.
         /// </summary>
         private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             if (!(bool)e.NewValue)
             {
+                BrilaZa_Start.Details -= new EventHandler(Stab_Detail);
+                BrilaZa_Start.Stab_anlegen -= new EventHandler(Stab_Neu);
                 return;
             }
+            BrilaZa_Start.Details += new EventHandler(Stab_Detail);
+            BrilaZa_Start.Stab_anlegen += new EventHandler(Stab_Neu);
 
             Read_Stab_XML(System.IO.Path.Combine(
                 CL_OBMENO_Pilot_Global.m_clUserConfig.Stab.DefaultPath, CL_OBMENO_Pilot_Global.m_clTmpStab.Name));

@@ -481,15 +481,15 @@ namespace BrilaZa.Source.Configuration
 				obmeno.PaL.CL_obmenoFixAndStakeOutPoints clStakeOutPoints = new obmeno.PaL.CL_obmenoFixAndStakeOutPoints(AppDomain.CurrentDomain.BaseDirectory);
 				clStakeOutPoints.ConvertCsvtoKoo(_csAbsteckpunkte_path, csFileAbsteckpunkteFull);
 				// If a stake-out file already exists, it is modified with the converted file.
-				// Otherwise the selected source file is copied to the package path under the .koo
-				// name.
+				// Otherwise the converted file is copied to the package path under the .koo name,
+				// as when the package is created.
 				if (!string.IsNullOrEmpty(CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Absteckpunkte)) 
                 {
 					m_Dateihandling.Modify(CL_OBMENO_Pilot_Global.m_clTmpGewerk.GewerkPath, csFileAbsteckpunkteFull);
 				}
                 else
                 {
-                    m_Dateihandling.Copy(_csAbsteckpunkte_path,
+                    m_Dateihandling.Copy(csFileAbsteckpunkteFull,
                        Path.Combine(CL_OBMENO_Pilot_Global.m_clTmpGewerk.Absteckpunkte_Path, csFileAbsteckpunkte));
                 }
 				// Temporäres Verzeichnis löschen

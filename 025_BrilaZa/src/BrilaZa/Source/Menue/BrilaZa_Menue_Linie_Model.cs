@@ -1019,6 +1019,11 @@ namespace BrilaZa.Source.Menue
                     Versatz_Selected();
                     break;
 
+                // The arc is started on the page and ended by StopFunctions_Line.
+                case eMeasurementMode.Linie_Bogen:
+                    m_clParentPage.StartExtendedFunctions(eMeasurementMode.Linie_Bogen);
+                    break;
+
                 case eMeasurementMode.Linie_Bündel:
                     LinienBündel_Selected();
                     break;

@@ -120,8 +120,13 @@ namespace obmeno.Geo.Source.Simulator
                     break;
             }
 
-            if (OnDataChange != null)
-            { OnDataChange(this, m_cL_SimulationData); }
+            // The joystick thread moves sliders too; the work page handler draws and updates
+            // controls, so it runs on the window's UI thread.
+            Dispatcher.Invoke(() =>
+            {
+                if (OnDataChange != null)
+                { OnDataChange(this, m_cL_SimulationData); }
+            });
         }
 
 

@@ -522,6 +522,7 @@ namespace obmeno.Geo.Source.Dialoge.Editor
 		private void btn_Beenden_Click( Object sender, EventArgs e )
 		{
 			Beenden();
+			m_clParentPage.frame_menue.Navigate( m_clParentPage.m_clMainMenu );
 		}
 
 		/// <summary>
