@@ -762,7 +762,7 @@ namespace BrilaZa
                                 Anbau_anlegen(this, EventArgs.Empty);
                                 viewmodel.auswahl();
                                 viewmodel.CurrentMenu = BrilaZa_Start_Model.MenuItem.MI_Anbau;
-                                ReadDirs_xml(CL_OBMENO_Pilot_Global.m_clUserConfig.Excavator_Attachment.Path, CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Name);
+                                ReadDirs(CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.AttachmentPath, CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Name, "", viewmodel.ListBoxItems);
                                 CL_OBMENO_Pilot_Global.m_bNeu = false;
                                 break;
                         case BrilaZa_Start_Model.MenuItem.MI_Gewerk_Neu:
