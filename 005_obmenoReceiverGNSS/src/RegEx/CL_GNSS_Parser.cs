@@ -35,44 +35,31 @@ namespace obmeno.Receiver.GNSS.RegEx.Parser
         //$GPGGA,hhmmss.ss,ddmm.mmmm,a,dddmm.mmmm,a,x,xx,x.x,x.x,M,x.x,M,x.x,xxxx*hh
         public static GGA_Data ParseGGA(string Sentence, Timer Timer)
         {
-            string[] f = Felder(Sentence, 15);
-            if (f == null) return nullGGA;
-            try
+            return Parse(Sentence, Timer, 15, nullGGA, f => new GGA_Data()
             {
-                GGA_Data Data = new GGA_Data()
-                {
-                    Dt = Zeit(f[1]),
-                    Latitude = Zahl(f[2]),
-                    LatitudeDirection = f[3],
-                    Longitude = Zahl(f[4]),
-                    LongitudeDirection = f[5],
-                    PositionType = (e_POSITION_TYPE)Ganzzahl(f[6]),
-                    SatelliteCount = Ganzzahl(f[7]),
-                    HDOP = Zahl(f[8]),
-                    Altitude = Zahl(f[9]),
-                    UnitAltitudeHeight = f[10],
-                    GeoidalSeparation = Zahl(f[11]),
-                    UnitGeoidalSeparation = f[12],
-                    correctionAge = Zahl(f[13]),
-                    BaseStationId = f[14],
-                    Latitude_Decimal = Grad(f[2], f[3]),
-                    Longitude_Decimal = Grad(f[4], f[5])
-                };
-                Restart(Timer);
-                return Data;
-            }
-            catch (Exception e) when (e is FormatException || e is OverflowException)
-            {
-                return nullGGA;
-            }
+                Dt = Zeit(f[1]),
+                Latitude = Zahl(f[2]),
+                LatitudeDirection = f[3],
+                Longitude = Zahl(f[4]),
+                LongitudeDirection = f[5],
+                PositionType = (e_POSITION_TYPE)Ganzzahl(f[6]),
+                SatelliteCount = Ganzzahl(f[7]),
+                HDOP = Zahl(f[8]),
+                Altitude = Zahl(f[9]),
+                UnitAltitudeHeight = f[10],
+                GeoidalSeparation = Zahl(f[11]),
+                UnitGeoidalSeparation = f[12],
+                correctionAge = Zahl(f[13]),
+                BaseStationId = f[14],
+                Latitude_Decimal = Grad(f[2], f[3]),
+                Longitude_Decimal = Grad(f[4], f[5])
+            });
         }
 
         //$GPGST,hhmmss.ss,rms,smajor,sminor,orient,sd-lat,sd-lon,sd-alt*hh
         public static GST_Data ParseGST(string Sentence, Timer Timer)
         {
-            string[] f = Felder(Sentence, 9);
-            if (f == null) return nullGST;
-            try
+            return Parse(Sentence, Timer, 9, nullGST, f =>
             {
                 GST_Data Data = new GST_Data()
                 {
@@ -87,13 +74,8 @@ namespace obmeno.Receiver.GNSS.RegEx.Parser
                 };
                 Data.sdev_horizontal = Math.Sqrt(Data.sdev_latitude * Data.sdev_latitude + Data.sdev_longitude * Data.sdev_longitude);
                 Data.sdev_vertical = Data.sdev_altitude;
-                Restart(Timer);
                 return Data;
-            }
-            catch (Exception e) when (e is FormatException || e is OverflowException)
-            {
-                return nullGST;
-            }
+            });
         }
 
         //$GPGSV,total,number,in view{,prn,elevation,azimuth,snr}*hh (up to 4 satellites a sentence)
@@ -104,9 +86,7 @@ namespace obmeno.Receiver.GNSS.RegEx.Parser
         /// </summary>
         public static GSV_Data ParseGSV(string Sentence, Timer Timer)
         {
-            string[] f = Felder(Sentence, 4);
-            if (f == null) return nullGSV;
-            try
+            return Parse(Sentence, Timer, 4, nullGSV, f =>
             {
                 eSatelliteTyp Typ = SatellitenTyp(f[0].Substring(1, 2));
                 GSV_Data Data = new GSV_Data()
@@ -132,26 +112,19 @@ namespace obmeno.Receiver.GNSS.RegEx.Parser
                     m_SatList.AddRange(Neu);
                     Data.SatList = new List<SatInfo>(m_SatList);
                 }
-                Restart(Timer);
                 return Data;
-            }
-            catch (Exception e) when (e is FormatException || e is OverflowException)
-            {
-                return nullGSV;
-            }
+            });
         }
 
         //$GPGSA,mode,fix,12 x prn,pdop,hdop,vdop*hh
         public static GSA_Data ParseGSA(string Sentence, Timer Timer)
         {
-            string[] f = Felder(Sentence, 18);
-            if (f == null) return nullGSA;
-            try
+            return Parse(Sentence, Timer, 18, nullGSA, f =>
             {
                 List<int> Satelliten = new List<int>();
                 for (int i = 3; i < 15; i++)
                     if (f[i].Length > 0) Satelliten.Add(Ganzzahl(f[i]));
-                GSA_Data Data = new GSA_Data()
+                return new GSA_Data()
                 {
                     OutputMode = f[1].Length > 0 ? f[1][0] : default(char),
                     PositionIndicator = Ganzzahl(f[2]),
@@ -160,61 +133,33 @@ namespace obmeno.Receiver.GNSS.RegEx.Parser
                     HDOP = Zahl(f[16]),
                     VDOP = Zahl(f[17])
                 };
-                Restart(Timer);
-                return Data;
-            }
-            catch (Exception e) when (e is FormatException || e is OverflowException)
-            {
-                return nullGSA;
-            }
+            });
         }
 
         //$GPGMP,hhmmss.ss,projection,zone,x(north),y(east),mode,sats,hdop,altitude,geoid sep,age,station*hh
         public static GMP_Data ParseGMP(string Sentence, Timer Timer)
         {
-            string[] f = Felder(Sentence, 13);
-            if (f == null) return nullGMP;
-            try
+            return Parse(Sentence, Timer, 13, nullGMP, f => new GMP_Data()
             {
-                GMP_Data Data = new GMP_Data()
-                {
-                    Dt = Zeit(f[1]),
-                    MapProjId = f[2],
-                    MapZone = f[3],
-                    Hochwert = Zahl(f[4]),
-                    Rechtswert = Zahl(f[5]),
-                    ModeIndicator = f[6],
-                    NrOfSatellites = Ganzzahl(f[7]),
-                    HDOP = Zahl(f[8]),
-                    Altitude = Zahl(f[9]),
-                    GeoidalSeparation = Zahl(f[10]),
-                    AgeOfDifferentialData = Zahl(f[11]),
-                    DiffRefStationId = f[12]
-                };
-                Restart(Timer);
-                return Data;
-            }
-            catch (Exception e) when (e is FormatException || e is OverflowException)
-            {
-                return nullGMP;
-            }
+                Dt = Zeit(f[1]),
+                MapProjId = f[2],
+                MapZone = f[3],
+                Hochwert = Zahl(f[4]),
+                Rechtswert = Zahl(f[5]),
+                ModeIndicator = f[6],
+                NrOfSatellites = Ganzzahl(f[7]),
+                HDOP = Zahl(f[8]),
+                Altitude = Zahl(f[9]),
+                GeoidalSeparation = Zahl(f[10]),
+                AgeOfDifferentialData = Zahl(f[11]),
+                DiffRefStationId = f[12]
+            });
         }
 
         //$GPHDT,heading,T*hh
         public static HDT_Data ParseHDT(string Sentence, Timer Timer)
         {
-            string[] f = Felder(Sentence, 2);
-            if (f == null) return nullHDT;
-            try
-            {
-                HDT_Data Data = new HDT_Data() { Heading = Zahl(f[1]) };
-                Restart(Timer);
-                return Data;
-            }
-            catch (Exception e) when (e is FormatException || e is OverflowException)
-            {
-                return nullHDT;
-            }
+            return Parse(Sentence, Timer, 2, nullHDT, f => new HDT_Data() { Heading = Zahl(f[1]) });
         }
 
         //$GNPOS,yyyy-MM-dd:HH-mm-ss-ff,lat,N,lon,E,alt,geoid sep,sd lat,sd lon,sd alt,solution,sats common,sats visible,
@@ -225,46 +170,35 @@ namespace obmeno.Receiver.GNSS.RegEx.Parser
         /// </summary>
         public static GNPOS_Data Parser_GNPOS(string Sentence, Timer Timer)
         {
-            string[] f = Felder(Sentence, 27);
-            if (f == null) return nullGNPOS;
-            try
+            return Parse(Sentence, Timer, 27, nullGNPOS, f => new GNPOS_Data()
             {
-                GNPOS_Data Data = new GNPOS_Data()
-                {
-                    UTC = Zeit(f[1]),
-                    Latitude = Zahl(f[2]),
-                    LatitudeDirection = f[3],
-                    Longitude = Zahl(f[4]),
-                    LongitudeDirection = f[5],
-                    Alitude = Zahl(f[6]),
-                    GeoidSeparation = Zahl(f[7]),
-                    StgLatidude = Zahl(f[8]),
-                    StgLongitude = Zahl(f[9]),
-                    StgAltitude = Zahl(f[10]),
-                    GNNSolution = Ganzzahl(f[11]),
-                    SatCommon = Ganzzahl(f[12]),
-                    SatVisible = Ganzzahl(f[13]),
-                    PDOP = Zahl(f[14]),
-                    HDOP = Zahl(f[15]),
-                    VDOP = Zahl(f[16]),
-                    Latency = Zahl(f[17]),
-                    BaseLatitude = Zahl(f[18]),
-                    BaseLongitude = Zahl(f[19]),
-                    BaseAlitude = Zahl(f[20]),
-                    BaseName = f[21],
-                    BaseID = Ganzzahl(f[22], -1),
-                    TiltLatitude = Zahl(f[23]),
-                    TiltLongitude = Zahl(f[24]),
-                    TiltAltitide = Zahl(f[25]),
-                    InitStatus = Ganzzahl(f[26], -1)
-                };
-                Restart(Timer);
-                return Data;
-            }
-            catch (Exception e) when (e is FormatException || e is OverflowException)
-            {
-                return nullGNPOS;
-            }
+                UTC = Zeit(f[1]),
+                Latitude = Zahl(f[2]),
+                LatitudeDirection = f[3],
+                Longitude = Zahl(f[4]),
+                LongitudeDirection = f[5],
+                Alitude = Zahl(f[6]),
+                GeoidSeparation = Zahl(f[7]),
+                StgLatidude = Zahl(f[8]),
+                StgLongitude = Zahl(f[9]),
+                StgAltitude = Zahl(f[10]),
+                GNNSolution = Ganzzahl(f[11]),
+                SatCommon = Ganzzahl(f[12]),
+                SatVisible = Ganzzahl(f[13]),
+                PDOP = Zahl(f[14]),
+                HDOP = Zahl(f[15]),
+                VDOP = Zahl(f[16]),
+                Latency = Zahl(f[17]),
+                BaseLatitude = Zahl(f[18]),
+                BaseLongitude = Zahl(f[19]),
+                BaseAlitude = Zahl(f[20]),
+                BaseName = f[21],
+                BaseID = Ganzzahl(f[22], -1),
+                TiltLatitude = Zahl(f[23]),
+                TiltLongitude = Zahl(f[24]),
+                TiltAltitide = Zahl(f[25]),
+                InitStatus = Ganzzahl(f[26], -1)
+            });
         }
 
         //@GEINS,hhmmss.ss,ddmm.mmmm,dddmm.mmmm,alt,vn,ve,vd,pitch,roll,yaw,sd lat,sd lon,sd alt,sd vn,sd ve,sd vd,
@@ -275,12 +209,10 @@ namespace obmeno.Receiver.GNSS.RegEx.Parser
         /// </summary>
         public static GEINS_Data Parser_GEINS(string Sentence, Timer Timer)
         {
-            string[] f = Felder(Sentence, 21);
-            if (f == null) return nullGEINS;
-            try
+            return Parse(Sentence, Timer, 21, nullGEINS, f =>
             {
                 int Status = Ganzzahl(f[20]);
-                GEINS_Data Data = new GEINS_Data()
+                return new GEINS_Data()
                 {
                     UTC = Zeit(f[1]),
                     Latitude = Grad(f[2], "N"),
@@ -317,13 +249,7 @@ namespace obmeno.Receiver.GNSS.RegEx.Parser
                     },
                     Height_L1PhaseCenter = f.Length > 21 ? Zahl(f[21]) : double.NaN
                 };
-                Restart(Timer);
-                return Data;
-            }
-            catch (Exception e) when (e is FormatException || e is OverflowException)
-            {
-                return nullGEINS;
-            }
+            });
         }
 
         //$INS.NAVI,time,lat,lon,alt,vn,ve,vd,roll,pitch,course,steering,acc x,acc y,acc z,gyro x,gyro y,gyro z,steering z,status*hh
@@ -332,42 +258,52 @@ namespace obmeno.Receiver.GNSS.RegEx.Parser
         /// </summary>
         public static INSNAVI_Data Parser_INSNAVI(string Sentence, Timer Timer)
         {
-            string[] f = Felder(Sentence, 20);
-            if (f == null) return nullINSNAVI;
+            return Parse(Sentence, Timer, 20, nullINSNAVI, f => new INSNAVI_Data()
+            {
+                UTC = Zeit(f[1]),
+                Latitude = Zahl(f[2]),
+                Longitude = Zahl(f[3]),
+                Alitude = Zahl(f[4]),
+                GNSS_Speed_North = Zahl(f[5]),
+                GNSS_Speed_East = Zahl(f[6]),
+                GNSS_Speed_Down = Zahl(f[7]),
+                Roll_Angle = Zahl(f[8]),
+                Pitch_Angle = Zahl(f[9]),
+                Course_Angle = Zahl(f[10]),
+                Steering_Angle = Zahl(f[11]),
+                Accelerometer_X_axis = Zahl(f[12]),
+                Accelerometer_Y_axis = Zahl(f[13]),
+                Accelerometer_Z_axis = Zahl(f[14]),
+                Gyroscope_X_axis = Zahl(f[15]),
+                Gyroscope_Y_axis = Zahl(f[16]),
+                Gyroscope_Z_axis = Zahl(f[17]),
+                Steering_Angle_Z_axis = Zahl(f[18]),
+                Status = Ganzzahl(f[19])
+            });
+        }
+
+        #region Hilfen
+
+        /// <summary>
+        /// What every parser shares: the fields of the sentence (Felder), the data struct Lesen
+        /// builds from them and the restarted loss timer; Null when the sentence or a field does
+        /// not fit.
+        /// </summary>
+        private static T Parse<T>(string Sentence, Timer Timer, int MinFelder, T Null, Func<string[], T> Lesen)
+        {
+            string[] f = Felder(Sentence, MinFelder);
+            if (f == null) return Null;
             try
             {
-                INSNAVI_Data Data = new INSNAVI_Data()
-                {
-                    UTC = Zeit(f[1]),
-                    Latitude = Zahl(f[2]),
-                    Longitude = Zahl(f[3]),
-                    Alitude = Zahl(f[4]),
-                    GNSS_Speed_North = Zahl(f[5]),
-                    GNSS_Speed_East = Zahl(f[6]),
-                    GNSS_Speed_Down = Zahl(f[7]),
-                    Roll_Angle = Zahl(f[8]),
-                    Pitch_Angle = Zahl(f[9]),
-                    Course_Angle = Zahl(f[10]),
-                    Steering_Angle = Zahl(f[11]),
-                    Accelerometer_X_axis = Zahl(f[12]),
-                    Accelerometer_Y_axis = Zahl(f[13]),
-                    Accelerometer_Z_axis = Zahl(f[14]),
-                    Gyroscope_X_axis = Zahl(f[15]),
-                    Gyroscope_Y_axis = Zahl(f[16]),
-                    Gyroscope_Z_axis = Zahl(f[17]),
-                    Steering_Angle_Z_axis = Zahl(f[18]),
-                    Status = Ganzzahl(f[19])
-                };
+                T Data = Lesen(f);
                 Restart(Timer);
                 return Data;
             }
             catch (Exception e) when (e is FormatException || e is OverflowException)
             {
-                return nullINSNAVI;
+                return Null;
             }
         }
-
-        #region Hilfen
 
         /// <summary>
         /// The fields before the first '*' (field 0 is the sentence name), or null when the
