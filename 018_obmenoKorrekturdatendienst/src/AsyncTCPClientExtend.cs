@@ -25,6 +25,12 @@ namespace obmeno.Korrekturdatendienst
         public event EventHandler<byte[]> OnReceiving;
 
         /// <summary>
+        /// Gets each read block with its length after OnReceiving (Kommunikation's rover link);
+        /// false ends the reading.
+        /// </summary>
+        public ResultProcess_delegate ResultProcessDelegate { get; set; }
+
+        /// <summary>
         /// Applies only to buffers allocated later, at the next connect or after the next completed
         /// read. A read already pending keeps its old size.
         /// </summary>
@@ -187,6 +193,10 @@ namespace obmeno.Korrekturdatendienst
             {
                 OnReceiving(this, bytes);
             }
+
+            ResultProcess_delegate verarbeiten = ResultProcessDelegate;
+            if (verarbeiten != null && !verarbeiten(bytes, bytesRead))
+                return;
 
             // queue the next read
             try

@@ -11,7 +11,7 @@ namespace obmeno.Korrekturdatendienst
     public delegate void Gga_Send_delegate_1();
 
     /// <summary>
-    /// Verarbeitet die von AsyncTcpClient gelesenen Bytes; false beendet das Lesen
+    /// Verarbeitet die von AsyncTCPClientExtend gelesenen Bytes; false beendet das Lesen
     /// </summary>
     public delegate bool ResultProcess_delegate(byte[] data, int nrBytesRead);
 }

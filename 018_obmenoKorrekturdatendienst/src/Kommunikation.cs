@@ -39,7 +39,7 @@ namespace obmeno.Korrekturdatendienst
         #endregion
         #region Rover
 
-        private AsyncTcpClient RoverTCPClient;
+        private AsyncTCPClientExtend RoverTCPClient;
         private static string RoverSettingDaten = string.Empty;
         private Socket GGASocket;
         private TcpListener myList;
@@ -312,7 +312,7 @@ namespace obmeno.Korrekturdatendienst
                 if (!Connector.Daten.RoverStop)
                 {
                     //Wenn Verbindung da, starte Rover (wird nie als beendet erkannt)
-                    RoverTCPClient = new AsyncTcpClient(IPAddress.Parse(COMPort_IPAdresse), BaudRate_IPPort);
+                    RoverTCPClient = new AsyncTCPClientExtend(IPAddress.Parse(COMPort_IPAdresse), BaudRate_IPPort);
                     Connector.Daten.RoverStatus = 2;
                     try
                     {
