@@ -13,11 +13,6 @@ namespace Tests.MidaRex
     [Collection("WinForms")]
     public class FirmendatenTests
     {
-        private static T Feld<T>(Form Fenster, string Name) where T : Control
-        {
-            return (T)Fenster.Controls.Find(Name, true).Single();
-        }
-
         /// <summary>
         /// Types into the text box like a user: the click opens the on-screen keyboard, the keys
         /// are pressed there and OK takes the text over.

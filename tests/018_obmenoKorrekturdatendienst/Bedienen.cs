@@ -55,36 +55,9 @@ namespace Tests.Korrekturdatendienst
             Assert.Equal(Schritte.Length, Nr);
         }
 
-        internal static T Feld<T>(Control Fenster, string Name) where T : Control
-        {
-            return (T)Fenster.Controls.Find(Name, true).Single();
-        }
-
         internal static void Spaeter(Control Fenster, Action Aktion)
         {
             Fenster.BeginInvoke(Aktion);
-        }
-
-        /// <summary>
-        /// Presses the visible buttons with these labels, in order (keyboard keys, box buttons).
-        /// </summary>
-        internal static void Tippe(Control Fenster, params string[] Tasten)
-        {
-            foreach (string Text in Tasten)
-            {
-                Button Taste = Knoepfe(Fenster).FirstOrDefault(k => k.Text == Text && k.Visible);
-                Assert.True(Taste != null, "no key " + Text);
-                Taste.PerformClick();
-            }
-        }
-
-        private static IEnumerable<Button> Knoepfe(Control Wurzel)
-        {
-            foreach (Control Kind in Wurzel.Controls)
-            {
-                if (Kind is Button) yield return (Button)Kind;
-                foreach (Button b in Knoepfe(Kind)) yield return b;
-            }
         }
     }
 }

@@ -16,6 +16,7 @@ using obmeno.Korrekturdatendienst;
 using OBMENOMessageBoxen;
 using Tests.MidaRex;
 using Xunit;
+using static Tests.EvraRio.Bedienung;
 using static Tests.Korrekturdatendienst.Bedienen;
 
 namespace Tests.Korrekturdatendienst

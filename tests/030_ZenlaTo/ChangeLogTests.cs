@@ -16,11 +16,6 @@ namespace Tests.ZenlaTo
     [Collection("WinForms")]
     public class ChangeLogTests
     {
-        private static T Feld<T>(Control Fenster, string Name) where T : Control
-        {
-            return (T)Fenster.Controls.Find(Name, true).Single();
-        }
-
         [Fact]
         public void ChangeLog_ZeigtHistorieUndKomponenten_MarkiertGeaenderteVersion()
         {

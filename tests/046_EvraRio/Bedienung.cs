@@ -63,9 +63,14 @@ namespace Tests.EvraRio
             }
         }
 
+        internal static T Feld<T>(Control Fenster, string Name) where T : Control
+        {
+            return (T)Fenster.Controls.Find(Name, true).Single();
+        }
+
         internal static void Klick(Control Fenster, string Name)
         {
-            ((Button)Fenster.Controls.Find(Name, true).Single()).PerformClick();
+            Feld<Button>(Fenster, Name).PerformClick();
         }
 
         internal static CustomButton Suche(Control Wurzel, Func<CustomButton, bool> passt)
