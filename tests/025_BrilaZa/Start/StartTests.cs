@@ -15,10 +15,8 @@ namespace Tests.BrilaZa.Start
     /// <summary>
     /// Start chain, language switch and job setup of the main program (025): the parts of these
     /// WPF screens that run without WPF. Tests that set the program's global config
-    /// (CL_OBMENO_Pilot_Global) restore it; the collection keeps them apart from other classes
-    /// that set it.
+    /// (CL_OBMENO_Pilot_Global) restore it.
     /// </summary>
-    [Collection("BrilaZa.Global")]
     public class StartTests : IDisposable
     {
         private const BindingFlags Intern = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;

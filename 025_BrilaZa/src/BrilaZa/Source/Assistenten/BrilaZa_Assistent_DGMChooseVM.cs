@@ -18,7 +18,6 @@ namespace BrilaZa.Source.Assistenten
     {
         private readonly IVdContainer _vdContainer;
         private readonly Func<IDGMWrapper, Task> _dgmChosen;
-        internal BrilaZa_Arbeiten m_clParentPage;
         private readonly string _csAssistent;
         private DGM _selectedDGM;
 
@@ -26,7 +25,6 @@ namespace BrilaZa.Source.Assistenten
         {
             _vdContainer = vdContainer;
             _dgmChosen = dgmChosen;
-            m_clParentPage = clParentPage;
             _csAssistent = csAssistent;
 
             DGMs = new ObservableCollection<DGM>();
