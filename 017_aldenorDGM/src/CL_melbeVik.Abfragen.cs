@@ -14,9 +14,7 @@ namespace aldenor.DGM
       double d2 = (c.X - b.X) * (p.Y - b.Y) - (c.Y - b.Y) * (p.X - b.X);
       double d3 = (a.X - c.X) * (p.Y - c.Y) - (a.Y - c.Y) * (p.X - c.X);
       double dEps = -1e-9 * (Math.Abs(d1) + Math.Abs(d2) + Math.Abs(d3) + 1e-12);
-      bool bNeg = d1 < dEps || d2 < dEps || d3 < dEps;
-      bool bPos = d1 > -dEps || d2 > -dEps || d3 > -dEps;
-      return !(bNeg && bPos) && !bNeg;
+      return !(d1 < dEps || d2 < dEps || d3 < dEps);
     }
 
     /// <summary>
@@ -105,7 +103,7 @@ namespace aldenor.DGM
       if (m_clRand != null && m_clRand.Count > 2)
       {
         PolyLine3D clPoly = m_clRand.ToPolyLine(m_clPunkte);
-        if (PunktInPolygon(clPkt, clPoly)) return true;
+        if (aldenorGeo.PunktInPolygon(clPkt, clPoly)) return true;
         for (int i = 0; i < clPoly.Count; i++)
           if (clPkt.PunktOnLine(clPoly[i], clPoly[(i + 1) % clPoly.Count], 1e-6)) return true;
         return false;
@@ -193,7 +191,7 @@ namespace aldenor.DGM
       foreach (CL_melbeVik_TRIANG t in m_clDreieck)
       {
         if (t.m_lIndPkt1 < 0) continue;
-        if (PunktInPolygon(Schwerpunkt(t.m_lIndPkt1, t.m_lIndPkt2, t.m_lIndPkt3), clPoly) == bInnen)
+        if (aldenorGeo.PunktInPolygon(Schwerpunkt(t.m_lIndPkt1, t.m_lIndPkt2, t.m_lIndPkt3), clPoly) == bInnen)
           t.m_lIndPkt1 = -1;
       }
       KomprimiereDGM(true);

@@ -97,9 +97,7 @@ namespace aldenor.DGM
 
     private bool LeseDgmDatei(string csDatei)
     {
-      string csBasis = m_csFileBase;
       Clear();
-      m_csFileBase = csBasis;
       if (string.IsNullOrEmpty(csDatei) || !File.Exists(csDatei))
       {
         PrintMessage("Datei nicht gefunden: " + csDatei);
@@ -154,7 +152,6 @@ namespace aldenor.DGM
       {
         PrintMessage("Fehler beim Lesen von " + csDatei + ": " + ex.Message);
         Clear();
-        m_csFileBase = csBasis;
         return false;
       }
       KantenAufbauen();
@@ -252,9 +249,7 @@ namespace aldenor.DGM
     /// </summary>
     public bool LoadData()
     {
-      string csBasis = m_csFileBase;
       Clear();
-      m_csFileBase = csBasis;
       if (string.IsNullOrEmpty(FileName_Pkt) || !File.Exists(FileName_Pkt))
       {
         PrintMessage("Datei nicht gefunden: " + FileName_Pkt);
@@ -276,19 +271,19 @@ namespace aldenor.DGM
       return true;
     }
 
-    public bool BrkFileExist()
+    public bool BrkFileExist
     {
-      return !string.IsNullOrEmpty(FileName_Brk) && File.Exists(FileName_Brk);
+      get { return !string.IsNullOrEmpty(FileName_Brk) && File.Exists(FileName_Brk); }
     }
 
-    public bool RndFileExist()
+    public bool RndFileExist
     {
-      return !string.IsNullOrEmpty(FileName_Rnd) && File.Exists(FileName_Rnd);
+      get { return !string.IsNullOrEmpty(FileName_Rnd) && File.Exists(FileName_Rnd); }
     }
 
     public bool ExistRndBrkFiles()
     {
-      return BrkFileExist() || RndFileExist();
+      return BrkFileExist || RndFileExist;
     }
 
     /// <summary>
@@ -317,16 +312,7 @@ namespace aldenor.DGM
     /// </summary>
     public bool QueryAndLoad(string csTitel, string csAktEnvPath, string csCmdName, bool bOpenErrDatei, bool bNurName)
     {
-      using (OpenFileDialog clDlg = new OpenFileDialog())
-      {
-        clDlg.Title = csTitel;
-        clDlg.InitialDirectory = csAktEnvPath;
-        clDlg.Filter = "DGM (*.dg1)|*.dg1";
-        if (clDlg.ShowDialog() != DialogResult.OK)
-          return false;
-        FileName_Pkt = clDlg.FileName;
-      }
-      return bNurName || LoadKomplett(bOpenErrDatei);
+      return DateiWaehlen(new OpenFileDialog(), csTitel, csAktEnvPath, "DGM (*.dg1)|*.dg1") && (bNurName || LoadKomplett(bOpenErrDatei));
     }
 
     /// <summary>
@@ -334,16 +320,7 @@ namespace aldenor.DGM
     /// </summary>
     public bool QueryAndLoad_DG3(string csTitel, string csAktEnvPath, string csCmdName, bool bOpenErrDatei, bool bNurName)
     {
-      using (OpenFileDialog clDlg = new OpenFileDialog())
-      {
-        clDlg.Title = csTitel;
-        clDlg.InitialDirectory = csAktEnvPath;
-        clDlg.Filter = "DGM (*.dg3)|*.dg3";
-        if (clDlg.ShowDialog() != DialogResult.OK)
-          return false;
-        FileName_Pkt = clDlg.FileName;
-      }
-      return bNurName || LoadKomplett_DG3(bOpenErrDatei);
+      return DateiWaehlen(new OpenFileDialog(), csTitel, csAktEnvPath, "DGM (*.dg3)|*.dg3") && (bNurName || LoadKomplett_DG3(bOpenErrDatei));
     }
 
     /// <summary>
@@ -351,16 +328,7 @@ namespace aldenor.DGM
     /// </summary>
     public bool QueryDateinameForOutput(string csTitel, string csAktEnvPath)
     {
-      using (SaveFileDialog clDlg = new SaveFileDialog())
-      {
-        clDlg.Title = csTitel;
-        clDlg.InitialDirectory = csAktEnvPath;
-        clDlg.Filter = "DGM (*.dg1)|*.dg1";
-        if (clDlg.ShowDialog() != DialogResult.OK)
-          return false;
-        FileName_Pkt = clDlg.FileName;
-      }
-      return true;
+      return DateiWaehlen(new SaveFileDialog(), csTitel, csAktEnvPath, "DGM (*.dg1)|*.dg1");
     }
 
     /// <summary>
@@ -368,11 +336,19 @@ namespace aldenor.DGM
     /// </summary>
     public bool QueryKooDateinameForOutput(string csTitel, string csAktEnvPath)
     {
-      using (SaveFileDialog clDlg = new SaveFileDialog())
+      return DateiWaehlen(new SaveFileDialog(), csTitel, csAktEnvPath, "Punkte (*.koo)|*.koo");
+    }
+
+    /// <summary>
+    /// Zeigt den Dateidialog; bei OK wird die gewählte Datei der Dateiname des DGM.
+    /// </summary>
+    private bool DateiWaehlen(FileDialog clDlg, string csTitel, string csAktEnvPath, string csFilter)
+    {
+      using (clDlg)
       {
         clDlg.Title = csTitel;
         clDlg.InitialDirectory = csAktEnvPath;
-        clDlg.Filter = "Punkte (*.koo)|*.koo";
+        clDlg.Filter = csFilter;
         if (clDlg.ShowDialog() != DialogResult.OK)
           return false;
         FileName_Pkt = clDlg.FileName;

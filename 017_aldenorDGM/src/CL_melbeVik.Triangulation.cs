@@ -68,7 +68,7 @@ namespace aldenor.DGM
       return true;
     }
 
-    private List<CL_melbeVik_POLYGON> AllePolygone()
+    internal List<CL_melbeVik_POLYGON> AllePolygone()
     {
       List<CL_melbeVik_POLYGON> al = new List<CL_melbeVik_POLYGON>(m_clBrks);
       if (m_clRand != null) al.Add(m_clRand);
@@ -271,10 +271,10 @@ namespace aldenor.DGM
         if (clAussen != null || alLoecher.Count > 0)
         {
           Point3D clS = Schwerpunkt(t[0], t[1], t[2]);
-          if (clAussen != null && !PunktInPolygon(clS, clAussen)) continue;
+          if (clAussen != null && !aldenorGeo.PunktInPolygon(clS, clAussen)) continue;
           bool bImLoch = false;
           foreach (PolyLine3D clLoch in alLoecher)
-            if (PunktInPolygon(clS, clLoch)) { bImLoch = true; break; }
+            if (aldenorGeo.PunktInPolygon(clS, clLoch)) { bImLoch = true; break; }
           if (bImLoch) continue;
         }
         m_clDreieck.Add(new CL_melbeVik_TRIANG(t[0], t[1], t[2]));
@@ -306,19 +306,6 @@ namespace aldenor.DGM
     {
       Point3D pa = m_clPunkte[a].Koordinaten, pb = m_clPunkte[b].Koordinaten, pc = m_clPunkte[c].Koordinaten;
       return new Point3D((pa.X + pb.X + pc.X) / 3.0, (pa.Y + pb.Y + pc.Y) / 3.0, (pa.Z + pb.Z + pc.Z) / 3.0);
-    }
-
-    internal static bool PunktInPolygon(Point3D p, IList<Point3D> clPoly)
-    {
-      bool bInnen = false;
-      int n = clPoly.Count;
-      for (int i = 0, j = n - 1; i < n; j = i++)
-      {
-        Point3D a = clPoly[i], b = clPoly[j];
-        if (((a.Y > p.Y) != (b.Y > p.Y)) && (p.X < (b.X - a.X) * (p.Y - a.Y) / (b.Y - a.Y) + a.X))
-          bInnen = !bInnen;
-      }
-      return bInnen;
     }
 
     /// <summary>

@@ -124,13 +124,14 @@ namespace aldenor.DGM
       PolyLine3D clPkt = Stuetzpunkte(clPoly, clParam.m_dStep);
       double dTan = Math.Tan(clParam.WinkelGon * Math.PI / 200.0);
       double dReichweite = Math.Max(clDgm.R_max - clDgm.R_min, clDgm.H_max - clDgm.H_min) * 2.0 + 1.0;
+      double dZ_min = clDgm.Z_min, dZ_max = clDgm.Z_max;
       for (int i = 0; i < clPkt.Count; i++)
       {
         double[] n = Normale(clPkt, i, clParam.m_bDoLinksVomPolygon);
         Point3D p = clPkt[i];
         double dL = dReichweite;
         if (dTan > 0.0)
-          dL = Math.Min(dReichweite, Math.Max(Math.Abs(p.Z - clDgm.Z_min), Math.Abs(clDgm.Z_max - p.Z)) / dTan + 1.0);
+          dL = Math.Min(dReichweite, Math.Max(Math.Abs(p.Z - dZ_min), Math.Abs(dZ_max - p.Z)) / dTan + 1.0);
         double dZ = dL * dTan * (clParam.m_bAbwaerts ? -1.0 : 1.0);
         Point3D q = new Point3D(p.X + n[0] * dL, p.Y + n[1] * dL, p.Z + dZ);
         Line3D clLine = new Line3D();

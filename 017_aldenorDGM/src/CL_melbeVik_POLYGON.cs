@@ -64,22 +64,11 @@ namespace aldenor.DGM
     /// </summary>
     public void Extremwerte(CL_melbeVik_Punkte clPunkte)
     {
-      for (int i = 0; i < Count; i++)
-      {
-        Point3D p = clPunkte[this[i]].Koordinaten;
-        if (i == 0)
-        {
-          m_clMin = new Point3D(p);
-          m_clMax = new Point3D(p);
-          continue;
-        }
-        if (p.X < m_clMin.X) m_clMin.X = p.X;
-        if (p.Y < m_clMin.Y) m_clMin.Y = p.Y;
-        if (p.Z < m_clMin.Z) m_clMin.Z = p.Z;
-        if (p.X > m_clMax.X) m_clMax.X = p.X;
-        if (p.Y > m_clMax.Y) m_clMax.Y = p.Y;
-        if (p.Z > m_clMax.Z) m_clMax.Z = p.Z;
-      }
+      if (Count == 0)
+        return;
+      PolyLine3D clPoly = ToPolyLine(clPunkte);
+      m_clMin = clPoly.MinBoundingPoint;
+      m_clMax = clPoly.MaxBoundingPoint;
     }
 
     /// <summary>

@@ -189,9 +189,7 @@ namespace aldenor.DGM
     {
       if (m_clDgm == null)
         return E_melbeVik_Poly.eNotDefined;
-      List<CL_melbeVik_POLYGON> alPolys = new List<CL_melbeVik_POLYGON>(m_clDgm.Bruchkanten);
-      if (m_clDgm.Rand != null) alPolys.Add(m_clDgm.Rand);
-      foreach (CL_melbeVik_POLYGON clPoly in alPolys)
+      foreach (CL_melbeVik_POLYGON clPoly in m_clDgm.AllePolygone())
       {
         for (int i = 0; i < clPoly.Count - 1; i++)
         {

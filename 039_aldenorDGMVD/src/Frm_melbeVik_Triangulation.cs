@@ -35,8 +35,8 @@ namespace aldenor.DGM_VD
             m_clDGM = clDGM;
             m_clApp = clDGM.Application;
 
-            ChkB_Brk.Checked = clDGM.BrkFileExist();
-            ChkB_Rnd.Checked = clDGM.RndFileExist();
+            ChkB_Brk.Checked = clDGM.BrkFileExist;
+            ChkB_Rnd.Checked = clDGM.RndFileExist;
             ChkB_Attr.Checked = false;
             ChkB_CheckInput.Checked = true;
 
