@@ -5,6 +5,7 @@ using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
 using aldenor.GEO;
 using aldenor.VDRAW;
+using VectorDraw.Geometry;
 
 namespace obmeno.PaL
 {
@@ -28,18 +29,14 @@ namespace obmeno.PaL
             if (liPoints.Count < 3) return;
 
             Point3D A = liPoints[0], B = liPoints[liPoints.Count / 2], C = liPoints[liPoints.Count - 1];
-            // Mittelpunkt des Umkreises: M = C + ((|a|² b - |b|² a) x (a x b)) / (2 |a x b|²), a = A - C, b = B - C
             Point3D a = new Point3D(A); a.Sub(C);
             Point3D b = new Point3D(B); b.Sub(C);
             Point3D axb = a.Kreuzprodukt(b);
-            double dN2 = axb.Skalarprodukt(axb);
-            if (dN2 <= 1e-12 * a.Skalarprodukt(a) * b.Skalarprodukt(b)) return;
-            Point3D t = new Point3D(b); t.Multiply(a.Skalarprodukt(a));
-            Point3D s = new Point3D(a); s.Multiply(b.Skalarprodukt(b));
-            t.Sub(s);
-            Point3D M = t.Kreuzprodukt(axb);
-            M.Divide(2.0 * dN2);
-            M.Add(C);
+            if (axb.Skalarprodukt(axb) <= 1e-12 * a.Skalarprodukt(a) * b.Skalarprodukt(b)) return;
+            // Mittelpunkt des Umkreises, wie bei CL_aldenorVDRAW.CreateCircle_3Point
+            gPoint clCenter = Globals.getCircleCenFrom3Pts(CL_aldenorVDRAW.New_gPoint(A), CL_aldenorVDRAW.New_gPoint(B), CL_aldenorVDRAW.New_gPoint(C));
+            if (clCenter == null) return;
+            Point3D M = CL_aldenorVDRAW.New_Point3D(clCenter);
 
             // Ebene des Bogens: u zum ersten Punkt, n in Laufrichtung A -> B -> C (gegen den Uhrzeigersinn um n)
             Point3D u = new Point3D(A); u.Sub(M);
