@@ -23,9 +23,7 @@ namespace VectorDraw.Geometry
         }
 
         public void SetValue(double x, double y, double z) { this.x = x; this.y = y; this.z = z; }
-        public void SetValue(gPoint p) { CopyFrom(p); }
         public void CopyFrom(gPoint p) { x = p.x; y = p.y; z = p.z; }
-        public gPoint Clone() { return new gPoint(x, y, z); }
 
         public double Distance2D(gPoint p) { double dx = p.x - x, dy = p.y - y; return Math.Sqrt(dx * dx + dy * dy); }
         public double Distance3D(gPoint p) { double dx = p.x - x, dy = p.y - y, dz = p.z - z; return Math.Sqrt(dx * dx + dy * dy + dz * dz); }
@@ -73,7 +71,6 @@ namespace VectorDraw.Geometry
     public class Vertex : gPoint
     {
         public double Bulge;
-        public Vertex() { }
         public Vertex(double x, double y, double z) : base(x, y, z) { }
         public Vertex(gPoint p) : base(p) { if (p is Vertex v) Bulge = v.Bulge; }
         /// <summary>The vertex as a plain point (a copy).</summary>
@@ -175,7 +172,6 @@ namespace VectorDraw.Geometry
 
         public void IdentityMatrix() { m = new double[4, 4]; for (int i = 0; i < 4; i++) m[i, i] = 1.0; }
         public void CopyFrom(Matrix other) { m = (double[,])other.m.Clone(); }
-        public Matrix Clone() { return new Matrix(this); }
 
         static double[,] Mul(double[,] a, double[,] b)
         {
@@ -333,10 +329,6 @@ namespace VectorDraw.Geometry
         }
         public void AddBox(Box b) { if (b == null || b.IsEmpty) return; AddPoint(b.Min); AddPoint(b.Max); }
 
-        public double Left { get { return Min.x; } }
-        public double Right { get { return Max.x; } }
-        public double Bottom { get { return Min.y; } }
-        public double Top { get { return Max.y; } }
         /// <summary>Height of the box in z.</summary>
         public double Thickness { get { return IsEmpty ? 0 : Max.z - Min.z; } }
         /// <summary>Grows the box by <paramref name="d"/> on every side in x and y.</summary>
@@ -364,9 +356,6 @@ namespace VectorDraw.Geometry
     public static class Globals
     {
         public const double VD_ZERO6 = 1e-6;
-        public const double PI = Math.PI;
-        public const double HALF_PI = Math.PI / 2.0;
-        public const double VD_TWOPI = Math.PI * 2.0;
 
         public static double DegreesToRadians(double deg) { return deg * Math.PI / 180.0; }
         public static double RadiansToDegrees(double rad) { return rad * 180.0 / Math.PI; }

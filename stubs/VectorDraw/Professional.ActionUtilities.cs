@@ -21,7 +21,6 @@ namespace MiviTro.Professional.ActionUtilities
         internal vdActionUtility(vdDocument document) { doc = document; }
 
         public void SetAcceptedStringValues(string[] values, string defaultValue) { }
-        public void SetAcceptedStringValues(string values, string defaultValue) { }
 
         public StatusCode getUserPoint(out gPoint point) { point = null; return StatusCode.Cancel; }
         public object getUserPoint() { return null; }
@@ -30,7 +29,6 @@ namespace MiviTro.Professional.ActionUtilities
         public string getUserString() { return null; }
         public StatusCode getUserRefPoint(gPoint reference, out gPoint point) { point = null; return StatusCode.Cancel; }
         public object getUserRefPoint(gPoint reference) { return null; }
-        public object getUserRefPointLine(gPoint reference) { return null; }
         public object getUserRect(gPoint reference) { return null; }
         public object getUserPan() { return null; }
         public vdSelection getUserSelection() { return null; }
@@ -227,7 +225,7 @@ namespace MiviTro.Professional.ActionUtilities
             if (!(figure is vdFigure f)) return false;
             if (f is vdCircle c && !(f is vdArc)) { area = Math.PI * c.Radius * c.Radius; perimeter = 2 * Math.PI * c.Radius; return true; }
             if (!(f is vdCurve cu)) return false;
-            var pts = cu.GetSamplePoints(); cu.ECSMatrix.Transform(pts);
+            var pts = cu.WorldPoints();
             if (pts.Count < 2) return false;
             if (pts[0].Distance3D(pts[pts.Count - 1]) > 1e-9) pts.Add(new gPoint(pts[0]));
             for (int i = 0; i + 1 < pts.Count; i++)
@@ -256,7 +254,7 @@ namespace MiviTro.Professional.ActionUtilities
             else if (figure is vdPolyline || figure is vdRect || figure is vdLine)
             {
                 var cu = (vdCurve)figure;
-                var pts = cu.GetSamplePoints(); cu.ECSMatrix.Transform(pts);
+                var pts = cu.WorldPoints();
                 var off = OffsetPoints(pts, distance, sidePoint);
                 if (off == null) return false;
                 var pl = new vdPolyline(doc, new Vertexes(off));

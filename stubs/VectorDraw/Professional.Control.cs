@@ -22,12 +22,10 @@ namespace MiviTro.Professional.Control
         public event MouseDownEventHandler vdMouseDown;
         public event MouseUpEventHandler vdMouseUp;
         public event MouseMoveEventHandler vdMouseMove;
-        public event MouseClickEventHandler vdMouseClick;
 
         protected override void OnMouseDown(MouseEventArgs e) { bool c = false; vdMouseDown?.Invoke(e, ref c); if (!c) base.OnMouseDown(e); }
         protected override void OnMouseUp(MouseEventArgs e) { bool c = false; vdMouseUp?.Invoke(e, ref c); if (!c) base.OnMouseUp(e); }
         protected override void OnMouseMove(MouseEventArgs e) { bool c = false; vdMouseMove?.Invoke(e, ref c); if (!c) base.OnMouseMove(e); }
-        protected override void OnMouseClick(MouseEventArgs e) { bool c = false; vdMouseClick?.Invoke(e, ref c); if (!c) base.OnMouseClick(e); }
         protected override void OnSizeChanged(System.EventArgs e)
         {
             base.OnSizeChanged(e);

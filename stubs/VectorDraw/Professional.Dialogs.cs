@@ -8,8 +8,7 @@ namespace MiviTro.Professional.Dialogs
     /// <summary>The colour picker: shows nothing, answers Cancel and leaves the colour as it was.</summary>
     public class frmColor
     {
-        public frmColor(vdColor color) { Color = color; }
-        public vdColor Color { get; }
+        public frmColor(vdColor color) { }
         public DialogResult DialogResult { get; private set; } = DialogResult.None;
         public DialogResult ShowDialog(IWin32Window owner) { DialogResult = DialogResult.Cancel; return DialogResult; }
     }

@@ -15,18 +15,18 @@ using VectorDraw.Render;
 namespace MiviTro.Professional.vdCollections
 {
     /// <summary>A document table of named objects.</summary>
-    public abstract class vdNamedCollection<T> : vdArray<T> where T : vdPrimary
+    public class vdNamedCollection<T> : vdArray<T> where T : vdPrimary
     {
         internal readonly vdDocument doc;
-        internal vdNamedCollection(vdDocument document) { doc = document; }
-        internal abstract string NameOf(T item);
-        internal abstract T Create(string name);
+        readonly Func<T, string> nameOf;
+        readonly Func<string, T> create;
+        internal vdNamedCollection(vdDocument document, Func<T, string> nameOf, Func<string, T> create) { doc = document; this.nameOf = nameOf; this.create = create; }
 
         /// <summary>The item of that name (case ignored), or null.</summary>
         public T FindName(string name)
         {
             if (name == null) return null;
-            foreach (var t in this) if (!t.Deleted && string.Equals(NameOf(t), name, StringComparison.OrdinalIgnoreCase)) return t;
+            foreach (var t in this) if (!t.Deleted && string.Equals(nameOf(t), name, StringComparison.OrdinalIgnoreCase)) return t;
             return null;
         }
         public new void AddItem(T item)
@@ -44,24 +44,15 @@ namespace MiviTro.Professional.vdCollections
         {
             var t = FindName(name);
             if (t != null) return t;
-            t = Create(name);
+            t = create(name);
             AddItem(t);
             return t;
         }
     }
 
-    public class vdLayers : vdNamedCollection<vdLayer>
-    {
-        internal vdLayers(vdDocument d) : base(d) { }
-        internal override string NameOf(vdLayer i) { return i.Name; }
-        internal override vdLayer Create(string n) { return new vdLayer(doc, n); }
-    }
-
     public class vdLineTypes : vdNamedCollection<vdLineType>
     {
-        internal vdLineTypes(vdDocument d) : base(d) { }
-        internal override string NameOf(vdLineType i) { return i.Name; }
-        internal override vdLineType Create(string n) { return new vdLineType(doc, n); }
+        internal vdLineTypes(vdDocument d) : base(d, i => i.Name, n => new vdLineType(d, n)) { }
         static readonly string[] defaults = { "ByBlock", "ByLayer", "Solid", "DPIDash", "DPIDot", "DPIDashDot" };
         internal void CreateDefaults()
         {
@@ -71,7 +62,6 @@ namespace MiviTro.Professional.vdCollections
                 if (n.StartsWith("DPI")) { lt.IsDPIScale = true; lt.Segments.Add(n == "DPIDot" ? 0 : 8); lt.Segments.Add(-4); }
             }
         }
-        public vdLineType ByBlock { get { return FindName("ByBlock"); } }
         public vdLineType ByLayer { get { return FindName("ByLayer"); } }
         public vdLineType Solid { get { return FindName("Solid"); } }
         public vdLineType DPIDash { get { return FindName("DPIDash"); } }
@@ -81,9 +71,7 @@ namespace MiviTro.Professional.vdCollections
 
     public class vdTextstyles : vdNamedCollection<vdTextstyle>
     {
-        internal vdTextstyles(vdDocument d) : base(d) { }
-        internal override string NameOf(vdTextstyle i) { return i.Name; }
-        internal override vdTextstyle Create(string n) { return new vdTextstyle(doc, n); }
+        internal vdTextstyles(vdDocument d) : base(d, i => i.Name, n => new vdTextstyle(d, n)) { }
         /// <summary>Adds a copy of a text style of another document (or gives back the one of that name).</summary>
         public vdTextstyle InsertCopyOf(vdTextstyle style)
         {
@@ -97,9 +85,7 @@ namespace MiviTro.Professional.vdCollections
 
     public class vdBlocks : vdNamedCollection<vdBlock>
     {
-        internal vdBlocks(vdDocument d) : base(d) { }
-        internal override string NameOf(vdBlock i) { return i.Name; }
-        internal override vdBlock Create(string n) { return new vdBlock(doc, n); }
+        internal vdBlocks(vdDocument d) : base(d, i => i.Name, n => new vdBlock(d, n)) { }
         /// <summary>
         /// Adds a block made of the entities of a drawing file the stand-in wrote (named after the
         /// file); null when the file can't be read.
@@ -117,41 +103,6 @@ namespace MiviTro.Professional.vdCollections
             if (existing == null) AddItem(block);
             return block;
         }
-    }
-
-    public class vdLayouts : vdNamedCollection<vdLayout>
-    {
-        internal vdLayouts(vdDocument d) : base(d) { }
-        internal override string NameOf(vdLayout i) { return i.Name; }
-        internal override vdLayout Create(string n) { return new vdLayout(doc, n); }
-    }
-
-    public class vdImages : vdNamedCollection<vdImageDef>
-    {
-        internal vdImages(vdDocument d) : base(d) { }
-        internal override string NameOf(vdImageDef i) { return i.Name; }
-        internal override vdImageDef Create(string n) { return new vdImageDef(doc, n); }
-    }
-
-    public class vdGroups : vdNamedCollection<vdGroup>
-    {
-        internal vdGroups(vdDocument d) : base(d) { }
-        internal override string NameOf(vdGroup i) { return i.Name; }
-        internal override vdGroup Create(string n) { return new vdGroup(doc, n); }
-    }
-
-    public class vdDimstyles : vdNamedCollection<vdDimstyle>
-    {
-        internal vdDimstyles(vdDocument d) : base(d) { }
-        internal override string NameOf(vdDimstyle i) { return i.Name; }
-        internal override vdDimstyle Create(string n) { return new vdDimstyle(doc, n); }
-    }
-
-    public class vdViews : vdNamedCollection<vdView>
-    {
-        internal vdViews(vdDocument d) : base(d) { }
-        internal override string NameOf(vdView i) { return i.Name; }
-        internal override vdView Create(string n) { return new vdView(doc, n); }
     }
 
     public class vdSectionClips : vdArray<vdSectionClip>
@@ -285,7 +236,6 @@ namespace MiviTro.Professional.vdCollections
         /// <summary>Keeps only the selected entities that match the filter.</summary>
         public void ApplyFilter(vdFilterObject filter) { RemoveAll(f => !filter.Matches(f)); }
 
-        public new Box GetBoundingBox() { return GetBoundingBox(false, false); }
         public void Invalidate() { }
         /// <summary>A picture of the selection; nothing is drawn, so it is the background only.</summary>
         public Bitmap ToImage(Color background, object options, Size size)
@@ -301,7 +251,7 @@ namespace MiviTro.Professional.vdCollections
         readonly vdDocument doc;
         internal vdSelections(vdDocument d) { doc = d; }
         public vdSelection FindName(string name) { return Find(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase)); }
-        /// <summary>The selection of that name (emptied), made when there is none.</summary>
+        /// <summary>The selection of that name, made when there is none.</summary>
         public vdSelection Add(string name)
         {
             var s = FindName(name);

@@ -57,7 +57,6 @@ namespace MiviTro.Professional.vdFigures
         public vdPolyline() { }
         public vdPolyline(vdDocument document) { SetUnRegisterDocument(document); setDocumentDefaults(); }
         public vdPolyline(vdDocument document, Vertexes vertexes) : this(document) { VertexList = vertexes ?? new Vertexes(); }
-        public vdPolyline(vdDocument document, gPoints points) : this(document, new Vertexes(points)) { }
 
         public Vertexes VertexList { get; set; } = new Vertexes();
         public VdConstPlineFlag Flag { get; set; } = VdConstPlineFlag.PlFlagOPEN;
@@ -141,40 +140,6 @@ namespace MiviTro.Professional.vdFigures
             return new gPoint(a.x + dx * t, a.y + dy * t, a.z + (b.z - a.z) * t);
         }
 
-        /// <summary>
-        /// Splits the polyline at the points nearest to <paramref name="p1"/> and <paramref name="p2"/>:
-        /// this polyline keeps the part from its start to the first break point, <paramref name="newFigure"/>
-        /// is the part from the second break point to the end (null when that part is empty).
-        /// </summary>
-        public bool Break(gPoint p1, gPoint p2, out vdFigure newFigure)
-        {
-            newFigure = null;
-            var pts = GetSamplePoints();
-            if (pts.Count < 2) return false;
-            Func<gPoint, (int seg, gPoint q)> locate = p =>
-            {
-                int bs = 0; gPoint bq = pts[0]; double bd = double.MaxValue;
-                for (int i = 0; i + 1 < pts.Count; i++) { var q = ClosestOnSegment(pts[i], pts[i + 1], p); double d = q.Distance2D(p); if (d < bd) { bd = d; bs = i; bq = q; } }
-                return (bs, bq);
-            };
-            var l1 = locate(p1); var l2 = locate(p2);
-            if (l2.seg < l1.seg || (l2.seg == l1.seg && pts[l1.seg].Distance2D(l2.q) < pts[l1.seg].Distance2D(l1.q))) { var t = l1; l1 = l2; l2 = t; }
-            var first = new Vertexes();
-            for (int i = 0; i <= l1.seg; i++) first.Add(new Vertex(pts[i]));
-            first.Add(new Vertex(l1.q));
-            var second = new Vertexes();
-            second.Add(new Vertex(l2.q));
-            for (int i = l2.seg + 1; i < pts.Count; i++) second.Add(new Vertex(pts[i]));
-            VertexList = first; Flag = VdConstPlineFlag.PlFlagOPEN;
-            if (second.Count >= 2 && second[0].Distance3D(second[second.Count - 1]) > 0)
-            {
-                var np = (vdPolyline)Clone(Document);
-                np.VertexList = second;
-                newFigure = np;
-            }
-            return true;
-        }
-
         public override bool Transformby(Matrix m) { foreach (var v in VertexList) v.CopyFrom(m.Transform(v)); return true; }
     }
 
@@ -231,14 +196,10 @@ namespace MiviTro.Professional.vdFigures
         public gPoint Center { get; set; } = new gPoint();
         public double MajorLength { get; set; }
         public double MinorLength { get; set; }
-        public double MajorAngle { get; set; }
-        public double StartAngle { get; set; }
-        public double EndAngle { get; set; } = 2 * Math.PI;
         public override Matrix ECSMatrix { get { var m = new Matrix(); m.TranslateMatrix(Center); return m; } }
         public override gPoints GetSamplePoints(int segments = 0, double step = 0.0)
         {
-            double e = EndAngle; while (e <= StartAngle) e += 2 * Math.PI;
-            return ArcPoints(MajorLength, MinorLength, MajorAngle, StartAngle, e, segments);
+            return ArcPoints(MajorLength, MinorLength, 0, 0, 2 * Math.PI, segments);
         }
         protected override void CloneParts() { base.CloneParts(); Center = new gPoint(Center); }
     }
@@ -265,7 +226,6 @@ namespace MiviTro.Professional.vdFigures
     public class vdText : vdFigure
     {
         public vdText() { }
-        public vdText(vdDocument document) { SetUnRegisterDocument(document); setDocumentDefaults(); }
         public string TextString { get; set; } = "";
         public gPoint InsertionPoint { get; set; } = new gPoint();
         public double Height { get; set; } = 1.0;
@@ -335,7 +295,6 @@ namespace MiviTro.Professional.vdFigures
             get
             {
                 var m = new Matrix();
-                if (Block != null) m.TranslateMatrix(Block.Origin * -1.0);
                 m.ScaleMatrix(Xscale, Yscale, Zscale);
                 m.RotateZMatrix(Rotation);
                 m.TranslateMatrix(InsertionPoint);

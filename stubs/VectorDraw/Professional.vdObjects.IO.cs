@@ -249,7 +249,7 @@ namespace MiviTro.Professional.vdObjects
                 var b = target.Blocks.FindName(ins.Block.Name);
                 if (b == null)
                 {
-                    b = new vdBlock(target, ins.Block.Name) { Origin = new gPoint(ins.Block.Origin) };
+                    b = new vdBlock(target, ins.Block.Name);
                     target.Blocks.AddItem(b);
                     foreach (vdFigure bf in ins.Block.Entities) b.Entities.AddItem(CopyFigure(bf, target));
                 }

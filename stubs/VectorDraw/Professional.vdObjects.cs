@@ -88,7 +88,6 @@ namespace MiviTro.Professional.vdObjects
     public class vdXProperty : vdProperty
     {
         public vdXProperty() { }
-        public vdXProperty(string name) { Name = name; }
         public vdXProperty(string name, object value) { Name = name; PropValue = value; }
     }
 
@@ -202,7 +201,6 @@ namespace MiviTro.Professional.vdObjects
         public vdColor FillBkColor { get; set; } = new vdColor();
         public bool DrawBoundary { get; set; } = true;
         public byte Solid2dTransparency { get; set; }
-        public bool Solid { get { return FillMode == VdConstFill.VdFillModeSolid; } }
     }
 
     /// <summary>
@@ -266,17 +264,14 @@ namespace MiviTro.Professional.vdObjects
     {
         public void start(string title, long max) { }
         public void stop() { }
-        public void SetProgressBarPercent(int percent) { }
         public void SetProgressBarPercent(double percent) { }
     }
 
     /// <summary>Undo recording; the stand-in records nothing.</summary>
     public class vdUndoHistory
     {
-        readonly Stack<bool> enabled = new Stack<bool>();
-        public bool Enabled { get; private set; } = true;
-        public void PushEnable(bool enable) { enabled.Push(Enabled); Enabled = enable; }
-        public void PopEnable() { if (enabled.Count > 0) Enabled = enabled.Pop(); }
+        public void PushEnable(bool enable) { }
+        public void PopEnable() { }
         public void StoreUndoGroup(bool begin) { }
         public void Undo() { }
     }

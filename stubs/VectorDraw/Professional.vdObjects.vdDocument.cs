@@ -27,15 +27,15 @@ namespace MiviTro.Professional.vdObjects
 
         internal vdDocument()
         {
-            Layers = new vdLayers(this);
+            Layers = new vdNamedCollection<vdLayer>(this, i => i.Name, n => new vdLayer(this, n));
             LineTypes = new vdLineTypes(this);
             TextStyles = new vdTextstyles(this);
             Blocks = new vdBlocks(this);
-            LayOuts = new vdLayouts(this);
-            Images = new vdImages(this);
-            Groups = new vdGroups(this);
-            DimStyles = new vdDimstyles(this);
-            Views = new vdViews(this);
+            LayOuts = new vdNamedCollection<vdLayout>(this, i => i.Name, n => new vdLayout(this, n));
+            Images = new vdNamedCollection<vdImageDef>(this, i => i.Name, n => new vdImageDef(this, n));
+            Groups = new vdNamedCollection<vdGroup>(this, i => i.Name, n => new vdGroup(this, n));
+            DimStyles = new vdNamedCollection<vdDimstyle>(this, i => i.Name, n => new vdDimstyle(this, n));
+            Views = new vdNamedCollection<vdView>(this, i => i.Name, n => new vdView(this, n));
             Selections = new vdSelections(this);
             ActionUtility = new vdActionUtility(this);
             CommandAction = new vdCommandAction(this);
@@ -76,15 +76,15 @@ namespace MiviTro.Professional.vdObjects
         }
 
         // ---- tables ------------------------------------------------------------------------
-        public vdLayers Layers { get; }
+        public vdNamedCollection<vdLayer> Layers { get; }
         public vdLineTypes LineTypes { get; }
         public vdTextstyles TextStyles { get; }
         public vdBlocks Blocks { get; }
-        public vdLayouts LayOuts { get; }
-        public vdImages Images { get; }
-        public vdGroups Groups { get; }
-        public vdDimstyles DimStyles { get; }
-        public vdViews Views { get; }
+        public vdNamedCollection<vdLayout> LayOuts { get; }
+        public vdNamedCollection<vdImageDef> Images { get; }
+        public vdNamedCollection<vdGroup> Groups { get; }
+        public vdNamedCollection<vdDimstyle> DimStyles { get; }
+        public vdNamedCollection<vdView> Views { get; }
         public vdSelections Selections { get; }
         public vdLayout Model { get; private set; }
 
@@ -133,7 +133,6 @@ namespace MiviTro.Professional.vdObjects
         // ---- events ------------------------------------------------------------------------
         public event GripSelectionModifiedEventHandler GripSelectionModified;
         public event ActionDrawEventHandler OnActionDraw;
-        internal void RaiseGripSelectionModified(vdSelection s) { GripSelectionModified?.Invoke(this, ActiveLayOut, s); }
 
         // ---- screen work: nothing visible ---------------------------------------------------
         public void Redraw(bool refresh) { }
@@ -152,22 +151,21 @@ namespace MiviTro.Professional.vdObjects
         /// <summary>The grip (pick-first) selection; nobody picks here, so it stays empty.</summary>
         public vdSelection GetGripSelection()
         {
-            var s = Selections.FindName("VDGRIPSET_" + ActiveLayOut.Handle.ToStringValue());
-            return s ?? Selections.Add("VDGRIPSET_" + ActiveLayOut.Handle.ToStringValue());
+            return Selections.Add("VDGRIPSET_" + ActiveLayOut.Handle.ToStringValue());
         }
 
         // ---- content -----------------------------------------------------------------------
         /// <summary>Removes the objects marked deleted from their collections.</summary>
         public void ClearEraseItems()
         {
-            foreach (var lay in AllLayouts()) RemoveDeleted(lay.Entities);
-            foreach (vdBlock b in Blocks) RemoveDeleted(b.Entities);
-            for (int i = Layers.Count - 1; i >= 0; i--) if (Layers[i].Deleted) { Unregister(Layers[i]); Layers.RemoveAt(i); }
-            for (int i = Blocks.Count - 1; i >= 0; i--) if (Blocks[i].Deleted) { Unregister(Blocks[i]); Blocks.RemoveAt(i); }
+            foreach (var lay in AllLayouts()) RemoveWhere(lay.Entities, f => f.Deleted);
+            foreach (vdBlock b in Blocks) RemoveWhere(b.Entities, f => f.Deleted);
+            RemoveWhere(Layers, l => l.Deleted);
+            RemoveWhere(Blocks, b => b.Deleted);
         }
-        void RemoveDeleted(vdEntities ents)
+        void RemoveWhere<T>(List<T> items, Predicate<T> remove) where T : vdPrimary
         {
-            for (int i = ents.Count - 1; i >= 0; i--) if (ents[i].Deleted) { Unregister(ents[i]); ents.RemoveAt(i); }
+            for (int i = items.Count - 1; i >= 0; i--) if (remove(items[i])) { Unregister(items[i]); items.RemoveAt(i); }
         }
         /// <summary>Removes deleted objects and the blocks no insert refers to.</summary>
         public void Purge()
@@ -175,7 +173,7 @@ namespace MiviTro.Professional.vdObjects
             ClearEraseItems();
             var used = new HashSet<vdBlock>();
             foreach (var f in AllFigures()) if (f is vdInsert ins && ins.Block != null) used.Add(ins.Block);
-            for (int i = Blocks.Count - 1; i >= 0; i--) if (!used.Contains(Blocks[i])) { Unregister(Blocks[i]); Blocks.RemoveAt(i); }
+            RemoveWhere(Blocks, b => !used.Contains(b));
         }
 
         internal IEnumerable<vdLayout> AllLayouts() { yield return Model; foreach (vdLayout l in LayOuts) yield return l; }

@@ -29,7 +29,6 @@ namespace MiviTro.Professional.vdPrimaries
         public VisibilityEnum visibility { get; set; }
         public TransparencyMethodEnum TransparencyMethod { get; set; }
         public bool HighLight { get; set; }
-        public bool ShowGrips { get; set; }
 
         public override void setDocumentDefaults()
         {
@@ -64,7 +63,6 @@ namespace MiviTro.Professional.vdPrimaries
 
         /// <summary>Draws the entity: nothing is drawn.</summary>
         public void Draw(vdRender render) { }
-        public void DrawGrips(vdRender render) { }
     }
 
     public class vdLayer : vdPrimary
@@ -105,7 +103,6 @@ namespace MiviTro.Professional.vdPrimaries
         public vdBlock(vdDocument document, string name) : this() { SetUnRegisterDocument(document); Name = name; }
         public string Name { get; set; }
         public vdEntities Entities { get; private set; }
-        public gPoint Origin { get; set; } = new gPoint();
         protected override void CloneParts()
         {
             var src = Entities; Entities = new vdEntities(this);
@@ -186,8 +183,7 @@ namespace MiviTro.Professional.vdPrimaries
         public vdImageDef(vdDocument document, string name) { SetUnRegisterDocument(document); Name = name; }
         public string Name { get; set; }
         public vdImageBitmap Image { get; } = new vdImageBitmap();
-        public bool Embedded { get; private set; }
-        public void EmbedImage() { Embedded = true; }
+        public void EmbedImage() { }
         public int Width { get { return Image.image?.Width ?? 0; } }
         public int Height { get { return Image.image?.Height ?? 0; } }
     }
@@ -207,7 +203,6 @@ namespace MiviTro.Professional.vdPrimaries
         public vdRender ActiveActionRender { get { return Render; } }
         public vdViewport ActiveViewPort { get; set; }
         public bool DisableShowPrinterPaper { get; set; }
-        public bool ShowUCSAxis { get; set; } = true;
 
         public Matrix World2ViewMatrix { get; set; } = new Matrix();
         public gPoint ViewCenter { get; set; } = new gPoint();
@@ -300,7 +295,6 @@ namespace MiviTro.Professional.vdPrimaries
 
         public vdLayoutSplit(vdDocument document, string name, SplitStyleEnum style) : base(document, name)
         {
-            SplitStyle = style;
             int n = style == SplitStyleEnum.UnSplitted ? 1 : style <= SplitStyleEnum.TwoVertical ? 2 : style <= SplitStyleEnum._3TopSmaller ? 3 : 4;
             for (int i = 0; i < n; i++)
             {
@@ -309,7 +303,6 @@ namespace MiviTro.Professional.vdPrimaries
             }
             ActiveViewPort = (vdViewport)Entities[0];
         }
-        public SplitStyleEnum SplitStyle { get; }
         public int ActiveViewPortId { get { int i = Entities.IndexOf(ActiveViewPort); return i < 0 ? 0 : i; } }
     }
 

@@ -61,8 +61,7 @@ namespace VectorDraw.Render
         public grLineType LineType { get; set; }
         public double LineTypeScale { get; set; } = 1.0;
         public Color color { get; set; }
-        public double LineWidth { get; private set; }
-        public void SetLwWidth(double lineWeight, vdRender render) { LineWidth = lineWeight; }
+        public void SetLwWidth(double lineWeight, vdRender render) { }
     }
 
     public class vdRenderGlobalProperties

@@ -9,7 +9,6 @@ namespace VectorDraw.Professional.vdObjects
         vdHandle(MiviTro.Professional.vdObjects.vdHandle h) { this.h = h; }
         public static implicit operator vdHandle(MiviTro.Professional.vdObjects.vdHandle h) { return h == null ? null : new vdHandle(h); }
         public static implicit operator MiviTro.Professional.vdObjects.vdHandle(vdHandle h) { return h?.h; }
-        public string ToStringValue() { return h.ToStringValue(); }
     }
 
     public class PrinterScale : MiviTro.Professional.vdObjects.PrinterScale
