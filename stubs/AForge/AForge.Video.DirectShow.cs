@@ -38,25 +38,20 @@ namespace AForge.Video.DirectShow
     {
         public VideoCaptureDevice(string deviceMoniker)
         {
-            Source = deviceMoniker;
         }
-
-        public string Source { get; }
 
 #pragma warning disable 67
         public event NewFrameEventHandler NewFrame;
 #pragma warning restore 67
 
-        public bool IsRunning { get; private set; }
+        public bool IsRunning { get { return false; } }
 
         public void Start()
         {
-            IsRunning = false;
         }
 
         public void SignalToStop()
         {
-            IsRunning = false;
         }
     }
 }

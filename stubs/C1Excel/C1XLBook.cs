@@ -107,7 +107,7 @@ namespace C1.C1Excel
             m_Col = col;
         }
 
-        /// <summary>The cell's content: null for an empty cell, else a string, double or bool.</summary>
+        /// <summary>The cell's content: null for an empty cell, else a string, double or bool; a value set is stored as text.</summary>
         public object Value
         {
             get
@@ -135,10 +135,6 @@ namespace C1.C1Excel
                 ICell cell = row.GetCell(m_Col) ?? row.CreateCell(m_Col);
                 if (value == null)
                     cell.SetBlank();
-                else if (value is double || value is int)
-                    cell.SetCellValue(System.Convert.ToDouble(value));
-                else if (value is bool)
-                    cell.SetCellValue((bool)value);
                 else
                     cell.SetCellValue(value.ToString());
             }

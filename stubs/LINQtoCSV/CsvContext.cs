@@ -13,14 +13,10 @@ using System.Text;
 
 namespace LINQtoCSV
 {
-    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false)]
+    [AttributeUsage(AttributeTargets.Property, AllowMultiple = false)]
     public class CsvColumnAttribute : Attribute
     {
         public int FieldIndex { get; set; } = int.MaxValue;
-        public string Name { get; set; }
-        public bool CanBeNull { get; set; } = true;
-        public string OutputFormat { get; set; } = "G";
-        public NumberStyles NumberStyle { get; set; } = NumberStyles.Any;
     }
 
     public class CsvFileDescription
@@ -30,7 +26,6 @@ namespace LINQtoCSV
         public bool EnforceCsvColumnAttribute { get; set; }
         public CultureInfo FileCultureInfo { get; set; } = CultureInfo.CurrentCulture;
         public bool IgnoreUnknownColumns { get; set; }
-        public Encoding TextEncoding { get; set; } = Encoding.UTF8;
     }
 
     public class CsvContext
@@ -46,7 +41,7 @@ namespace LINQtoCSV
         private static IEnumerable<T> ReadData<T>(string fileName, CsvFileDescription fd) where T : class, new()
         {
             List<Column> columns = Columns(typeof(T), fd);
-            using (StreamReader sr = new StreamReader(fileName, fd.TextEncoding, true))
+            using (StreamReader sr = new StreamReader(fileName, Encoding.UTF8, true))
             {
                 string line;
                 int lineNbr = 0;
@@ -71,19 +66,9 @@ namespace LINQtoCSV
                     for (int i = 0; i < fields.Count && i < columns.Count; i++)
                     {
                         Column c = columns[i];
-                        if (c == null) continue;
-                        string value = fields[i];
-                        if (value == null)
-                        {
-                            if (!c.Attr.CanBeNull)
-                                throw new FormatException(string.Format("Line {0} in {1}: required field {2} is empty.", lineNbr, fileName, c.Name));
-                            continue;
-                        }
-                        c.Set(obj, Parse(value, c, fd, lineNbr, fileName));
+                        if (c != null && fields[i] != null)
+                            c.Prop.SetValue(obj, Parse(fields[i], c, fd, lineNbr, fileName), null);
                     }
-                    for (int i = fields.Count; i < columns.Count; i++)
-                        if (columns[i] != null && !columns[i].Attr.CanBeNull)
-                            throw new FormatException(string.Format("Line {0} in {1}: required field {2} is missing.", lineNbr, fileName, columns[i].Name));
                     yield return obj;
                 }
             }
@@ -91,28 +76,25 @@ namespace LINQtoCSV
 
         public void Write<T>(IEnumerable<T> values, string fileName, CsvFileDescription fileDescription)
         {
-            using (StreamWriter sw = new StreamWriter(fileName, false, fileDescription.TextEncoding))
-                Write(values, sw, fileDescription);
-        }
-
-        public void Write<T>(IEnumerable<T> values, TextWriter stream, CsvFileDescription fileDescription)
-        {
             List<Column> columns = Columns(typeof(T), fileDescription);
             char sep = fileDescription.SeparatorChar;
-            if (fileDescription.FirstLineHasColumnNames)
-                stream.WriteLine(string.Join(sep.ToString(), columns.Select(c => Quote(c.Name, sep))));
-            foreach (T item in values)
+            using (StreamWriter stream = new StreamWriter(fileName, false, Encoding.UTF8))
             {
-                IEnumerable<string> cells = columns.Select(c =>
+                if (fileDescription.FirstLineHasColumnNames)
+                    stream.WriteLine(string.Join(sep.ToString(), columns.Select(c => Quote(c.Name, sep))));
+                foreach (T item in values)
                 {
-                    object v = c.Get(item);
-                    string s;
-                    if (v == null) s = string.Empty;
-                    else if (v is IFormattable f) s = f.ToString(c.Attr.OutputFormat, fileDescription.FileCultureInfo);
-                    else s = v.ToString();
-                    return Quote(s, sep);
-                });
-                stream.WriteLine(string.Join(sep.ToString(), cells));
+                    IEnumerable<string> cells = columns.Select(c =>
+                    {
+                        object v = c.Prop.GetValue(item, null);
+                        string s;
+                        if (v == null) s = string.Empty;
+                        else if (v is IFormattable f) s = f.ToString("G", fileDescription.FileCultureInfo);
+                        else s = v.ToString();
+                        return Quote(s, sep);
+                    });
+                    stream.WriteLine(string.Join(sep.ToString(), cells));
+                }
             }
         }
 
@@ -121,31 +103,22 @@ namespace LINQtoCSV
         {
             public string Name;
             public CsvColumnAttribute Attr;
-            public Type Type;
             public PropertyInfo Prop;
-            public FieldInfo Field;
-            public object Get(object o) { return Prop != null ? Prop.GetValue(o, null) : Field.GetValue(o); }
-            public void Set(object o, object v) { if (Prop != null) Prop.SetValue(o, v, null); else Field.SetValue(o, v); }
         }
 
         private static List<Column> Columns(Type t, CsvFileDescription fd)
         {
             List<Column> list = new List<Column>();
             int order = 0;
-            foreach (MemberInfo m in t.GetMembers(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+            foreach (PropertyInfo p in t.GetProperties(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
             {
-                PropertyInfo p = m as PropertyInfo;
-                FieldInfo f = m as FieldInfo;
-                if (p == null && f == null) continue;
-                if (f != null && f.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false)) continue;
-                CsvColumnAttribute a = (CsvColumnAttribute)m.GetCustomAttributes(typeof(CsvColumnAttribute), true).FirstOrDefault();
+                CsvColumnAttribute a = (CsvColumnAttribute)p.GetCustomAttributes(typeof(CsvColumnAttribute), true).FirstOrDefault();
                 if (a == null)
                 {
-                    bool isPublic = p != null ? (p.GetGetMethod() != null && p.GetSetMethod() != null) : f.IsPublic;
-                    if (fd.EnforceCsvColumnAttribute || !isPublic) continue;
+                    if (fd.EnforceCsvColumnAttribute || p.GetGetMethod() == null || p.GetSetMethod() == null) continue;
                     a = new CsvColumnAttribute { FieldIndex = int.MaxValue - 1000 + order++ };
                 }
-                list.Add(new Column { Name = a.Name ?? m.Name, Attr = a, Type = p != null ? p.PropertyType : f.FieldType, Prop = p, Field = f });
+                list.Add(new Column { Name = p.Name, Attr = a, Prop = p });
             }
             return list.OrderBy(c => c.Attr.FieldIndex).ToList();
         }
@@ -165,19 +138,12 @@ namespace LINQtoCSV
 
         private static object Parse(string value, Column c, CsvFileDescription fd, int lineNbr, string fileName)
         {
-            Type t = Nullable.GetUnderlyingType(c.Type) ?? c.Type;
+            Type t = Nullable.GetUnderlyingType(c.Prop.PropertyType) ?? c.Prop.PropertyType;
             if (t == typeof(string)) return value;
             try
             {
                 string v = value.Trim();
-                if (t == typeof(double)) return double.Parse(v, c.Attr.NumberStyle & ~NumberStyles.AllowHexSpecifier, fd.FileCultureInfo);
-                if (t == typeof(float)) return float.Parse(v, c.Attr.NumberStyle & ~NumberStyles.AllowHexSpecifier, fd.FileCultureInfo);
-                if (t == typeof(decimal)) return decimal.Parse(v, c.Attr.NumberStyle & ~NumberStyles.AllowHexSpecifier, fd.FileCultureInfo);
-                if (t == typeof(int)) return int.Parse(v, NumberStyles.Integer | NumberStyles.AllowThousands, fd.FileCultureInfo);
-                if (t == typeof(long)) return long.Parse(v, NumberStyles.Integer | NumberStyles.AllowThousands, fd.FileCultureInfo);
-                if (t == typeof(bool)) return bool.Parse(v);
-                if (t == typeof(DateTime)) return DateTime.Parse(v, fd.FileCultureInfo);
-                if (t.IsEnum) return Enum.Parse(t, v);
+                if (t == typeof(double)) return double.Parse(v, NumberStyles.Any, fd.FileCultureInfo);
                 return Convert.ChangeType(v, t, fd.FileCultureInfo);
             }
             catch (Exception ex)

@@ -9,8 +9,6 @@ namespace Windows.Storage.Streams
 {
     public interface IBuffer
     {
-        uint Capacity { get; }
-        uint Length { get; set; }
     }
 
     internal sealed class ByteBuffer : IBuffer
@@ -20,11 +18,7 @@ namespace Windows.Storage.Streams
         internal ByteBuffer(byte[] data)
         {
             Data = data;
-            Length = (uint)data.Length;
         }
-
-        public uint Capacity { get { return (uint)Data.Length; } }
-        public uint Length { get; set; }
     }
 
     public sealed class DataReader
@@ -41,10 +35,7 @@ namespace Windows.Storage.Streams
 
         public static DataReader FromBuffer(IBuffer buffer)
         {
-            ByteBuffer bytes = (ByteBuffer)buffer;
-            byte[] data = new byte[bytes.Length];
-            Array.Copy(bytes.Data, data, data.Length);
-            return new DataReader(data);
+            return new DataReader((byte[])((ByteBuffer)buffer).Data.Clone());
         }
 
         public void ReadBytes(byte[] value)

@@ -1,6 +1,7 @@
 // Stand-in for the event arguments of WixToolset.BootstrapperApplicationApi, with which the installer engine calls
 // back 041_SetupUI's bootstrapper application. That package is not served here; each class holds only the members 041
-// reads or answers, filled in by this stand-in's engine (see BootstrapperApplication.cs).
+// reads or answers, filled in by this stand-in's engine (see BootstrapperApplication.cs). That engine finds no related
+// bundle and meets no error, so it never makes DetectRelatedBundleEventArgs or ErrorEventArgs.
 using System;
 
 namespace WixToolset.BootstrapperApplicationApi
@@ -27,12 +28,8 @@ namespace WixToolset.BootstrapperApplicationApi
 
     public class DetectRelatedBundleEventArgs : EventArgs
     {
-        internal DetectRelatedBundleEventArgs(string productCode, RelationType relationType, bool perMachine, string version)
+        private DetectRelatedBundleEventArgs()
         {
-            this.ProductCode = productCode;
-            this.RelationType = relationType;
-            this.PerMachine = perMachine;
-            this.Version = version;
         }
 
         public string ProductCode { get; }
@@ -156,12 +153,8 @@ namespace WixToolset.BootstrapperApplicationApi
 
     public class ErrorEventArgs : EventArgs
     {
-        internal ErrorEventArgs(ErrorType errorType, int errorCode, string errorMessage, int uiHint)
+        private ErrorEventArgs()
         {
-            this.ErrorType = errorType;
-            this.ErrorCode = errorCode;
-            this.ErrorMessage = errorMessage;
-            this.UIHint = uiHint;
         }
 
         public ErrorType ErrorType { get; }

@@ -50,20 +50,7 @@ namespace OBMENO_Sprache
         public string Code
         {
             get { return m_Code; }
-            set
-            {
-                Land Eintrag = Laender[0];
-                foreach (Land Kandidat in Laender)
-                {
-                    if (string.Equals(Kandidat.m_Code, value, StringComparison.OrdinalIgnoreCase))
-                    {
-                        Eintrag = Kandidat;
-                        break;
-                    }
-                }
-                m_Code = Eintrag.m_Code;
-                m_Wieland = Eintrag.m_Wieland;
-            }
+            set { Uebernehmen(Kandidat => string.Equals(Kandidat.m_Code, value, StringComparison.OrdinalIgnoreCase)); }
         }
 
         /// <summary>
@@ -75,20 +62,19 @@ namespace OBMENO_Sprache
             get { return m_Wieland; }
             set
             {
-                if (value == m_Wieland)
-                    return;
-                Land Eintrag = Laender[0];
-                foreach (Land Kandidat in Laender)
-                {
-                    if (Kandidat.m_Wieland == value)
-                    {
-                        Eintrag = Kandidat;
-                        break;
-                    }
-                }
-                m_Code = Eintrag.m_Code;
-                m_Wieland = Eintrag.m_Wieland;
+                if (value != m_Wieland)
+                    Uebernehmen(Kandidat => Kandidat.m_Wieland == value);
             }
+        }
+
+        /// <summary>
+        /// Übernimmt Code und Sprache des ersten passenden Landes, sonst des ersten der Liste.
+        /// </summary>
+        private void Uebernehmen(Predicate<Land> passt)
+        {
+            Land Eintrag = Array.Find(Laender, passt) ?? Laender[0];
+            m_Code = Eintrag.m_Code;
+            m_Wieland = Eintrag.m_Wieland;
         }
 
         /// <summary>
@@ -118,12 +104,7 @@ namespace OBMENO_Sprache
         /// </summary>
         internal static Land Landteil(string Kennung)
         {
-            foreach (Land Kandidat in Laender)
-            {
-                if (string.Equals(Kandidat.m_Code.Substring(3), Kennung, StringComparison.OrdinalIgnoreCase))
-                    return Kandidat;
-            }
-            return null;
+            return Array.Find(Laender, Kandidat => string.Equals(Kandidat.m_Code.Substring(3), Kennung, StringComparison.OrdinalIgnoreCase));
         }
     }
 }
