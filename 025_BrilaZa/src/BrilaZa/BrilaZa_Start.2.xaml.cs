@@ -802,10 +802,10 @@ namespace BrilaZa
                                 viewmodel.SubMenuActive = BrilaZa_Start_Model.SubMenu.SubMenuBagger;
                                 viewmodel.Save_Bagger();
                                 break;
-                        // OK on the dimensions page returns to the excavator detail page and not
-                        // to the list, because the dimensions are part of that detail.
+                        // OK on the dimensions page returns to the excavator's new or detail page
+                        // and not to the list, because the dimensions are part of that page.
                         case BrilaZa_Start_Model.MenuItem.MI_Bagger_Abmessungen:
-                            viewmodel.CurrentMenu = BrilaZa_Start_Model.MenuItem.MI_Bagger_Detail;
+                            viewmodel.CurrentMenu = CL_OBMENO_Pilot_Global.m_bNeu ? BrilaZa_Start_Model.MenuItem.MI_Bagger_Neu : BrilaZa_Start_Model.MenuItem.MI_Bagger_Detail;
                             frame_auswahl.Source = m_Uri_Bagger;
                             viewmodel.GridDetailVisible = System.Windows.Visibility.Visible;
                             viewmodel.GridAuswahlVisible = System.Windows.Visibility.Collapsed;
@@ -1223,10 +1223,10 @@ namespace BrilaZa
                     viewmodel.SubMenuActive = BrilaZa_Start_Model.SubMenu.SubMenuBagger;
                     Menue_Click();
                     break;
-                // "Back" from the dimensions page returns to the excavator detail page, the same
-                // as OK does.
+                // "Back" from the dimensions page returns to the excavator's new or detail page,
+                // the same as OK does.
                 case BrilaZa_Start_Model.MenuItem.MI_Bagger_Abmessungen:
-                    viewmodel.CurrentMenu = BrilaZa_Start_Model.MenuItem.MI_Bagger_Detail;
+                    viewmodel.CurrentMenu = CL_OBMENO_Pilot_Global.m_bNeu ? BrilaZa_Start_Model.MenuItem.MI_Bagger_Neu : BrilaZa_Start_Model.MenuItem.MI_Bagger_Detail;
                     frame_auswahl.Source = m_Uri_Bagger;
                     viewmodel.GridDetailVisible = System.Windows.Visibility.Visible;
                     viewmodel.GridAuswahlVisible = System.Windows.Visibility.Collapsed;
@@ -1612,9 +1612,9 @@ namespace BrilaZa
                         else
                             zName = zName.Replace(zSta, string.Empty);
 
-                        // Attachments are checked against the attachment folder of the user
-                        // config, as <name>.xml.
-                        if (File.Exists(Path.Combine(CL_OBMENO_Pilot_Global.m_clUserConfig.Excavator_Attachment.Path, zName + ".xml")))
+                        // Attachments are folders in the attachment folder of the user config's
+                        // excavator.
+                        if (Directory.Exists(Path.Combine(CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.AttachmentPath, zName)))
                         {
                             using (ObmenoMessageBox msg = new ObmenoMessageBox(MsgTitle.Error,
                                 ButLayout.Ok,
@@ -1632,7 +1632,7 @@ namespace BrilaZa
 
                         if (File.Exists(explorer.FileComplete))
                         {
-                            zZiel = Path.Combine(CL_OBMENO_Pilot_Global.m_clUserConfig.Excavator_Attachment.Path, zName);
+                            zZiel = Path.Combine(CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.AttachmentPath, zName);
                         }
                         else
                         {
@@ -1701,8 +1701,6 @@ namespace BrilaZa
 
                         #region Excavator_Attachment importieren
                         case BrilaZa_Start_Model.MenuItem.MI_Anbau:
-                            zZiel = CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path;
-
                             if (!Directory.Exists(zZiel))
                                 Directory.CreateDirectory(zZiel);
 
@@ -1717,7 +1715,7 @@ namespace BrilaZa
                                 CL_Excavator_Attachment zExcavator_Attachment = Cl_XmlSerDeser<CL_Excavator_Attachment>.DeserializeXMLFile(zDefFileName);
                                 zExcavator_Attachment.Name = zName;
                                 zExcavator_Attachment.Created = DateTime.Now;
-                                Cl_XmlSerDeser<CL_Excavator_Attachment>.SerializeXmlFile(Path.Combine(CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path, zName + ".xml"), zExcavator_Attachment);
+                                Cl_XmlSerDeser<CL_Excavator_Attachment>.SerializeXmlFile(Path.Combine(zZiel, zName + ".xml"), zExcavator_Attachment);
 
                             }
                             catch { }
@@ -1768,7 +1766,7 @@ namespace BrilaZa
                                 zBagger.Name = zName;
                                 zBagger.Path = zZiel;
                                 zBagger.Changed = DateTime.Now;
-                                Cl_XmlSerDeser<CL_Excavator>.SerializeXmlFile(Path.Combine(zZiel, "Bagger" + ".xml"), zBagger);
+                                Cl_XmlSerDeser<CL_Excavator>.SerializeXmlFile(zBagger.GetXML_FilePath(), zBagger);
 
                             }
                             catch { }
@@ -1981,7 +1979,7 @@ namespace BrilaZa
                             Directory.CreateDirectory(Path.Combine(Handling.m_csTemp, zExportName));
                             try
                             {
-                                CL_Excavator zBagger = Cl_XmlSerDeser<CL_Excavator>.DeserializeXMLFile(Path.Combine(CL_OBMENO_Pilot_Global.m_clTmpBagger.Path, "Bagger.xml"));
+                                CL_Excavator zBagger = Cl_XmlSerDeser<CL_Excavator>.DeserializeXMLFile(CL_OBMENO_Pilot_Global.m_clTmpBagger.GetXML_FilePath());
                                 zBagger.Name = explorer.SaveAs;
                                     zBagger.Path = Path.Combine(CL_OBMENO_Pilot_Global.m_clTmpBagger.DefaultPath, explorer.SaveAs);
                                     zBagger.Changed = DateTime.Now;
@@ -2000,7 +1998,7 @@ namespace BrilaZa
                             try
                             {
                                 // Path.Combine with a single element returns it unchanged. For
-                                // rods and attachments Path already names the XML file.
+                                // rods Path already names the XML file.
                                 CL_Stab zStab = Cl_XmlSerDeser<CL_Stab>.DeserializeXMLFile(Path.Combine(new string[] { CL_OBMENO_Pilot_Global.m_clTmpStab.Path }));
                                 zStab.Name = explorer.SaveAs;
                                 zStab.Changed = DateTime.Now;
@@ -2018,7 +2016,7 @@ namespace BrilaZa
                             Directory.CreateDirectory(Path.Combine(Handling.m_csTemp, zExportName));
                             try
                             {
-                                CL_Excavator_Attachment zExcavator_Attachment = Cl_XmlSerDeser<CL_Excavator_Attachment>.DeserializeXMLFile(Path.Combine(new string[] { CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path }));
+                                CL_Excavator_Attachment zExcavator_Attachment = Cl_XmlSerDeser<CL_Excavator_Attachment>.DeserializeXMLFile(CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.GetXML_FilePath());
                                 zExcavator_Attachment.Name = explorer.SaveAs;
                                 zExcavator_Attachment.Changed = DateTime.Now;
                                 Cl_XmlSerDeser<CL_Excavator_Attachment>.SerializeXmlFile(Path.Combine(Handling.m_csTemp, explorer.SaveAs, zExcavator_Attachment.Name + ".xml"), zExcavator_Attachment);
@@ -2205,19 +2203,17 @@ namespace BrilaZa
                         Menue_Click();
                         break;
                     case BrilaZa_Start_Model.MenuItem.MI_Anbau:
-                        // For attachments the folder is built from Path itself, which is also the
-                        // file moved below.
-                        if (!Directory.Exists(CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path.Replace("current", "deleted")))
+                        if (!Directory.Exists(CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.AttachmentPath.Replace("current", "deleted")))
                         {
-                            Directory.CreateDirectory(CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path.Replace("current", "deleted"));
+                            Directory.CreateDirectory(CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.AttachmentPath.Replace("current", "deleted"));
                         }
-                        if (File.Exists(CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path.Replace("current", "deleted")))
+                        if (Directory.Exists(CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path.Replace("current", "deleted")))
                         {
-                            File.Move(CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path, CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path.Substring(0, CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path.LastIndexOf(".")).Replace("current", "deleted") + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".xml");
+                            Directory.Move(CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path, (CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss")).Replace("current", "deleted"));
                         }
                         else
                         {
-                            File.Move(CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path, CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path.Replace("current", "deleted"));
+                            Directory.Move(CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path, CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment.Path.Replace("current", "deleted"));
                         }
                         Menue_Click();
                         break;
