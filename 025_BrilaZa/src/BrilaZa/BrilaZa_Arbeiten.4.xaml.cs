@@ -662,6 +662,10 @@ namespace BrilaZa
                         m_clMainMenu.SLA_SetPoint(MessurePoint);
                         break;
 
+                    case eMeasurementMode.HobA:
+                        m_clMainMenu.HobA_SetPoint(MessurePoint, _WGS84Point);
+                        break;
+
                     case eMeasurementMode.Ebene_Punkt:
                     case eMeasurementMode.Ebene_Linie:
                         if (m_clSidebar_Ebene != null)

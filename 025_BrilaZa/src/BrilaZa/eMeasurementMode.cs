@@ -34,6 +34,7 @@ namespace BrilaZa
         Baugrube_Circle_3,
         CheckPoint,
         Maßband,
-        SLA
+        SLA,
+        HobA
     }
 }

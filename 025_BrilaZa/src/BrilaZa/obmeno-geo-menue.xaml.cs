@@ -670,8 +670,100 @@ namespace BrilaZa
         }
         #endregion
 
+        #region HobA
+        /// <summary>
+        /// Opens the soil-zone assistant in its own window over the work page, behind its licence
+        /// check as the pit assistant. Only one assistant exists at a time: the button stays disabled
+        /// until the assistant ends. The handlers are attached before Init, whose sidebar already
+        /// raises LayerChanged.
+        /// </summary>
         private void btn_HobA_Click(object sender, RoutedEventArgs e)
         {
+            // lizenzcheck
+            if (!obmeno.LizenzServer.Model.LizenzServer_Model.Instance.Check_Lizenz(obmeno.LizenzServer.Model.eProgram.OBMENO_HBA_Assistent, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage, obmeno.LizenzServer.Model.eParentAssembly.WPF))
+                return;
+
+            btn_HobA.IsEnabled = false;
+            EvdaVex.Maincontroller.Reset();
+            EvdaVex.Maincontroller.document = m_clParentPage.m_vd_Frame.m_vd_Dokument;
+            EvdaVex.Maincontroller.PunktaufnahmeStartEvent += HobA_PunktaufnahmeStart;
+            EvdaVex.Maincontroller.PunktaufnahmeEndEvent += SLA_MessungDeaktivieren;
+            EvdaVex.Maincontroller.PunktaufnahmeDeleteLastPointEvent += HobA_PunktaufnahmeDeleteLastPoint;
+            EvdaVex.Maincontroller.LayerChangedEvent += HobA_LayerChanged;
+            EvdaVex.Maincontroller.ShowAllLayersToggledEvent += HobA_LayerChanged;
+            EvdaVex.Maincontroller.HomogenbereichsassistentEndEvent += HobA_End;
+            EvdaVex.Maincontroller.InitHomogenbereichsassistent(CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.Name);
+            EvdaVex.Maincontroller.StartHomogenbereichsassistentInWindow(Window.GetWindow(this));
         }
+
+        /// <summary>
+        /// The assistant has closed its window: its points leave the drawing, the handlers are
+        /// detached and the button opens it again.
+        /// </summary>
+        private void HobA_End(object sender, EventArgs e)
+        {
+            EvdaVex.Maincontroller.PunktaufnahmeStartEvent -= HobA_PunktaufnahmeStart;
+            EvdaVex.Maincontroller.PunktaufnahmeEndEvent -= SLA_MessungDeaktivieren;
+            EvdaVex.Maincontroller.PunktaufnahmeDeleteLastPointEvent -= HobA_PunktaufnahmeDeleteLastPoint;
+            EvdaVex.Maincontroller.LayerChangedEvent -= HobA_LayerChanged;
+            EvdaVex.Maincontroller.ShowAllLayersToggledEvent -= HobA_LayerChanged;
+            EvdaVex.Maincontroller.HomogenbereichsassistentEndEvent -= HobA_End;
+            HobA_Zeichnen(false);
+            btn_HobA.IsEnabled = true;
+        }
+
+        /// <summary>
+        /// Boundary-surface recording started: the measure button takes the points, as for the
+        /// fill layer; PunktaufnahmeEnd ends it as SLA_MessungDeaktivieren.
+        /// </summary>
+        private void HobA_PunktaufnahmeStart(object sender, EventArgs e)
+        {
+            SLA_MessungAktivieren(sender, e);
+            m_clParentPage.m_eMeasurementMode = eMeasurementMode.HobA;
+        }
+
+        /// <summary>
+        /// A measured point goes to the assistant's current layer and is drawn in its colour.
+        /// </summary>
+        internal void HobA_SetPoint(aldenor.GEO.Point3D MessurePoint, WGS84Point _WGS84Point)
+        {
+            EvdaVex.CL_obmenoPoint_Hoba clPoint = EvdaVex.CL_obmenoPointManager_Hoba.GetNew_Point(new aldenor.GEO.Point3D(MessurePoint), CL_OBMENO_Pilot_Global.m_clPointSymbols.DefaultSymbol,
+                m_clParentPage.m_csPunktGenauigkeit, m_clParentPage.m_csDeviceInfo, _WGS84Point, EvdaVex.Maincontroller.currentLayer.Bezeichnung);
+            EvdaVex.Maincontroller.DoPunktaufnahme(clPoint);
+            clPoint.Draw_HobA(EvdaVex.Maincontroller.document, CL_OBMENO_Pilot_Global.m_clPointSymbols.FullFilenameDefault, CL_OBMENO_Pilot_Global.m_csApplicationName, "HobA", EvdaVex.Maincontroller.currentLayer.Farbe.GetFarbeAsColor());
+        }
+
+        /// <summary>
+        /// Raised before the assistant removes the point, so its drawn block is found by its handle.
+        /// </summary>
+        private void HobA_PunktaufnahmeDeleteLastPoint(object sender, EventArgs e)
+        {
+            List<EvdaVex.CL_obmenoPoint_Hoba> liPunkte = ((EvdaVex.Xml.Xml_Layer.XML_Layer_HobA)sender).GetLastPunktgruppe().Punktliste;
+            CL_aldenorVDRAW.DeleteEntity(EvdaVex.Maincontroller.document, liPunkte[liPunkte.Count - 1].Attributes.m_VdHandle);
+            EvdaVex.Maincontroller.document.Redraw(false);
+        }
+
+        private void HobA_LayerChanged(object sender, EventArgs e)
+        {
+            HobA_Zeichnen(true);
+        }
+
+        /// <summary>
+        /// Each layer's points are drawn on the CAD layer named after it: all are removed, and
+        /// those of the current layer (of every layer while all are shown) drawn again.
+        /// </summary>
+        private void HobA_Zeichnen(bool bZeichnen)
+        {
+            foreach (EvdaVex.Xml.Xml_Layer.XML_Layer_HobA layer in EvdaVex.Maincontroller.controlLayers.Layers)
+            {
+                CL_aldenorVDRAW.DeleteAllEntitiesOfLayer(layer.Bezeichnung, EvdaVex.Maincontroller.document);
+                if (bZeichnen && (EvdaVex.Maincontroller.ShowAllLayers || layer == EvdaVex.Maincontroller.currentLayer))
+                    foreach (EvdaVex.Konstrukte.Punktaufnahme.Punktgruppe gruppe in layer.Punktgruppenliste)
+                        foreach (EvdaVex.CL_obmenoPoint_Hoba clPoint in gruppe.Punktliste)
+                            clPoint.Draw_HobA(EvdaVex.Maincontroller.document, CL_OBMENO_Pilot_Global.m_clPointSymbols.FullFilenameDefault, CL_OBMENO_Pilot_Global.m_csApplicationName, "HobA", layer.Farbe.GetFarbeAsColor());
+            }
+            EvdaVex.Maincontroller.document.Redraw(false);
+        }
+        #endregion
     }
 }
