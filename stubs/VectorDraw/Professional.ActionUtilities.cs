@@ -1,7 +1,9 @@
 // Stand-in for the CAD library's user-action and command namespace
 // (MiviTro.Professional.ActionUtilities): the library is a whole CAD system that no registry serves.
-// There is no interactive user here: every request for user input answers "cancelled". Commands
-// given their data (erase, copy, move by two points, offset, area) do their work on the document.
+// There is no interactive user here: requests for user input answer from the inputs that the caller
+// (a host program or a test in the user's place) queued with vdActionUtility.QueueInput, in order,
+// and answer "cancelled" when none is queued. Commands given their data (erase, copy, move by two
+// points, offset, area) do their work on the document.
 using System;
 using System.Collections.Generic;
 using MiviTro.Professional.vdCollections;
@@ -14,21 +16,43 @@ using VectorDraw.Geometry;
 
 namespace MiviTro.Professional.ActionUtilities
 {
-    /// <summary>Requests for user input; each answers "cancelled" (Cancel, null or no value).</summary>
+    /// <summary>
+    /// Requests for user input. Each takes the next queued input; with none queued, or when that
+    /// input is not of the kind asked (a queued null included), it answers "cancelled" (Cancel, null
+    /// or no value) and the input is used up.
+    /// </summary>
     public class vdActionUtility
     {
         readonly vdDocument doc;
+        readonly Queue<object> inputs = new Queue<object>();
         internal vdActionUtility(vdDocument document) { doc = document; }
+
+        /// <summary>Queues the user's answers: a gPoint (a point), a vdFigure (a picked entity), a double, a string (a text or a keyword).</summary>
+        public void QueueInput(params object[] answers) { foreach (var a in answers) inputs.Enqueue(a); }
+        /// <summary>The number of queued answers not yet taken.</summary>
+        public int QueuedInputs { get { return inputs.Count; } }
+        object Next() { return inputs.Count > 0 ? inputs.Dequeue() : null; }
+        /// <summary>A point, or a string (a keyword typed instead).</summary>
+        object NextPointOrKeyword() { var o = Next(); return o is gPoint p ? new gPoint(p) : o as string; }
+        static StatusCode Status(object answer) { return answer != null ? StatusCode.Success : StatusCode.Cancel; }
 
         public void SetAcceptedStringValues(string[] values, string defaultValue) { }
 
-        public StatusCode getUserPoint(out gPoint point) { point = null; return StatusCode.Cancel; }
-        public object getUserPoint() { return null; }
-        public StatusCode getUserEntity(out vdFigure figure, out gPoint pickPoint) { figure = null; pickPoint = null; return StatusCode.Cancel; }
-        public StatusCode getUserDouble(out double value) { value = 0; return StatusCode.Cancel; }
-        public string getUserString() { return null; }
-        public StatusCode getUserRefPoint(gPoint reference, out gPoint point) { point = null; return StatusCode.Cancel; }
-        public object getUserRefPoint(gPoint reference) { return null; }
+        public StatusCode getUserPoint(out gPoint point) { point = NextPointOrKeyword() as gPoint; return Status(point); }
+        public object getUserPoint() { return NextPointOrKeyword(); }
+        /// <summary>The picked entity; the pick point is its first outline point.</summary>
+        public StatusCode getUserEntity(out vdFigure figure, out gPoint pickPoint)
+        {
+            figure = Next() as vdFigure; pickPoint = null;
+            if (figure != null) foreach (var p in figure.OutlinePoints()) { pickPoint = new gPoint(p); break; }
+            return Status(figure);
+        }
+        public StatusCode getUserDouble(out double value) { var o = Next(); value = o is double d ? d : 0; return Status(o as double?); }
+        public string getUserString() { return Next() as string; }
+        public StatusCode getUserRefPoint(gPoint reference, out gPoint point) { point = NextPointOrKeyword() as gPoint; return Status(point); }
+        public object getUserRefPoint(gPoint reference) { return NextPointOrKeyword(); }
+        /// <summary>The second point of a line from <paramref name="reference"/>, or a keyword.</summary>
+        public object getUserRefPointLine(gPoint reference) { return NextPointOrKeyword(); }
         public object getUserRect(gPoint reference) { return null; }
         public object getUserPan() { return null; }
         public vdSelection getUserSelection() { return null; }

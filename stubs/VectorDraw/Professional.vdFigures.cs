@@ -118,6 +118,73 @@ namespace MiviTro.Professional.vdFigures
             return r;
         }
 
+        /// <summary>Draws the grips: nothing is drawn.</summary>
+        public void DrawGrips(vdRender render) { }
+
+        /// <summary>
+        /// Breaks the polyline (straight segments only) between the points of it nearest to
+        /// <paramref name="p1"/> and <paramref name="p2"/> (in plan), taking out the piece between
+        /// them. Open: this keeps the part before, <paramref name="newFigure"/> is the part after
+        /// (added beside this in its layout), null when one part is empty. Closed: this becomes the
+        /// open rest from p2 round to p1, newFigure null.
+        /// </summary>
+        public bool Break(gPoint p1, gPoint p2, out vdFigure newFigure)
+        {
+            newFigure = null;
+            int n = VertexList.Count, segs = IsClosedFlag ? n : n - 1;
+            if (segs < 1 || p1 == null || p2 == null || HasBulges()) return false;
+            double s1 = Station(p1, segs), s2 = Station(p2, segs);
+            if (IsClosedFlag)
+            {
+                if (s2 <= s1) s2 += segs;
+                var rest = Part(s2, s1 + segs);
+                if (rest.Count < 2) return false;
+                VertexList = rest; Flag = VdConstPlineFlag.PlFlagOPEN;
+                return true;
+            }
+            if (s2 < s1) { double t = s1; s1 = s2; s2 = t; }
+            Vertexes before = Part(0, s1), after = Part(s2, segs);
+            if (before.Count < 2 && after.Count < 2) return false;
+            if (before.Count < 2) { VertexList = after; return true; }
+            VertexList = before;
+            if (after.Count < 2) return true;
+            var pl = (vdPolyline)Clone(Document); pl.VertexList = after;
+            if (Document != null) foreach (var l in Document.AllLayouts()) if (l.Entities.Contains(this)) { l.Entities.AddItem(pl); break; }
+            newFigure = pl;
+            return true;
+        }
+        /// <summary>Station of the nearest point: segment index plus the fraction along it.</summary>
+        double Station(gPoint p, int segs)
+        {
+            double best = double.MaxValue, st = 0;
+            for (int i = 0; i < segs; i++)
+            {
+                var a = VertexList[i]; var b = VertexList[(i + 1) % VertexList.Count];
+                var q = ClosestOnSegment(a, b, p);
+                double d = q.Distance2D(p), l = a.Distance2D(b);
+                if (d < best) { best = d; st = i + (l > 0 ? a.Distance2D(q) / l : 0); }
+            }
+            return st;
+        }
+        gPoint At(double s)
+        {
+            int n = VertexList.Count, i = (int)Math.Floor(s);
+            double t = s - i;
+            if (!IsClosedFlag && i >= n - 1) { i = n - 2; t = 1; }
+            var a = VertexList[i % n]; var b = VertexList[(i + 1) % n];
+            return new gPoint(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
+        }
+        /// <summary>The vertices from station <paramref name="from"/> to <paramref name="to"/> (may run past the end of a closed one).</summary>
+        Vertexes Part(double from, double to)
+        {
+            var r = new Vertexes();
+            if (to - from < 1e-12) return r;
+            r.Add(new Vertex(At(from)));
+            for (int k = (int)Math.Floor(from) + 1; k < to; k++) r.Add(new Vertex(VertexList[k % VertexList.Count]));
+            r.Add(new Vertex(At(to)));
+            return r;
+        }
+
         /// <summary>The point of the polyline nearest to <paramref name="p"/> (in plan).</summary>
         public gPoint getClosestPointTo(gPoint p)
         {

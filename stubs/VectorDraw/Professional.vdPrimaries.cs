@@ -29,6 +29,8 @@ namespace MiviTro.Professional.vdPrimaries
         public VisibilityEnum visibility { get; set; }
         public TransparencyMethodEnum TransparencyMethod { get; set; }
         public bool HighLight { get; set; }
+        /// <summary>Whether the entity's grips are shown (nothing is drawn).</summary>
+        public bool ShowGrips { get; set; }
 
         public override void setDocumentDefaults()
         {
