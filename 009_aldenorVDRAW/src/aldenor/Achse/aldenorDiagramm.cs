@@ -151,7 +151,6 @@ namespace aldenor.Achse
             if (!clAchse.GetExtData(vdObj)) return null;
             // The record holds the original base point, read into BasePoint.
             clAchse.BasePointOrg = clAchse.BasePoint;
-            clAchse.Prepare();
             return clAchse;
         }
 
