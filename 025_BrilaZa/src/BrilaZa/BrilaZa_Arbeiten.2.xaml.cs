@@ -646,7 +646,7 @@ namespace BrilaZa
 
         private void Timer_Messung_Update_Tick(object sender, EventArgs e)
         {
-            // The progress bar reads elapsed milliseconds, so its maximum has to be set to the
+            // The progress bar reads elapsed milliseconds; its maximum is bound to the selected
             // measuring time in milliseconds.
             pb_Messung.Value = (int)m_Timer_Messung_Elapsed.ElapsedMilliseconds;
             lbl_Messung4.Content = m_liMessurePoint.Count;

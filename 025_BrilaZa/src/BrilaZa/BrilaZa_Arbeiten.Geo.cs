@@ -255,6 +255,25 @@ namespace BrilaZa
                 m_vd_Frame.m_vd_Dokument.ActionUtility.getUserPan();
             }
         }
+
+        /// <summary>
+        /// Hands the picked figure to the machine that is loaded; a line first gives its polyline
+        /// for the offset.
+        /// </summary>
+        private void Set_Selected_Figure(vdHandle _vdHandle, PolyLine3D _clPoly = null)
+        {
+            switch (CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type)
+            {
+                case eMaschine.Rover:
+                    if (_clPoly != null) m_clRover.SelectedFigure.OffsetParameter.m_clPoly = _clPoly;
+                    m_clRover.Set_Selected_Figure(_vdHandle);
+                    break;
+                case eMaschine.Excavator:
+                    if (_clPoly != null) m_clExcavator.SelectedFigure.OffsetParameter.m_clPoly = _clPoly;
+                    m_clExcavator.Set_Selected_Figure(_vdHandle);
+                    break;
+            }
+        }
         //---------------------------------------------------------
         private void OnGripSelectionModified(object sender, vdLayout layout, vdSelection gripSelection)
         {
@@ -381,7 +400,7 @@ namespace BrilaZa
                 case eSelectionMode.Selection:
                     SelectedFigure = eFigureType.Point;
                     m_vdHndlPickedFigure = Point.Attributes.VdrawHandle;
-                    m_clRover.Set_Selected_Figure(Point.Attributes.VdrawHandle);
+                    Set_Selected_Figure(Point.Attributes.VdrawHandle);
                     m_clCenterOfSelectedPoint = Point.obmenoPoint;
 
                     UC_Beschreibung.Set(Point, m_clPointsAndLines, m_vd_Frame.m_vd_Dokument);
@@ -405,7 +424,7 @@ namespace BrilaZa
                 case eSelectionMode.Selection:
                     SelectedFigure = eFigureType.Point;
                     m_vdHndlPickedFigure = Point.Attributes.VdrawHandle;
-                    m_clRover.Set_Selected_Figure(Point.Attributes.VdrawHandle);
+                    Set_Selected_Figure(Point.Attributes.VdrawHandle);
                     m_clCenterOfSelectedPoint = Point.obmenoPoint;
 
                     UC_Beschreibung.Set(Point, m_vd_Frame.m_vd_Dokument);
@@ -428,7 +447,7 @@ namespace BrilaZa
                 case eSelectionMode.Selection:
                     SelectedFigure = eFigureType.Point;
                     m_vdHndlPickedFigure = Point.Attributes.VdrawHandle;
-                    m_clRover.Set_Selected_Figure(Point.Attributes.VdrawHandle);
+                    Set_Selected_Figure(Point.Attributes.VdrawHandle);
                     m_clCenterOfSelectedPoint = Point.obmenoPoint;
 
                     UC_Beschreibung.Set(Point, m_vd_Frame.m_vd_Dokument);
@@ -451,7 +470,7 @@ namespace BrilaZa
                 case eSelectionMode.Selection:
                     SelectedFigure = eFigureType.Point;
                     m_vdHndlPickedFigure = figure.Handle;
-                    m_clRover.Set_Selected_Figure(figure.Handle);
+                    Set_Selected_Figure(figure.Handle);
                     m_clCenterOfSelectedPoint = new Point3D(((vdInsert)figure).InsertionPoint.x, ((vdInsert)figure).InsertionPoint.y, ((vdInsert)figure).InsertionPoint.z);
 
                     UC_Beschreibung.Set(figure.Handle, m_vd_Frame.m_vd_Dokument);
@@ -477,7 +496,7 @@ namespace BrilaZa
                 case eSelectionMode.Selection:
                     SelectedFigure = eFigureType.Point;
                     m_vdHndlPickedFigure = figure.Handle;
-                    m_clRover.Set_Selected_Figure(figure.Handle);
+                    Set_Selected_Figure(figure.Handle);
                     m_clCenterOfSelectedPoint = new Point3D(((vdPoint)figure).InsertionPoint.x, ((vdPoint)figure).InsertionPoint.y, ((vdPoint)figure).InsertionPoint.z);
 
                     UC_Beschreibung.Set(figure.Handle, m_vd_Frame.m_vd_Dokument);
@@ -530,11 +549,10 @@ namespace BrilaZa
             {
                 case eSelectionMode.Selection:
                     SelectedFigure = eFigureType.Line;
-                    // Lines with a polyline give the rover a path for the offset, so the figure
+                    // Lines with a polyline give the machine a path for the offset, so the figure
                     // type is Line.
-                    m_clRover.SelectedFigure.OffsetParameter.m_clPoly = Line.Polyline;
                     m_vdHndlPickedFigure = Line.Attributes.VdrawHandle;
-                    m_clRover.Set_Selected_Figure(Line.Attributes.VdrawHandle);
+                    Set_Selected_Figure(Line.Attributes.VdrawHandle, Line.Polyline);
 
                     UC_Beschreibung.Set(Line, m_clPointsAndLines, m_vd_Frame.m_vd_Dokument);
                     Selection_Stop();
@@ -583,9 +601,8 @@ namespace BrilaZa
             {
                 case eSelectionMode.Selection:
                     SelectedFigure = eFigureType.Line;
-                    m_clRover.SelectedFigure.OffsetParameter.m_clPoly = Poly;
                     m_vdHndlPickedFigure = figure.Handle;
-                    m_clRover.Set_Selected_Figure(figure.Handle);
+                    Set_Selected_Figure(figure.Handle, Poly);
 
                     UC_Beschreibung.Set(m_vdHndlPickedFigure, m_vd_Frame.m_vd_Dokument);
                     Selection_Stop();
@@ -653,9 +670,8 @@ namespace BrilaZa
             {
                 case eSelectionMode.Selection:
                     SelectedFigure = eFigureType.Line;
-                    m_clRover.SelectedFigure.OffsetParameter.m_clPoly = Poly;
                     m_vdHndlPickedFigure = figure.Handle;
-                    m_clRover.Set_Selected_Figure(figure.Handle);
+                    Set_Selected_Figure(figure.Handle, Poly);
 
                     UC_Beschreibung.Set(m_vdHndlPickedFigure, m_vd_Frame.m_vd_Dokument);
                     Selection_Stop();

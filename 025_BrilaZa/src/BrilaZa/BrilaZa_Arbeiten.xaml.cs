@@ -52,7 +52,7 @@ namespace BrilaZa
     {
         #region Bagger
 
-        private void Command_Load_Maschine_Bagger()
+        private void Command_Load_Maschine_Bagger(bool _bVerbindung)
         {
             // In simulator mode no receiver connection is opened. The page listens for the frame's
             // simulator event, which must be detached again in Command_Unload_Maschine_Bagger.
@@ -73,7 +73,7 @@ namespace BrilaZa
                 ClearAnweisung();
                 viewmodel.ComboBoxMesszeitEnabled = true;
                 Logger.writeToLogFile("Maschine ist Bagger");
-                Verbindung_aufbauen();
+                if (_bVerbindung) Verbindung_aufbauen();
             }
 
             m_csBlockOberwagen = System.IO.Path.Combine(m_csStartupPath, "SystemDrawings\\BL_Oberwagen_3D_Norm1.vdcl");
@@ -495,8 +495,8 @@ namespace BrilaZa
 
         internal void SetAktDGM(eDgm eWhichDGM)
         {
-            // Choosing the terrain model that is already active does nothing, so the rover's model
-            // is not set again.
+            // Choosing the terrain model that is already active does nothing, so the machine's
+            // model is not set again.
             if (CL_OBMENO_Pilot_Global.m_eActiveDgm == eWhichDGM) return;
 
             switch (eWhichDGM)
@@ -518,23 +518,39 @@ namespace BrilaZa
                     break;
             }
 
-            m_clRover.Set_DGM(m_clDorvoVio_Akt);
+            Set_DGM(m_clDorvoVio_Akt);
 
             viewmodel.DGMStatus = eWhichDGM;
 
-            // The global active model is stored before the rover update below, so the next call's
-            // early return sees the new choice.
+            // The global active model is stored before the machine update below, so the next
+            // call's early return sees the new choice.
             CL_OBMENO_Pilot_Global.m_eActiveDgm = eWhichDGM;
 
-            // In simulation with no model selected, the rover is updated only if model 1 exists.
+            // In simulation with no model selected, the machine is updated only if model 1 exists.
             // The value handed over is still the cleared active model.
             if (m_eWorkingMode == eWorkingMode.Simulation && eWhichDGM == eDgm.None)
             {
-                if (m_clDorvoVio_1 != null) m_clRover.Set_DGM(m_clDorvoVio_Akt);
+                if (m_clDorvoVio_1 != null) Set_DGM(m_clDorvoVio_Akt);
             }
             else
             {
-                m_clRover.Set_DGM(m_clDorvoVio_Akt);
+                Set_DGM(m_clDorvoVio_Akt);
+            }
+        }
+
+        /// <summary>
+        /// Hands the terrain model to the machine that is loaded.
+        /// </summary>
+        private void Set_DGM(aldenor.DGM_VD.CL_dorvoVioRAW _clDGM)
+        {
+            switch (CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type)
+            {
+                case eMaschine.Rover:
+                    m_clRover.Set_DGM(_clDGM);
+                    break;
+                case eMaschine.Excavator:
+                    m_clExcavator.Set_DGM(_clDGM);
+                    break;
             }
         }
 

@@ -628,24 +628,24 @@ namespace BrilaZa
     /// <summary>
     /// LoadMaschine
     /// </summary>
-    internal void  Command_Load_Maschine()
+    internal void  Command_Load_Maschine(bool _bVerbindung = true)
     {
       // Machine types other than Rover and Excavator load no machine, but the start point and
       // device info are still set.
       switch (CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type)
       {
         case eMaschine.Rover:
-          { Command_Load_Maschine_Rover(); }
+          { Command_Load_Maschine_Rover(_bVerbindung); }
           break;
         case eMaschine.Excavator:
-          { Command_Load_Maschine_Bagger(); }
+          { Command_Load_Maschine_Bagger(_bVerbindung); }
           break;
       }
       SetToStartPoint();
       SetDeviceInfo();
     }
 
-    internal void Command_Load_Maschine_Rover()
+    internal void Command_Load_Maschine_Rover(bool _bVerbindung)
     {
       // The simulator has no GNSS link, so precision, position type and the internet signal are
       // hidden and the measuring time is locked; a real rover first builds its connection.
@@ -664,7 +664,7 @@ namespace BrilaZa
       {
         viewmodel.ComboBoxMesszeitEnabled = true;
         obmeno.Util.Logger.writeToLogFile("Maschine ist Rover");
-        Verbindung_aufbauen();
+        if (_bVerbindung) Verbindung_aufbauen();
       }
       // The working staff is a copy of the configured one, so later changes to the height do not
       // alter the user config.

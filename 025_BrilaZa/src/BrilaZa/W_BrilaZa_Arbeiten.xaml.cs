@@ -137,15 +137,15 @@ namespace BrilaZa
                 if ((this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.Receivertyp == eReceiverType.S2 &&
                     !string.IsNullOrEmpty(this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.SN_Receiver) &&
                             LizenzServer_Model.Instance.Check_Lizenz_Rover_S1(this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.SN_Receiver,
-                            eProgram.OBMENO_PILOT, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage)) |
+                            eProgram.OBMENO_Rover_Tilt, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage)) |
                            (this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.Receivertyp == eReceiverType.M2Plus &&
                             !string.IsNullOrEmpty(this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.SN_Receiver) &&
                             LizenzServer_Model.Instance.Check_Lizenz_Rover_S2(this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.SN_Receiver,
-                            eProgram.OBMENO_PILOT, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage, eParentAssembly.WindowsForms)) |
+                            eProgram.OBMENO_Rover_Tilt, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage, eParentAssembly.WindowsForms)) |
                             (this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.Receivertyp == eReceiverType.R2Plus &&
                             !string.IsNullOrEmpty(this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.SN_Receiver) &&
                             LizenzServer_Model.Instance.Check_Lizenz_Rover_S2(this.m_clParentPage.m_clConnectionManagment.m_clReceiverData.SN_Receiver,
-                            eProgram.OBMENO_PILOT, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage, eParentAssembly.WindowsForms))
+                            eProgram.OBMENO_Rover_Tilt, new Version(1, 0, 0, 0), CL_OBMENO_Pilot_Global.m_clUserConfig.eLanguage, eParentAssembly.WindowsForms))
                     )
                 {
                     // The button is created and wired at most once. Later receiver events with a

@@ -323,6 +323,8 @@ namespace BrilaZa
                 BrilaZa_Tools.StartSplash();
                 m_clParentPage.Command_Unload_Gewerk();
                 m_clParentPage.Command_Load_Gewerk();
+                // The machine is handed the new drawing; the receiver link stays as it is.
+                m_clParentPage.Command_Load_Maschine(false);
             }
 
 

@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using aldenor.GEO;
+using MiviTro.Professional.vdFigures;
+using MiviTro.Professional.vdObjects;
+using obmeno.Excavator;
+using obmeno.Excavator.Attachment;
+using obmeno.Excavator.Boom;
+using obmeno.Excavator.QuickHitch;
+using Tests.PaL044;
+using VectorDraw.Geometry;
+using Xunit;
+
+namespace Tests.BrilaZa.Arbeiten
+{
+    /// <summary>
+    /// Excavator mode of the work page (a WPF Page, not loaded under Mono): SetAktDGM and the
+    /// figure selection hand DGM and picked point to the machine that is loaded, here the
+    /// excavator, and UpdateValues shows its cut/fill and distance.
+    /// </summary>
+    public class BaggerZielTests : IDisposable
+    {
+        private readonly string m_csDir = Path.Combine(Path.GetTempPath(), "p18_025_" + Guid.NewGuid().ToString("N"));
+        private readonly vdDocument m_clDoc = Hilfen.Dokument();
+
+        public void Dispose() { try { Directory.Delete(m_csDir, true); } catch { } }
+
+        [Fact] // 025 job: excavator guidance target
+        public void Bagger_bekommt_DGM_und_gewaehlten_Punkt_Auftrag_und_Abstand_sind_Zahlen()
+        {
+            foreach (string csBlock in new[] { "BL_Kette", "BL_Oberwagen", "BL_Ausleger", "BL_Wechsler", "BL_Loeffel" })
+                Hilfen.Quader(Path.Combine(m_csDir, csBlock + ".vdcl"), 1, 1, 1);
+            Dictionary<int, IBoomSegment> dicBoom = new Dictionary<int, IBoomSegment>();
+            foreach (double dLaenge in new[] { 5.0, 3.0 })
+            {
+                IBoomSegment clSegment = new Cl_BoomSegment(m_csDir, "BL_Ausleger.vdcl", "BL_Ausleger.vdcl");
+                clSegment.Initialize(eBoomSegmentType.Normal, new CL_BoomSegmentDimensions { Depth_BoomSegment = dLaenge }, m_clDoc);
+                dicBoom.Add(dicBoom.Count, clSegment);
+            }
+            Cl_Attachment clLoeffel = new Cl_Attachment(m_csDir, "BL_Loeffel.vdcl");
+            clLoeffel.Initialize(eAttachmentType.Bucket, new CL_AttachmentDimensions { Length_GJ = 1.2, Length_GI = 0.6, Width = 2 }, m_clDoc);
+            IExcavator clBagger = Cl_Excavator.Instance;
+            clBagger.Initialize(m_csDir, "BL_Kette.vdcl", "BL_Oberwagen.vdcl", "BL_Ausleger.vdcl", "BL_Ausleger.vdcl", "BL_Wechsler.vdcl", m_clDoc, dicBoom,
+                new CL_ExcavatorDimensions { Distance_X_GNSS_To_RotationCenter = 0.5, Distance_Z_GNSS_To_RotationCenter = 1.0, Distance_X_RotationCenter_To_BoomBolt = 1.0, Distance_Z_RotationCenter_To_BoomBolt = 0.5 },
+                new CL_ExcavatorAttributes(), new CL_QuickHitchDimensions(), clLoeffel);
+            // bucket tip at (100, 205.351072, 42.845577), as in 035's kinematics test
+            clBagger.DataChange(new Point3D(100, 200, 50), 270, 0, 0, 0, 30, 80, 0, 0, 0, 210, true);
+            Assert.True(double.IsNaN(clBagger.DeltaHeight()) && double.IsNaN(clBagger.DistanceToSelectedFigure()));
+
+            clBagger.Set_DGM(Hilfen.Ebene(m_clDoc, 90, 200, 40, 0.1));                 // SetAktDGM(eDgm.Dgm1)
+            vdPoint clPunkt = new vdPoint(m_clDoc, new gPoint(103, 209.351072, 41));
+            m_clDoc.Model.Entities.AddItem(clPunkt);
+            clBagger.Set_Selected_Figure(clPunkt.Handle);                                  // Selection_vdPoint
+            Assert.Equal(1.845577, clBagger.DeltaHeight(), 5);
+            Assert.Equal(5.0, clBagger.DistanceToSelectedFigure(), 5);
+            clBagger.Clear_Selected_Figure();
+            clBagger.Set_DGM(null);
+        }
+    }
+}
