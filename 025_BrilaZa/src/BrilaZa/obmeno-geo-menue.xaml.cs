@@ -325,6 +325,8 @@ namespace BrilaZa
                 m_clParentPage.Command_Load_Gewerk();
                 // The machine is handed the new drawing; the receiver link stays as it is.
                 m_clParentPage.Command_Load_Maschine(false);
+                // No DGM of the new trade is chosen yet, as after the page is loaded.
+                CL_OBMENO_Pilot_Global.m_eActiveDgm = eDgm.None;
             }
 
 
