@@ -169,7 +169,7 @@ namespace aldenor.DGM
 
     #region Bearbeiten des Netzes
     /// <summary>
-    /// Löscht alle Dreiecke, deren Schwerpunkt außerhalb des Polygons liegt.
+    /// Schneidet das Netz am Polygon und löscht alle Dreiecke außerhalb des Polygons.
     /// </summary>
     public bool DelTriangsOutOfPolygon(PolyLine3D clPoly)
     {
@@ -177,7 +177,7 @@ namespace aldenor.DGM
     }
 
     /// <summary>
-    /// Löscht alle Dreiecke, deren Schwerpunkt innerhalb des Polygons liegt.
+    /// Schneidet das Netz am Polygon und löscht alle Dreiecke innerhalb des Polygons.
     /// </summary>
     public bool DelTriangsInPolygon(PolyLine3D clPoly)
     {
@@ -188,6 +188,7 @@ namespace aldenor.DGM
     {
       if (clPoly == null || clPoly.Count < 3)
         return false;
+      NetzAmPolygonSchneiden(clPoly);
       foreach (CL_melbeVik_TRIANG t in m_clDreieck)
       {
         if (t.m_lIndPkt1 < 0) continue;
@@ -199,6 +200,46 @@ namespace aldenor.DGM
         return false;
       if (m_clRand != null) RandSetzen();
       return true;
+    }
+
+    /// <summary>
+    /// Schneidet das Netz am Polygon: die Polygonpunkte (Höhe aus dem DGM) und die Schnitte mit
+    /// den Dreieckskanten kommen als Bruchkante hinzu, jedes geschnittene Dreieck wird in sich neu
+    /// trianguliert. Die Oberfläche bleibt dabei unverändert.
+    /// </summary>
+    private void NetzAmPolygonSchneiden(PolyLine3D clPoly)
+    {
+      CL_aldenorProfilePoly clSpur = new CL_aldenorProfilePoly();
+      int nDreieck = -1;
+      for (int i = 0; i <= clPoly.Count; i++)
+      {
+        Point3D p = new Point3D(clPoly[i % clPoly.Count]);
+        clSpur.Add(new aldenorPointCut3D(p, InterpolPktHoehe(p, ref nDreieck) ? p.Z : double.NaN, true));
+      }
+      SchnittspurErweitern(clSpur, false);
+      // Polygonpunkte außerhalb des DGM entfallen
+      PolyLine3D clSchnitt = new PolyLine3D();
+      clSchnitt.AddRange(clSpur.FindAll(c => !double.IsNaN(c.m_dZinterpoliert)).ConvertAll(c => c.m_clPoint));
+      CL_melbeVik_POLYGON clBrk = null;
+      if (!ConvertToBrk(clSchnitt, ref clBrk, false))
+        return;
+      for (int n = 0, nAnz = m_clDreieck.Count; n < nAnz; n++)
+      {
+        CL_melbeVik_TRIANG t = m_clDreieck[n];
+        if (t.m_lIndPkt1 < 0) continue;
+        List<int> al = new List<int> { t.m_lIndPkt1, t.m_lIndPkt2, t.m_lIndPkt3 };
+        foreach (int k in clBrk)
+          if (!al.Contains(k) && PunktImDreieck(t, m_clPunkte[k].Koordinaten)) al.Add(k);
+        if (al.Count == 3) continue;
+        CL_melbeVik_Triangulator clTri = new CL_melbeVik_Triangulator(al.ConvertAll(k => m_clPunkte[k].Koordinaten.X), al.ConvertAll(k => m_clPunkte[k].Koordinaten.Y));
+        clTri.Triangulate();
+        for (int i = 0; i < clBrk.Count - 1; i++)
+          if (al.Contains(clBrk[i]) && al.Contains(clBrk[i + 1]))
+            clTri.InsertConstraint(al.IndexOf(clBrk[i]), al.IndexOf(clBrk[i + 1]));
+        t.m_lIndPkt1 = -1;
+        foreach (int[] d in clTri.Dreiecke())
+          AddDreieck(al[d[0]], al[d[1]], al[d[2]]);
+      }
     }
 
     /// <summary>

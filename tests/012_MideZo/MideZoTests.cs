@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using aldenor.DGM;
 using aldenor.GEO;
+using BrilaZa.Source.Assistenten;
 using MideZo.Assistants;
 using MideZo.Data;
 using MideZo.Utilities;
@@ -24,14 +25,14 @@ namespace Tests.MideZo012
 
     public void Dispose() { try { Directory.Delete(m_csDir, true); } catch { } }
 
-    /// <summary>DGM als .dg1 aus einem Raster 0..20 x 0..20 (Abstand 5) mit Höhe f(x, y).</summary>
+    /// <summary>DGM als .dg1 aus einem Raster 0..20 x 0..20 (Abstand 4) mit Höhe f(x, y).</summary>
     private string Dg1(string csName, Func<double, double, double> f)
     {
       CL_melbeVik dgm = new CL_melbeVik(new CL_melbeVik_App());
       int idx = -1;
-      for (int i = 0; i <= 4; i++)
-        for (int j = 0; j <= 4; j++)
-          dgm.Punkte.AddNewPunkt(new Point3D(i * 5.0, j * 5.0, f(i * 5.0, j * 5.0)), null, ref idx);
+      for (int i = 0; i <= 5; i++)
+        for (int j = 0; j <= 5; j++)
+          dgm.Punkte.AddNewPunkt(new Point3D(i * 4.0, j * 4.0, f(i * 4.0, j * 4.0)), null, ref idx);
       dgm.FileName_Pkt = Path.Combine(m_csDir, csName);
       Assert.True(dgm.DoTriangulation(false));
       Assert.Equal(DGM_Result.OK, dgm.SaveDgmToFile());
@@ -52,7 +53,7 @@ namespace Tests.MideZo012
       Assert.False(clSuche.LoadFromDrawing("Fehlt"));
       Assert.True(clSuche.LoadFromDrawing("Urgelaende"));
       Assert.Equal("Urgelaende", clSuche.Name);
-      Assert.Equal(25, clSuche.MelbeVik.Punkte.Count);
+      Assert.Equal(36, clSuche.MelbeVik.Punkte.Count);
       Assert.Equal(clDgm.MelbeVik.Dreiecke.Count, clSuche.MelbeVik.Dreiecke.Count);
       double dZ = 0;
       Assert.True(clSuche.FindInterpolationHeightOnAllDGMsForPoint(new gPoint(12, 3, 0), ref dZ));
@@ -81,15 +82,27 @@ namespace Tests.MideZo012
       Assert.True(clAssi.CopyREB22Files(csZiel));
       Assert.Equal(3, Directory.GetFiles(csZiel).Length);
 
-      // Ring 0..10 x 0..20 beschneidet beide DGMs (ein Ring, der nicht ganz auf beiden liegt, wird abgelehnt)
+      // Ring 5..15 x 0..20 quer durch die Dreiecke schneidet beide DGMs (ein Ring, der nicht ganz auf beiden liegt, wird abgelehnt)
       Assert.False(clAssi.SetRing(new gPoints { new gPoint(-5, 0, 0), new gPoint(10, 0, 0), new gPoint(10, 20, 0) }));
-      gPoints clRing = new gPoints { new gPoint(0, 0, 0), new gPoint(10, 0, 0), new gPoint(10, 20, 0), new gPoint(0, 20, 0) };
+      gPoints clRing = new gPoints { new gPoint(5, 0, 0), new gPoint(15, 0, 0), new gPoint(15, 20, 0), new gPoint(5, 20, 0) };
       Assert.True(clAssi.SetRing(clRing));
       clAssi.RecalculateVolumes();
-      Assert.Equal(-25.0, clAssi.Info.Excavation, 6);
-      Assert.Equal(25.0, clAssi.Info.Embankment, 6);                // x = 5..10: 20 * 1.25
+      Assert.Equal(0.0, clAssi.Info.Excavation, 6);
+      Assert.Equal(100.0, clAssi.Info.Embankment, 6);               // x = 5..15: 20 * 5
       Assert.Equal(200.0, clAssi.Info.Area, 6);
       Assert.True(clAssi.CreatePDFProtocol());
+    }
+
+    [Fact] // Umring abbrechen: wieder die Volumen der ganzen DGMs, aus den Dateien im Temp-Ordner des Assistenten
+    public void Umring_Abbrechen_RechnetMitDenGanzenDgms()
+    {
+      VolumenAssistent clAssi = new VolumenAssistent(m_clDoc, m_csDir);
+      clAssi.CalculateVolumes("Planung", "Bestand", Dg1("Planung", (x, y) => 100 + 0.1 * x), Dg1("Bestand", (x, y) => 100.5));
+      Assert.True(clAssi.SetRing(new gPoints { new gPoint(5, 0, 0), new gPoint(15, 0, 0), new gPoint(15, 20, 0) }));
+      clAssi.RecalculateVolumes();
+      new BrilaZa_Assistenten_RingVM(new IVdContainer { _vdDocument = m_clDoc }, clAssi, "Planung", "Bestand").CancelCommand.Execute(null);
+      Assert.Equal(-25.0, clAssi.Info.Excavation, 6);
+      Assert.Equal(225.0, clAssi.Info.Embankment, 6);
     }
 
     [Fact] // e

@@ -157,10 +157,11 @@ namespace MideZo.Assistants
         {
             string plannedDir = string.Empty;
             string actualDir = string.Empty;
-            // With no file path, the model is expected under the temp directory.
+            // With no file path, the model is expected under the temp directory as <name>.dg1.
             if (string.IsNullOrEmpty(plannedFullPath))
             {
                 plannedDir = _tempDir;
+                plannedFullPath = System.IO.Path.Combine(_tempDir, plannedName + ".dg1");
             }
             else
             {
@@ -169,6 +170,7 @@ namespace MideZo.Assistants
             if (string.IsNullOrEmpty(actualFullPath))
             {
                 actualDir = _tempDir;
+                actualFullPath = System.IO.Path.Combine(_tempDir, actualName + ".dg1");
             }
             else
             {
@@ -178,8 +180,6 @@ namespace MideZo.Assistants
 
             if (!string.IsNullOrEmpty(plannedName) && !string.IsNullOrEmpty(actualName))
             {
-                // Loading from file happens only when a path is given; a bare name relies on
-                // CreateLoadedDgm below.
                 PlannedDGM = new DGMWrapper(_vdDocument, plannedDir);
                 if (!string.IsNullOrEmpty(plannedFullPath))
                 {
