@@ -622,7 +622,7 @@ namespace obmeno.Korrekturdatendienst
         /// <param name="_GGA"></param>
         public void GGA_Send(string _GGA)
         {
-            GGA = _GGA;
+            GGA = _GGA.TrimEnd() + "\r\n";
             GGA_Send();
         }
 

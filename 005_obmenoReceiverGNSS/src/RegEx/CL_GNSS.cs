@@ -641,11 +641,10 @@ namespace obmeno.Receiver.GNSS.RegEx
                 }
 
 
-                // Keeps only a trailing '$' run made of word characters, commas, dots and '*' up
-                // to the end of the buffer, which is a partial message waiting for more bytes.
-                // Anything else left over, including text after a newline, is discarded because
+                // Keeps everything from the last '$' or '@' to the end of the buffer, which is a
+                // partial message waiting for more bytes. Anything before it is discarded because
                 // the buffer is cleared first.
-                Regex myRegex2 = new Regex(@"(?<NEW>\$[\w,.*]*\z)");
+                Regex myRegex2 = new Regex(@"(?<NEW>[\$@][^\$@]*\z)");
                 MatchCollection myMatches2 = myRegex2.Matches(m_csResponceNEMA);
                 m_csResponceNEMA = string.Empty;
                 foreach (Match myMatch2 in myMatches2)

@@ -193,6 +193,7 @@ namespace obmeno.Geo
                     // Correction data received by the service goes to the receiver connection. The
                     // delegate is assigned only the first time.
                     if (m_clKDD.OnReceiving_Delegate == null) m_clKDD.OnReceiving_Delegate = m_clConnection_Receiver.Send_CorrData;
+                    m_clGNSS.OnChangeGGAForCorrData -= OnChangeGGAForCorrData;
                     m_clGNSS.OnChangeGGAForCorrData += OnChangeGGAForCorrData;
                 }
             }
