@@ -335,26 +335,26 @@ namespace obmeno.Receiver.UserControls
             cbo_Funkmodem_Protokoll.Items.Clear();
 
             // Protocol values are grouped in numeric blocks per manufacturer and receiver type,
-            // e.g. 10–19 for the SmartRover types. Only the block for the connected receiver is
+            // e.g. 10–19 for the MiraQLX_3G types. Only the block for the connected receiver is
             // listed, in enum order. Manufacturers or types without a case leave the list empty.
             switch (m_clReceiver_Data.Hersteller)
             {
-                case eReceiverHersteller.LEICA:
+                case eReceiverHersteller.Septentrio:
                     {
                         switch (m_clReceiver_Data.Receivertyp)
                         {
-                            case eReceiverType.GIS:
+                            case eReceiverType.OBMENO_U3:
                                 {
                                     foreach (eRadioProtocol protocol in Enum.GetValues(typeof(eRadioProtocol)))
                                     {
-                                        if ((int)protocol >= 50 && (int)protocol < 60)
+                                        if ((int)protocol >= 60 && (int)protocol < 70)
                                         {
                                             SetList_Protokoll(protocol);
                                         }
                                     }
                                 }
                                 break;
-                            case eReceiverType.VIVA_CS_RANGER:
+                            case eReceiverType.OBMENO_ReceiverBox_V2:
                                 {
                                     foreach (eRadioProtocol protocol in Enum.GetValues(typeof(eRadioProtocol)))
                                     {
@@ -365,9 +365,9 @@ namespace obmeno.Receiver.UserControls
                                     }
                                 }
                                 break;
-                            case eReceiverType.VIVA_CS_SMARTROVER:
-                            case eReceiverType.VIVA_CS_SMARTROVER_1200:
-                            case eReceiverType.VIVA_CS_SMARTROVER_1400:
+                            case eReceiverType.MiraQLX_3G:
+                            case eReceiverType.GARMENIX_3L:
+                            case eReceiverType.OBMENO_ReceiverBox_V1:
                                 {
                                     foreach (eRadioProtocol protocol in Enum.GetValues(typeof(eRadioProtocol)))
                                     {
@@ -382,7 +382,7 @@ namespace obmeno.Receiver.UserControls
                     }
                     break;
 
-                case eReceiverHersteller.OBMENO:
+                case eReceiverHersteller.Spectra:
                     {
                         foreach (eRadioProtocol protocol in Enum.GetValues(typeof(eRadioProtocol)))
                         {
@@ -394,11 +394,11 @@ namespace obmeno.Receiver.UserControls
                     }
                     break;
 
-                case eReceiverHersteller.SOKKIA:
+                case eReceiverHersteller.HiTarget:
                     {
                         switch (m_clReceiver_Data.Receivertyp)
                         {
-                            case eReceiverType.SOKKIA_GRX_3:
+                            case eReceiverType.MiraQLX_II:
                                 {
                                     foreach (eRadioProtocol protocol in Enum.GetValues(typeof(eRadioProtocol)))
                                     {
@@ -413,8 +413,6 @@ namespace obmeno.Receiver.UserControls
                                 {
                                     foreach (eRadioProtocol protocol in Enum.GetValues(typeof(eRadioProtocol)))
                                     {
-                                        // This default range 40–59 overlaps the 50–59 block used
-                                        // for the Leica GIS type.
                                         if ((int)protocol >= 40 && (int)protocol < 60)
                                         {
                                             SetList_Protokoll(protocol);
@@ -426,11 +424,11 @@ namespace obmeno.Receiver.UserControls
                     }
                     break;
 
-                case eReceiverHersteller.TOPCON:
+                case eReceiverHersteller.Hemisphere:
                     {
                         switch (m_clReceiver_Data.Receivertyp)
                         {
-                            case eReceiverType.TOPCON_HIPER_VR:
+                            case eReceiverType.S631:
                                 {
                                     foreach (eRadioProtocol protocol in Enum.GetValues(typeof(eRadioProtocol)))
                                     {
@@ -445,11 +443,11 @@ namespace obmeno.Receiver.UserControls
                     }
                     break;
 
-                case eReceiverHersteller.SPECTRA:
+                case eReceiverHersteller.proNIVO:
                     {
                         foreach (eRadioProtocol protocol in Enum.GetValues(typeof(eRadioProtocol)))
                         {
-                            if ((int)protocol >= 90 && (int)protocol < 110)
+                            if ((int)protocol >= 90 && (int)protocol < 120)
                             {
                                 SetList_Protokoll(protocol);
                             }
@@ -636,8 +634,7 @@ namespace obmeno.Receiver.UserControls
             btn_Reboot.IsEnabled = !(m_clReceiver_Data.Receivertyp == eReceiverType.SOKKIA_GRX_3 ||
                 m_clReceiver_Data.Receivertyp == eReceiverType.OBMENO_QUANTUM_LT);
 
-            btn_EBM_Kalib.Visibility = (m_clReceiver_Data.Receivertyp == eReceiverType.OBMENO_QUANTUM_LT ||
-                m_clReceiver_Data.Receivertyp == eReceiverType.TOPCON_HIPER_VR) ? System.Windows.Visibility.Visible : System.Windows.Visibility.Hidden;
+            btn_EBM_Kalib.Visibility = m_clReceiver_Data.Libelle.HasEBM ? System.Windows.Visibility.Visible : System.Windows.Visibility.Hidden;
 
             // In SSR mode the selection and radio rows are collapsed to height 0.
             Row_Auswahl.Height = m_clReceiver_Data.Position_Mode == ePositionMode.SSR ? new GridLength(0) : new GridLength(60);
@@ -686,12 +683,12 @@ namespace obmeno.Receiver.UserControls
                 AuslesenAktiv(false);
             }
 
-            // In KDD mode, a Quantum LT receiving corrections from the pad ends the loading state
-            // even without a channel list.
+            // In KDD mode, a receiver with an electronic level receiving corrections from the pad
+            // ends the loading state even without a channel list.
             if (m_bKDD)
             {
                 if (m_clReceiver_Data.Empfang_Korrekturdaten == eKorrekturdaten.PAD
-                    && m_clReceiver_Data.Receivertyp == eReceiverType.OBMENO_QUANTUM_LT)
+                    && m_clReceiver_Data.Libelle.HasEBM)
                     AuslesenAktiv(false);
             }
 

@@ -173,18 +173,11 @@ namespace obmeno.Receiver.Konfig
 
         // further types the screens name; no parser here detects them
         NoReceiver,
-        GIS,
-        VIVA_CS_RANGER,
-        VIVA_CS_SMARTROVER,
-        VIVA_CS_SMARTROVER_1200,
-        VIVA_CS_SMARTROVER_1400,
         SOKKIA_GRX_3,
-        TOPCON_HIPER_VR,
         OBMENO_QUANTUM_LT,
         MDL100,
         MDL400RTK,
         TPS1230GG,
-        OBMENO_NAVI_II,
         Javad,
         Unistrong,
         Trimble,
@@ -210,11 +203,7 @@ namespace obmeno.Receiver.Konfig
         proNIVO         = 5,
 
         // further makers the screens name; no parser here detects them
-        LEICA           = 6,
         OBMENO          = 7,
-        SOKKIA          = 8,
-        SPECTRA         = 9,
-        TOPCON          = 10,
         Ixdalin         = 11,
 
         // the correction-data service wraps its data for HiTarget receivers (clKDD.Starten_GEO)

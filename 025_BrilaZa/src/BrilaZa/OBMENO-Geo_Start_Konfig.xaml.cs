@@ -133,10 +133,9 @@ namespace BrilaZa
 
         private void Event_Receiver_OnReceiverDatenChange(object sender, Konfig_Receiver_EventArgs.Receiver_Daten e)
         {
-            // Only these two receiver types unlock the receiver settings. With a correction data
-            // service the button starts disabled and is enabled only by this event.
-            if (e.Response.Receivertyp == obmeno.Receiver.Konfig.eReceiverType.OBMENO_NAVI_II ||
-                e.Response.Receivertyp == obmeno.Receiver.Konfig.eReceiverType.Javad)
+            // Only receivers with an electronic level unlock the receiver settings. With a correction
+            // data service the button starts disabled and is enabled only by this event.
+            if (e.Response.Libelle.HasEBM)
             {
                 // The receiver event can arrive off the UI thread, so the button change is
                 // marshalled to the dispatcher.
