@@ -54,8 +54,8 @@ namespace obmeno.Receiver.Konfig
         {
             List<ToSendBefehl> tosend = new List<ToSendBefehl>();
             tosend.Add(new ToSendBefehl() { Befehl = "SET,RADIO.CHANNEL," + Kanal.ToString() + "\r\n", WaitTime = 100 });
-            // The protocol is written as its enum value minus 70; the parser reads it back as 60
-            // plus the number, so the two offsets do not map the same enum value.
+            // The protocol is written as its enum value minus 70; the parser reads it back as 70
+            // plus the number.
             tosend.Add(new ToSendBefehl() { Befehl = "SET,RADIO.MODE," + ((int)Protokoll - 70).ToString() + "\r\n", WaitTime = 100 });
             foreach (ToSendBefehl sendata in SaveKonfig(clReceiverData))
             {

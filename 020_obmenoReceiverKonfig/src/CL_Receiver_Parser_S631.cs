@@ -177,12 +177,12 @@ namespace obmeno.Receiver.Konfig
             return _Data;
         }
         /// <summary>
-        /// Read back as 60 plus the number, so "3" becomes enum value 63.
+        /// Read back as 70 plus the number, so "3" becomes enum value 73.
         /// </summary>
         internal static CL_Receiver_Data.Receiver_Data Parser_Funkmodem_FunkProtokoll(string _str, ref CL_Receiver_Data.Receiver_Data _Data, CL_Receiver _CL_Receiver)
         {
             //@GNSS,CONFIG,RADIO.MODE,OK,"3",*13 
-            _Data.Einstellungen_Funkmodem.Protokoll = (eRadioProtocol)(60 + int.Parse(_str.Trim('"')));
+            _Data.Einstellungen_Funkmodem.Protokoll = (eRadioProtocol)(70 + int.Parse(_str.Trim('"')));
             return _Data;
         }
         #endregion Funkkanal

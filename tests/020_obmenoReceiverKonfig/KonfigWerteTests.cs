@@ -21,7 +21,7 @@ namespace Tests.ReceiverKonfig
         }
 
         [Fact]
-        public void SP80_Protokoll_im_Spectra_Block_und_S631_mit_Libelle()
+        public void SP80_und_S631_Protokoll_im_Block_ihres_Herstellers_S631_mit_Libelle()
         {
             CL_Receiver Receiver = new CL_Receiver(ePositionMode.Unkown, eKorrekturdaten.Unknown);
             List<string> Gesendet = new List<string>();
@@ -34,7 +34,6 @@ namespace Tests.ReceiverKonfig
             Assert.Equal(eReceiverHersteller.Spectra, Daten.Hersteller);
             Assert.False(Daten.Libelle.HasEBM);
             Assert.Equal(eRadioProtocol.Spectra_SATEL, Daten.Einstellungen_Funkmodem.Protokoll);
-            Assert.InRange((int)Daten.Einstellungen_Funkmodem.Protokoll, 0, 9);
             Receiver.Funkmodem_Einstellen(7, eRadioProtocol.Spectra_TrimTalk_450S);
             Assert.Contains("$PASHS,RDP,PAR,D,XDL,7,AUT,1\r\n", Gesendet);
 
@@ -44,6 +43,9 @@ namespace Tests.ReceiverKonfig
             Empfangen(Receiver, "@", "GNSS,GET,DEVICE.INFO.MODEL,OK,S631");
             Assert.Equal(eReceiverHersteller.Hemisphere, Daten.Hersteller);
             Assert.True(Daten.Libelle.HasEBM);
+            // read back in the Hemisphere block (70-89) that Konfig lists and S631 writes from
+            Empfangen(Receiver, "@", "GNSS,CONFIG,RADIO.MODE,OK,\"3\"");
+            Assert.Equal(eRadioProtocol.Hemisphere_TrimTalk2, Daten.Einstellungen_Funkmodem.Protokoll);
         }
     }
 }
