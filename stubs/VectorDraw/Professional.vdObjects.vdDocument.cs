@@ -1,7 +1,8 @@
 // Stand-in for the CAD library's document (MiviTro.Professional.vdObjects.vdDocument): the library
 // is a whole CAD system that no registry serves. The document keeps what is put in it; handles are
 // unique and FindFromHandle finds every registered object; Save/Open keep the document in a plain XML
-// form of the stand-in's own. Redraw, zoom, prompts and other screen work show nothing.
+// form of the stand-in's own. Redraw, zoom, prompts and other screen work show nothing. The drawing
+// units hold each name once at its own value, as 004's unit list reads them; None comes last.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -18,7 +19,11 @@ namespace MiviTro.Professional.vdObjects
 {
     public partial class vdDocument : vdBaseObject
     {
-        public enum InsUnitsEnum { Unspecified = 0, Inches, Feet, Miles, Millimeters, Centimeters, Meters, Kilometers, None = 0 }
+        public enum InsUnitsEnum
+        {
+            Unspecified = 0, Inches, Feet, Miles, Millimeters, Centimeters, Meters, Kilometers, Microinches, Mils, Yards, Angstroms,
+            Nanometers, Microns, Decimeters, Dekameters, Hectometers, Gigameters, Astronomical_Units, Light_Years, Parsecs, None
+        }
         public enum LockLayerMethodEnum { Default = 0, DisableGetObjectGrips = 1, EnableAddToSelections = 2, EnableGetObjectGrips = 4, OnAllEdits = 8 }
         public enum MouseLogicEnum { AutoCAD11, ML_SIMPLEPICK, Default }
 

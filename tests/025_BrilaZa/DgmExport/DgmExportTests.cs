@@ -139,8 +139,8 @@ namespace Tests.BrilaZa.DgmExport
         [Fact] // f: export as PDF plan (print layout) and as DXF through the document
         public void Export_AufmassplanUndDxf_UeberDasDokument()
         {
-            m_clDoc.Model.Entities.AddItem(new vdLine(m_clDoc, new gPoint(0, 0, 0), new gPoint(40, 30, 0)) { Layer = m_clDoc.Layers.Add("Plan") });
             m_clDoc.Model.Entities.AddItem(new vdCircle(m_clDoc) { Center = new gPoint(5, 5, 0), Radius = 1, Layer = m_clDoc.Layers.Add("OBMENO_Pilot") });
+            m_clDoc.Model.Entities.AddItem(new vdLine(m_clDoc, new gPoint(0, 0, 0), new gPoint(40, 30, 0)) { Layer = m_clDoc.Layers.Add("Plan") });
 
             // Command_AufmassDrucken
             CL_PlanLayout clLayout = new CL_PlanLayout();
