@@ -191,11 +191,13 @@ namespace ZenlaTo
       #region Filter
       /// <summary>
       /// Case-insensitive prefix match against Suchen, for example "AldenorCore" matches
-      /// "aldenor". Any name starting with "vd" or "test" matches as well.
+      /// "aldenor". Any name starting with "vd" or "test" matches as well. A leading folder
+      /// number, as the build gives the parts' assemblies ("003_aldenor"), is passed over.
       /// </summary>
       private static bool Aufnehmen(String an)
       {
          bool Aufnahme = false;
+         an = an.TrimStart("0123456789_".ToCharArray());
 
          foreach (String s in Suchen)
             if (an.ToLower().StartsWith(s))

@@ -1235,6 +1235,8 @@ namespace aldenor.Resources
 				// On failure the inner overload has already shown a message and returns false. The
 				// outer catch only handles errors from opening the file.
 				bResult = DeserializeXML(clStream);
+				if (bResult)
+					m_csFilename = csFileName;
 			}
 			catch (Exception ex)
 			{

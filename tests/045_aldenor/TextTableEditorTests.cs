@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using aldenor.Resources;
+using Xunit;
+using static Tests.EvraRio.Bedienung;
+
+namespace Tests.AldenorLanguage
+{
+    [Collection("WinForms")]
+    public class TextTableEditorTests
+    {
+        [Fact] // open a table, change a text, Save: the opened file holds the change
+        public void Speichern_SchreibtDieGeoeffneteDatei()
+        {
+            string csDatei = Path.Combine(Path.GetTempPath(), "texte_" + Guid.NewGuid().ToString("N") + ".xml");
+            CL_aldenorMLResources clTabelle = new CL_aldenorMLResources();
+            clTabelle.Add("ID_Ok", eML_Language.DE, "alt");
+            Assert.True(clTabelle.SerializeXML(csDatei));
+
+            Ausfuehren<FRM_EditResources>(() => new FRM_EditResources(csDatei, false, false, null).ShowDialog(), f =>
+            {
+                DataGridView clGrid = Feld<DataGridView>(f, "DGV_Text");
+                int nDE = clGrid.Columns.Cast<DataGridViewColumn>().First(c => eML_Language.DE.Equals(c.Tag)).Index;
+                clGrid.Rows[0].Cells[nDE].Value = "neu";
+                Klick(f, "BUT_Save");
+            });
+
+            clTabelle = new CL_aldenorMLResources();
+            Assert.True(clTabelle.DeserializeXML(csDatei));
+            Assert.Equal("neu", clTabelle.Item("ID_Ok", eML_Language.DE).Text);
+            File.Delete(csDatei);
+        }
+    }
+}
