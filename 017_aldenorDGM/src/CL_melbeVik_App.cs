@@ -83,7 +83,7 @@ namespace aldenor.DGM
 
     public string AppName { get { return m_csAppName; } set { m_csAppName = value; } }
     public string AppPath { get { return m_csAppPath; } }
-    public string AppFileName { get { return Path.Combine(m_csAppPath, m_csAppName); } }
+    public string AppFileName { get { return Path.Combine(m_csAppPath, m_csAppName); } set { m_csAppPath = Path.GetDirectoryName(value); } }
     public string UserIniPath { get { return m_csUserIniPath; } set { m_csUserIniPath = value; } }
     public string UserIniAppFileName { get { return Path.Combine(m_csUserIniPath, m_csAppName + ".ini"); } }
 

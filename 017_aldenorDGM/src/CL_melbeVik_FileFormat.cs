@@ -180,6 +180,7 @@ namespace aldenor.DGM
     public int m_nLineColor = 7;
     public int m_nStepPunktnr = 1;
     public int m_nStil = 1;
+    public aldenor.Achse.aldenorDiagramm m_clDiagramm = new aldenor.Achse.aldenorDiagramm(aldenor.Achse.eAchsTyp.Value, aldenor.Achse.eAchsTyp.Value);
 
     public CL_melbeVik_Parameter_Profil Clone()
     {

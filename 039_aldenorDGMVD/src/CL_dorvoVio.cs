@@ -14,6 +14,7 @@ using aldenor.Achse;
 using aldenor.GEO;
 using aldenor.DGM;
 using aldenor.VDRAW;
+using eSelectDGM = aldenor.DGM_VD.FRM_VD_melbeVik_Select_DgmName.eSelectDGM;
 
 namespace aldenor.DGM_VD
 {
@@ -44,10 +45,12 @@ namespace aldenor.DGM_VD
         /// </summary>
         internal DialogResult m_DefineGridDialogResult = DialogResult.None;
 
+#if GEOSTAT // geostatistics: next issue
         /// <summary>
         /// Dialog für die Geostatistik 
         /// </summary>
         internal FRM_VD_melbeVik_GeoStat m_DlgGeoStat = null;
+#endif
         /// <summary>
         /// Merker für die Rückgabe des Dialogergebnisses
         /// </summary>
@@ -357,7 +360,7 @@ namespace aldenor.DGM_VD
         {
             aldenor.DGM_VD.VectorDrawDgmLoader clDgm
                   = new aldenor.DGM_VD.VectorDrawDgmLoader(m_clDgmApp, m_clVdDocument);
-            if (!clDgm.QueryDateinameForInput(aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30900, m_csAktEnvPath))
+            if (!clDgm.QueryAndLoad(aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30900, m_csAktEnvPath, m_clDgmApp.m_csAktCmdName, false, true))
                 return;
 
             if (clDgm.LoadKomplett(false))
@@ -454,7 +457,7 @@ namespace aldenor.DGM_VD
             VectorDrawDgmLoader clDgm
                 = new VectorDrawDgmLoader(m_clDgmApp,m_clVdDocument);
 
-            if (!clDgm.SelectInDwg())
+            if (!clDgm.SelectAndLoadDGM_FromDrawing(m_csAktEnvPath, false))
             {
                 m_clVdDocument.Prompt(string.Format("\r\n{0}"
                                                ,aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30203));
@@ -528,7 +531,7 @@ namespace aldenor.DGM_VD
             VectorDrawDgmLoader clDgm
                 = new VectorDrawDgmLoader(m_clDgmApp, m_clVdDocument);
 
-            if (!clDgm.SelectInDwg())
+            if (!clDgm.SelectAndLoadDGM_FromDrawing(m_csAktEnvPath, false))
             {
                 m_clVdDocument.Prompt(string.Format("\r\n{0}"
                                                , aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30203));
@@ -609,7 +612,7 @@ namespace aldenor.DGM_VD
         {
             VectorDrawDgmLoader clDgm = new VectorDrawDgmLoader(m_clDgmApp, m_clVdDocument);
 
-            if (!clDgm.SelectInDwg())
+            if (!clDgm.SelectAndLoadDGM_FromDrawing(m_csAktEnvPath, false))
             {
                 m_clVdDocument.Prompt(string.Format("\r\n{0}"
                                                , aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30203));
@@ -689,7 +692,7 @@ namespace aldenor.DGM_VD
         {
             VectorDrawDgmLoader clDgm = new VectorDrawDgmLoader(m_clDgmApp, m_clVdDocument);
 
-            if (!clDgm.SelectInDwg())
+            if (!clDgm.SelectAndLoadDGM_FromDrawing(m_csAktEnvPath, false))
             {
                 m_clVdDocument.Prompt(string.Format("\r\n{0}"
                                                , aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30203));
@@ -1458,12 +1461,7 @@ namespace aldenor.DGM_VD
                 {
                     this.m_clVdDocument.Prompt("\r\n" + aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32344);
                     this.m_clVdDocument.Prompt(null);
-                    // Polylines with more than two points use the general extension. A two-point
-                    // line is treated as a straight line.
-                    if (clSpurGrid.Count>2)
-                        bOK = clDgm.SchnittspurErweitern(clSpurGrid, false);
-                    else
-                        bOK = clDgm.GeradeSchnittspurErweitern(clSpurGrid, false);
+                    bOK = clDgm.SchnittspurErweitern(clSpurGrid, false);
                 } //if
                 TimeSpan clDauer = DateTime.Now - clStart;
                 this.m_clVdDocument.Prompt("\r\nDauer: " + clDauer.TotalMilliseconds.ToString());
@@ -1558,7 +1556,7 @@ namespace aldenor.DGM_VD
                   = new VectorDrawDgmLoader(m_clDgmApp, m_clVdDocument);
             aldenorGridNet clGrid = new aldenorGridNet();
 
-            if (!clDgm.QueryDateinameForInput(aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30900, m_csAktEnvPath))
+            if (!clDgm.QueryAndLoad(aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30900, m_csAktEnvPath, m_clDgmApp.m_csAktCmdName, false, true))
                 return;
 
             if (!clDgm.LoadKomplett(false))
@@ -1614,7 +1612,7 @@ namespace aldenor.DGM_VD
                   = new VectorDrawDgmLoader(m_clDgmApp, m_clVdDocument);
             aldenorGridNet clGrid = new aldenorGridNet();
 
-            if (!clDgm.QueryDateinameForInput(aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30900, m_csAktEnvPath))
+            if (!clDgm.QueryAndLoad(aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30900, m_csAktEnvPath, m_clDgmApp.m_csAktCmdName, false, true))
                 return;
 
             if (!clDgm.LoadKomplett(false))
@@ -1675,6 +1673,7 @@ namespace aldenor.DGM_VD
 
 
 #region  melbeVik_Geostatistik
+#if GEOSTAT
         /// <summary>
         /// Merkt sich das Ergebnis des Geostatistik-Dialoges beim Schließen
         /// </summary>
@@ -1701,11 +1700,12 @@ namespace aldenor.DGM_VD
             m_DlgGeoStat.Show(clParentForm);
 
             // warten bis das Formular aufgespielt wird
-            while (m_DlgDefineGrid != null)
+            while (m_DlgGeoStat != null)
             {
                 System.Windows.Forms.Application.DoEvents();
             }
         } //CMD_melbeVik_Geostatistik
+#endif
 #endregion  melbeVik_Geostatistik
 
 
@@ -2470,7 +2470,7 @@ namespace aldenor.DGM_VD
                             continue;
                         }
 
-                        if (clDiagramm.GetExtDataTyp(clEntity) != eAchsTyp.ValueAxis)
+                        if (clDiagramm.GetExtDataTyp(clEntity) != eAchsTyp.Value)
                         {
                             this.m_clVdDocument.Prompt("\r\n" + aldenor.DGM_VD.Properties.dorvoVioRes.ERR_NoValueAxis);
                             this.m_clVdDocument.Prompt(null);
@@ -2583,8 +2583,8 @@ namespace aldenor.DGM_VD
             // der Diagrammklasse benutzt
 
             aldenor.Achse.aldenorDiagramm clDiagramm 
-                = new aldenor.Achse.aldenorDiagramm(aldenor.Achse.eAchsTyp.ValueAxis,
-				                                aldenor.Achse.eAchsTyp.ValueAxis);
+                = new aldenor.Achse.aldenorDiagramm(aldenor.Achse.eAchsTyp.Value,
+				                                aldenor.Achse.eAchsTyp.Value);
 
             if(melbeVik_CmdLineDlg_GetProfil(clDiagramm,false)==DialogResult.OK) 
             {

@@ -275,7 +275,7 @@ namespace aldenor.DGM_VD
                         return;
                     }
 
-                    if (m_clDiagramm.GetExtDataTyp(clEntity) != eAchsTyp.WERT)
+                    if (m_clDiagramm.GetExtDataTyp(clEntity) != eAchsTyp.Value)
                     {
                         MessageBox.Show(dorvoVioRes.ERR_NoValueAxis);
                         Show();
@@ -319,7 +319,7 @@ namespace aldenor.DGM_VD
 
                     // With horizontal orientation the value axis is AxisYH and the length axis is
                     // AxisXR. Otherwise the two are swapped.
-                    if (m_clDiagramm.Ausrichtung == eAchsAusrichtung.HORIZONTAL)
+                    if (m_clDiagramm.Ausrichtung == eAchsAusrichtung.Horizontal)
                     {
                         m_clParameter.m_dMinValue_Y = m_clDiagramm.AxisYH.MinValue;
                         m_clParameter.m_dMaxValue_Y = m_clDiagramm.AxisYH.MaxValue;

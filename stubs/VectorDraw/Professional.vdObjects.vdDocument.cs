@@ -1,7 +1,8 @@
 // Stand-in for the CAD library's document (MiviTro.Professional.vdObjects.vdDocument): the library
 // is a whole CAD system that no registry serves. The document keeps what is put in it; handles are
 // unique and FindFromHandle finds every registered object; Save/Open keep the document in a plain XML
-// form of the stand-in's own. Redraw, zoom, prompts and other screen work show nothing.
+// form of the stand-in's own. Redraw, zoom and other screen work show nothing; prompts go to OnPrompt
+// (a host shows them in its command line).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -138,7 +139,8 @@ namespace MiviTro.Professional.vdObjects
         public void Redraw(bool refresh) { }
         public void Invalidate() { }
         public void Update() { }
-        public void Prompt(string text) { }
+        public event Action<string> OnPrompt;
+        public void Prompt(string text) { OnPrompt?.Invoke(text); }
         public void ZoomPrevious() { }
         public void DrawScreenTemporary(object what) { }
         public void PostCommandActionString(object control, string command) { }
