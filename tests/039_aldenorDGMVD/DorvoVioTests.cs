@@ -85,7 +85,7 @@ namespace Tests.DgmVD039
           if (clOben == null || clOben == clLetztes) return;
           clLetztes = clOben;
           try { if (n < aSchritte.Length) aSchritte[n++](clOben); else clOben.Close(); }
-          catch (Exception ex) { clFehler = ex; clOben.Close(); }
+          catch (Exception ex) { clFehler = new Exception(clOben.GetType().Name + " " + clOben.Text, ex); clOben.Close(); }
         };
         clTimer.Start();
         try { actBefehl(); } catch (Exception ex) { clFehler = clFehler ?? ex; }
@@ -108,6 +108,136 @@ namespace Tests.DgmVD039
       string csAusgabe = m_sbPrompt.ToString();
       Assert.Contains(1200.0.ToString("F3"), csAusgabe);
       Assert.Contains(400.0.ToString("F3"), csAusgabe);
+    }
+
+    private CL_melbeVik Laden(string csDg1)
+    {
+      CL_melbeVik clDgm = new CL_melbeVik(new CL_melbeVik_App());
+      Assert.True(clDgm.LoadKomplett(csDg1, false));
+      return clDgm;
+    }
+
+    private static double Hoehe(CL_melbeVik clDgm, double x, double y)
+    {
+      Point3D p = new Point3D(x, y, 0);
+      int n = -1;
+      return clDgm.InterpolPktHoehe(p, ref n) ? p.Z : double.NaN;
+    }
+
+    private static Action<Form> Waehle(string csDgm)
+    {
+      return f => { ((ComboBox)Alle(f).First(c => c.Name == "CB_DGMs")).SelectedItem = csDgm; Ok(f); };
+    }
+
+    private List<vdFigure> Figuren(string csLayer)
+    {
+      return m_clDoc.ActiveLayOut.Entities.Cast<vdFigure>().Where(f => !f.Deleted && f.Layer != null && f.Layer.Name == csLayer).ToList();
+    }
+
+    [Fact]
+    public void Export_Import_TinUndUcd_RundReise()
+    {
+      int nDreiecke = Laden(Gelaende("Gelaende")).Dreiecke.Count;
+      Befehl(m_clCmd.CMD_melbeVik_Export_TIN, Datei(Path.Combine(m_csDir, "netz_tin.tin")));
+      Befehl(m_clCmd.CMD_melbeVik_Export_UCD, Datei(Path.Combine(m_csDir, "netz_ucd.ucd")));
+      foreach (string csArt in new[] { "tin", "ucd" })
+      {
+        Befehl(csArt == "tin" ? (Action)m_clCmd.CMD_melbeVik_Import_TIN : m_clCmd.CMD_melbeVik_Import_UCD,
+               Datei(Path.Combine(m_csDir, "netz_" + csArt + "." + csArt)), Ok);
+        vdPolyface clNetz = Assert.IsType<vdPolyface>(Assert.Single(Figuren("DGM_netz_" + csArt)));
+        Assert.Equal(25, clNetz.VertexList.Count);
+        Assert.Equal(5 * nDreiecke, clNetz.FaceList.Count);
+        Assert.Equal(DgmVdTests.Ebene(20, 15), clNetz.VertexList.Max(v => v.y == 15 ? v.z : 0), 6);
+      }
+    }
+
+    [Fact]
+    public void Triangulation_Und_Hoehenlinien()
+    {
+      CL_melbeVik clPunkte = new CL_melbeVik(new CL_melbeVik_App());
+      int idx = -1;
+      for (int i = 0; i <= 20; i += 5)
+        for (int j = 0; j <= 20; j += 5)
+          clPunkte.Punkte.AddNewPunkt(new Point3D(i, j, DgmVdTests.Ebene(i, j)), "P" + i + "_" + j, ref idx);
+      clPunkte.FileName_Pkt = Path.Combine(m_csDir, "punkte.koo");
+      Assert.True(clPunkte.SaveKoo());
+      Befehl(m_clCmd.CMD_melbeVik_Triangulation, Datei(clPunkte.FileName_Pkt), Ok, Ok);
+      Assert.Equal(32, Laden(clPunkte.FileName_Dg1).Dreiecke.Count);
+      Befehl(m_clCmd.CMD_melbeVik_ContourLines, Ok, f =>
+      {
+        Alle(f).First(c => c.Name == "Edt_Min").Text = 101.ToString();
+        Alle(f).First(c => c.Name == "Edt_Max").Text = 105.ToString();
+        Alle(f).First(c => c.Name == "Edt_Step").Text = 1.ToString();
+        Ok(f);
+      }, Knopf("No"));
+      List<vdPolyline> alIso = Figuren("ISO_punkte").OfType<vdPolyline>().ToList();
+      Assert.Equal(new double[] { 101, 102, 103, 104, 105 }, alIso.Select(l => Math.Round(l.VertexList[0].z, 6)).OrderBy(z => z));
+      Assert.All(alIso, l => Assert.All(l.VertexList, v => Assert.Equal(DgmVdTests.Ebene(v.x, v.y), v.z, 6)));
+    }
+
+    [Fact]
+    public void Dreiecke_ImPolygon_Loeschen()
+    {
+      Gelaende("Gelaende");
+      m_clDoc.ActionUtility.QueueInput(Linie(0, 0, 0, 10, 0, 0, 10, 10, 0, 0, 10, 0));
+      string csNeu = Path.Combine(m_csDir, "ohne.dg1");
+      Befehl(m_clCmd.DGM_CMD_DeleteTriangsInPoly, Ok, Datei(csNeu), Ok);
+      CL_melbeVik clDgm = Laden(csNeu);
+      Assert.Equal(24, clDgm.Dreiecke.Count);
+      Assert.True(double.IsNaN(Hoehe(clDgm, 5, 5)));
+      Assert.Equal(DgmVdTests.Ebene(15, 5), Hoehe(clDgm, 15, 5), 6);
+    }
+
+    [Fact]
+    public void Bruchkante_Und_Dgm_Einfuegen()
+    {
+      Gelaende("Gelaende");
+      m_clDoc.ActionUtility.QueueInput(Linie(2, 12, 150, 18, 12, 150));
+      string csBrk = Path.Combine(m_csDir, "mitbrk.dg1");
+      Befehl(() => m_clCmd.DGM_CMD_InsertBrk(false), Ok, Datei(csBrk), Ok);
+      Assert.Equal(150.0, Hoehe(Laden(csBrk), 10, 12), 6);
+
+      CL_melbeVik clInsel = new CL_melbeVik(new CL_melbeVik_App());
+      int idx = -1;
+      PolyLine3D clRand = new PolyLine3D { new Point3D(6, 6, 200), new Point3D(14, 6, 200), new Point3D(14, 14, 200), new Point3D(6, 14, 200) };
+      foreach (Point3D p in clRand) clInsel.Punkte.AddNewPunkt(p, null, ref idx);
+      CL_melbeVik_POLYGON clPoly = null;
+      Assert.True(clInsel.ConvertToRnd(clRand, ref clPoly));
+      clInsel.FileName_Pkt = Path.Combine(m_csDir, "Insel");
+      Assert.True(clInsel.DoTriangulation(false));
+      clInsel.SaveDgmToFile();
+      CL_dorvoVioRAW clRaw = new CL_dorvoVioRAW(new CL_melbeVik_App { m_bShowMitRnd = true }, m_clDoc);
+      Assert.True(clRaw.LoadKomplett(clInsel.FileName_Dg1, false));
+      clRaw.Draw();
+      string csNeu = Path.Combine(m_csDir, "verschnitten.dg1");
+      Befehl(m_clCmd.DGM_CMD_InsertDgm2IntoDgm1, Waehle("Gelaende"), Waehle("Insel"), Datei(csNeu), Ok);
+      CL_melbeVik clDgm = Laden(csNeu);
+      Assert.Equal(200.0, Hoehe(clDgm, 10, 10), 6);
+      Assert.Equal(DgmVdTests.Ebene(2, 18), Hoehe(clDgm, 2, 18), 6);
+    }
+
+    [Fact]
+    public void Durchstosspunkt_MitNeigung()
+    {
+      Gelaende("Gelaende");
+      // Neigung 1:3 steigend ab (-10, 10): trifft z = 101 + 0.1 s bei s = 20, also in (10, 10, 103)
+      m_clDoc.ActionUtility.QueueInput(new gPoint(-10, 10, 101 - 20 * (1.0 / 3 - 0.1)), new gPoint(0, 10, 0));
+      Befehl(m_clCmd.CMD_melbeVik_Durchstosspunkt, Ok);
+      vdPolyline clLinie = m_clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdPolyline>().Last();
+      gPoint clEnde = clLinie.VertexList[clLinie.VertexList.Count - 1];
+      Assert.Equal(new[] { 10.0, 10.0, 103.0 }, new[] { clEnde.x, clEnde.y, clEnde.z }.Select(d => Math.Round(d, 6)));
+    }
+
+    [Fact]
+    public void Profil_ZeichnetDiagramm()
+    {
+      Gelaende("Gelaende");
+      string csCut = Path.Combine(m_csDir, "schnitt.cut");
+      File.WriteAllLines(csCut, new[] { "A 0 10 0", "B 20 10 0" });
+      m_clDoc.ActionUtility.QueueInput(new gPoint(100, 0, 0));
+      Befehl(m_clCmd.CMD_melbeVik_Profil, Ok, Datei(csCut), Ok, Knopf("No"));
+      List<vdFigure> alProfil = Figuren("PRF_schnitt");
+      Assert.NotEmpty(alProfil);
     }
   }
 }
