@@ -47,11 +47,15 @@ namespace aldenor.DGM
   {
     public int m_nIndexToUse = 0;
 
+    public CL_melbeVik_ColorScaleContainer()
+    {
+      Add(new CL_melbeVik_ColorScale());
+    }
+
     public CL_melbeVik_ColorScale ColorScaleToUse
     {
       get
       {
-        if (Count == 0) Add(new CL_melbeVik_ColorScale());
         return this[m_nIndexToUse >= 0 && m_nIndexToUse < Count ? m_nIndexToUse : 0];
       }
     }

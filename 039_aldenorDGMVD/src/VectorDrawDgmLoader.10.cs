@@ -17,7 +17,7 @@ namespace aldenor.DGM_VD
         /// </summary>
         public void Edit()
         {
-            string[] asKeys = { "Tauschen;T;t", "Loeschen;L;l", "Punkt;P;p", "Sichern;S;s", "eXit;X;x" };
+            string[] asKeys = { "Tauschen;T", "Loeschen;L", "Punkt;P", "Sichern;S", "eXit;X" };
             eEDIT_Cmd[] aeCmd = { eEDIT_Cmd.TAUSCHEN, eEDIT_Cmd.LOESCHEN, eEDIT_Cmd.ADDPUNKT, eEDIT_Cmd.SICHERN, eEDIT_Cmd.EXIT };
             eEDIT_Cmd eCmd = eEDIT_Cmd.TAUSCHEN;
             while (true)
@@ -38,6 +38,8 @@ namespace aldenor.DGM_VD
                     if (eCmd == eEDIT_Cmd.SICHERN)
                     {
                         SaveDgmToFile();
+                        Application.m_bShowMitBrk = MitBruchkanten;
+                        Application.m_bShowMitRnd = MitAussenrand || MitInnenrand;
                         DropDgmInDwg();
                         Draw();
                     }

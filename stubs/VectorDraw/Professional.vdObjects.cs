@@ -136,7 +136,7 @@ namespace MiviTro.Professional.vdObjects
                 if (value > 0 && value < p.Count) systemColor = p[value].SystemColor;
             }
         }
-        int index = -1;
+        internal int index = -1;
 
         public Color SystemColor
         {
@@ -176,6 +176,7 @@ namespace MiviTro.Professional.vdObjects
             {
                 var c = new vdColor(i < basic.Length ? basic[i] : Color.FromArgb((i * 37) % 256, (i * 73) % 256, (i * 151) % 256));
                 c.ColorFlag = vdColor.ColorType.ByIndex;
+                c.index = i;
                 Add(c);
             }
         }

@@ -229,9 +229,14 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
-    public void Profil_ZeichnetDiagramm()
+    public void Profil_ZeichnetDiagramm_Und_Polylinie_Interpolieren()
     {
       Gelaende("Gelaende");
+      m_clDoc.ActionUtility.QueueInput(Linie(1, 1, 0, 19, 19, 0));
+      Befehl(m_clCmd.CMD_melbeVik_Intpol_Polyline, Ok, Ok);
+      vdPolyline clNeu = Assert.Single(Figuren("0").OfType<vdPolyline>());
+      Assert.Equal(new[] { DgmVdTests.Ebene(1, 1), DgmVdTests.Ebene(19, 19) }, new[] { clNeu.VertexList[0].z, clNeu.VertexList.Last().z }.Select(z => Math.Round(z, 6)));
+
       string csCut = Path.Combine(m_csDir, "schnitt.cut");
       File.WriteAllLines(csCut, new[] { "A 0 10 0", "B 20 10 0" });
       m_clDoc.ActionUtility.QueueInput(new gPoint(100, 0, 0));
