@@ -23,7 +23,7 @@ namespace DgmHost
             "  Antworten in der Reihenfolge der Eingabeaufforderungen:\n" +
             "    x,y[,z]            Punkt\n    Zahl               Zahl\n" +
             "    P:x,y,z;x,y,z;...  3D-Polylinie, in die Zeichnung gelegt und gewählt\n" +
-            "    E:Handle           gewähltes Objekt der geöffneten Zeichnung\n" +
+            "    E:n                das n-te Objekt der geöffneten Zeichnung, gewählt\n" +
             "    T:Text, sonst      Text oder Schlüsselwort";
 
         [STAThread]
@@ -61,7 +61,7 @@ namespace DgmHost
             CultureInfo ci = CultureInfo.InvariantCulture;
             double d;
             if (arg.StartsWith("T:")) return arg.Substring(2);
-            if (arg.StartsWith("E:")) return doc.FindFromHandle(new vdHandle(ulong.Parse(arg.Substring(2), ci)), typeof(vdFigure));
+            if (arg.StartsWith("E:")) return doc.ActiveLayOut.Entities.Cast<vdFigure>().Where(f => !f.Deleted).ElementAt(int.Parse(arg.Substring(2), ci) - 1);
             if (arg.StartsWith("P:"))
             {
                 PolyLine3D poly = new PolyLine3D();

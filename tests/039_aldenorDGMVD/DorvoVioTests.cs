@@ -108,6 +108,17 @@ namespace Tests.DgmVD039
       string csAusgabe = m_sbPrompt.ToString();
       Assert.Contains(1200.0.ToString("F3"), csAusgabe);
       Assert.Contains(400.0.ToString("F3"), csAusgabe);
+
+      // Massen gegen die Ebene z = 103: Auftrag wo x + 2y < 30, 0.025 * (30³ - 10³) / 3 = 216.667 m³
+      CL_melbeVik clFlach = Laden(DgmVdTests.Dg1(m_csDir, "Flach"));
+      clFlach.Punkte.m_alPunkte.ForEach(p => p.Koordinaten.Z = 103);
+      clFlach.SaveDgmToFile();
+      CL_dorvoVioRAW clRaw = new CL_dorvoVioRAW(new CL_melbeVik_App(), m_clDoc);
+      Assert.True(clRaw.LoadKomplett(clFlach.FileName_Dg1, false));
+      clRaw.Draw();
+      m_sbPrompt.Clear();
+      Befehl(() => m_clCmd.CMD_melbeVik_Massenberechnung(false), Waehle("Gelaende"), Waehle("Flach"), Ok);
+      Assert.Contains(string.Format("Auftrag: {0:F3} m³, Abtrag: {1:F3} m³", 216.667, -216.667), m_sbPrompt.ToString());
     }
 
     private CL_melbeVik Laden(string csDg1)
