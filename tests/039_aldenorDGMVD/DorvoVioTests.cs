@@ -118,7 +118,13 @@ namespace Tests.DgmVD039
       clRaw.Draw();
       m_sbPrompt.Clear();
       Befehl(() => m_clCmd.CMD_melbeVik_Massenberechnung(false), Waehle("Gelaende"), Waehle("Flach"), Ok);
-      Assert.Contains(string.Format("Auftrag: {0:F3} m³, Abtrag: {1:F3} m³", 216.667, -216.667), m_sbPrompt.ToString());
+      // dieselben Massen aus dem DG3 (beide Horizonte), das die Massenbilanz schreibt
+      CL_melbeVik_AufAbtragRaster clRaster = null;
+      double d1 = 0, d2 = 0, d3 = 0, d4 = 0;
+      Assert.True(Laden(Path.Combine(m_csDir, "Gelaende.dg1")).Massenbilanz(clFlach, new CL_melbeVik_Parameter_Massen(), ref clRaster, ref d1, ref d2, ref d3, ref d4));
+      Befehl(m_clCmd.CMD_melbeVik_GrundflaecheDG3, Datei(clFlach.FileName_Dg3));
+      string csMassen = string.Format("Auftrag: {0:F3} m³, Abtrag: {1:F3} m³", 216.667, -216.667);
+      Assert.Equal(2, m_sbPrompt.ToString().Split(new[] { csMassen }, StringSplitOptions.None).Length - 1);
     }
 
     private CL_melbeVik Laden(string csDg1)
