@@ -13,7 +13,7 @@ namespace aldenor.DGM_VD
         /// Bearbeitet das DGM an der Befehlszeile: ein Schlüsselwort wählt die Operation
         /// (Tauschen: Kante zweier angeklickter Dreiecke tauschen, Loeschen: angeklicktes Dreieck
         /// löschen, Punkt: Punkt einfügen), jeder Punkt führt sie aus; Sichern speichert das DGM
-        /// und zeichnet es neu, eXit oder Abbruch beendet.
+        /// unter dem erfragten Namen und zeichnet es neu, eXit oder Abbruch beendet.
         /// </summary>
         public void Edit()
         {
@@ -37,7 +37,8 @@ namespace aldenor.DGM_VD
                         return;
                     if (eCmd == eEDIT_Cmd.SICHERN)
                     {
-                        SaveDgmToFile();
+                        if (QueryDateinameForOutput(Properties.dorvoVioRes.IDS_DGM_30950, Application.DefaultDataPath))
+                            SaveDgmToFile();
                         Application.m_bShowMitBrk = MitBruchkanten;
                         Application.m_bShowMitRnd = MitAussenrand || MitInnenrand;
                         DropDgmInDwg();

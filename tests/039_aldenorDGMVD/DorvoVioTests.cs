@@ -193,7 +193,7 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
-    public void Dreiecke_ImPolygon_Loeschen()
+    public void Dreiecke_ImPolygon_Loeschen_Und_Bearbeiten()
     {
       Gelaende("Gelaende");
       m_clDoc.ActionUtility.QueueInput(Linie(0, 0, 0, 10, 0, 0, 10, 10, 0, 0, 10, 0));
@@ -203,6 +203,22 @@ namespace Tests.DgmVD039
       Assert.Equal(24, clDgm.Dreiecke.Count);
       Assert.True(double.IsNaN(Hoehe(clDgm, 5, 5)));
       Assert.Equal(DgmVdTests.Ebene(15, 5), Hoehe(clDgm, 15, 5), 6);
+
+      // Bearbeiten: ein Dreieck löschen, einen Punkt einfügen, die Diagonale einer Zelle tauschen
+      m_clDoc.ActionUtility.QueueInput("Loeschen", new gPoint(17, 2, 0), "Punkt", new gPoint(12, 17, 50),
+                                       "Tauschen", new gPoint(16, 18, 0), new gPoint(19, 17, 0), "Sichern");
+      string csEdit = Path.Combine(m_csDir, "bearbeitet.dg1");
+      Befehl(m_clCmd.CMD_melbeVik_Edit, Waehle("ohne"), Datei(csEdit));
+      CL_melbeVik clEdit = Laden(csEdit);
+      Assert.Equal(25, clEdit.Dreiecke.Count);
+      Assert.True(double.IsNaN(Hoehe(clEdit, 17, 2)));
+      Assert.Equal(50.0, Hoehe(clEdit, 12, 17), 6);
+      Func<CL_melbeVik, string> Ecken = d =>
+      {
+        CL_melbeVik_TRIANG t = d.Dreiecke[d.SucheDreieckFuerPkt(new Point3D(16, 18, 0), 0)];
+        return string.Join(";", new[] { t.m_lIndPkt1, t.m_lIndPkt2, t.m_lIndPkt3 }.Select(i => d.Punkte[i].Koordinaten.X + "," + d.Punkte[i].Koordinaten.Y).OrderBy(x => x));
+      };
+      Assert.NotEqual(Ecken(clDgm), Ecken(clEdit));
     }
 
     [Fact]
