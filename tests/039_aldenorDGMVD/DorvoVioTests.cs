@@ -250,7 +250,7 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
-    public void Durchstosspunkt_MitNeigung()
+    public void Durchstosspunkt_Und_Boeschung_MitNeigung()
     {
       Gelaende("Gelaende");
       // Neigung 1:3 steigend ab (-10, 10): trifft z = 101 + 0.1 s bei s = 20, also in (10, 10, 103)
@@ -259,6 +259,13 @@ namespace Tests.DgmVD039
       vdPolyline clLinie = m_clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdPolyline>().Last();
       gPoint clEnde = clLinie.VertexList[clLinie.VertexList.Count - 1];
       Assert.Equal(new[] { 10.0, 10.0, 103.0 }, new[] { clEnde.x, clEnde.y, clEnde.z }.Select(d => Math.Round(d, 6)));
+
+      // Böschung von einer Kante auf 110 m zur gewählten Seite hinab: ihr Fuß liegt auf dem Gelände
+      m_clDoc.ActionUtility.QueueInput(Linie(5, 5, 110, 15, 5, 110), new gPoint(10, 8, 0));
+      Befehl(m_clCmd.CMD_melbeVik_BoeschungFromPoly, Ok, Ok);
+      vdPolyline clFuss = m_clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdPolyline>().Last();
+      Assert.True(clFuss.VertexList.Count > 1 && clFuss.VertexList.All(v => v.y > 5));
+      Assert.All(clFuss.VertexList, v => Assert.Equal(DgmVdTests.Ebene(v.x, v.y), v.z, 6));
     }
 
     [Fact]
