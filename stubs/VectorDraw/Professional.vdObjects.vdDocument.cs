@@ -1,8 +1,9 @@
 // Stand-in for the CAD library's document (MiviTro.Professional.vdObjects.vdDocument): the library
 // is a whole CAD system that no registry serves. The document keeps what is put in it; handles are
 // unique and FindFromHandle finds every registered object; Save/Open keep the document in a plain XML
-// form of the stand-in's own. Redraw, zoom, prompts and other screen work show nothing. The drawing
-// units hold each name once at its own value, as 004's unit list reads them; None comes last.
+// form of the stand-in's own. Redraw, zoom and other screen work show nothing; prompts go to OnPrompt
+// (a host shows them in its command line). The drawing units hold each name once at its own value, as
+// 004's unit list reads them; None comes last.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -143,7 +144,8 @@ namespace MiviTro.Professional.vdObjects
         public void Redraw(bool refresh) { }
         public void Invalidate() { }
         public void Update() { }
-        public void Prompt(string text) { }
+        public event Action<string> OnPrompt;
+        public void Prompt(string text) { OnPrompt?.Invoke(text); }
         public void ZoomPrevious() { }
         public void DrawScreenTemporary(object what) { }
         public void PostCommandActionString(object control, string command) { }

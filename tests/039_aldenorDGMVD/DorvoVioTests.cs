@@ -1,0 +1,288 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using aldenor.DGM;
+using aldenor.DGM_VD;
+using aldenor.GEO;
+using aldenor.VDRAW;
+using MiviTro.Professional.Components;
+using MiviTro.Professional.vdFigures;
+using MiviTro.Professional.vdObjects;
+using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Geometry;
+using Xunit;
+
+namespace Tests.DgmVD039
+{
+  /// <summary>
+  /// Die Befehle von CL_dorvoVio, wie das Beispielprogramm examples/039_DgmHost sie aufruft: die
+  /// Antworten an der Befehlszeile stehen in der Warteschlange, die Dialoge werden bedient.
+  /// </summary>
+  public class DorvoVioTests : IDisposable
+  {
+    private readonly string m_csDir = Path.Combine(Path.GetTempPath(), "dorvo_" + Guid.NewGuid().ToString("N"));
+    private readonly vdDocument m_clDoc = new vdDocumentComponent(null).Document;
+    private readonly StringBuilder m_sbPrompt = new StringBuilder();
+    private readonly CL_dorvoVio m_clCmd;
+
+    public DorvoVioTests()
+    {
+      Directory.CreateDirectory(m_csDir);
+      m_clDoc.OnPrompt += t => m_sbPrompt.Append(t ?? "\n");
+      m_clCmd = new CL_dorvoVio(m_clDoc, false);
+    }
+
+    public void Dispose() { try { Directory.Delete(m_csDir, true); } catch { } }
+
+    /// <summary>Ebene z = 100 + 0.1 x + 0.2 y (0..20) als .dg1, in die Zeichnung geladen.</summary>
+    private string Gelaende(string csName)
+    {
+      string csDg1 = DgmVdTests.Dg1(m_csDir, csName);
+      CL_dorvoVioRAW clDgm = new CL_dorvoVioRAW(new CL_melbeVik_App(), m_clDoc);
+      Assert.True(clDgm.LoadKomplett(csDg1, false));
+      clDgm.Draw();
+      return csDg1;
+    }
+
+    private vdFigure Linie(params double[] adXyz)
+    {
+      PolyLine3D clPoly = new PolyLine3D();
+      for (int i = 0; i < adXyz.Length; i += 3) clPoly.Add(new Point3D(adXyz[i], adXyz[i + 1], adXyz[i + 2]));
+      return (vdFigure)m_clDoc.FindFromHandle(CL_aldenorVDRAW.CreatePolyline3D(m_clDoc, clPoly, "0", 7, null), typeof(vdFigure));
+    }
+
+    private static IEnumerable<Control> Alle(Control c) { foreach (Control x in c.Controls) { yield return x; foreach (Control y in Alle(x)) yield return y; } }
+
+    private static readonly Action<Form> Ok = f => ((IButtonControl)f.AcceptButton ?? Alle(f).OfType<Button>().First(b => b.Name.ToLower() == "but_ok")).PerformClick();
+
+    private static Action<Form> Knopf(string csText) { return f => Alle(f).OfType<Button>().First(b => b.Text == csText).PerformClick(); }
+
+    /// <summary>Dateidialog: Dateiname eintragen und bestätigen.</summary>
+    private static Action<Form> Datei(string csDatei)
+    {
+      return f => { Alle(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = csDatei; Ok(f); };
+    }
+
+    /// <summary>
+    /// Führt den Befehl auf einem STA-Faden aus; jeder Schritt bedient das nächste Fenster, das
+    /// aufgeht (Dialog, Dateidialog, Meldung).
+    /// </summary>
+    private void Befehl(Action actBefehl, params Action<Form>[] aSchritte)
+    {
+      Exception clFehler = null;
+      int n = 0;
+      Thread clFaden = new Thread(() =>
+      {
+        Form clLetztes = null;
+        System.Windows.Forms.Timer clTimer = new System.Windows.Forms.Timer { Interval = 100 };
+        clTimer.Tick += (s, e) =>
+        {
+          Form clOben = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+          if (clOben == null || clOben == clLetztes) return;
+          clLetztes = clOben;
+          try { if (n < aSchritte.Length) aSchritte[n++](clOben); else clOben.Close(); }
+          catch (Exception ex) { clFehler = new Exception(clOben.GetType().Name + " " + clOben.Text, ex); clOben.Close(); }
+        };
+        clTimer.Start();
+        try { actBefehl(); } catch (Exception ex) { clFehler = clFehler ?? ex; }
+        clTimer.Dispose();
+      });
+      clFaden.SetApartmentState(ApartmentState.STA);
+      clFaden.Start();
+      Assert.True(clFaden.Join(60000), "Befehl hängt bei Schritt " + n);
+      if (clFehler != null) throw new Exception("Schritt " + n, clFehler);
+      Assert.Equal(aSchritte.Length, n);
+    }
+
+    [Fact]
+    public void Volumen_UndFlaechen_GegenHandwert()
+    {
+      Gelaende("Gelaende");
+      // mittlere Höhe 103 über 20 x 20: 400 m² * (103 - 100) = 1200 m³
+      Befehl(m_clCmd.CMD_melbeVik_Volumen, Ok, f => { Alle(f).First(c => c.Name == "Edt_Hoehe").Text = "100"; Ok(f); });
+      Befehl(m_clCmd.CMD_melbeVik_Flaechen, Ok);
+      string csAusgabe = m_sbPrompt.ToString();
+      Assert.Contains(1200.0.ToString("F3"), csAusgabe);
+      Assert.Contains(400.0.ToString("F3"), csAusgabe);
+
+      // Massen gegen die Ebene z = 103: Auftrag wo x + 2y < 30, 0.025 * (30³ - 10³) / 3 = 216.667 m³
+      CL_melbeVik clFlach = Laden(DgmVdTests.Dg1(m_csDir, "Flach"));
+      clFlach.Punkte.m_alPunkte.ForEach(p => p.Koordinaten.Z = 103);
+      clFlach.SaveDgmToFile();
+      CL_dorvoVioRAW clRaw = new CL_dorvoVioRAW(new CL_melbeVik_App(), m_clDoc);
+      Assert.True(clRaw.LoadKomplett(clFlach.FileName_Dg1, false));
+      clRaw.Draw();
+      m_sbPrompt.Clear();
+      Befehl(() => m_clCmd.CMD_melbeVik_Massenberechnung(false), Waehle("Gelaende"), Waehle("Flach"), Ok);
+      // dieselben Massen aus dem DG3 (beide Horizonte), das die Massenbilanz schreibt
+      CL_melbeVik_AufAbtragRaster clRaster = null;
+      double d1 = 0, d2 = 0, d3 = 0, d4 = 0;
+      Assert.True(Laden(Path.Combine(m_csDir, "Gelaende.dg1")).Massenbilanz(clFlach, new CL_melbeVik_Parameter_Massen(), ref clRaster, ref d1, ref d2, ref d3, ref d4));
+      Befehl(m_clCmd.CMD_melbeVik_GrundflaecheDG3, Datei(clFlach.FileName_Dg3));
+      string csMassen = string.Format("Auftrag: {0:F3} m³, Abtrag: {1:F3} m³", 216.667, -216.667);
+      Assert.Equal(2, m_sbPrompt.ToString().Split(new[] { csMassen }, StringSplitOptions.None).Length - 1);
+    }
+
+    private CL_melbeVik Laden(string csDg1)
+    {
+      CL_melbeVik clDgm = new CL_melbeVik(new CL_melbeVik_App());
+      Assert.True(clDgm.LoadKomplett(csDg1, false));
+      return clDgm;
+    }
+
+    private static double Hoehe(CL_melbeVik clDgm, double x, double y)
+    {
+      Point3D p = new Point3D(x, y, 0);
+      int n = -1;
+      return clDgm.InterpolPktHoehe(p, ref n) ? p.Z : double.NaN;
+    }
+
+    private static Action<Form> Waehle(string csDgm)
+    {
+      return f => { ((ComboBox)Alle(f).First(c => c.Name == "CB_DGMs")).SelectedItem = csDgm; Ok(f); };
+    }
+
+    private List<vdFigure> Figuren(string csLayer)
+    {
+      return m_clDoc.ActiveLayOut.Entities.Cast<vdFigure>().Where(f => !f.Deleted && f.Layer != null && f.Layer.Name == csLayer).ToList();
+    }
+
+    [Fact]
+    public void Export_Import_TinUndUcd_RundReise()
+    {
+      int nDreiecke = Laden(Gelaende("Gelaende")).Dreiecke.Count;
+      Befehl(m_clCmd.CMD_melbeVik_Export_TIN, Datei(Path.Combine(m_csDir, "netz_tin.tin")));
+      Befehl(m_clCmd.CMD_melbeVik_Export_UCD, Datei(Path.Combine(m_csDir, "netz_ucd.ucd")));
+      foreach (string csArt in new[] { "tin", "ucd" })
+      {
+        Befehl(csArt == "tin" ? (Action)m_clCmd.CMD_melbeVik_Import_TIN : m_clCmd.CMD_melbeVik_Import_UCD,
+               Datei(Path.Combine(m_csDir, "netz_" + csArt + "." + csArt)), Ok);
+        vdPolyface clNetz = Assert.IsType<vdPolyface>(Assert.Single(Figuren("DGM_netz_" + csArt)));
+        Assert.Equal(25, clNetz.VertexList.Count);
+        Assert.Equal(5 * nDreiecke, clNetz.FaceList.Count);
+        Assert.Equal(DgmVdTests.Ebene(20, 15), clNetz.VertexList.Max(v => v.y == 15 ? v.z : 0), 6);
+      }
+    }
+
+    [Fact]
+    public void Triangulation_Und_Hoehenlinien()
+    {
+      CL_melbeVik clPunkte = new CL_melbeVik(new CL_melbeVik_App());
+      int idx = -1;
+      for (int i = 0; i <= 20; i += 5)
+        for (int j = 0; j <= 20; j += 5)
+          clPunkte.Punkte.AddNewPunkt(new Point3D(i, j, DgmVdTests.Ebene(i, j)), "P" + i + "_" + j, ref idx);
+      clPunkte.FileName_Pkt = Path.Combine(m_csDir, "punkte.koo");
+      Assert.True(clPunkte.SaveKoo());
+      Befehl(m_clCmd.CMD_melbeVik_Triangulation, Datei(clPunkte.FileName_Pkt), Ok, Ok);
+      Assert.Equal(32, Laden(clPunkte.FileName_Dg1).Dreiecke.Count);
+      Befehl(m_clCmd.CMD_melbeVik_ContourLines, Ok, f =>
+      {
+        Alle(f).First(c => c.Name == "Edt_Min").Text = 101.ToString();
+        Alle(f).First(c => c.Name == "Edt_Max").Text = 105.ToString();
+        Alle(f).First(c => c.Name == "Edt_Step").Text = 1.ToString();
+        Ok(f);
+      }, Knopf("No"));
+      List<vdPolyline> alIso = Figuren("ISO_punkte").OfType<vdPolyline>().ToList();
+      Assert.Equal(new double[] { 101, 102, 103, 104, 105 }, alIso.Select(l => Math.Round(l.VertexList[0].z, 6)).OrderBy(z => z));
+      Assert.All(alIso, l => Assert.All(l.VertexList, v => Assert.Equal(DgmVdTests.Ebene(v.x, v.y), v.z, 6)));
+    }
+
+    [Fact]
+    public void Dreiecke_ImPolygon_Loeschen_Und_Bearbeiten()
+    {
+      Gelaende("Gelaende");
+      m_clDoc.ActionUtility.QueueInput(Linie(0, 0, 0, 10, 0, 0, 10, 10, 0, 0, 10, 0));
+      string csNeu = Path.Combine(m_csDir, "ohne.dg1");
+      Befehl(m_clCmd.DGM_CMD_DeleteTriangsInPoly, Ok, Datei(csNeu), Ok);
+      CL_melbeVik clDgm = Laden(csNeu);
+      Assert.Equal(24, clDgm.Dreiecke.Count);
+      Assert.True(double.IsNaN(Hoehe(clDgm, 5, 5)));
+      Assert.Equal(DgmVdTests.Ebene(15, 5), Hoehe(clDgm, 15, 5), 6);
+
+      // Bearbeiten: ein Dreieck löschen, einen Punkt einfügen, die Diagonale einer Zelle tauschen
+      m_clDoc.ActionUtility.QueueInput("Loeschen", new gPoint(17, 2, 0), "Punkt", new gPoint(12, 17, 50),
+                                       "Tauschen", new gPoint(16, 18, 0), new gPoint(19, 17, 0), "Sichern");
+      string csEdit = Path.Combine(m_csDir, "bearbeitet.dg1");
+      Befehl(m_clCmd.CMD_melbeVik_Edit, Waehle("ohne"), Datei(csEdit));
+      CL_melbeVik clEdit = Laden(csEdit);
+      Assert.Equal(25, clEdit.Dreiecke.Count);
+      Assert.True(double.IsNaN(Hoehe(clEdit, 17, 2)));
+      Assert.Equal(50.0, Hoehe(clEdit, 12, 17), 6);
+      Func<CL_melbeVik, string> Ecken = d =>
+      {
+        CL_melbeVik_TRIANG t = d.Dreiecke[d.SucheDreieckFuerPkt(new Point3D(16, 18, 0), 0)];
+        return string.Join(";", new[] { t.m_lIndPkt1, t.m_lIndPkt2, t.m_lIndPkt3 }.Select(i => d.Punkte[i].Koordinaten.X + "," + d.Punkte[i].Koordinaten.Y).OrderBy(x => x));
+      };
+      Assert.NotEqual(Ecken(clDgm), Ecken(clEdit));
+    }
+
+    [Fact]
+    public void Bruchkante_Und_Dgm_Einfuegen()
+    {
+      Gelaende("Gelaende");
+      m_clDoc.ActionUtility.QueueInput(Linie(2, 12, 150, 18, 12, 150));
+      string csBrk = Path.Combine(m_csDir, "mitbrk.dg1");
+      Befehl(() => m_clCmd.DGM_CMD_InsertBrk(false), Ok, Datei(csBrk), Ok);
+      Assert.Equal(150.0, Hoehe(Laden(csBrk), 10, 12), 6);
+
+      CL_melbeVik clInsel = new CL_melbeVik(new CL_melbeVik_App());
+      int idx = -1;
+      PolyLine3D clRand = new PolyLine3D { new Point3D(6, 6, 200), new Point3D(14, 6, 200), new Point3D(14, 14, 200), new Point3D(6, 14, 200) };
+      foreach (Point3D p in clRand) clInsel.Punkte.AddNewPunkt(p, null, ref idx);
+      CL_melbeVik_POLYGON clPoly = null;
+      Assert.True(clInsel.ConvertToRnd(clRand, ref clPoly));
+      clInsel.FileName_Pkt = Path.Combine(m_csDir, "Insel");
+      Assert.True(clInsel.DoTriangulation(false));
+      clInsel.SaveDgmToFile();
+      CL_dorvoVioRAW clRaw = new CL_dorvoVioRAW(new CL_melbeVik_App { m_bShowMitRnd = true }, m_clDoc);
+      Assert.True(clRaw.LoadKomplett(clInsel.FileName_Dg1, false));
+      clRaw.Draw();
+      string csNeu = Path.Combine(m_csDir, "verschnitten.dg1");
+      Befehl(m_clCmd.DGM_CMD_InsertDgm2IntoDgm1, Waehle("Gelaende"), Waehle("Insel"), Datei(csNeu), Ok);
+      CL_melbeVik clDgm = Laden(csNeu);
+      Assert.Equal(200.0, Hoehe(clDgm, 10, 10), 6);
+      Assert.Equal(DgmVdTests.Ebene(2, 18), Hoehe(clDgm, 2, 18), 6);
+    }
+
+    [Fact]
+    public void Durchstosspunkt_Und_Boeschung_MitNeigung()
+    {
+      Gelaende("Gelaende");
+      // Neigung 1:3 steigend ab (-10, 10): trifft z = 101 + 0.1 s bei s = 20, also in (10, 10, 103)
+      m_clDoc.ActionUtility.QueueInput(new gPoint(-10, 10, 101 - 20 * (1.0 / 3 - 0.1)), new gPoint(0, 10, 0));
+      Befehl(m_clCmd.CMD_melbeVik_Durchstosspunkt, Ok);
+      vdPolyline clLinie = m_clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdPolyline>().Last();
+      gPoint clEnde = clLinie.VertexList[clLinie.VertexList.Count - 1];
+      Assert.Equal(new[] { 10.0, 10.0, 103.0 }, new[] { clEnde.x, clEnde.y, clEnde.z }.Select(d => Math.Round(d, 6)));
+
+      // Böschung von einer Kante auf 110 m zur gewählten Seite hinab: ihr Fuß liegt auf dem Gelände
+      m_clDoc.ActionUtility.QueueInput(Linie(5, 5, 110, 15, 5, 110), new gPoint(10, 8, 0));
+      Befehl(m_clCmd.CMD_melbeVik_BoeschungFromPoly, Ok, Ok);
+      vdPolyline clFuss = m_clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdPolyline>().Last();
+      Assert.True(clFuss.VertexList.Count > 1 && clFuss.VertexList.All(v => v.y > 5));
+      Assert.All(clFuss.VertexList, v => Assert.Equal(DgmVdTests.Ebene(v.x, v.y), v.z, 6));
+    }
+
+    [Fact]
+    public void Profil_ZeichnetDiagramm_Und_Polylinie_Interpolieren()
+    {
+      Gelaende("Gelaende");
+      m_clDoc.ActionUtility.QueueInput(Linie(1, 1, 0, 19, 19, 0));
+      Befehl(m_clCmd.CMD_melbeVik_Intpol_Polyline, Ok, Ok);
+      vdPolyline clNeu = Assert.Single(Figuren("0").OfType<vdPolyline>());
+      Assert.Equal(new[] { DgmVdTests.Ebene(1, 1), DgmVdTests.Ebene(19, 19) }, new[] { clNeu.VertexList[0].z, clNeu.VertexList.Last().z }.Select(z => Math.Round(z, 6)));
+
+      string csCut = Path.Combine(m_csDir, "schnitt.cut");
+      File.WriteAllLines(csCut, new[] { "A 0 10 0", "B 20 10 0" });
+      m_clDoc.ActionUtility.QueueInput(new gPoint(100, 0, 0));
+      Befehl(m_clCmd.CMD_melbeVik_Profil, Ok, Datei(csCut), Ok, Knopf("No"));
+      List<vdFigure> alProfil = Figuren("PRF_schnitt");
+      Assert.NotEmpty(alProfil);
+    }
+  }
+}
