@@ -467,7 +467,6 @@ namespace aldenor.DGM_VD
     #endregion
   }
 
-#if GEOSTAT // geostatistics (base class CL_melbeVik_GeoStat) is reached only from CL_dorvoVio, which is not built
   /// <summary>
   /// Geostatistics on the terrain model with the VectorDraw document kept for output.
   /// </summary>
@@ -493,5 +492,4 @@ namespace aldenor.DGM_VD
 
     //-----------------------------------
   } // Class: CL_dorvoVioRAW_GeoStat
-#endif
 }

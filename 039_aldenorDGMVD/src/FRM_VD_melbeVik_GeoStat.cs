@@ -5,7 +5,6 @@ using aldenor.DGM_VD.Properties;
 
 using aldenor.DGM;
 
-using MiviTro.Professional.Actions;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdObjects;
 
@@ -113,7 +112,7 @@ namespace aldenor.DGM_VD
 
             // Trend-based statistics are shown only under this condition. Otherwise all four boxes
             // are blanked so numbers from an earlier trend do not stay visible.
-            if (!m_clGeoStat.Trend_Exist() && (m_clGeoStat.Trend.Ordnung > 0))
+            if (m_clGeoStat.Trend_Exist() && (m_clGeoStat.Trend.Ordnung > 0))
             {
                 EDT_MidZTrend.Text     = m_clGeoStat.MediumTrend.ToString("F3");
                 EDT_StdAbwZTrend.Text  = m_clGeoStat.StdDeviationTrend.ToString("F3");

@@ -320,7 +320,7 @@ namespace aldenor.GEO
 		/// overwritten. Returns 1 if u &lt; 2, 2 for bad input, and 3 if a pivot is below 1e-200,
 		/// which is not positive definite.
 		/// </summary>
-		private int Ngl_Chol(int nX,	/* berechnete Unbekannte bb[u] auf 'xvec' uebertragen		*/
+		public static int Ngl_Chol(int nX,	/* berechnete Unbekannte bb[u] auf 'xvec' uebertragen		*/
 							 int nQxx,	/* Cholesky-Matrix der Matrix nmat gemaess Def. in Hochzahl	*/
 							 /* gl. Zahlen auf Eingabematrix 'nmat' uebertragen		*/
 							 int nVV,	/* p(VV) nach Cholesky bereckenen und auf var xvec[u] ueber-*/
