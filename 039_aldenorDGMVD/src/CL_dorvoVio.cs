@@ -14,6 +14,7 @@ using aldenor.Achse;
 using aldenor.GEO;
 using aldenor.DGM;
 using aldenor.VDRAW;
+using eSelectDGM = aldenor.DGM_VD.FRM_VD_melbeVik_Select_DgmName.eSelectDGM;
 
 namespace aldenor.DGM_VD
 {
@@ -357,7 +358,7 @@ namespace aldenor.DGM_VD
         {
             aldenor.DGM_VD.VectorDrawDgmLoader clDgm
                   = new aldenor.DGM_VD.VectorDrawDgmLoader(m_clDgmApp, m_clVdDocument);
-            if (!clDgm.QueryDateinameForInput(aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30900, m_csAktEnvPath))
+            if (!clDgm.QueryAndLoad(aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30900, m_csAktEnvPath, m_clDgmApp.m_csAktCmdName, false, true))
                 return;
 
             if (clDgm.LoadKomplett(false))
@@ -454,7 +455,7 @@ namespace aldenor.DGM_VD
             VectorDrawDgmLoader clDgm
                 = new VectorDrawDgmLoader(m_clDgmApp,m_clVdDocument);
 
-            if (!clDgm.SelectInDwg())
+            if (!clDgm.SelectAndLoadDGM_FromDrawing(m_csAktEnvPath, false))
             {
                 m_clVdDocument.Prompt(string.Format("\r\n{0}"
                                                ,aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30203));
@@ -528,7 +529,7 @@ namespace aldenor.DGM_VD
             VectorDrawDgmLoader clDgm
                 = new VectorDrawDgmLoader(m_clDgmApp, m_clVdDocument);
 
-            if (!clDgm.SelectInDwg())
+            if (!clDgm.SelectAndLoadDGM_FromDrawing(m_csAktEnvPath, false))
             {
                 m_clVdDocument.Prompt(string.Format("\r\n{0}"
                                                , aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30203));
@@ -609,7 +610,7 @@ namespace aldenor.DGM_VD
         {
             VectorDrawDgmLoader clDgm = new VectorDrawDgmLoader(m_clDgmApp, m_clVdDocument);
 
-            if (!clDgm.SelectInDwg())
+            if (!clDgm.SelectAndLoadDGM_FromDrawing(m_csAktEnvPath, false))
             {
                 m_clVdDocument.Prompt(string.Format("\r\n{0}"
                                                , aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30203));
@@ -689,7 +690,7 @@ namespace aldenor.DGM_VD
         {
             VectorDrawDgmLoader clDgm = new VectorDrawDgmLoader(m_clDgmApp, m_clVdDocument);
 
-            if (!clDgm.SelectInDwg())
+            if (!clDgm.SelectAndLoadDGM_FromDrawing(m_csAktEnvPath, false))
             {
                 m_clVdDocument.Prompt(string.Format("\r\n{0}"
                                                , aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30203));
@@ -1458,12 +1459,7 @@ namespace aldenor.DGM_VD
                 {
                     this.m_clVdDocument.Prompt("\r\n" + aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_32344);
                     this.m_clVdDocument.Prompt(null);
-                    // Polylines with more than two points use the general extension. A two-point
-                    // line is treated as a straight line.
-                    if (clSpurGrid.Count>2)
-                        bOK = clDgm.SchnittspurErweitern(clSpurGrid, false);
-                    else
-                        bOK = clDgm.GeradeSchnittspurErweitern(clSpurGrid, false);
+                    bOK = clDgm.SchnittspurErweitern(clSpurGrid, false);
                 } //if
                 TimeSpan clDauer = DateTime.Now - clStart;
                 this.m_clVdDocument.Prompt("\r\nDauer: " + clDauer.TotalMilliseconds.ToString());
@@ -1558,7 +1554,7 @@ namespace aldenor.DGM_VD
                   = new VectorDrawDgmLoader(m_clDgmApp, m_clVdDocument);
             aldenorGridNet clGrid = new aldenorGridNet();
 
-            if (!clDgm.QueryDateinameForInput(aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30900, m_csAktEnvPath))
+            if (!clDgm.QueryAndLoad(aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30900, m_csAktEnvPath, m_clDgmApp.m_csAktCmdName, false, true))
                 return;
 
             if (!clDgm.LoadKomplett(false))
@@ -1614,7 +1610,7 @@ namespace aldenor.DGM_VD
                   = new VectorDrawDgmLoader(m_clDgmApp, m_clVdDocument);
             aldenorGridNet clGrid = new aldenorGridNet();
 
-            if (!clDgm.QueryDateinameForInput(aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30900, m_csAktEnvPath))
+            if (!clDgm.QueryAndLoad(aldenor.DGM_VD.Properties.dorvoVioRes.IDS_DGM_30900, m_csAktEnvPath, m_clDgmApp.m_csAktCmdName, false, true))
                 return;
 
             if (!clDgm.LoadKomplett(false))
@@ -1701,7 +1697,7 @@ namespace aldenor.DGM_VD
             m_DlgGeoStat.Show(clParentForm);
 
             // warten bis das Formular aufgespielt wird
-            while (m_DlgDefineGrid != null)
+            while (m_DlgGeoStat != null)
             {
                 System.Windows.Forms.Application.DoEvents();
             }
@@ -2470,7 +2466,7 @@ namespace aldenor.DGM_VD
                             continue;
                         }
 
-                        if (clDiagramm.GetExtDataTyp(clEntity) != eAchsTyp.ValueAxis)
+                        if (clDiagramm.GetExtDataTyp(clEntity) != eAchsTyp.Value)
                         {
                             this.m_clVdDocument.Prompt("\r\n" + aldenor.DGM_VD.Properties.dorvoVioRes.ERR_NoValueAxis);
                             this.m_clVdDocument.Prompt(null);
@@ -2583,8 +2579,8 @@ namespace aldenor.DGM_VD
             // der Diagrammklasse benutzt
 
             aldenor.Achse.aldenorDiagramm clDiagramm 
-                = new aldenor.Achse.aldenorDiagramm(aldenor.Achse.eAchsTyp.ValueAxis,
-				                                aldenor.Achse.eAchsTyp.ValueAxis);
+                = new aldenor.Achse.aldenorDiagramm(aldenor.Achse.eAchsTyp.Value,
+				                                aldenor.Achse.eAchsTyp.Value);
 
             if(melbeVik_CmdLineDlg_GetProfil(clDiagramm,false)==DialogResult.OK) 
             {
