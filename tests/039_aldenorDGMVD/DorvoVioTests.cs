@@ -108,6 +108,23 @@ namespace Tests.DgmVD039
       string csAusgabe = m_sbPrompt.ToString();
       Assert.Contains(1200.0.ToString("F3"), csAusgabe);
       Assert.Contains(400.0.ToString("F3"), csAusgabe);
+
+      // Massen gegen die Ebene z = 103: Auftrag wo x + 2y < 30, 0.025 * (30³ - 10³) / 3 = 216.667 m³
+      CL_melbeVik clFlach = Laden(DgmVdTests.Dg1(m_csDir, "Flach"));
+      clFlach.Punkte.m_alPunkte.ForEach(p => p.Koordinaten.Z = 103);
+      clFlach.SaveDgmToFile();
+      CL_dorvoVioRAW clRaw = new CL_dorvoVioRAW(new CL_melbeVik_App(), m_clDoc);
+      Assert.True(clRaw.LoadKomplett(clFlach.FileName_Dg1, false));
+      clRaw.Draw();
+      m_sbPrompt.Clear();
+      Befehl(() => m_clCmd.CMD_melbeVik_Massenberechnung(false), Waehle("Gelaende"), Waehle("Flach"), Ok);
+      // dieselben Massen aus dem DG3 (beide Horizonte), das die Massenbilanz schreibt
+      CL_melbeVik_AufAbtragRaster clRaster = null;
+      double d1 = 0, d2 = 0, d3 = 0, d4 = 0;
+      Assert.True(Laden(Path.Combine(m_csDir, "Gelaende.dg1")).Massenbilanz(clFlach, new CL_melbeVik_Parameter_Massen(), ref clRaster, ref d1, ref d2, ref d3, ref d4));
+      Befehl(m_clCmd.CMD_melbeVik_GrundflaecheDG3, Datei(clFlach.FileName_Dg3));
+      string csMassen = string.Format("Auftrag: {0:F3} m³, Abtrag: {1:F3} m³", 216.667, -216.667);
+      Assert.Equal(2, m_sbPrompt.ToString().Split(new[] { csMassen }, StringSplitOptions.None).Length - 1);
     }
 
     private CL_melbeVik Laden(string csDg1)
@@ -176,7 +193,7 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
-    public void Dreiecke_ImPolygon_Loeschen()
+    public void Dreiecke_ImPolygon_Loeschen_Und_Bearbeiten()
     {
       Gelaende("Gelaende");
       m_clDoc.ActionUtility.QueueInput(Linie(0, 0, 0, 10, 0, 0, 10, 10, 0, 0, 10, 0));
@@ -186,6 +203,22 @@ namespace Tests.DgmVD039
       Assert.Equal(24, clDgm.Dreiecke.Count);
       Assert.True(double.IsNaN(Hoehe(clDgm, 5, 5)));
       Assert.Equal(DgmVdTests.Ebene(15, 5), Hoehe(clDgm, 15, 5), 6);
+
+      // Bearbeiten: ein Dreieck löschen, einen Punkt einfügen, die Diagonale einer Zelle tauschen
+      m_clDoc.ActionUtility.QueueInput("Loeschen", new gPoint(17, 2, 0), "Punkt", new gPoint(12, 17, 50),
+                                       "Tauschen", new gPoint(16, 18, 0), new gPoint(19, 17, 0), "Sichern");
+      string csEdit = Path.Combine(m_csDir, "bearbeitet.dg1");
+      Befehl(m_clCmd.CMD_melbeVik_Edit, Waehle("ohne"), Datei(csEdit));
+      CL_melbeVik clEdit = Laden(csEdit);
+      Assert.Equal(25, clEdit.Dreiecke.Count);
+      Assert.True(double.IsNaN(Hoehe(clEdit, 17, 2)));
+      Assert.Equal(50.0, Hoehe(clEdit, 12, 17), 6);
+      Func<CL_melbeVik, string> Ecken = d =>
+      {
+        CL_melbeVik_TRIANG t = d.Dreiecke[d.SucheDreieckFuerPkt(new Point3D(16, 18, 0), 0)];
+        return string.Join(";", new[] { t.m_lIndPkt1, t.m_lIndPkt2, t.m_lIndPkt3 }.Select(i => d.Punkte[i].Koordinaten.X + "," + d.Punkte[i].Koordinaten.Y).OrderBy(x => x));
+      };
+      Assert.NotEqual(Ecken(clDgm), Ecken(clEdit));
     }
 
     [Fact]
@@ -217,7 +250,7 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
-    public void Durchstosspunkt_MitNeigung()
+    public void Durchstosspunkt_Und_Boeschung_MitNeigung()
     {
       Gelaende("Gelaende");
       // Neigung 1:3 steigend ab (-10, 10): trifft z = 101 + 0.1 s bei s = 20, also in (10, 10, 103)
@@ -226,6 +259,13 @@ namespace Tests.DgmVD039
       vdPolyline clLinie = m_clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdPolyline>().Last();
       gPoint clEnde = clLinie.VertexList[clLinie.VertexList.Count - 1];
       Assert.Equal(new[] { 10.0, 10.0, 103.0 }, new[] { clEnde.x, clEnde.y, clEnde.z }.Select(d => Math.Round(d, 6)));
+
+      // Böschung von einer Kante auf 110 m zur gewählten Seite hinab: ihr Fuß liegt auf dem Gelände
+      m_clDoc.ActionUtility.QueueInput(Linie(5, 5, 110, 15, 5, 110), new gPoint(10, 8, 0));
+      Befehl(m_clCmd.CMD_melbeVik_BoeschungFromPoly, Ok, Ok);
+      vdPolyline clFuss = m_clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdPolyline>().Last();
+      Assert.True(clFuss.VertexList.Count > 1 && clFuss.VertexList.All(v => v.y > 5));
+      Assert.All(clFuss.VertexList, v => Assert.Equal(DgmVdTests.Ebene(v.x, v.y), v.z, 6));
     }
 
     [Fact]
