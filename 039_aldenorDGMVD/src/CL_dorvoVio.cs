@@ -45,12 +45,10 @@ namespace aldenor.DGM_VD
         /// </summary>
         internal DialogResult m_DefineGridDialogResult = DialogResult.None;
 
-#if GEOSTAT // geostatistics: next issue
         /// <summary>
         /// Dialog für die Geostatistik 
         /// </summary>
         internal FRM_VD_melbeVik_GeoStat m_DlgGeoStat = null;
-#endif
         /// <summary>
         /// Merker für die Rückgabe des Dialogergebnisses
         /// </summary>
@@ -1673,7 +1671,6 @@ namespace aldenor.DGM_VD
 
 
 #region  melbeVik_Geostatistik
-#if GEOSTAT
         /// <summary>
         /// Merkt sich das Ergebnis des Geostatistik-Dialoges beim Schließen
         /// </summary>
@@ -1705,7 +1702,6 @@ namespace aldenor.DGM_VD
                 System.Windows.Forms.Application.DoEvents();
             }
         } //CMD_melbeVik_Geostatistik
-#endif
 #endregion  melbeVik_Geostatistik
 
 
