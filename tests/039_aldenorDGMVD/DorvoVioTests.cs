@@ -190,6 +190,9 @@ namespace Tests.DgmVD039
       List<vdPolyline> alIso = Figuren("ISO_punkte").OfType<vdPolyline>().ToList();
       Assert.Equal(new double[] { 101, 102, 103, 104, 105 }, alIso.Select(l => Math.Round(l.VertexList[0].z, 6)).OrderBy(z => z));
       Assert.All(alIso, l => Assert.All(l.VertexList, v => Assert.Equal(DgmVdTests.Ebene(v.x, v.y), v.z, 6)));
+      // Originaldaten laden: die Punkte mit dem Punktsymbol DGMPKT (Voreinstellung)
+      Befehl(m_clCmd.CMD_melbeVik_LoadOrgData, Datei(clPunkte.FileName_Pkt), Ok);
+      Assert.Equal(25, Figuren("PKT_punkte").OfType<vdInsert>().Count(f => f.Block.Name == "DGMPKT" && f.Block.Entities.Count > 0));
     }
 
     [Fact]
