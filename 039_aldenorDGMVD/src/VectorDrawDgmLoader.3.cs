@@ -159,6 +159,7 @@ namespace aldenor.DGM_VD
 
             //Polyface anpassen; enthaltene Punkte in clPkt schreiben 
             Punkte.Clear();
+            Dreiecke.Clear();
             for (int j = 0; j < VdPolyface.VertexList.Count; j++)
             {
                 clPkt = new Point3D(VdPolyface.VertexList[j].x, VdPolyface.VertexList[j].y, VdPolyface.VertexList[j].z);

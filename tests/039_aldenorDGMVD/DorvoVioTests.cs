@@ -255,6 +255,13 @@ namespace Tests.DgmVD039
     [Fact]
     public void Durchstosspunkt_Und_Boeschung_MitNeigung()
     {
+      // zuvor ein kleineres DGM desselben Namens gezeichnet: zwei Polyfaces eines DGM
+      CL_dorvoVioRAW clKlein = new CL_dorvoVioRAW(new CL_melbeVik_App(), m_clDoc) { FileName_Pkt = Path.Combine(m_csDir, "Gelaende") };
+      int idx = -1;
+      foreach (Point3D p in new[] { new Point3D(0, 0, 0), new Point3D(20, 0, 0), new Point3D(20, 20, 0), new Point3D(0, 20, 0) })
+        clKlein.Punkte.AddNewPunkt(new Point3D(p.X, p.Y, DgmVdTests.Ebene(p.X, p.Y)), null, ref idx);
+      Assert.True(clKlein.DoTriangulation(false));
+      clKlein.Draw();
       Gelaende("Gelaende");
       // Neigung 1:3 steigend ab (-10, 10): trifft z = 101 + 0.1 s bei s = 20, also in (10, 10, 103)
       m_clDoc.ActionUtility.QueueInput(new gPoint(-10, 10, 101 - 20 * (1.0 / 3 - 0.1)), new gPoint(0, 10, 0));
