@@ -190,6 +190,9 @@ namespace Tests.DgmVD039
       List<vdPolyline> alIso = Figuren("ISO_punkte").OfType<vdPolyline>().ToList();
       Assert.Equal(new double[] { 101, 102, 103, 104, 105 }, alIso.Select(l => Math.Round(l.VertexList[0].z, 6)).OrderBy(z => z));
       Assert.All(alIso, l => Assert.All(l.VertexList, v => Assert.Equal(DgmVdTests.Ebene(v.x, v.y), v.z, 6)));
+      // Originaldaten laden: die Punkte mit dem Punktsymbol DGMPKT (Voreinstellung)
+      Befehl(m_clCmd.CMD_melbeVik_LoadOrgData, Datei(clPunkte.FileName_Pkt), Ok);
+      Assert.Equal(25, Figuren("PKT_punkte").OfType<vdInsert>().Count(f => f.Block.Name == "DGMPKT" && f.Block.Entities.Count > 0));
     }
 
     [Fact]
@@ -252,6 +255,13 @@ namespace Tests.DgmVD039
     [Fact]
     public void Durchstosspunkt_Und_Boeschung_MitNeigung()
     {
+      // zuvor ein kleineres DGM desselben Namens gezeichnet: zwei Polyfaces eines DGM
+      CL_dorvoVioRAW clKlein = new CL_dorvoVioRAW(new CL_melbeVik_App(), m_clDoc) { FileName_Pkt = Path.Combine(m_csDir, "Gelaende") };
+      int idx = -1;
+      foreach (Point3D p in new[] { new Point3D(0, 0, 0), new Point3D(20, 0, 0), new Point3D(20, 20, 0), new Point3D(0, 20, 0) })
+        clKlein.Punkte.AddNewPunkt(new Point3D(p.X, p.Y, DgmVdTests.Ebene(p.X, p.Y)), null, ref idx);
+      Assert.True(clKlein.DoTriangulation(false));
+      clKlein.Draw();
       Gelaende("Gelaende");
       // Neigung 1:3 steigend ab (-10, 10): trifft z = 101 + 0.1 s bei s = 20, also in (10, 10, 103)
       m_clDoc.ActionUtility.QueueInput(new gPoint(-10, 10, 101 - 20 * (1.0 / 3 - 0.1)), new gPoint(0, 10, 0));
