@@ -23,30 +23,31 @@ namespace Tests.Excavator035
 
     public void Dispose() { try { Directory.Delete(m_csDir, true); } catch { } }
 
-    private Cl_Excavator Bagger()
+    /// <summary>Bagger mit zwei Auslegersegmenten (5 m, 3 m) und Löffel; auch die Tests der Arbeitsseite (025) nehmen ihn.</summary>
+    internal static Cl_Excavator Bagger(string csDir, vdDocument clDoc)
     {
-      Hilfen.Quader(Path.Combine(m_csDir, "BL_Kette.vdcl"), 4, 2, 1);
-      Hilfen.Quader(Path.Combine(m_csDir, "BL_Oberwagen.vdcl"), 2, 2, 1);
-      Hilfen.Quader(Path.Combine(m_csDir, "BL_Ausleger.vdcl"), 1, 0.37, 0.5);
-      Hilfen.Quader(Path.Combine(m_csDir, "BL_Wechsler.vdcl"), 1, 1, 1);
-      Hilfen.Quader(Path.Combine(m_csDir, "BL_Loeffel.vdcl"), 1, 1, 1);
+      Hilfen.Quader(Path.Combine(csDir, "BL_Kette.vdcl"), 4, 2, 1);
+      Hilfen.Quader(Path.Combine(csDir, "BL_Oberwagen.vdcl"), 2, 2, 1);
+      Hilfen.Quader(Path.Combine(csDir, "BL_Ausleger.vdcl"), 1, 0.37, 0.5);
+      Hilfen.Quader(Path.Combine(csDir, "BL_Wechsler.vdcl"), 1, 1, 1);
+      Hilfen.Quader(Path.Combine(csDir, "BL_Loeffel.vdcl"), 1, 1, 1);
 
       Dictionary<int, IBoomSegment> dicBoom = new Dictionary<int, IBoomSegment>();
       foreach (double dLaenge in new[] { 5.0, 3.0 })
       {
-        IBoomSegment clSegment = new Cl_BoomSegment(m_csDir, "BL_Ausleger.vdcl", "BL_Ausleger.vdcl");
-        clSegment.Initialize(eBoomSegmentType.Normal, new CL_BoomSegmentDimensions { Depth_BoomSegment = dLaenge }, m_clDoc);
+        IBoomSegment clSegment = new Cl_BoomSegment(csDir, "BL_Ausleger.vdcl", "BL_Ausleger.vdcl");
+        clSegment.Initialize(eBoomSegmentType.Normal, new CL_BoomSegmentDimensions { Depth_BoomSegment = dLaenge }, clDoc);
         dicBoom.Add(dicBoom.Count, clSegment);
       }
-      Cl_Attachment clLoeffel = new Cl_Attachment(m_csDir, "BL_Loeffel.vdcl");
-      clLoeffel.Initialize(eAttachmentType.Bucket, new CL_AttachmentDimensions { Length_GJ = 1.2, Length_GI = 0.6, Width = 2 }, m_clDoc);
+      Cl_Attachment clLoeffel = new Cl_Attachment(csDir, "BL_Loeffel.vdcl");
+      clLoeffel.Initialize(eAttachmentType.Bucket, new CL_AttachmentDimensions { Length_GJ = 1.2, Length_GI = 0.6, Width = 2 }, clDoc);
       CL_ExcavatorDimensions clMasse = new CL_ExcavatorDimensions
       {
         Distance_X_GNSS_To_RotationCenter = 0.5, Distance_Y_GNSS_To_RotationCenter = 0, Distance_Z_GNSS_To_RotationCenter = 1.0,
         Distance_X_RotationCenter_To_BoomBolt = 1.0, Distance_Y_RotationCenter_To_BoomBolt = 0, Distance_Z_RotationCenter_To_BoomBolt = 0.5
       };
       Cl_Excavator clBagger = Cl_Excavator.Instance;
-      clBagger.Initialize(m_csDir, "BL_Kette.vdcl", "BL_Oberwagen.vdcl", "BL_Ausleger.vdcl", "BL_Ausleger.vdcl", "BL_Wechsler.vdcl", m_clDoc,
+      clBagger.Initialize(csDir, "BL_Kette.vdcl", "BL_Oberwagen.vdcl", "BL_Ausleger.vdcl", "BL_Ausleger.vdcl", "BL_Wechsler.vdcl", clDoc,
                           dicBoom, clMasse, new CL_ExcavatorAttributes(), new CL_QuickHitchDimensions(), clLoeffel);
       return clBagger;
     }
@@ -54,7 +55,7 @@ namespace Tests.Excavator035
     [Fact] // g
     public void DataChange_LoeffelspitzeNachDerKinematikkette_HoeheZumDgm()
     {
-      Cl_Excavator clBagger = Bagger();
+      Cl_Excavator clBagger = Bagger(m_csDir, m_clDoc);
       // Antenne (100, 200, 50), Kurs 270 (Kette: 360 - 270 = 90° → lokales x zeigt nach +y), Maschine waagrecht,
       // Ausleger 30°, Stiel 80°, Schnellwechsler 210° (Löffel 210 + (90 - asin(0.6/1.2)) = 270 → senkrecht nach unten)
       clBagger.DataChange(new Point3D(100, 200, 50), 270, 0, 0, 0, 30, 80, 0, 0, 0, 210, true);

@@ -1,13 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using aldenor.GEO;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
 using obmeno.Excavator;
-using obmeno.Excavator.Attachment;
-using obmeno.Excavator.Boom;
-using obmeno.Excavator.QuickHitch;
 using Tests.PaL044;
 using VectorDraw.Geometry;
 using Xunit;
@@ -29,21 +25,7 @@ namespace Tests.BrilaZa.Arbeiten
         [Fact] // 025 job: excavator guidance target
         public void Bagger_bekommt_DGM_und_gewaehlten_Punkt_Auftrag_und_Abstand_sind_Zahlen()
         {
-            foreach (string csBlock in new[] { "BL_Kette", "BL_Oberwagen", "BL_Ausleger", "BL_Wechsler", "BL_Loeffel" })
-                Hilfen.Quader(Path.Combine(m_csDir, csBlock + ".vdcl"), 1, 1, 1);
-            Dictionary<int, IBoomSegment> dicBoom = new Dictionary<int, IBoomSegment>();
-            foreach (double dLaenge in new[] { 5.0, 3.0 })
-            {
-                IBoomSegment clSegment = new Cl_BoomSegment(m_csDir, "BL_Ausleger.vdcl", "BL_Ausleger.vdcl");
-                clSegment.Initialize(eBoomSegmentType.Normal, new CL_BoomSegmentDimensions { Depth_BoomSegment = dLaenge }, m_clDoc);
-                dicBoom.Add(dicBoom.Count, clSegment);
-            }
-            Cl_Attachment clLoeffel = new Cl_Attachment(m_csDir, "BL_Loeffel.vdcl");
-            clLoeffel.Initialize(eAttachmentType.Bucket, new CL_AttachmentDimensions { Length_GJ = 1.2, Length_GI = 0.6, Width = 2 }, m_clDoc);
-            IExcavator clBagger = Cl_Excavator.Instance;
-            clBagger.Initialize(m_csDir, "BL_Kette.vdcl", "BL_Oberwagen.vdcl", "BL_Ausleger.vdcl", "BL_Ausleger.vdcl", "BL_Wechsler.vdcl", m_clDoc, dicBoom,
-                new CL_ExcavatorDimensions { Distance_X_GNSS_To_RotationCenter = 0.5, Distance_Z_GNSS_To_RotationCenter = 1.0, Distance_X_RotationCenter_To_BoomBolt = 1.0, Distance_Z_RotationCenter_To_BoomBolt = 0.5 },
-                new CL_ExcavatorAttributes(), new CL_QuickHitchDimensions(), clLoeffel);
+            IExcavator clBagger = Tests.Excavator035.ExcavatorTests.Bagger(m_csDir, m_clDoc);
             // bucket tip at (100, 205.351072, 42.845577), as in 035's kinematics test
             clBagger.DataChange(new Point3D(100, 200, 50), 270, 0, 0, 0, 30, 80, 0, 0, 0, 210, true);
             Assert.True(double.IsNaN(clBagger.DeltaHeight()) && double.IsNaN(clBagger.DistanceToSelectedFigure()));

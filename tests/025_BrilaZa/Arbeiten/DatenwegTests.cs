@@ -14,9 +14,6 @@ using MinoTra;
 using MiviTro.Professional.vdObjects;
 using obmeno.ConnectionVS;
 using obmeno.Excavator;
-using obmeno.Excavator.Attachment;
-using obmeno.Excavator.Boom;
-using obmeno.Excavator.QuickHitch;
 using obmeno.Geo;
 using obmeno.PaL;
 using obmeno.Receiver.GNSS.RegEx;
@@ -101,33 +98,6 @@ namespace Tests.BrilaZa.Arbeiten
         {
             int n = (int)Math.Round(Winkel * 100);
             return string.Format("e0CFFE5{0:X2}0{1:X2}{2:X2}00000000000000\r", Adresse, n & 0xFF, n >> 8);
-        }
-
-        private Cl_Excavator Bagger()
-        {
-            Hilfen.Quader(Path.Combine(m_csDir, "BL_Kette.vdcl"), 4, 2, 1);
-            Hilfen.Quader(Path.Combine(m_csDir, "BL_Oberwagen.vdcl"), 2, 2, 1);
-            Hilfen.Quader(Path.Combine(m_csDir, "BL_Ausleger.vdcl"), 1, 0.37, 0.5);
-            Hilfen.Quader(Path.Combine(m_csDir, "BL_Wechsler.vdcl"), 1, 1, 1);
-            Hilfen.Quader(Path.Combine(m_csDir, "BL_Loeffel.vdcl"), 1, 1, 1);
-            Dictionary<int, IBoomSegment> dicBoom = new Dictionary<int, IBoomSegment>();
-            foreach (double dLaenge in new[] { 5.0, 3.0 })
-            {
-                IBoomSegment clSegment = new Cl_BoomSegment(m_csDir, "BL_Ausleger.vdcl", "BL_Ausleger.vdcl");
-                clSegment.Initialize(eBoomSegmentType.Normal, new CL_BoomSegmentDimensions { Depth_BoomSegment = dLaenge }, m_clDoc);
-                dicBoom.Add(dicBoom.Count, clSegment);
-            }
-            Cl_Attachment clLoeffel = new Cl_Attachment(m_csDir, "BL_Loeffel.vdcl");
-            clLoeffel.Initialize(eAttachmentType.Bucket, new CL_AttachmentDimensions { Length_GJ = 1.2, Length_GI = 0.6, Width = 2 }, m_clDoc);
-            Cl_Excavator clBagger = Cl_Excavator.Instance;
-            clBagger.Initialize(m_csDir, "BL_Kette.vdcl", "BL_Oberwagen.vdcl", "BL_Ausleger.vdcl", "BL_Ausleger.vdcl", "BL_Wechsler.vdcl", m_clDoc, dicBoom,
-                new obmeno.Excavator.CL_ExcavatorDimensions
-                {
-                    Distance_X_GNSS_To_RotationCenter = 0.5, Distance_Z_GNSS_To_RotationCenter = 1.0,
-                    Distance_X_RotationCenter_To_BoomBolt = 1.0, Distance_Z_RotationCenter_To_BoomBolt = 0.5
-                },
-                new obmeno.Excavator.CL_ExcavatorAttributes(), new CL_QuickHitchDimensions(), clLoeffel);
-            return clBagger;
         }
 
         /// <summary>
@@ -230,7 +200,7 @@ namespace Tests.BrilaZa.Arbeiten
                             .Select(clSensoren.GetValueOrZero).ToArray();
                     }
                     Assert.Equal(new[] { 0.0, 0.0, 0.0, 30.0, 80.0, 210.0 }, dWinkel);
-                    Cl_Excavator clBagger = Bagger();
+                    Cl_Excavator clBagger = Tests.Excavator035.ExcavatorTests.Bagger(m_csDir, m_clDoc);
                     clBagger.DataChange(new Point3D(sAntenne.X, sAntenne.Y, sAntenne.Z), clHDT.Heading, dWinkel[0], dWinkel[1], dWinkel[2], dWinkel[3], dWinkel[4], 0.0, 0.0, 0.0, dWinkel[5], true);
                     // the bucket tip as in 035's kinematics test: 5.351072 m ahead (heading 270 → +y), 7.154423 m below the antenna
                     Assert.Equal(Rechts, clBagger.Pos_ExcavatorReference.X, 0.005);
