@@ -8,22 +8,15 @@ namespace Tests.ReceiverGNSS
 {
     public class GeteilteSaetzeTests
     {
-        private static string S(string start, string body)
-        {
-            int sum = 0;
-            foreach (char c in body) sum ^= c;
-            return start + body + "*" + sum.ToString("X2") + "\r\n";
-        }
-
         [Fact] // issue 19.1: a serial link cuts sentences anywhere
         public void Saetze_in_Stuecken_von_1_bis_63_Bytes_kommen_alle_an()
         {
             StringBuilder Strom = new StringBuilder();
             for (int i = 0; i < 20; i++)
-                Strom.Append(S("$", "GPGGA,1235" + (10 + i) + ".00,3351.5000,S,15112.6000,W,4,08,1.1,-12.3,M,-20.0,M,1.0,0001"))
-                     .Append(S("$", "GNPOS,2024-05-17:12-35-" + (10 + i) + "-00,48.1173000,N,11.5166667,E,545.4,46.9,0.010,0.012,0.020,4,18,22,1.5,0.8,1.2,1.0,48.2,11.6,500.0,0001,1,48.1172900,11.5166500,543.4,1"))
-                     .Append(S("@", "GEINS,1705" + (10 + i) + ".80,2423.3522605,12014.9786186,177.7286,0.0001,-0.0214,0.0005,12.00,-3.05,151.70,2423.3520784,12014.9786407,190.6865,0.0652,-0.0481,-0.0280,12.61,-3.61,147.47,2"))
-                     .Append(S("$", "GPHDT,274.07,T"));
+                Strom.Append(NmeaTests.S("$", "GPGGA,1235" + (10 + i) + ".00,3351.5000,S,15112.6000,W,4,08,1.1,-12.3,M,-20.0,M,1.0,0001"))
+                     .Append(NmeaTests.S("$", "GNPOS,2024-05-17:12-35-" + (10 + i) + "-00,48.1173000,N,11.5166667,E,545.4,46.9,0.010,0.012,0.020,4,18,22,1.5,0.8,1.2,1.0,48.2,11.6,500.0,0001,1,48.1172900,11.5166500,543.4,1"))
+                     .Append(NmeaTests.S("@", "GEINS,1705" + (10 + i) + ".80,2423.3522605,12014.9786186,177.7286,0.0001,-0.0214,0.0005,12.00,-3.05,151.70,2423.3520784,12014.9786407,190.6865,0.0652,-0.0481,-0.0280,12.61,-3.61,147.47,2"))
+                     .Append(NmeaTests.S("$", "GPHDT,274.07,T"));
             byte[] Bytes = Encoding.ASCII.GetBytes(Strom.ToString());
 
             var gnss = new obmeno.Receiver.GNSS.RegEx.CL_GNSS();

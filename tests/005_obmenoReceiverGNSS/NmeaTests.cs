@@ -13,7 +13,7 @@ namespace Tests.ReceiverGNSS
     public class NmeaTests
     {
         /// <summary>Start sign + body + '*' + checksum, as a receiver sends it.</summary>
-        private static string S(string start, string body)
+        internal static string S(string start, string body)
         {
             int sum = 0;
             foreach (char c in body) sum ^= c;
