@@ -180,6 +180,9 @@ namespace BrilaZa
 
         private async Task btn_Messung_click(object sender, RoutedEventArgs e)
         {
+            // The position of the machine that is loaded: the rover's measuring point or the
+            // excavator's bucket reference point.
+            aldenor.GEO.Point3D clMessurePos = CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Excavator ? m_clExcavator.Pos_ExcavatorReference : m_clRover.Messure_Pos;
             switch (GetMessureBTNState())
             {
                 case eMessButtonState.Red:
@@ -206,7 +209,7 @@ namespace BrilaZa
                         case eMeasurementMode.Maßband:
                             // The tape measure passes NaN deviations and no accuracy check, so it
                             // never warns.
-                            Command_Messung(false, new aldenor.GEO.Point3D(m_clRover.Messure_Pos.X, m_clRover.Messure_Pos.Y, m_clRover.Messure_Pos.Z), new WGS84Point(), double.NaN, double.NaN);
+                            Command_Messung(false, new aldenor.GEO.Point3D(clMessurePos.X, clMessurePos.Y, clMessurePos.Z), new WGS84Point(), double.NaN, double.NaN);
                             break;
 
                         case eMeasurementMode.Punkt_Präzisionsmessung:
@@ -282,14 +285,14 @@ namespace BrilaZa
                                 }
                                 else
                                 {
-                                    Command_Messung(true, new aldenor.GEO.Point3D(m_clRover.Messure_Pos), GroundToWGS84(m_clRover.Messure_Pos), m_clLastGST.sdev_horizontal, m_clLastGST.sdev_vertical);
+                                    Command_Messung(true, new aldenor.GEO.Point3D(clMessurePos), GroundToWGS84(clMessurePos), m_clLastGST.sdev_horizontal, m_clLastGST.sdev_vertical);
                                 }
                             }
                             else
                             {
                                 // In console mode no deviations are passed, so the accuracy check
                                 // and the stored deviations are skipped.
-                                Command_Messung(true, new aldenor.GEO.Point3D(m_clRover.Messure_Pos), GroundToWGS84(m_clRover.Messure_Pos), double.NaN, double.NaN);
+                                Command_Messung(true, new aldenor.GEO.Point3D(clMessurePos), GroundToWGS84(clMessurePos), double.NaN, double.NaN);
                             }
                             break;
                     }
@@ -675,7 +678,7 @@ namespace BrilaZa
                         break;
                 }
 
-                if (m_clRover.LaserAktiv)
+                if (CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Rover && m_clRover.LaserAktiv)
                     SoundPlayer_LaserX.Play();
                 else
                     SoundPlayer_Successfully.Play();

@@ -260,7 +260,7 @@ namespace BrilaZa
         /// Hands the picked figure to the machine that is loaded; a line first gives its polyline
         /// for the offset.
         /// </summary>
-        private void Set_Selected_Figure(vdHandle _vdHandle, PolyLine3D _clPoly = null)
+        internal void Set_Selected_Figure(vdHandle _vdHandle, PolyLine3D _clPoly = null)
         {
             switch (CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type)
             {

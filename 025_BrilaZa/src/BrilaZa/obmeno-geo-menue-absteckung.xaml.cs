@@ -116,6 +116,12 @@ namespace BrilaZa
 
         #endregion CrossPoint_PickPoint
 
+        /// <summary>
+        /// The selected figure of the machine that is loaded, rover or excavator.
+        /// </summary>
+        private obmeno.SelectedObjects.CL_SelectedFigure SelectedFigure_Maschine =>
+            CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Excavator ? m_clParentPage.m_clExcavator.SelectedFigure : m_clParentPage.m_clRover.SelectedFigure;
+
         #endregion Eigenschaften
 
         #region Funktionen
@@ -169,8 +175,8 @@ namespace BrilaZa
             if (m_clParentPage.m_clMainMenu != null) txt_btn_Distance.Text = m_clParentPage.m_clMainMenu.txt_btn_Distance.Text;
             // The distance button is active whenever either the horizontal or the vertical offset
             // is non-zero. The same rule is repeated after Command_Abstand.
-            if ((m_clParentPage.m_clRover.SelectedFigure.OffsetParameter.m_dHorizDist != 0.0) ||
-                (m_clParentPage.m_clRover.SelectedFigure.OffsetParameter.m_dVertDist != 0.0))
+            if ((SelectedFigure_Maschine.OffsetParameter.m_dHorizDist != 0.0) ||
+                (SelectedFigure_Maschine.OffsetParameter.m_dVertDist != 0.0))
                 btn_Distance.SetIsActive(true);
             else
                 btn_Distance.SetIsActive(false);
@@ -207,7 +213,7 @@ namespace BrilaZa
                 if (!m_bExitMenu)
                 {
                     CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, m_clParentPage.m_SelectedStakeOutPoint.Attributes.VdrawHandle, false);
-                    m_clParentPage.m_clRover.SelectedFigure.Clear_SelectedFigure();
+                    SelectedFigure_Maschine.Clear_SelectedFigure();
                     m_clParentPage.SelectedFigure = BrilaZa_Arbeiten.eFigureType.None;
                     m_clVdDocument.Redraw(false);
                 }
@@ -289,8 +295,8 @@ namespace BrilaZa
             // This reads the main menu's distance text, so m_clMainMenu must exist here, unlike in
             // UserControl_IsVisibleChanged where it is checked.
             txt_btn_Distance.Text = m_clParentPage.m_clMainMenu.txt_btn_Distance.Text;
-            if ((m_clParentPage.m_clRover.SelectedFigure.OffsetParameter.m_dHorizDist != 0.0) ||
-                (m_clParentPage.m_clRover.SelectedFigure.OffsetParameter.m_dVertDist != 0.0))
+            if ((SelectedFigure_Maschine.OffsetParameter.m_dHorizDist != 0.0) ||
+                (SelectedFigure_Maschine.OffsetParameter.m_dVertDist != 0.0))
                 btn_Distance.SetIsActive(true);
             else
                 btn_Distance.SetIsActive(false);
@@ -311,12 +317,12 @@ namespace BrilaZa
             m_clParentPage.clPoint = null;
             m_clParentPage.SelectedFigure = BrilaZa_Arbeiten.eFigureType.Point;
             m_clParentPage.m_vdHndlPickedFigure = clObmenoPoint.Attributes.VdrawHandle;
-            // A given handle overrides the point's own handle for the rover selection. The
+            // A given handle overrides the point's own handle for the machine's selection. The
             // crossing point uses this for its temporary block.
             if (_vdHandle == null)
-                m_clParentPage.m_clRover.Set_Selected_Figure(clObmenoPoint.Attributes.VdrawHandle);
+                m_clParentPage.Set_Selected_Figure(clObmenoPoint.Attributes.VdrawHandle);
             else
-                m_clParentPage.m_clRover.Set_Selected_Figure(_vdHandle);
+                m_clParentPage.Set_Selected_Figure(_vdHandle);
             m_clParentPage.m_clCenterOfSelectedPoint = clObmenoPoint.obmenoPoint;
             m_clParentPage.bIsOBMENO = IsOBMENO;
             if (IsOBMENO)
@@ -596,7 +602,7 @@ namespace BrilaZa
             // The translated label is used as a format string with the horizontal offset as {0}
             // and the vertical offset as {1}, formatted with the parent's culture.
             txt_btn_Distance.Text = CL_aldenorString.DefLinesCrLf(string.Format(m_clParentPage.cultInfo,CL_aldenorString.DefLines(App.Translate("LBL_Distance",txt_btn_Distance.Text)),
-                m_clParentPage.m_clRover.SelectedFigure.OffsetParameter.m_dHorizDist, m_clParentPage.m_clRover.SelectedFigure.OffsetParameter.m_dVertDist));
+                SelectedFigure_Maschine.OffsetParameter.m_dHorizDist, SelectedFigure_Maschine.OffsetParameter.m_dVertDist));
             txt_btn_Seite.Text = CL_aldenorString.DefLines(App.Translate("FRM_Navi_BUT_ChangeSide", txt_btn_Seite.Text));
             // The rod height is shown with two decimals, for example 2.00 m. If no temporary rod
             // exists, the value is null and the number part is empty.

@@ -70,11 +70,7 @@ namespace BrilaZa
             m_clParentPage = clParentPage;
 
             Translate();
-
-            // The DGM names are shown without their ".dg1" extension.
-            txt_btn_Gewerk.Text = App.Translate("BUT_Gewerk", "") + ": " + CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Name;
-            txt_btn_DGM1.Text = App.Translate("FRM_Navi_BUT_Dgm1", "") + ": " + CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Dgm1.Replace(".dg1", "");
-            txt_btn_DGM2.Text = App.Translate("FRM_Navi_BUT_Dgm2", "") + ": " + CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Dgm2.Replace(".dg1", "");
+            Gewerk_Beschriften();
 
             // The handler is registered in a static field, so the last created menu is the one
             // notified. It is also called once directly to apply the current user state.
@@ -110,6 +106,18 @@ namespace BrilaZa
             }
         }
         #endregion
+
+        /// <summary>
+        /// Labels of the trade and of its DGMs (the names without their ".dg1" extension) and of
+        /// the plane button, which shows a chosen plane's name.
+        /// </summary>
+        private void Gewerk_Beschriften()
+        {
+            txt_btn_Gewerk.Text = App.Translate("BUT_Gewerk", "") + ": " + CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Name;
+            txt_btn_DGM1.Text = App.Translate("FRM_Navi_BUT_Dgm1", "") + ": " + CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Dgm1.Replace(".dg1", "");
+            txt_btn_DGM2.Text = App.Translate("FRM_Navi_BUT_Dgm2", "") + ": " + CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Dgm2.Replace(".dg1", "");
+            this.txt_btn_DgmNeu.Text = CL_aldenorString.DefLines(App.Translate("Glossar_DgmEbene", txt_btn_DgmNeu.Text));
+        }
 
         private void Benutzer(object sender, EventArgs e)
         {
@@ -325,8 +333,13 @@ namespace BrilaZa
                 m_clParentPage.Command_Load_Gewerk();
                 // The machine is handed the new drawing; the receiver link stays as it is.
                 m_clParentPage.Command_Load_Maschine(false);
-                // No DGM of the new trade is chosen yet, as after the page is loaded.
+                // No DGM of the new trade is chosen yet, as after the page is loaded: no DGM button is
+                // active and the labels name the new trade and its DGMs, as in a fresh menu.
                 CL_OBMENO_Pilot_Global.m_eActiveDgm = eDgm.None;
+                obmenoButtonExtension.SetIsActive(btn_DGM1, false);
+                obmenoButtonExtension.SetIsActive(btn_DGM2, false);
+                obmenoButtonExtension.SetIsActive(btn_DgmEbene, false);
+                Gewerk_Beschriften();
             }
 
 
@@ -596,7 +609,6 @@ namespace BrilaZa
             this.txt_btn_Linie.Text = CL_aldenorString.DefLines(App.Translate("FRM_Navi_BUT_LineMeasure_1", txt_btn_Linie.Text));
             this.txt_btn_Absteckung.Text = CL_aldenorString.DefLines(App.Translate("Glossar_Absteckung", txt_btn_Absteckung.Text));
             this.txt_btn_Editor.Text = CL_aldenorString.DefLines(App.Translate("Glossar_Bearbeiten", txt_btn_Editor.Text));
-            this.txt_btn_DgmNeu.Text = CL_aldenorString.DefLines(App.Translate("Glossar_DgmEbene", txt_btn_DgmNeu.Text));
             // The distance label text is used as a format string with two zero values as
             // arguments.
             this.txt_btn_Distance.Text = CL_aldenorString.DefLinesCrLf(string.Format(m_clParentPage.cultInfo, CL_aldenorString.DefLines(App.Translate("LBL_Distance", txt_btn_Distance.Text)), 0.0, 0.0));
