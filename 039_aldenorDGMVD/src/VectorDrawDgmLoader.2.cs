@@ -793,8 +793,14 @@ namespace aldenor.DGM_VD
                                     Application.m_dPktFangRadius));
 
             // The model is saved only when both data preparation and triangulation succeed. The
-            // error file is closed on every path.
-            Boolean bOk = LoadAndPrepareData();
+            // error file is closed on every path. Loading clears the switches and sets them again
+            // for the .brk/.rnd files it reads; the choice logged above stands.
+            Boolean bMitBruchkanten = MitBruchkanten, bMitAussenrand = MitAussenrand;
+            Boolean bOk = LoadData();
+            MitBruchkanten = bMitBruchkanten;
+            MitAussenrand = bMitAussenrand;
+            if (bOk == true)
+                bOk = PrepareData(true);
             if (bOk == true)
             {
                 m_clVdDocument.Prompt("\r\n" + String.Format(Properties.dorvoVioRes.IDS_DGM_32366, csAktCmdName, Punkte.Count));

@@ -195,6 +195,34 @@ namespace Tests.DgmVD039
       Assert.Equal(25, Figuren("PKT_punkte").OfType<vdInsert>().Count(f => f.Block.Name == "DGMPKT" && f.Block.Entities.Count > 0));
     }
 
+    /// <summary>9 Punkte (0..10) als .koo, die Polylinien (x,y; ...) als .brk.</summary>
+    private string Gitter(string csName, params string[] asBrk)
+    {
+      string csKoo = Path.Combine(m_csDir, csName + ".koo");
+      File.WriteAllLines(csKoo, Enumerable.Range(0, 9).Select(i => string.Format(System.Globalization.CultureInfo.InvariantCulture,
+        "P{0} {1} {2} {3}", i, i % 3 * 5, i / 3 * 5, DgmVdTests.Ebene(i % 3 * 5, i / 3 * 5))));
+      File.WriteAllLines(Path.ChangeExtension(csKoo, ".brk"), asBrk.SelectMany(b => new[] { "1 " + b.Split(';').Length }.Concat(b.Split(';').Select(p => p.Replace(',', ' ') + " 100"))));
+      return csKoo;
+    }
+
+    [Fact]
+    public void Triangulation_OhneBruchkantenUndRand_NachWahl()
+    {
+      string csKoo = Gitter("gitter", "2,7.5;7,7.5");
+      File.WriteAllLines(Path.ChangeExtension(csKoo, ".rnd"), new[] { "2 5", "0 0 100", "10 0 100", "10 5 100", "5 10 100", "0 10 100" });
+      Befehl(m_clCmd.CMD_melbeVik_Triangulation, Datei(csKoo), f =>
+      {
+        Alle(f).OfType<CheckBox>().Where(c => c.Name == "ChkB_Brk" || c.Name == "ChkB_Rnd").ToList().ForEach(c => c.Checked = false);
+        Ok(f);
+      }, Ok);
+      CL_melbeVik clDgm = Laden(Path.ChangeExtension(csKoo, ".dg1"));
+      double dGrund, dOber;
+      clDgm.Flaechen(out dGrund, out dOber);
+      Assert.Equal(12, clDgm.Dreiecke.Count);
+      Assert.Equal(100.0, dGrund, 6);
+      Assert.False(clDgm.MitBruchkanten || clDgm.MitAussenrand);
+    }
+
     [Fact]
     public void Dreiecke_ImPolygon_Loeschen_Und_Bearbeiten()
     {
