@@ -34,6 +34,8 @@ namespace aldenor.DGM
     private bool m_bMitAttributen = false;
     private bool m_bMitDatencheck = true;
     private bool m_bImBksTrianguliert = false;
+    // Anzahl der Punkte aus der Punktdatei (LoadData); Polygonpunkte dahinter fehlen in ihr.
+    private int m_nAnzPktDatei = int.MaxValue;
 
     // dynamisches, inkrementelles DGM (Raster)
     protected aldenorGridNetExtended m_dDynDGM_Grid = null;
@@ -354,6 +356,14 @@ namespace aldenor.DGM
     private void Fehler(bool bMeldungen, string csMsg)
     {
       m_eErrorLevel = DGM_ErrorLevel.Error;
+      if (bMeldungen)
+        PrintMessage(csMsg);
+    }
+
+    private void Warnung(bool bMeldungen, string csMsg)
+    {
+      if (m_eErrorLevel == DGM_ErrorLevel.None)
+        m_eErrorLevel = DGM_ErrorLevel.Warning;
       if (bMeldungen)
         PrintMessage(csMsg);
     }

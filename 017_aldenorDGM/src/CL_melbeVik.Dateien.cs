@@ -266,6 +266,7 @@ namespace aldenor.DGM
           continue;
         m_clPunkte.AddNewPunkt(new Point3D(x, y, z), asF[0], ref nIndex);
       }
+      m_nAnzPktDatei = m_clPunkte.Count;
       LesePolygone(FileName_Brk);
       LesePolygone(FileName_Rnd);
       return true;

@@ -76,11 +76,13 @@ namespace aldenor.DGM
     }
 
     /// <summary>
-    /// Prüft die Daten vor der Triangulation: doppelte Punkte werden entfernt, mindestens drei
-    /// Punkte müssen bleiben.
+    /// Prüft die Daten vor der Triangulation: mit Datencheck die Polylinien (s. Datencheck),
+    /// doppelte Punkte werden entfernt, mindestens drei Punkte müssen bleiben.
     /// </summary>
     public bool PrepareData(bool bMeldungen = true)
     {
+      if (m_bMitDatencheck && !Datencheck(bMeldungen))
+        return false;
       m_clPunkte.CheckIdentPkt(m_clApp.m_dPktFangRadius);
       if (m_clPunkte.m_lAnzPktIdent > 0 && !DelDoppeltePunkte())
         return false;
@@ -92,6 +94,65 @@ namespace aldenor.DGM
       foreach (CL_melbeVik_POLYGON clPoly in AllePolygone())
         clPoly.Extremwerte(m_clPunkte);
       return true;
+    }
+
+    /// <summary>
+    /// Datencheck der verwendeten Bruchkanten und Ränder: jeder ihrer Punkte muss in der
+    /// Punktdatei stehen, kein Punkt darf innerhalb einer Bruchkante liegen, keine Polylinie darf
+    /// als Stichlinie auf sich zurücklaufen (Warnungen); zwei Polylinien dürfen sich nur in einem
+    /// gemeinsamen Punkt schneiden (Fehler).
+    /// </summary>
+    private bool Datencheck(bool bMeldungen)
+    {
+      double dRadius = Math.Max(m_clApp.m_dPktFangRadius, 1e-9);
+      List<CL_melbeVik_POLYGON> alPolys = AllePolygone().FindAll(PolygonVerwenden);
+      Func<int, string> Pkt = n => string.Format("{0} ({1:F3} {2:F3})", m_clPunkte[n].m_csPunktNr, m_clPunkte[n].Koordinaten.X, m_clPunkte[n].Koordinaten.Y);
+      bool bOk = true;
+      for (int k = 0; k < alPolys.Count; k++)
+      {
+        CL_melbeVik_POLYGON clPoly = alPolys[k];
+        for (int i = 0; i < clPoly.Count; i++)
+        {
+          if (clPoly[i] >= m_nAnzPktDatei && clPoly.IndexOf(clPoly[i]) == i)
+            Warnung(bMeldungen, string.Format("Datencheck: Punkt {0} der Polylinie {1} fehlt in der Punktdatei", Pkt(clPoly[i]), k + 1));
+          if (i == 0) continue;
+          int a = clPoly[i - 1], b = clPoly[i];
+          // Stichlinie: an a läuft die Linie auf der Strecke von nVor her zurück
+          int nVor = i > 1 ? clPoly[i - 2] : clPoly.Closed ? clPoly[clPoly.Count - 2] : -1;
+          Point3D pv = nVor < 0 ? null : m_clPunkte[nVor].Koordinaten, pa = m_clPunkte[a].Koordinaten, pb = m_clPunkte[b].Koordinaten;
+          if (pv != null && Seite(nVor, a, b, dRadius) == 0 && (pa.X - pv.X) * (pb.X - pa.X) + (pa.Y - pv.Y) * (pb.Y - pa.Y) < 0.0)
+            Warnung(bMeldungen, string.Format("Datencheck: Stichlinie in Polylinie {0} bei Punkt {1}", k + 1, Pkt(a)));
+          double dLaenge = pa.Distance2D(pb);
+          for (int p = 0; p < m_clPunkte.Count; p++)
+          {
+            Point3D pp = m_clPunkte[p].Koordinaten;
+            double t = ((pp.X - pa.X) * (pb.X - pa.X) + (pp.Y - pa.Y) * (pb.Y - pa.Y)) / dLaenge;
+            if (clPoly.PolyType == E_melbeVik_Poly.eLinienpolygon && p != a && p != b && t > dRadius && t < dLaenge - dRadius
+                && Seite(a, b, p, dRadius) == 0)
+              Warnung(bMeldungen, string.Format("Datencheck: Punkt {0} liegt innerhalb der Bruchkante {1}", Pkt(p), k + 1));
+          }
+          for (int l = k + 1; l < alPolys.Count; l++)
+            for (int j = 1; j < alPolys[l].Count; j++)
+            {
+              int c = alPolys[l][j - 1], d = alPolys[l][j];
+              if (Seite(a, b, c, dRadius) * Seite(a, b, d, dRadius) < 0 && Seite(c, d, a, dRadius) * Seite(c, d, b, dRadius) < 0)
+              {
+                Fehler(bMeldungen, string.Format("Datencheck: Polylinien {0} und {1} schneiden sich ohne gemeinsamen Punkt zwischen {2} und {3}", k + 1, l + 1, Pkt(a), Pkt(b)));
+                bOk = false;
+              }
+            }
+        }
+      }
+      return bOk;
+    }
+
+    /// <summary>
+    /// Seite des Punktes p zur Geraden a-b: 0, wenn er höchstens dRadius von ihr entfernt liegt.
+    /// </summary>
+    private int Seite(int a, int b, int p, double dRadius)
+    {
+      double o = Orient(a, b, p);
+      return Math.Abs(o) <= dRadius * m_clPunkte[a].Koordinaten.Distance2D(m_clPunkte[b].Koordinaten) ? 0 : Math.Sign(o);
     }
 
     /// <summary>

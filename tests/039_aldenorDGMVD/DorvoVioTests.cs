@@ -224,6 +224,19 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
+    public void Datencheck_MeldetSchnittFehlpunktInnenpunktStichlinie()
+    {
+      // zwei Bruchkanten kreuzen sich ohne gemeinsamen Punkt (ihre Punkte fehlen in der .koo), die
+      // dritte läuft über P4 hinweg bis (10,5) und als Stichlinie zurück nach (7,5)
+      string csKoo = Gitter("check", "2,7.5;8,7.5", "5,6;5,9", "0,5;10,5;7,5");
+      Befehl(m_clCmd.CMD_melbeVik_Datencheck, Datei(csKoo));
+      Assert.Contains("Fehler, Funktion abgebrochen", m_sbPrompt.ToString());
+      string csErr = File.ReadAllText(Path.ChangeExtension(csKoo, ".err"));
+      foreach (string csMeldung in new[] { "ohne gemeinsamen Punkt", "fehlt in der Punktdatei", "liegt innerhalb", "Stichlinie" })
+        Assert.Contains(csMeldung, csErr);
+    }
+
+    [Fact]
     public void Dreiecke_ImPolygon_Loeschen_Und_Bearbeiten()
     {
       Gelaende("Gelaende");
