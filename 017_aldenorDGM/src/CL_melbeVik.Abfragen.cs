@@ -198,7 +198,7 @@ namespace aldenor.DGM
       KomprimiereDGM(true);
       if (m_clDreieck.Count == 0)
         return false;
-      if (m_clRand != null) RandSetzen();
+      if (m_bMitAussenrand) RandSetzen();
       return true;
     }
 

@@ -38,10 +38,18 @@ namespace aldenor.DGM
       PolyLine3D clRand2 = clDgm2.m_clRand.ToPolyLine(clDgm2.m_clPunkte);
       if (!DelTriangsInPolygon(clRand2))
         return false;
+      // Punkte auf dem Rand (aus dem Schnitt) zählen nicht als innen: sie bleiben, mit der Höhe
+      // von DGM 2, sonst fiele ein Streifen außerhalb des Randes mit
+      int nDreieck2 = -1;
       foreach (CL_melbeVik_TRIANG t in m_clDreieck)
         foreach (int n in new int[] { t.m_lIndPkt1, t.m_lIndPkt2, t.m_lIndPkt3 })
           if (t.m_lIndPkt1 >= 0 && aldenorGeo.PunktInPolygon(m_clPunkte[n].Koordinaten, clRand2))
-            t.m_lIndPkt1 = -1;
+          {
+            if (Math.Abs(clRand2.Distance2D(m_clPunkte[n].Koordinaten)) > m_clApp.m_dPktFangRadius)
+              t.m_lIndPkt1 = -1;
+            else
+              clDgm2.InterpolPktHoehe(m_clPunkte[n].Koordinaten, ref nDreieck2);
+          }
       KomprimiereDGM(true);
       if (m_clRand != null) RandSetzen();
       int nIndex = -1;

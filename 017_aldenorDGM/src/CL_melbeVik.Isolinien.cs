@@ -13,8 +13,17 @@ namespace aldenor.DGM
     /// </summary>
     public bool IsolinienBerechnen(double dZ)
     {
+      ZuegeAlsSegmente(Hoehenlinienzuege(dZ));
+      return m_clContourLines.Count > 0;
+    }
+
+    /// <summary>
+    /// Legt die Züge als Segmente in ContourLines ab; die Segmente eines Zuges folgen aufeinander.
+    /// </summary>
+    private void ZuegeAlsSegmente(List<List<Point3D>> alZuege)
+    {
       m_clContourLines.Clear();
-      foreach (List<Point3D> alZug in Hoehenlinienzuege(dZ))
+      foreach (List<Point3D> alZug in alZuege)
       {
         for (int i = 0; i + 1 < alZug.Count; i++)
         {
@@ -24,7 +33,6 @@ namespace aldenor.DGM
           m_clContourLines.Add(clLine);
         }
       }
-      return m_clContourLines.Count > 0;
     }
 
     /// <summary>
@@ -76,14 +84,31 @@ namespace aldenor.DGM
           alKanten.Add(k);
         }
         if (alKanten.Count != 2) continue;
-        for (int i = 0; i < 2; i++)
-        {
-          List<long> al;
-          if (!dicNachbarn.TryGetValue(alKanten[i], out al)) dicNachbarn[alKanten[i]] = al = new List<long>();
-          al.Add(alKanten[1 - i]);
-        }
+        Verbinden(dicNachbarn, alKanten[0], alKanten[1]);
       }
+      return Zuege(dicKantenPkt, dicNachbarn);
+    }
 
+    /// <summary>
+    /// Trägt das Segment zwischen den Punkten k1 und k2 in die Nachbarn ein.
+    /// </summary>
+    private static void Verbinden(Dictionary<long, List<long>> dicNachbarn, long k1, long k2)
+    {
+      long[] ak = { k1, k2 };
+      for (int i = 0; i < 2; i++)
+      {
+        List<long> al;
+        if (!dicNachbarn.TryGetValue(ak[i], out al)) dicNachbarn[ak[i]] = al = new List<long>();
+        al.Add(ak[1 - i]);
+      }
+    }
+
+    /// <summary>
+    /// Verkettet Segmente zu Zügen: dicKantenPkt der Punkt zu jedem Schlüssel, dicNachbarn die
+    /// Schlüssel, mit denen ein Segment ihn verbindet.
+    /// </summary>
+    private static List<List<Point3D>> Zuege(Dictionary<long, Point3D> dicKantenPkt, Dictionary<long, List<long>> dicNachbarn)
+    {
       List<List<Point3D>> alZuege = new List<List<Point3D>>();
       HashSet<long> hsBesucht = new HashSet<long>();
       // zuerst offene Züge (Start an einem Ende mit nur einem Nachbarn), dann Ringe

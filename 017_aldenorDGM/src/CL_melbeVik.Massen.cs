@@ -167,11 +167,15 @@ namespace aldenor.DGM
     }
 
     /// <summary>
-    /// Schnittlinien der beiden DGM-Oberflächen (Segmente in ContourLines).
+    /// Schnittlinien der beiden DGM-Oberflächen (Segmente in ContourLines, zu Zügen verkettet
+    /// wie die Höhenlinien).
     /// </summary>
     public void Durchdringungslinien(CL_melbeVik clDgm2)
     {
-      m_clContourLines.Clear();
+      // Segmentpunkte, nach ihrer auf 1e-6 gerundeten Lage verschlüsselt
+      Dictionary<Tuple<long, long>, long> dicLage = new Dictionary<Tuple<long, long>, long>();
+      Dictionary<long, Point3D> dicPkt = new Dictionary<long, Point3D>();
+      Dictionary<long, List<long>> dicNachbarn = new Dictionary<long, List<long>>();
       foreach (C_Teilflaeche clTeil in Verschneiden(clDgm2))
       {
         double a = clTeil.m_e2.A - clTeil.m_e1.A, b = clTeil.m_e2.B - clTeil.m_e1.B, c = clTeil.m_e2.C - clTeil.m_e1.C;
@@ -181,7 +185,9 @@ namespace aldenor.DGM
         {
           double[] p = clTeil.m_alPoly[i], q = clTeil.m_alPoly[(i + 1) % n];
           double fp = a * p[0] + b * p[1] + c, fq = a * q[0] + b * q[1] + c;
-          if ((fp > 0.0 && fq < 0.0) || (fp < 0.0 && fq > 0.0) || (fp == 0.0 && fq != 0.0))
+          // Ein Punkt genau auf dem anderen DGM zählt als oberhalb (wie bei den Höhenlinien):
+          // eine Kante, die ganz auf ihm liegt, liefert so das Teilstück unterhalb genau einmal.
+          if ((fp >= 0.0) != (fq >= 0.0))
           {
             double s = fp / (fp - fq);
             double x = p[0] + s * (q[0] - p[0]), y = p[1] + s * (q[1] - p[1]);
@@ -190,12 +196,20 @@ namespace aldenor.DGM
         }
         if (alPkt.Count == 2 && !alPkt[0].IDENT_2D(alPkt[1]))
         {
-          Line3D clLine = new Line3D();
-          clLine.Pkt0 = alPkt[0];
-          clLine.Pkt1 = alPkt[1];
-          m_clContourLines.Add(clLine);
+          long[] ak = new long[2];
+          for (int i = 0; i < 2; i++)
+          {
+            Tuple<long, long> clLage = Tuple.Create((long)Math.Round(alPkt[i].X * 1e6), (long)Math.Round(alPkt[i].Y * 1e6));
+            if (!dicLage.TryGetValue(clLage, out ak[i]))
+            {
+              dicLage[clLage] = ak[i] = dicLage.Count;
+              dicPkt[ak[i]] = alPkt[i];
+            }
+          }
+          Verbinden(dicNachbarn, ak[0], ak[1]);
         }
       }
+      ZuegeAlsSegmente(Zuege(dicPkt, dicNachbarn));
     }
     #endregion
 

@@ -38,11 +38,11 @@ namespace Tests.DgmVD039
 
     public void Dispose() { try { Directory.Delete(m_csDir, true); } catch { } }
 
-    /// <summary>Ebene z = 100 + 0.1 x + 0.2 y (0..20) als .dg1, in die Zeichnung geladen.</summary>
-    private string Gelaende(string csName)
+    /// <summary>Ebene z = 100 + 0.1 x + 0.2 y (0..20) als .dg1, in die Zeichnung geladen (bMitRand: mit ihrem Rand).</summary>
+    private string Gelaende(string csName, bool bMitRand = false)
     {
       string csDg1 = DgmVdTests.Dg1(m_csDir, csName);
-      CL_dorvoVioRAW clDgm = new CL_dorvoVioRAW(new CL_melbeVik_App(), m_clDoc);
+      CL_dorvoVioRAW clDgm = new CL_dorvoVioRAW(new CL_melbeVik_App { m_bShowMitRnd = bMitRand }, m_clDoc);
       Assert.True(clDgm.LoadKomplett(csDg1, false));
       clDgm.Draw();
       return csDg1;
@@ -125,6 +125,31 @@ namespace Tests.DgmVD039
       Befehl(m_clCmd.CMD_melbeVik_GrundflaecheDG3, Datei(clFlach.FileName_Dg3));
       string csMassen = string.Format("Auftrag: {0:F3} m³, Abtrag: {1:F3} m³", 216.667, -216.667);
       Assert.Equal(2, m_sbPrompt.ToString().Split(new[] { csMassen }, StringSplitOptions.None).Length - 1);
+    }
+
+    [Fact]
+    public void Durchdringungslinie_PyramideGegenFlach_EinGeschlossenerZug()
+    {
+      // Pyramide mit Spitze (10, 10, 110) und Fuß 100 auf dem Quadrat 0..20
+      CL_dorvoVioRAW clPyramide = new CL_dorvoVioRAW(new CL_melbeVik_App(), m_clDoc) { FileName_Pkt = Path.Combine(m_csDir, "Pyramide") };
+      int idx = -1;
+      foreach (Point3D p in new[] { new Point3D(0, 0, 100), new Point3D(20, 0, 100), new Point3D(20, 20, 100), new Point3D(0, 20, 100), new Point3D(10, 10, 110) })
+        clPyramide.Punkte.AddNewPunkt(p, null, ref idx);
+      Assert.True(clPyramide.DoTriangulation(false));
+      clPyramide.Draw();
+      // gegen flach 103 (Quadrat 3..17, quer durch die Dreiecke) und flach 105 (Quadrat 5..15, auf Netzkanten)
+      foreach (int z in new[] { 103, 105 })
+      {
+        CL_dorvoVioRAW clFlach = new CL_dorvoVioRAW(new CL_melbeVik_App(), m_clDoc);
+        Assert.True(clFlach.LoadKomplett(DgmVdTests.Dg1(m_csDir, "Flach" + z), false));
+        clFlach.Punkte.m_alPunkte.ForEach(p => p.Koordinaten.Z = z);
+        clFlach.Draw();
+        Befehl(m_clCmd.CMD_melbeVik_Durchdringungslinie, Waehle("Pyramide"), Waehle("Flach" + z));
+        List<Vertex> alPkt = Assert.IsType<vdPolyline>(Assert.Single(Figuren("DLINE_Pyramide_Flach" + z))).VertexList.ToList();
+        Assert.Equal(new[] { alPkt[0].x, alPkt[0].y }, new[] { alPkt.Last().x, alPkt.Last().y });
+        Assert.All(alPkt, v => Assert.Equal(110 - z, Math.Max(Math.Abs(v.x - 10), Math.Abs(v.y - 10)), 6));
+        Assert.Equal(8 * (110 - z), Enumerable.Range(1, alPkt.Count - 1).Sum(i => alPkt[i].Distance2D(alPkt[i - 1])), 6);
+      }
     }
 
     private CL_melbeVik Laden(string csDg1)
@@ -225,6 +250,19 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
+    public void Dreiecke_AusserhalbPolygon_Loeschen_BildetRandNeu()
+    {
+      // das Quadrat 2..12 schneidet Dreiecke: vom alten Rand bleibt kein Punkt
+      Gelaende("Gelaende", true);
+      m_clDoc.ActionUtility.QueueInput(Linie(2, 2, 0, 12, 2, 0, 12, 12, 0, 2, 12, 0));
+      string csNeu = Path.Combine(m_csDir, "innen.dg1");
+      Befehl(m_clCmd.DGM_CMD_DeleteTriangsOutOfPoly, Ok, Datei(csNeu), Ok);
+      Assert.True(File.Exists(Path.ChangeExtension(csNeu, ".rnd")));
+      CL_melbeVik_POLYGON clRand = Laden(csNeu).Rand;
+      Assert.Equal(new[] { 2.0, 2, 12, 12 }, new[] { clRand.m_clMin.X, clRand.m_clMin.Y, clRand.m_clMax.X, clRand.m_clMax.Y });
+    }
+
+    [Fact]
     public void Bruchkante_Und_Dgm_Einfuegen()
     {
       Gelaende("Gelaende");
@@ -250,6 +288,28 @@ namespace Tests.DgmVD039
       CL_melbeVik clDgm = Laden(csNeu);
       Assert.Equal(200.0, Hoehe(clDgm, 10, 10), 6);
       Assert.Equal(DgmVdTests.Ebene(2, 18), Hoehe(clDgm, 2, 18), 6);
+    }
+
+    [Fact]
+    public void Dgm_NaheAmRand_Einfuegen_LaesstKeinLoch()
+    {
+      Gelaende("Gelaende", true);
+      // Grube 12..18 auf 90 mit Rand
+      CL_dorvoVioRAW clGrube = new CL_dorvoVioRAW(new CL_melbeVik_App { m_bShowMitRnd = true }, m_clDoc) { FileName_Pkt = Path.Combine(m_csDir, "Grube") };
+      int idx = -1;
+      PolyLine3D clRand = new PolyLine3D { new Point3D(12, 12, 90), new Point3D(18, 12, 90), new Point3D(18, 18, 90), new Point3D(12, 18, 90) };
+      foreach (Point3D p in clRand) clGrube.Punkte.AddNewPunkt(p, null, ref idx);
+      CL_melbeVik_POLYGON clPoly = null;
+      Assert.True(clGrube.ConvertToRnd(clRand, ref clPoly));
+      Assert.True(clGrube.DoTriangulation(false));
+      clGrube.Draw();
+      Befehl(m_clCmd.DGM_CMD_InsertDgm2IntoDgm1, Waehle("Gelaende"), Waehle("Grube"), Datei(Path.Combine(m_csDir, "mitgrube.dg1")), Ok);
+      CL_melbeVik clDgm = Laden(Path.Combine(m_csDir, "mitgrube.dg1"));
+      Assert.Equal(90.0, Hoehe(clDgm, 15, 15), 6);
+      Assert.False(double.IsNaN(Hoehe(clDgm, 19, 19)));
+      double dGrund, dOber;
+      clDgm.Flaechen(out dGrund, out dOber);
+      Assert.Equal(400.0, dGrund, 6);
     }
 
     [Fact]
