@@ -299,7 +299,10 @@ namespace aldenor.DGM_VD
         {
             if (this.Application.m_bShowNetz)
             {
-                this.DrawAsPNetz();
+                if (this.Application.m_bShowAsPolyFace)
+                    this.DrawAsPNetz();
+                else
+                    this.DrawAs3DFlaeche();
             }
             if (this.Application.m_bShowMitBrk)
                 this.DrawBruchkanten(true);

@@ -169,6 +169,17 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
+    public void LoadIntoDrawing_Als3DFlaechen()
+    {
+      string csDg1 = DgmVdTests.Dg1(m_csDir, "Flaechen");
+      int nDreiecke = Laden(csDg1).Dreiecke.Count(d => d.m_lIndPkt1 >= 0);
+      Befehl(m_clCmd.CMD_melbeVik_LoadIntoDrawing, Datei(csDg1), f => { ((RadioButton)Alle(f).First(c => c.Name == "RB_3DFace")).Checked = true; Ok(f); });
+      List<vdFigure> alNetz = Figuren("DGM_Flaechen");
+      Assert.Equal(nDreiecke, alNetz.OfType<vd3DFace>().Count());
+      Assert.Empty(alNetz.OfType<vdPolyface>());
+    }
+
+    [Fact]
     public void Triangulation_Und_Hoehenlinien()
     {
       CL_melbeVik clPunkte = new CL_melbeVik(new CL_melbeVik_App());
