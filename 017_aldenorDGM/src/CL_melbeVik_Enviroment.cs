@@ -23,6 +23,20 @@ namespace aldenor.DGM
       try { Directory.CreateDirectory(Path); return true; }
       catch { return false; }
     }
+
+    /// <summary>
+    /// Eine Umgebung ist dieselbe bei gleichem Namen und Pfad; ob sie die aktuelle ist, zählt nicht.
+    /// </summary>
+    public override bool Equals(object obj)
+    {
+      CL_melbeVik_EnvItem clItem = obj as CL_melbeVik_EnvItem;
+      return clItem != null && clItem.Name == Name && clItem.Path == Path;
+    }
+
+    public override int GetHashCode()
+    {
+      return (Name ?? string.Empty).GetHashCode() ^ (Path ?? string.Empty).GetHashCode();
+    }
   }
 
   /// <summary>

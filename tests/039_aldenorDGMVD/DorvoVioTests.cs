@@ -236,6 +236,18 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
+    public void Umgebung_Hinzufuegen_Unveraendert_KeineZweiteZeile()
+    {
+      m_clCmd.DgmApplikation.UserIniPath = m_csDir;
+      int nUmgebungen = m_clCmd.DgmApplikation.Enviroment.Count;
+      // "hinzufügen" mit den Feldern der vorhandenen Umgebung: Meldung statt einer zweiten Zeile (die
+      // Meldung geht während des Klicks auf, darum der Klick nach dem Schritt)
+      Befehl(m_clCmd.CMD_melbeVik_Enviroment, f => f.BeginInvoke(new Action(() => { Knopf("hinzufügen")(f); Ok(f); })), Knopf("OK"));
+      Assert.Equal(nUmgebungen, m_clCmd.DgmApplikation.Enviroment.Count);
+      Assert.Equal(nUmgebungen, File.ReadAllLines(Path.Combine(m_csDir, "melbeVik.enx")).Count(l => l.Trim() == "<CL_melbeVik_EnvItem>"));
+    }
+
+    [Fact]
     public void Bruchkante_Und_Dgm_Einfuegen()
     {
       Gelaende("Gelaende");
