@@ -623,7 +623,7 @@ namespace aldenor.DGM_VD
     public static bool IstDGM(vdFigure clVdFigure, int nMatchKennung, string csBaseName)
     {
       vdXProperties XData = clVdFigure.XProperties;
-      if (XData == null) return false;
+      if (XData == null || (!(XData.Count > 1))) return false;
       // The expected XData layout is: entry 0 is named with the application name and holds the
       // base name as its value, and entry 1 holds the integer code.
       if (((vdProperty)XData[0]).Name != VectorDrawDgmLoader.m_csApplicationName) return false;

@@ -180,6 +180,22 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
+    public void Import_Polyfaces_OhneXData()
+    {
+      // ein Viereck ohne erweiterte Daten auf dem Layer QUAD
+      vdPolyface clQuad = new vdPolyface(m_clDoc);
+      foreach (double[] p in new[] { new[] { 0.0, 0 }, new[] { 10.0, 0 }, new[] { 10.0, 10 }, new[] { 0.0, 10 } })
+        clQuad.VertexList.Add(new gPoint(p[0], p[1], DgmVdTests.Ebene(p[0], p[1])));
+      clQuad.AddFaceItem(1, 2, 3, 4, -1);
+      clQuad.Layer = m_clDoc.Layers.Add("QUAD");
+      m_clDoc.ActiveLayOut.Entities.AddItem(clQuad);
+      Befehl(m_clCmd.CMD_melbeVik_Import_Polyfaces, Ok, Ok);
+      // das Netz des DGM (0;1;2 und 0;2;3) neben dem Viereck
+      vdPolyface clNetz = Assert.Single(Figuren("QUAD").OfType<vdPolyface>().Where(f => f != clQuad));
+      Assert.Equal(new[] { 1, 2, 3, 1, -1, 1, 3, 4, 1, -1 }, clNetz.FaceList);
+    }
+
+    [Fact]
     public void Triangulation_Und_Hoehenlinien()
     {
       CL_melbeVik clPunkte = new CL_melbeVik(new CL_melbeVik_App());
