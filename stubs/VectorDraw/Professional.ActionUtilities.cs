@@ -55,7 +55,14 @@ namespace MiviTro.Professional.ActionUtilities
         public object getUserRefPointLine(gPoint reference) { return NextPointOrKeyword(); }
         public object getUserRect(gPoint reference) { return null; }
         public object getUserPan() { return null; }
-        public vdSelection getUserSelection() { return null; }
+        /// <summary>The picked entities queued in a row, as one selection; "cancelled" (null) when no entity is queued next.</summary>
+        public vdSelection getUserSelection()
+        {
+            if (!(inputs.Count > 0 && inputs.Peek() is vdFigure)) { Next(); return null; }
+            var selection = new vdSelection { Document = doc };
+            while (inputs.Count > 0 && inputs.Peek() is vdFigure) selection.Add((vdFigure)Next());
+            return selection;
+        }
         public gPoints getUserPerigramViewCS(bool a, bool b) { return null; }
     }
 

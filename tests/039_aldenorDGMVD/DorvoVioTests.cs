@@ -318,6 +318,19 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
+    public void VdPunkte_ZuSymbolen()
+    {
+      foreach (double[] p in new[] { new[] { 0.0, 0 }, new[] { 10.0, 0 }, new[] { 5.0, 8 } })
+      {
+        vdPoint clPunkt = new vdPoint(m_clDoc, new gPoint(p[0], p[1], DgmVdTests.Ebene(p[0], p[1])));
+        m_clDoc.ActiveLayOut.Entities.AddItem(clPunkt);
+        m_clDoc.ActionUtility.QueueInput(clPunkt);
+      }
+      Befehl(m_clCmd.CMD_melbeVik_ConvertVdPoints, Ok);
+      Assert.Equal(3, m_clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdInsert>().Count(f => f.Block.Name == "DGMPKT"));
+    }
+
+    [Fact]
     public void Profil_ZeichnetDiagramm_Und_Polylinie_Interpolieren()
     {
       Gelaende("Gelaende");
