@@ -194,6 +194,33 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
+    public void LoadIntoDrawing_Als3DFlaechen()
+    {
+      string csDg1 = DgmVdTests.Dg1(m_csDir, "Flaechen");
+      int nDreiecke = Laden(csDg1).Dreiecke.Count(d => d.m_lIndPkt1 >= 0);
+      Befehl(m_clCmd.CMD_melbeVik_LoadIntoDrawing, Datei(csDg1), f => { ((RadioButton)Alle(f).First(c => c.Name == "RB_3DFace")).Checked = true; Ok(f); });
+      List<vdFigure> alNetz = Figuren("DGM_Flaechen");
+      Assert.Equal(nDreiecke, alNetz.OfType<vd3DFace>().Count());
+      Assert.Empty(alNetz.OfType<vdPolyface>());
+    }
+
+    [Fact]
+    public void Import_Polyfaces_OhneXData()
+    {
+      // ein Viereck ohne erweiterte Daten auf dem Layer QUAD
+      vdPolyface clQuad = new vdPolyface(m_clDoc);
+      foreach (double[] p in new[] { new[] { 0.0, 0 }, new[] { 10.0, 0 }, new[] { 10.0, 10 }, new[] { 0.0, 10 } })
+        clQuad.VertexList.Add(new gPoint(p[0], p[1], DgmVdTests.Ebene(p[0], p[1])));
+      clQuad.AddFaceItem(1, 2, 3, 4, -1);
+      clQuad.Layer = m_clDoc.Layers.Add("QUAD");
+      m_clDoc.ActiveLayOut.Entities.AddItem(clQuad);
+      Befehl(m_clCmd.CMD_melbeVik_Import_Polyfaces, Ok, Ok);
+      // das Netz des DGM (0;1;2 und 0;2;3) neben dem Viereck
+      vdPolyface clNetz = Assert.Single(Figuren("QUAD").OfType<vdPolyface>().Where(f => f != clQuad));
+      Assert.Equal(new[] { 1, 2, 3, 1, -1, 1, 3, 4, 1, -1 }, clNetz.FaceList);
+    }
+
+    [Fact]
     public void Triangulation_Und_Hoehenlinien()
     {
       CL_melbeVik clPunkte = new CL_melbeVik(new CL_melbeVik_App());
@@ -304,6 +331,18 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
+    public void Umgebung_Hinzufuegen_Unveraendert_KeineZweiteZeile()
+    {
+      m_clCmd.DgmApplikation.UserIniPath = m_csDir;
+      int nUmgebungen = m_clCmd.DgmApplikation.Enviroment.Count;
+      // "hinzufügen" mit den Feldern der vorhandenen Umgebung: Meldung statt einer zweiten Zeile (die
+      // Meldung geht während des Klicks auf, darum der Klick nach dem Schritt)
+      Befehl(m_clCmd.CMD_melbeVik_Enviroment, f => f.BeginInvoke(new Action(() => { Knopf("hinzufügen")(f); Ok(f); })), Knopf("OK"));
+      Assert.Equal(nUmgebungen, m_clCmd.DgmApplikation.Enviroment.Count);
+      Assert.Equal(nUmgebungen, File.ReadAllLines(Path.Combine(m_csDir, "melbeVik.enx")).Count(l => l.Trim() == "<CL_melbeVik_EnvItem>"));
+    }
+
+    [Fact]
     public void Bruchkante_Und_Dgm_Einfuegen()
     {
       Gelaende("Gelaende");
@@ -377,6 +416,19 @@ namespace Tests.DgmVD039
       vdPolyline clFuss = m_clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdPolyline>().Last();
       Assert.True(clFuss.VertexList.Count > 1 && clFuss.VertexList.All(v => v.y > 5));
       Assert.All(clFuss.VertexList, v => Assert.Equal(DgmVdTests.Ebene(v.x, v.y), v.z, 6));
+    }
+
+    [Fact]
+    public void VdPunkte_ZuSymbolen()
+    {
+      foreach (double[] p in new[] { new[] { 0.0, 0 }, new[] { 10.0, 0 }, new[] { 5.0, 8 } })
+      {
+        vdPoint clPunkt = new vdPoint(m_clDoc, new gPoint(p[0], p[1], DgmVdTests.Ebene(p[0], p[1])));
+        m_clDoc.ActiveLayOut.Entities.AddItem(clPunkt);
+        m_clDoc.ActionUtility.QueueInput(clPunkt);
+      }
+      Befehl(m_clCmd.CMD_melbeVik_ConvertVdPoints, Ok);
+      Assert.Equal(3, m_clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdInsert>().Count(f => f.Block.Name == "DGMPKT"));
     }
 
     [Fact]
