@@ -1661,7 +1661,7 @@ namespace aldenor.DGM_VD
                         }
                     }
 
-                    clDgm.FillGridNet(clGrid, dCellVal, clDgm.Punkte.m_dZ_min, clDgm.Application.ColorScales[0],
+                    clDgm.FillGridNet(clGrid, dCellVal, clDgm.Z_min, clDgm.Application.ColorScales[0],
                            100, bStatus, clDgm.LayerRas);
                 }
             }
@@ -2374,7 +2374,7 @@ namespace aldenor.DGM_VD
                 {
                     Frm_melbeVik_Boeschung clDlgBoesch  =
                             new Frm_melbeVik_Boeschung(this.m_clVdDocument, m_clParamBoeschung,
-                                                              melbeVik_DlgParamBoeschung.EineBerme);
+                                                              melbeVik_DlgParamBoeschung.BreiteNiveau);
                     DialogResult ds = clDlgBoesch.ShowDialog();
                     if (ds == DialogResult.OK)
                     {

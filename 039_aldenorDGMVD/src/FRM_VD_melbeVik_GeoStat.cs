@@ -193,6 +193,8 @@ namespace aldenor.DGM_VD
 
         private void BUT_Calc_Click(object sender, EventArgs e)
         {
+            if (!GetDlgItemsModell()) return;
+
             m_clGeoStat.Calculate(true);
 
             // The contour buttons are enabled after Calculate regardless of its outcome.

@@ -87,6 +87,8 @@ namespace Tests.DgmVD039
           try { if (n < aSchritte.Length) aSchritte[n++](clOben); else clOben.Close(); }
           catch (Exception ex) { clFehler = new Exception(clOben.GetType().Name + " " + clOben.Text, ex); clOben.Close(); }
         };
+        // Mono: ohne Nachrichtenschlange des Fadens bliebe der Zeitgeber bis zum ersten modalen Fenster stehen
+        System.Windows.Forms.Application.DoEvents();
         clTimer.Start();
         try { actBefehl(); } catch (Exception ex) { clFehler = clFehler ?? ex; }
         clTimer.Dispose();
@@ -276,6 +278,65 @@ namespace Tests.DgmVD039
       vdPolyline clFuss = m_clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdPolyline>().Last();
       Assert.True(clFuss.VertexList.Count > 1 && clFuss.VertexList.All(v => v.y > 5));
       Assert.All(clFuss.VertexList, v => Assert.Equal(DgmVdTests.Ebene(v.x, v.y), v.z, 6));
+    }
+
+    [Fact]
+    public void Berme_MitGetippterBreite()
+    {
+      // L-förmige Kante, Berme 3 m breit nach innen auf Höhe 100
+      m_clDoc.ActionUtility.QueueInput(Linie(0, 0, 100, 10, 0, 100, 10, 10, 100), new gPoint(5, 5, 0));
+      Befehl(m_clCmd.CMD_melbeVik_BermeInHorizont, f => { Alle(f).First(c => c.Name == "EDT_WinkelBreite").Text = 3.ToString("F3"); Ok(f); });
+      vdPolyline clKante = m_clDoc.ActiveLayOut.Entities.Cast<vdFigure>().OfType<vdPolyline>().Last();
+      Assert.Equal(new[] { 0.0, 3, 7, 3, 7, 10 }, clKante.VertexList.SelectMany(v => new[] { v.x, v.y }).Select(d => Math.Round(d, 6)));
+    }
+
+    [Fact]
+    public void Geostatistik_RechnetMitDemGetipptenModell()
+    {
+      Func<string, int, int, string> Koo = (csName, n, nVersatz) =>
+      {
+        string csDatei = Path.Combine(m_csDir, csName + ".koo");
+        File.WriteAllLines(csDatei, Enumerable.Range(0, n * n).Select(k => string.Format(System.Globalization.CultureInfo.InvariantCulture,
+          "P{0} {1} {2} {3}", k, k / n * 10 + nVersatz, k % n * 10 + 2 * nVersatz, 50 + 3 * Math.Sin(k / n / 3.0) * Math.Cos(k % n / 3.0))));
+        return csDatei;
+      };
+      string csStuetz = Koo("stuetz", 6, 0), csZiel = Koo("ziel", 3, 3), csErgebnis = Path.ChangeExtension(csZiel, ".clc") + ".koo";
+      // der Knopf öffnet einen Dateidialog: erst nach dem Takt drücken, damit der Zeitgeber weiterläuft
+      Func<string, Action<Form>> Spaeter = csText => f => f.BeginInvoke((Action)(() => Knopf(csText)(f)));
+      Befehl(() => m_clCmd.CMD_melbeVik_Geostatistik(null), Spaeter("Stützwerte lesen"), Datei(csStuetz), Spaeter("Schätzwert-Datei"), Datei(csZiel), f =>
+      {
+        // exponentiell, Anteil 100, Reichweiten 80/40, Richtung 50 gon, Suchradius 25
+        ((RadioButton)Alle(f).First(c => c.Name == "RB_AutoKorr1")).Checked = true;
+        foreach (var t in new[] { Tuple.Create("EDT_Anteil", 100), Tuple.Create("EDT_RWmax", 80), Tuple.Create("EDT_RWmin", 40), Tuple.Create("EDT_Richtung", 50), Tuple.Create("EDT_Radius", 25) })
+          Alle(f).First(c => c.Name == t.Item1).Text = t.Item2.ToString();
+        Knopf("Berechnung")(f);
+        f.Close();
+      });
+      string[] asDialog = File.ReadAllLines(csErgebnis);
+
+      CL_dorvoVioRAW_GeoStat clGeo = new CL_dorvoVioRAW_GeoStat(new CL_melbeVik_App(), m_clDoc) { FileName_Pkt = csStuetz, FileName_GesPkt = csZiel };
+      Assert.True(clGeo.PunkteLesen() && clGeo.GesPunkteLesen());
+      clGeo.Parameter.AutoKorrFunctions[0] = 1;
+      clGeo.Parameter.ReichweitenMax[0] = 80;
+      clGeo.Parameter.ReichweitenMin[0] = 40;
+      clGeo.Parameter.Richtungen[0] = 50;
+      clGeo.Parameter.Radius = 25;
+      Assert.True(clGeo.BvMuS_Calculate(true));
+      Assert.Equal(File.ReadAllLines(csErgebnis), asDialog);
+    }
+
+    [Fact]
+    public void FarbigesRaster_LiegtAufDerTiefstenHoehe()
+    {
+      string csDg1 = DgmVdTests.Dg1(m_csDir, "Gelaende");
+      Befehl(() => m_clCmd.CMD_melbeVik_CreateColoredGrid(null), Datei(csDg1), f =>
+      {
+        Alle(f).First(c => c.Name == "EDT_StepR").Text = Alle(f).First(c => c.Name == "EDT_StepH").Text = 5.ToString();
+        Ok(f);
+      });
+      List<vdFigure> alZellen = Figuren("RAS_Gelaende");
+      Assert.Equal(16, alZellen.Count);
+      Assert.All(alZellen.OfType<vdPolyline>().SelectMany(l => l.VertexList), v => Assert.Equal(100.0, v.z, 6));
     }
 
     [Fact]
