@@ -123,12 +123,11 @@ namespace aldenor.DGM
           if (pv != null && Seite(nVor, a, b, dRadius) == 0 && (pa.X - pv.X) * (pb.X - pa.X) + (pa.Y - pv.Y) * (pb.Y - pa.Y) < 0.0)
             Warnung(bMeldungen, string.Format("Datencheck: Stichlinie in Polylinie {0} bei Punkt {1}", k + 1, Pkt(a)));
           double dLaenge = pa.Distance2D(pb);
-          for (int p = 0; p < m_clPunkte.Count; p++)
+          for (int p = 0; clPoly.PolyType == E_melbeVik_Poly.eLinienpolygon && p < m_clPunkte.Count; p++)
           {
             Point3D pp = m_clPunkte[p].Koordinaten;
             double t = ((pp.X - pa.X) * (pb.X - pa.X) + (pp.Y - pa.Y) * (pb.Y - pa.Y)) / dLaenge;
-            if (clPoly.PolyType == E_melbeVik_Poly.eLinienpolygon && p != a && p != b && t > dRadius && t < dLaenge - dRadius
-                && Seite(a, b, p, dRadius) == 0)
+            if (p != a && p != b && t > dRadius && t < dLaenge - dRadius && Seite(a, b, p, dRadius) == 0)
               Warnung(bMeldungen, string.Format("Datencheck: Punkt {0} liegt innerhalb der Bruchkante {1}", Pkt(p), k + 1));
           }
           for (int l = k + 1; l < alPolys.Count; l++)
