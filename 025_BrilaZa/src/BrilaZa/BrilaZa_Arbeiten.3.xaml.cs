@@ -251,6 +251,8 @@ namespace BrilaZa
                                 m_clMainMenu.m_clHöhenbezugDialog.MeasurementAdd(m_clRover.Messure_Pos.Z);
                             break;
                         case eMaschine.Excavator:
+                            Point3D clBaggerPos = m_clExcavator.Pos_ExcavatorReference;
+                            AddToMessurePoint(new sLocal() { X = clBaggerPos.X, Y = clBaggerPos.Y, Z = clBaggerPos.Z }, GroundToWGS84(clBaggerPos));
                             break;
                     }
                 }
@@ -385,8 +387,8 @@ namespace BrilaZa
                             viewmodel.Abstand = double.NaN;
                             break;
                         case eSelectedFigure.Point:
-                            viewmodel.Norden = m_clExcavator.Ref_Point().X - m_clExcavator.Ref_Point().Y;
-                            viewmodel.Osten = m_clExcavator.Ref_Point().X - m_clExcavator.Ref_Point().X;
+                            viewmodel.Norden = m_clExcavator.Pos_ExcavatorReference.Y - m_clExcavator.Ref_Point().Y;
+                            viewmodel.Osten = m_clExcavator.Pos_ExcavatorReference.X - m_clExcavator.Ref_Point().X;
                             viewmodel.Abstand = m_clExcavator.DistanceToSelectedFigure();
                             break;
                         case eSelectedFigure.Line:

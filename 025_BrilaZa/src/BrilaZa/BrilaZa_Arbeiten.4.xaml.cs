@@ -181,8 +181,9 @@ namespace BrilaZa
         private async Task btn_Messung_click(object sender, RoutedEventArgs e)
         {
             // The position of the machine that is loaded: the rover's measuring point or the
-            // excavator's bucket reference point.
-            aldenor.GEO.Point3D clMessurePos = CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Excavator ? m_clExcavator.Pos_ExcavatorReference : m_clRover.Messure_Pos;
+            // excavator's bucket reference point (with a rover, a check point takes its ground point).
+            bool bBagger = CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Excavator;
+            aldenor.GEO.Point3D clMessurePos = bBagger ? m_clExcavator.Pos_ExcavatorReference : m_clRover.Messure_Pos;
             switch (GetMessureBTNState())
             {
                 case eMessButtonState.Red:
@@ -197,7 +198,7 @@ namespace BrilaZa
                             // fix type ignores the press.
                             if (m_clLastGGA.PositionType != e_POSITION_TYPE.RTKFestFergabe) return;
 
-                            CL_obmenoPoint Point = new CL_obmenoPoint(m_clRover.Ground_Pos);
+                            CL_obmenoPoint Point = new CL_obmenoPoint(bBagger ? m_clExcavator.Pos_ExcavatorReference : m_clRover.Ground_Pos);
                             Point.Attributes.DeviceInfo = m_csDeviceInfo;
                             m_csPunktGenauigkeit = string.Format(cultInfo.NumberFormat, "H: {0:F3} V: {1:F3}", m_clLastGST.sdev_horizontal, m_clLastGST.sdev_vertical);
                             Point.Attributes.Precision = m_csPunktGenauigkeit;
@@ -477,9 +478,10 @@ namespace BrilaZa
                             if (m_clPunktMenu.Viewmodel.m_clToDrawSymbol != null)
                             {
                                 // Lage (X/Y) comes from the first measurement and the height from
-                                // the rover's current ground position, not from the second
-                                // measured point, and no WGS84 coordinates are stored.
-                                NewPoint = new aldenor.GEO.Point3D(m_liPoints[0].X, m_liPoints[0].Y, m_clRover.Ground_Pos.Z);
+                                // the machine's current position (rover's ground point, excavator's
+                                // reference point), not from the second measured point, and no WGS84
+                                // coordinates are stored.
+                                NewPoint = new aldenor.GEO.Point3D(m_liPoints[0].X, m_liPoints[0].Y, (CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Excavator ? m_clExcavator.Pos_ExcavatorReference : m_clRover.Ground_Pos).Z);
                                 InsertPoint(NewPoint, eOBMENO_XDataID.PointMeasured, new WGS84Point());
                                 SetAnweisung("1. Lage messen");
                                 StopFunctions_Point(false);

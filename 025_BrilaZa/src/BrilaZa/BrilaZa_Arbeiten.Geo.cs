@@ -162,6 +162,9 @@ namespace BrilaZa
         internal void Command_Abstand()
         {
             bool Active = false;
+            // The offset goes to the machine that is loaded, as Set_Selected_Figure routes it.
+            bool bBagger = CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Excavator;
+            obmeno.SelectedObjects.CL_SelectedFigure clFigur = bBagger ? m_clExcavator.SelectedFigure : m_clRover.SelectedFigure;
             //-----
             if (!m_clMainMenu.btn_Distance.GetIsActive())
             {
@@ -172,15 +175,15 @@ namespace BrilaZa
 
                 if (Active)
                 {
-                    m_clRover.Set_Offset(dlg.Lage, dlg.Höhe);
+                    if (bBagger) m_clExcavator.Set_Offset(dlg.Lage, dlg.Höhe); else m_clRover.Set_Offset(dlg.Lage, dlg.Höhe);
                     // The entered values are kept as defaults for the next dialog, even when both
                     // are zero.
                     m_dHorizDist_Save = dlg.Lage;
                     m_dVertDist_Save = dlg.Höhe;
                     // An offset of zero in both directions counts as no offset, so the button
                     // stays off.
-                    if (m_clRover.SelectedFigure.OffsetParameter.m_dHorizDist == 0
-                        && m_clRover.SelectedFigure.OffsetParameter.m_dVertDist == 0)
+                    if (clFigur.OffsetParameter.m_dHorizDist == 0
+                        && clFigur.OffsetParameter.m_dVertDist == 0)
                         Active = false;
                 }
             }
@@ -191,12 +194,12 @@ namespace BrilaZa
             //-----
             if (!Active)
             {
-                m_clRover.Clear_Offset();
-                m_clMainMenu.txt_btn_Distance.Text = CL_aldenorString.DefLinesCrLf(string.Format(cultInfo, App.Translate("LBL_Distance", m_clMainMenu.txt_btn_Distance.Text), m_clRover.SelectedFigure.OffsetParameter.m_dHorizDist, m_clRover.SelectedFigure.OffsetParameter.m_dVertDist));
+                if (bBagger) m_clExcavator.Clear_Offset(); else m_clRover.Clear_Offset();
+                m_clMainMenu.txt_btn_Distance.Text = CL_aldenorString.DefLinesCrLf(string.Format(cultInfo, App.Translate("LBL_Distance", m_clMainMenu.txt_btn_Distance.Text), clFigur.OffsetParameter.m_dHorizDist, clFigur.OffsetParameter.m_dVertDist));
             }
             else
             {
-                m_clMainMenu.txt_btn_Distance.Text = CL_aldenorString.DefLinesCrLf(string.Format(cultInfo, "L: {0:F2} H: {1:F2}", m_clRover.SelectedFigure.OffsetParameter.m_dHorizDist, m_clRover.SelectedFigure.OffsetParameter.m_dVertDist));
+                m_clMainMenu.txt_btn_Distance.Text = CL_aldenorString.DefLinesCrLf(string.Format(cultInfo, "L: {0:F2} H: {1:F2}", clFigur.OffsetParameter.m_dHorizDist, clFigur.OffsetParameter.m_dVertDist));
             }
             // The side button only makes sense with an active offset.
             m_clMainMenu.btn_Seite.IsEnabled = Active;
@@ -204,7 +207,7 @@ namespace BrilaZa
                 m_clAbsteckung.btn_Seite.IsEnabled = Active;
 
             //------
-            viewmodel.VerticalDistance = m_clRover.SelectedFigure.OffsetParameter.m_dVertDist;
+            viewmodel.VerticalDistance = clFigur.OffsetParameter.m_dVertDist;
         }
         #endregion
 

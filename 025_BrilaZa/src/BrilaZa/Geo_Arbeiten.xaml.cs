@@ -517,7 +517,11 @@ namespace BrilaZa
         
         internal void Command_ChangeSideAtSelectFigure()
         {
-            if (m_clRover.SelectedFigure.SelectedFigure != obmeno.SelectedObjects.eSelectedFigure.None) m_clRover.ChangeSideOfSelectedFigure();
+            if (CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Excavator)
+            {
+                if (m_clExcavator.SelectedFigure.SelectedFigure != obmeno.SelectedObjects.eSelectedFigure.None) m_clExcavator.ChangeSideOfSelectedFigure();
+            }
+            else if (m_clRover.SelectedFigure.SelectedFigure != obmeno.SelectedObjects.eSelectedFigure.None) m_clRover.ChangeSideOfSelectedFigure();
         }
         #endregion einfügen v1
 

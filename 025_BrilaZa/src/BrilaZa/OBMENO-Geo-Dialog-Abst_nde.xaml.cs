@@ -181,10 +181,12 @@ namespace BrilaZa
         /// </summary>
         private void btn_PunktPicken_Click(object sender, RoutedEventArgs e)
         {
-            // Without the simulator the current ground position of the rover is used as the point,
-            // with no picking in the drawing.
-            Point3D pt = new Point3D(m_clParentPage.m_clRover.Ground_Pos);
-            if (CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.IsSimulator)
+            // Without the simulator the current position of the loaded machine (rover's ground
+            // point, excavator's reference point) is used as the point, with no picking in the drawing.
+            bool bBagger = CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Excavator;
+            bool bSimulator = bBagger ? CL_OBMENO_Pilot_Global.m_clUserConfig.Bagger.IsSimulator : CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.IsSimulator;
+            Point3D pt = new Point3D(bBagger ? m_clParentPage.m_clExcavator.Pos_ExcavatorReference : m_clParentPage.m_clRover.Ground_Pos);
+            if (bSimulator)
             {
                 // Punkt am Bildschirm in Vectordraw picken
                 this.Hide();
@@ -226,7 +228,7 @@ namespace BrilaZa
                 // the line gives a negative Höhe.
                 Höhe = pt.Z - pt_onLine.Z;
             }
-            if (CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.IsSimulator) this.ShowDialog();
+            if (bSimulator) this.ShowDialog();
         }
 
         private void rBtn_rauf_Checked(object sender, RoutedEventArgs e)
