@@ -164,7 +164,7 @@ namespace BrilaZa
             bool Active = false;
             // The offset goes to the machine that is loaded, as Set_Selected_Figure routes it.
             bool bBagger = CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Excavator;
-            obmeno.SelectedObjects.CL_SelectedFigure clFigur = bBagger ? m_clExcavator.SelectedFigure : m_clRover.SelectedFigure;
+            obmeno.SelectedObjects.CL_SelectedFigure clFigur = SelectedFigure_Maschine;
             //-----
             if (!m_clMainMenu.btn_Distance.GetIsActive())
             {
@@ -263,6 +263,12 @@ namespace BrilaZa
         /// Hands the picked figure to the machine that is loaded; a line first gives its polyline
         /// for the offset.
         /// </summary>
+        /// <summary>
+        /// The selected figure of the machine that is loaded, rover or excavator.
+        /// </summary>
+        internal obmeno.SelectedObjects.CL_SelectedFigure SelectedFigure_Maschine =>
+            CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Excavator ? m_clExcavator.SelectedFigure : m_clRover.SelectedFigure;
+
         internal void Set_Selected_Figure(vdHandle _vdHandle, PolyLine3D _clPoly = null)
         {
             switch (CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type)

@@ -376,7 +376,7 @@ namespace BrilaZa
             SetMessureBTNState(eMessButtonState.Red);
 
             sp_Messzeit.Visibility = Visibility.Hidden;
-            m_clRover.ShowRubberband = false;
+            if (CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Excavator) m_clExcavator.ShowRubberband = false; else m_clRover.ShowRubberband = false;
 
             vdHandle vdhdlPickedFigure = null;
 
@@ -410,8 +410,8 @@ namespace BrilaZa
         private void Check_PointSelected(object sender, EventArgs e)
         {
             // The point counts as the target only when the dialog accepts the activation. It is
-            // then highlighted and handed to the rover for the rubber band, and the measure button
-            // turns green.
+            // then highlighted and handed to the loaded machine for the rubber band, and the
+            // measure button turns green.
             if (m_clPrüfpunkt.Activate())
             {
                 SelectedFigure = eFigureType.Point;
@@ -421,9 +421,9 @@ namespace BrilaZa
                 m_clCenterOfSelectedPoint = m_clPrüfpunkt.m_clSelectedPoint.obmenoPoint;
                 aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(m_vd_Frame.m_vd_Dokument, m_SelectedStakeOutPoint.Attributes.VdrawHandle, true);
 
-                m_clRover.Set_Selected_Figure(m_SelectedStakeOutPoint.Attributes.VdrawHandle);
+                Set_Selected_Figure(m_SelectedStakeOutPoint.Attributes.VdrawHandle);
 
-                m_clRover.ShowRubberband = true;
+                if (CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Excavator) m_clExcavator.ShowRubberband = true; else m_clRover.ShowRubberband = true;
 
                 SetMessureBTNState(eMessButtonState.Green);
 
@@ -448,7 +448,7 @@ namespace BrilaZa
             // running.
             m_clPrüfpunkt.m_bCancel = true;
 
-            m_clRover.SelectedFigure.Clear_SelectedFigure();
+            SelectedFigure_Maschine.Clear_SelectedFigure();
 
             // Cancels a pending VectorDraw command so no point pick is left waiting after the
             // dialog is gone.
@@ -465,7 +465,7 @@ namespace BrilaZa
             frame_menue.Visibility = Visibility.Visible;
 
             viewmodel.ComboBoxMesszeitEnabled = true;
-            m_clRover.ShowRubberband = true;
+            if (CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Excavator) m_clExcavator.ShowRubberband = true; else m_clRover.ShowRubberband = true;
 
             if (m_ucRoverTilt_Button != null) m_ucRoverTilt_Button.Visibility = Visibility.Visible;
         }

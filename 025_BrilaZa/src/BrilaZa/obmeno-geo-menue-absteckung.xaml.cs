@@ -119,8 +119,7 @@ namespace BrilaZa
         /// <summary>
         /// The selected figure of the machine that is loaded, rover or excavator.
         /// </summary>
-        private obmeno.SelectedObjects.CL_SelectedFigure SelectedFigure_Maschine =>
-            CL_OBMENO_Pilot_Global.m_clUserConfig.Machine_Type == eMaschine.Excavator ? m_clParentPage.m_clExcavator.SelectedFigure : m_clParentPage.m_clRover.SelectedFigure;
+        private obmeno.SelectedObjects.CL_SelectedFigure SelectedFigure_Maschine => m_clParentPage.SelectedFigure_Maschine;
 
         #endregion Eigenschaften
 

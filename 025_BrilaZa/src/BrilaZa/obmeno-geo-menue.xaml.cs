@@ -427,8 +427,8 @@ namespace BrilaZa
 
             if (IsEnable == true)
             {
-                if (((CL_aldenorPolyOffsetParameter)m_clParentPage.m_clRover.SelectedFigure.OffsetParameter).m_dHorizDist != 0 &&
-                    ((CL_aldenorPolyOffsetParameter)m_clParentPage.m_clRover.SelectedFigure.OffsetParameter).m_dVertDist != 0)
+                if (((CL_aldenorPolyOffsetParameter)m_clParentPage.SelectedFigure_Maschine.OffsetParameter).m_dHorizDist != 0 &&
+                    ((CL_aldenorPolyOffsetParameter)m_clParentPage.SelectedFigure_Maschine.OffsetParameter).m_dVertDist != 0)
                     this.btn_Seite.IsEnabled = IsEnable;
             }
             else
@@ -540,8 +540,8 @@ namespace BrilaZa
             Volumen.Close();
             Volumen = null;
 
-            // ButtonIsEnable(true) reads m_clRover.SelectedFigure, so a selected rover figure must
-            // exist whenever this runs.
+            // ButtonIsEnable(true) reads the loaded machine's SelectedFigure, so it must exist
+            // whenever this runs.
             ButtonIsEnable(true);
             m_clParentPage.m_eMeasurementMode = eMeasurementMode.None;
         }
