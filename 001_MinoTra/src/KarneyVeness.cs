@@ -157,7 +157,7 @@ namespace MinoTra
                 // Calculate meridian convergence angle
                 //
 
-                double psi1 = ATanh(Math.Tan(xiPrime) * Math.Tanh(etaPrime));
+                double psi1 = Math.Atan(Math.Tan(xiPrime) * Math.Tanh(etaPrime));
                 double psi2 = Math.Atan2(h, k);
                 double convergenceAngle = psi1 + psi2;
 
