@@ -616,7 +616,7 @@ namespace MinoTra
 
 		/// <summary>
 		/// Passes X and Y through as latitude and longitude. A height of exactly zero is treated as
-		/// "no height" and is not reduced by the offset.
+		/// "no height" and is not adjusted by the offset.
 		/// </summary>
 		public sWGS84 ConvertToWGS84(sLocal point)
 		{
@@ -626,7 +626,7 @@ namespace MinoTra
 				Longitude = point.Y,
 				Altitude = point.Z
 			};
-			if (point.Z != 0) pointWGS84.Altitude -= Global.GetVtranslation(point.X, point.Y);
+			if (point.Z != 0 && Global.TransformationTableTD.HeightMode != eHeightMode.GNSS) pointWGS84.Altitude += Global.GetVtranslation(point.X, point.Y);
 			return pointWGS84;
 		}
 
