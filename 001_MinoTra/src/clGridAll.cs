@@ -261,7 +261,7 @@ namespace MinoTra
                 index = GridPoints.BinarySearch(BR, new GridPointComparer());
                 if (index <= -1)
                 {
-                    BL.y -= distY;
+                    BR.y -= distY;
                 }
                 else
                 {
