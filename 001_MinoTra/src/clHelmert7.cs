@@ -216,8 +216,8 @@ namespace MinoTra
 
             // Only lines whose first non-blank text is a signed number with a decimal point are
             // read. Integers without a point are skipped, and anything after the number is
-            // captured too.
-            Regex rx_dbl = new Regex(@"^[\s]*(?<x>[+-]*[\d]+\.[\d]+.*)", RegexOptions.None);
+            // ignored.
+            Regex rx_dbl = new Regex(@"^[\s]*(?<x>[+-]*[\d]+\.[\d]+([eE][+-]?[\d]+)?)", RegexOptions.None);
             List<double> values = new List<double>();
 
             while ((line = file.ReadLine()) != null)
@@ -225,8 +225,7 @@ namespace MinoTra
                 Match m_dbl = rx_dbl.Match(line);
                 if (m_dbl.Success)
                 {
-                    // Parses with the invariant culture, so a decimal comma throws
-                    // FormatException.
+                    // Parses with the invariant culture; a comma is not part of the number.
                     values.Add(Double.Parse(m_dbl.Result("${x}"), cultInfo));
                 }
             }
