@@ -47,7 +47,7 @@ namespace QuanoRio
 
         bool cancel = false;
         System.Globalization.CultureInfo cultInfo = System.Globalization.CultureInfo.InvariantCulture;
-        System.Globalization.NumberStyles NumForm = System.Globalization.NumberStyles.Any;
+        System.Globalization.NumberStyles NumForm = System.Globalization.NumberStyles.Float;
 
         TastaturNum frmNum = null;
 
@@ -484,11 +484,12 @@ namespace QuanoRio
                 frmNum.ShowDialog();
             }
 
-            // If parsing fails, doPointHeight becomes 0 and the button shows "0.00", so
-            // AltitudeDefined is true even for unparsable input.
-            Double.TryParse(txtBoxHeight.Text, NumForm, cultInfo, out doPointHeight);
-
-            BUT_TxtHoehe.Content = string.Format(cultInfo, "{0:F2}", doPointHeight);
+            // A decimal comma is read as a point; if parsing fails, the button is cleared, so
+            // AltitudeDefined stays false for unparsable input.
+            if (Double.TryParse(txtBoxHeight.Text.Replace(",", "."), NumForm, cultInfo, out doPointHeight))
+                BUT_TxtHoehe.Content = string.Format(cultInfo, "{0:F2}", doPointHeight);
+            else
+                BUT_TxtHoehe.Content = String.Empty;
 
             if (HeightInputFinished != null) HeightInputFinished(!String.IsNullOrEmpty(BUT_TxtHoehe.Content.ToString()));
             frmNum = null;
@@ -543,6 +544,7 @@ namespace QuanoRio
             // Only points whose attribute code is "Reference" are accepted as a height reference.
             if ((obmenoPoint == null) || (obmenoPoint != null && obmenoPoint.Attributes.Code != "Reference"))
             {
+                m_PointOK = false;
                 using (ObmenoMessageBox box = new ObmenoMessageBox(MsgTitle.MessageError, ButLayout.ErrorCancelRetry, CL_aldenorString.DefLinesCrLf(Translation.Translate("Info_NichtGültig", "Fehler")), new System.Drawing.Point(0, 0), new System.Drawing.Size(720, 560), Translation.m_csLanguage))
                 {
                     box.ShowDialog();
@@ -571,8 +573,8 @@ namespace QuanoRio
                 bHeihtSetFromExtern = true;
             }
 
-            // m_PointOK is never reset, so once a valid point has been set, later invalid points
-            // still trigger the drive instruction and HeightInputFinished.
+            // m_PointOK is reset for an invalid point, so only a valid point triggers the drive
+            // instruction and HeightInputFinished.
             if (m_PointOK)
             {
                 if (InstructionDelegate != null) InstructionDelegate(eInstruction.DriveToPoint);
