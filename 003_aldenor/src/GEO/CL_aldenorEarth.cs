@@ -225,7 +225,7 @@ namespace aldenor.GEO
       // with p = √(X² + Y²). The subtracted term equals N·e²·cos(latitude).
       double dA_dB = 0;
       double dB = 0;
-      double C = 0, C_old = 0, S = 0, D = 0;
+      double C = 0, C_old = 0, C_old2 = 0, S = 0, D = 0;
       double dE = 0;
       double dH = 0;
       double dM = 0;
@@ -242,6 +242,7 @@ namespace aldenor.GEO
 
       while ((!bOK) && (nNIT < nMAXIT))
       {
+        C_old2 = C_old;
         C_old = C;
         dH = S * C * C;
         dE = dA_dB / Math.Sqrt((1.0 + dH));
@@ -249,9 +250,8 @@ namespace aldenor.GEO
         C = D / dM;
         nNIT = nNIT + 1;
         // 1.0E-21 is below the gap between neighbouring doubles once |C| exceeds about 1e-5. There
-        // the loop ends only when C repeats exactly; otherwise it stops after nMAXIT passes with
-        // bOK false.
-        if (Math.Abs(C - C_old) > 1.0E-21)
+        // the loop ends when C repeats exactly or returns to its value from two passes before.
+        if ((Math.Abs(C - C_old) > 1.0E-21) && (C != C_old2))
         {
 
         }
