@@ -514,7 +514,7 @@ namespace aldenor.GEO
                       + (s[nZeile1, 1] * t[nZeile2, 1])
                       + (s[nZeile1, 2] * t[nZeile2, 2]);
 
-         return Math.Sqrt(1 - v * v);
+         return Math.Sqrt(Math.Max(0.0, 1 - v * v));
       }
 
 
