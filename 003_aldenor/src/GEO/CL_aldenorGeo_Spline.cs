@@ -502,10 +502,10 @@ namespace aldenor.GEO
                 j++;
             }while (j < spline);
 
-            // With bSave true the flag stays true, so the next call rebuilds and refactors
-            // everything. With bSave false it is cleared, so the next call reuses this call's m_h
-            // and factorization. parspl passes true for the x pass and false for the y pass.
-            if (bSave == false)
+            // With bSave true the flag is cleared, so the next call reuses this call's m_h and
+            // factorization. With bSave false it is set back to true, so the next call rebuilds
+            // and refactors everything. parspl passes true for the x pass and false for the y pass.
+            if (bSave)
             {
                 m_bErsterAufruf = false;
                 return 0;
@@ -1302,6 +1302,10 @@ namespace aldenor.GEO
                 else
                 {
                     t[i + 1] = t[i] + vclInPkt[i].Distance2D( vclInPkt[i-1]);
+                    if (t[i + 1] == t[i])
+                    {
+                        return false;
+                    }
                 }
                 x[i+1] = t[i + 1];
                 y[i+1] = vclInPkt[i].X;
@@ -1322,7 +1326,7 @@ namespace aldenor.GEO
             {
                 x[i + 1] = t[i + 1];
                 y[i + 1] = vclInPkt[i].Y;
-                f[i + 1] = 10;
+                f[i + 1] = dGewicht;
                 r[i + 1] = 0;
             }
             c[1] = (y[2] - y[1])/t[2];
