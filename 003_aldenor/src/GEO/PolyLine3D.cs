@@ -780,7 +780,7 @@ namespace aldenor.GEO
                         finish = true;
                         // Recounted after the removal so the loop does not read past the shortened
                         // list.
-                        anzPts = m_bClosed ? Count - 1 : Count - 2;
+                        anzPts = m_bClosed ? Count : Count - 2;
                     }
                 }
 
@@ -802,7 +802,7 @@ namespace aldenor.GEO
 
             while (index1 <= anzPts)
             {
-                index2 = (index1 == anzPts) ? 0 : index1 + 1;
+                index2 = (Closed && index1 == anzPts) ? 0 : index1 + 1;
                 if ((this[index2].Z < dNiveau &&
                      this[index1].Z > dNiveau) ||
                     (this[index2].Z > dNiveau &&
