@@ -458,9 +458,8 @@ namespace aldenor.GEO
 			for (int i = 0; i < lGP.Count; i++)
 			{
 				Point3D p = lGP[i];
-				// The result of Multiply is assigned only to the local p; lGP is passed on as it
-				// is.
-				p = mxRot.Multiply(p);
+				// The point in lGP is transformed in place.
+				mxRot.Transform(p);
 			}
 
 			return Ausgleichung(lGP, bEllipse);
