@@ -256,6 +256,15 @@ namespace aldenor.GEO
                 for (int i = 0; i < Count_RX; i++)
                 {
                     aldenorCopy.m_vdZ[i] = (aldenorGridNet_ZItem[])m_vdZ[i].Clone();
+                    for (int j = 0; j < aldenorCopy.m_vdZ[i].Length; j++)
+                    {
+                        aldenorGridNet_ZItem clItem = m_vdZ[i][j];
+                        if (clItem == null) continue;
+                        aldenorCopy.m_vdZ[i][j] = new aldenorGridNet_ZItem();
+                        aldenorCopy.m_vdZ[i][j].m_dWert = clItem.m_dWert;
+                        aldenorCopy.m_vdZ[i][j].m_bDefined = clItem.m_bDefined;
+                        aldenorCopy.m_vdZ[i][j].m_nFarbe = clItem.m_nFarbe;
+                    }
                 }
             }
             return aldenorCopy;
@@ -758,9 +767,9 @@ namespace aldenor.GEO
             iMaxH = Math.Max(iMinH1, iMinH2);
 
             iMinR = Math.Max(iMinR, 0);
-            iMaxR = Math.Min(iMaxR, m_lAnzR - 2);
+            iMaxR = Math.Min(iMaxR, m_lAnzR - 1);
             iMinH = Math.Max(iMinH, 0);
-            iMaxH = Math.Min(iMaxH, m_lAnzH - 2);
+            iMaxH = Math.Min(iMaxH, m_lAnzH - 1);
 
             Point3D P0;
             Point3D P1;
@@ -770,9 +779,9 @@ namespace aldenor.GEO
             Ebene EbeneO;
             bool bNotFound;
 
-            for (int rr = iMinR; rr < iMaxR; rr++)
+            for (int rr = iMinR; rr <= iMaxR; rr++)
             {
-                for (int hh = iMinH; hh < iMaxH; hh++)
+                for (int hh = iMinH; hh <= iMaxH; hh++)
                 {
                     P0 = PunktKoordinaten(rr, hh);
                     P2 = PunktKoordinaten(rr, hh + 1);
