@@ -225,10 +225,9 @@ namespace aldenor.GEO {
             // Anzahl der Rasterkacheln vertikal bestimmen
             dSeiteHoch = Math.Abs(clPktRasUL.Y - clPktRasOR.Y);
             // Along the dip each step covers only m_dStepH*cos(dip) in plan. The short-fall check
-            // on the next line compares against the unreduced m_dStepH, so for nonzero dip it can
-            // leave the count as rounded.
+            // on the next line compares against the same reduced step.
             m_lAnzH = (int)(Math.Round(dSeiteHoch / (m_dStepH * m_dCosEinf), 0, MidpointRounding.AwayFromZero));
-            if (m_lAnzH * m_dStepH < dSeiteHoch) m_lAnzH++;
+            if (m_lAnzH * m_dStepH * m_dCosEinf < dSeiteHoch) m_lAnzH++;
 
             // Koordinaten des oberen Eckpunktes
             PunktKoordinaten(m_Pkt_or, m_lAnzR, m_lAnzH);
