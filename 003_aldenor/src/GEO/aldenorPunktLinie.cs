@@ -669,6 +669,7 @@ namespace aldenor.GEO
 			if (eBwgWelcheDaten == eAldenorBWG.GELAENDE_NEIGUNG)
 			{
 				GelaendeNeigung();
+				KoordToLine(bVertikal, bShowVertikalNN, 1);
 			}
 
 			return true;
