@@ -115,18 +115,18 @@ namespace aldenor.Matrix
             CL_aldenorMatrix tmp;
             CL_aldenorMatrix clMtrTranslation = CL_aldenorMatrix.Translation_3D(clPArbeit);
             CL_aldenorMatrix clMtrRotationZ = CL_aldenorMatrix.RotationZ_3D(-dPhi);
-            CL_aldenorMatrix clMtrRotationY = CL_aldenorMatrix.RotationY_3D(-dOmega);
+            CL_aldenorMatrix clMtrRotationY = CL_aldenorMatrix.RotationY_3D(dOmega);
             CL_aldenorMatrix clMtrRotationX = CL_aldenorMatrix.RotationX_3D(dRotationRadiant);
             CL_aldenorMatrix clTranslationMatrix;
-            tmp = clMtrTranslation.Multiply(clMtrRotationZ);
-            clTranslationMatrix = tmp.Multiply(clMtrRotationY);
-            clTranslationMatrix = clTranslationMatrix.Multiply(clMtrRotationX);
-            clMtrRotationY = CL_aldenorMatrix.RotationY_3D(dOmega);
+            tmp = clMtrRotationZ.Multiply(clMtrTranslation);
+            clTranslationMatrix = clMtrRotationY.Multiply(tmp);
+            clTranslationMatrix = clMtrRotationX.Multiply(clTranslationMatrix);
+            clMtrRotationY = CL_aldenorMatrix.RotationY_3D(-dOmega);
             clMtrRotationZ = CL_aldenorMatrix.RotationZ_3D(dPhi);
             clMtrTranslation = CL_aldenorMatrix.Translation_3D(clPoint1);
-            clTranslationMatrix = clTranslationMatrix.Multiply(clMtrRotationY);
-            clTranslationMatrix = clTranslationMatrix.Multiply(clMtrRotationZ);
-            clTranslationMatrix = clTranslationMatrix.Multiply(clMtrTranslation);
+            clTranslationMatrix = clMtrRotationY.Multiply(clTranslationMatrix);
+            clTranslationMatrix = clMtrRotationZ.Multiply(clTranslationMatrix);
+            clTranslationMatrix = clMtrTranslation.Multiply(clTranslationMatrix);
             return clTranslationMatrix;
         }
 
@@ -160,7 +160,8 @@ namespace aldenor.Matrix
 
             tmp = CL_aldenorMatrix.Translation_3D(clLength);
             rotationMatrix = tmp.Multiply(rotationMatrix);
-            tmp = CL_aldenorMatrix.Translation_3D(clPoint1);
+            clLength.Divide(-1.0);
+            tmp = CL_aldenorMatrix.Translation_3D(clLength);
             rotationMatrix = rotationMatrix.Multiply(tmp);
             return rotationMatrix;
         }
@@ -539,7 +540,7 @@ namespace aldenor.Matrix
         // berechnet die Determinante
         public double Determinat22()
         {
-            if ((m_nCol != 3) && (m_nRow != 3))
+            if ((m_nCol != 2) && (m_nRow != 2))
                 return System.Double.NaN;
             double Det = m_A[0, 0] * m_A[1, 1] - m_A[0, 1] * m_A[1, 0];
             return Det;
