@@ -140,7 +140,7 @@ namespace aldenor.TG
         }
         public static bool PARMLEZERO(double parm)
         {
-            if (parm <= (0.0 - georoundoff))
+            if (parm <= georoundoff)
                 return (true);
             return (false);
         }
@@ -397,13 +397,13 @@ namespace aldenor.TG
                         tmp = tmp + 4.0;
                     while (PARMGE(tmp, 4.0))
                         tmp = tmp - 4.0;
-                    if (PARMZERO(tmp))
+                    if (PARMLT(tmp, 1.0))
                         return (1);
-                    if (PARMEQ(tmp, 1.0))
+                    if (PARMLT(tmp, 2.0))
                         return (2);
-                    if (PARMEQ(tmp, 2.0))
+                    if (PARMLT(tmp, 3.0))
                         return (3);
-                    if (PARMEQ(tmp, 3.0))
+                    if (PARMGE(tmp, 3.0))
                         return (4);
                     break;
                 case 2:     // degree
