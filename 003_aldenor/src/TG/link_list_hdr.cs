@@ -114,6 +114,8 @@ public class link_list_hdr {
         last = last.prev;
         if (last != null)
           last.nxt = null;
+        else
+          head = null;
         break;
       case link_loc.TG_AFTER:
         if (current == null) return null;
@@ -125,6 +127,8 @@ public class link_list_hdr {
         ret_val = temp.data;
         if (temp.nxt != null)
           temp.nxt.prev = current;
+        else
+          last = current;
         current.nxt = temp.nxt;
         break;
       case link_loc.TG_BEFORE:
@@ -135,6 +139,8 @@ public class link_list_hdr {
         ret_val = temp.data;
         if (temp.prev != null)
           temp.prev.nxt = current;
+        else
+          head = current;
         current.prev = temp.prev;
         break;
       default:
