@@ -134,6 +134,7 @@ namespace aldenor.Tools
             // reference reaches only base.Clear and leaves the attributes untouched.
             base.Clear();
             if (m_liAttribut != null) m_liAttribut.Clear();
+            m_liAttribut = null;
             m_bMitAttribut = false;
         }
 
@@ -616,10 +617,11 @@ namespace aldenor.Tools
             }
             catch (Exception e)
             {
-                // Errors stay local. The caller gets no sign that writing failed.
+                // Errors are passed on to the caller.
                 string csFehlertext = e.Message;
                 if (e.InnerException != null)
                     csFehlertext += "; " + e.InnerException.Message;
+                throw;
             }
             finally { if (writer != null) writer.Close(); }
         }
