@@ -320,8 +320,8 @@ namespace aldenor.Tools
                 m_liAttribut = new ArrayList();
                 if (m_liAttribut == null) return false;
 
-                m_bMitAttribut = true;
             }
+            m_bMitAttribut = true;
             // The attribute is appended first, so its position Count-1 becomes the new item's
             // attribute index.
             m_liAttribut.Add(clAttribut);
@@ -838,11 +838,12 @@ namespace aldenor.Tools
             }
             catch (Exception e)
             {
-                // Errors are collected only into a local text. The caller gets no sign that
-                // writing failed.
+                // The error text is collected locally and the exception is passed on to the
+                // caller.
                 string csFehlertext = e.Message;
                 if (e.InnerException != null)
                     csFehlertext += "; " + e.InnerException.Message;
+                throw;
             }
             finally { if (writer != null) writer.Close(); }
         }
