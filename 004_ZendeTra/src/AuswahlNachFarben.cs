@@ -114,6 +114,7 @@ namespace ZendeTra
             tempListe = new Dictionary<Color, List<vdFigure>>();
             FarbeSichtbar = new Dictionary<Color, Boolean>();
             PNL_Werte.Controls.Clear();
+            PanelZeile = 0;
             // durch alle Objekte auf der Zeichnungsseite
             foreach (vdFigure tempFigure in m_vdDokument.Model.Entities)
             {
