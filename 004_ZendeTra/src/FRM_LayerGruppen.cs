@@ -32,6 +32,8 @@ namespace ZendeTra
         public FRM_LayerGruppen()
         {
             InitializeComponent();
+            TXT_Layer_Filter.TextChanged -= TXT_Layer_Filter_TextChanged;
+            TXT_Layer_Filter.Click += TXT_Layer_Filter_TextChanged;
             SpracheUmschalten();
         }
         #endregion
