@@ -209,7 +209,7 @@ namespace ZendeTra
                     // A box is checked when its enum name appears in the mode list passed by the
                     // caller or in the string form of the current mode, for example "END, MID"
                     // checks End and Mid. It is also checked when the mode is exactly ALL.
-                    if (m_Punktfang.Contains(osn.ToString()) | ListeMitAuswahl.Contains(osn.ToString()) | m_aktuellesDokument.osnapMode.Equals(OsnapMode.ALL))
+                    if (m_Punktfang.Contains(osn.ToString()) | ListeMitAuswahl.Contains(osn.ToString()) | OriginalWert.Equals(OsnapMode.ALL))
                     {
                         this.BoxListe[osn.ToString()].Checked = true;
                     }
@@ -450,10 +450,10 @@ namespace ZendeTra
 
         private void FensterHilfe_VisibleChanged(object sender, EventArgs e)
         {
-            if(!FensterHilfe.Visible)
+            if(!FensterHilfe.Visible && this.BTN_Hilfe.Active)
             {
-                // A hidden help window raises a click on BTN_Hilfe, which runs BTN_Hilfe_Click
-                // again.
+                // While help mode is still active, a hidden help window raises a click on
+                // BTN_Hilfe, which runs BTN_Hilfe_Click again.
                 this.BTN_Hilfe.PerformClick();
             }
         }
