@@ -569,6 +569,7 @@ namespace MiviTro.Professional.Converter
             finally
             {
                 uninit();
+                mIsCancel = false;
             }
             return mExitCode;
         }
@@ -904,7 +905,7 @@ namespace MiviTro.Professional.Converter
             }
             if (exportfilename.EndsWith(".skp", StringComparison.InvariantCultureIgnoreCase))
             {
-                return mskpversion.ToString().Replace("_", ".");
+                return mskpversion.ToString().Replace("SKP_", "");
             }
             return "";
         }
