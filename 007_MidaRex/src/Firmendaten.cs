@@ -72,6 +72,8 @@ namespace MidaRex
         internal FRM_Sprache m_Laendereinstellung = new FRM_Sprache();
 
         internal bool m_IstEinPC = false;
+
+        private int m_MitarbeiterEditIndex = -1;
         #endregion
 
         #region Laden und Anzeigen
@@ -114,6 +116,8 @@ namespace MidaRex
             m_IstEinPC = IstEinPC;
             m_Baustelle = Baustelle;
             FirmendatenLesen();
+            ListBoxBinding.DataSource = TABEigene ? m_EigeneFirma.Mitarbeiter : m_Auftraggeber.Mitarbeiter;
+            ListBoxBinding.ResetBindings(false);
         }
 
         public Firmendaten(string Baustelle)
@@ -316,7 +320,14 @@ namespace MidaRex
             try
             {
                 if (File.Exists(Path.Combine("C:\\obmeno-pilot-data\\current", file)))
+                {
+                    if (PIC_Logo.Image != null)
+                    {
+                        PIC_Logo.Image.Dispose();
+                        PIC_Logo.Image = null;
+                    }
                     File.Delete(Path.Combine("C:\\obmeno-pilot-data\\current", file));
+                }
 
                 File.Copy(Explo.FileComplete, Path.Combine("C:\\obmeno-pilot-data\\current", file));
             }
@@ -408,6 +419,7 @@ namespace MidaRex
         private void BTN_Mitarbeiter_Plus_Click(object sender, EventArgs e)
         {
             TXT_Mitarbeiter.Text = "";
+            m_MitarbeiterEditIndex = -1;
             MitarbeiterNeuEdit();
         }
 
@@ -421,13 +433,14 @@ namespace MidaRex
             if (LST_Mitarbeiter.SelectedIndex == -1)
                 return;
             TXT_Mitarbeiter.Text = TABEigene ? m_EigeneFirma.Mitarbeiter[LST_Mitarbeiter.SelectedIndex] : m_Auftraggeber.Mitarbeiter[LST_Mitarbeiter.SelectedIndex];
+            m_MitarbeiterEditIndex = LST_Mitarbeiter.SelectedIndex;
             MitarbeiterNeuEdit();
         }
 
         private void MitarbeiterNeuEdit()
         {
             var NeuerName = TXT_Mitarbeiter.Text;
-            MitarbeiterNamePanel(m_IstEinPC);
+            MitarbeiterNamePanel(true);
             // On a PC the name is typed into the panel's text box. Otherwise the on-screen
             // keyboard is used, and an empty result keeps the current text.
             if (!m_IstEinPC)
@@ -466,12 +479,20 @@ namespace MidaRex
             // Empty names are never added. The panel closes either way.
             if (!string.IsNullOrEmpty(TXT_Mitarbeiter.Text))
             {
-                if(TABEigene)
+                if (m_MitarbeiterEditIndex >= 0)
+                {
+                    if(TABEigene)
+                        m_EigeneFirma.Mitarbeiter[m_MitarbeiterEditIndex] = TXT_Mitarbeiter.Text;
+                    else
+                        m_Auftraggeber.Mitarbeiter[m_MitarbeiterEditIndex] = TXT_Mitarbeiter.Text;
+                }
+                else if(TABEigene)
                 m_EigeneFirma.Mitarbeiter.Add(TXT_Mitarbeiter.Text);
                 else
                     m_Auftraggeber.Mitarbeiter.Add(TXT_Mitarbeiter.Text);
                 ListBoxBinding.ResetBindings(false);
             }
+            m_MitarbeiterEditIndex = -1;
             MitarbeiterNamePanel(false);
             // Adding a name writes both files at once, so the new entry stays on disk even if the
             // dialog is later cancelled.
