@@ -154,15 +154,15 @@ namespace obmeno.SelectedObjects
             else
             {
                 // weiter ist es ein Punkt aktuell ?
-                vdInsert vd_InsertHandle = (vdInsert)m_clParent.VD_Document.FindFromHandle(m_vdHandleInsert, typeof(vdInsert));
-                if (vd_InsertHandle != null)
-                    refPoi = vd_InsertHandle.InsertionPoint;
+                vdPoint vdPoint = (vdPoint)m_clParent.VD_Document.FindFromHandle(clHandle, typeof(vdPoint));
+                if (vdPoint != null)
+                    refPoi = vdPoint.InsertionPoint;
                 else
                 {
 
-                    vdPoint vdPoint = (vdPoint)m_clParent.VD_Document.FindFromHandle(clHandle, typeof(vdPoint));
-                    if (vdPoint != null)
-                        refPoi = vdPoint.InsertionPoint;
+                    vdInsert vd_InsertHandle = (vdInsert)m_clParent.VD_Document.FindFromHandle(m_vdHandleInsert, typeof(vdInsert));
+                    if (vd_InsertHandle != null)
+                        refPoi = vd_InsertHandle.InsertionPoint;
                     else
                         return;
                 }
@@ -195,7 +195,7 @@ namespace obmeno.SelectedObjects
                 m_clParent.vdHndlOffsetFigure = null;
 
                 // jetzt wird der Punkt berechnet für den unteren Aufsetzpunkt. Bezugsebene ist der Schienenkopf
-                this.clSelectedPointWithOffset = this.m_clSelectedPoint;
+                this.clSelectedPointWithOffset = new Point3D(this.m_clSelectedPoint);
                 // The vertical offset is measured from the rail head. A VertDist of 0.2 on a point
                 // at Z 10.0 gives Z 10.2.
                 this.clSelectedPointWithOffset.Z += m_clParent.OffsetParameter.m_dVertDist;
@@ -580,7 +580,7 @@ namespace obmeno.SelectedObjects
         /// </summary>
         internal void DrawOrientationLine(aldenor.GEO.Point3D clEquipmentReferencePoint, double dRichtung, eAldenorUnitAngle eUnitAngles, View.eView eAktView)
         {
-            if (m_clSelectedPolyLineWithOffset == null)
+            if (clSelectedPolyLineWithOffset == null)
                 return;
 
             // Orientation lines only belong to a selected line, never to a point.
@@ -590,10 +590,10 @@ namespace obmeno.SelectedObjects
             // This is a reference comparison. The references differ only when an offset polyline
             // was built. The blue offset line is drawn first, then the red plain line, and only
             // the first one also gets the horizontal line.
-            if (m_clSelectedPolyLineWithOffset != m_clSelectedPolyLine)
+            if (clSelectedPolyLineWithOffset != m_clSelectedPolyLine)
             {
                 // zuerst die Linie mit dem Offset zeichnen, und dann die ohne offset neu !
-                DrawOrientationLine(m_clSelectedPolyLineWithOffset,clEquipmentReferencePoint, dRichtung, eUnitAngles, eAktView, ref m_clParent.m_vdHDL_OrientationLine_Lengthwise_With_Offset, System.Drawing.Color.Blue, true);
+                DrawOrientationLine(clSelectedPolyLineWithOffset,clEquipmentReferencePoint, dRichtung, eUnitAngles, eAktView, ref m_clParent.m_vdHDL_OrientationLine_Lengthwise_With_Offset, System.Drawing.Color.Blue, true);
                 DrawOrientationLine(m_clSelectedPolyLine,clEquipmentReferencePoint, dRichtung, eUnitAngles, eAktView, ref m_clParent.m_vdHDL_OrientationLine_Lengthwise, System.Drawing.Color.Red, false);
             }
             else
@@ -638,8 +638,8 @@ namespace obmeno.SelectedObjects
             // and nothing is drawn.
             if (!obmeno_PaL.VDTools.CL_obmenoVDRAW.Schnittpunkt(clPnt, clPnt1, clEquipmentReferencePoint, clSelectedPolyLine, out clPntSchnittpunkt))
             {
-                // This removes both lengthwise lines, plain and offset, whichever handle was
-                // passed in.
+                // This removes all lengthwise lines, plain, offset and horizontal, whichever
+                // handle was passed in.
                 DeleteOrientationLine(eAktView);
                 return;
             }
@@ -753,6 +753,10 @@ namespace obmeno.SelectedObjects
             {
                 DeleteOrientationLine(ref m_clParent.m_vdHDL_OrientationLine_Lengthwise_With_Offset);
             }  
+            if (m_clParent.m_vdHDL_OrientationLine_Lengthwise_Horizonal_Line != null)
+            {
+                DeleteOrientationLine(ref m_clParent.m_vdHDL_OrientationLine_Lengthwise_Horizonal_Line);
+            }
         }
 
 
