@@ -442,7 +442,7 @@ namespace aldenor.VDRAW
 
             clVdSelection.Select(VectorDraw.Render.RenderSelect.SelectingMode.Last, boxStart);
             if (clVdSelection.Count > 0)
-                clVdSelection.ChangeOrder(clVdSelection[0], bToBack);
+                clVdDocument.Model.Entities.ChangeOrder(clVdSelection[0], bToBack);
             clVdSelection.RemoveAll();
             clVdDocument.Selections.RemoveItem(clVdSelection);
         }//VD_ChangeDrawOrderOfLastEntity()
