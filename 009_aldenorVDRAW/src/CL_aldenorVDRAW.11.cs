@@ -253,10 +253,10 @@ namespace aldenor.VDRAW
                     {
                         l1.p1.Set(clSec[i].m_clPoint);
                         l1.p2.Set(clSec[i + 1].m_clPoint);
-                        for (int j = 0; j < clPolyPkt.Count - 1; j++)
+                        for (int j = 0; j < (clPolyPkt.Closed ? clPolyPkt.Count : clPolyPkt.Count - 1); j++)
                         {
                             l2.p1.Set(clPolyPkt[j]);
-                            l2.p2.Set(clPolyPkt[j + 1]);
+                            l2.p2.Set(clPolyPkt[j < clPolyPkt.Count - 1 ? j + 1 : 0]);
                             if (CLgtcTG.intersect_ls_where(l1, l2, clScnPkt1, out iRetLs))
                             {
                                 if (iRetLs == 0)
@@ -324,7 +324,7 @@ namespace aldenor.VDRAW
                                                     }
                                                 }
                                             }
-                                            if (clSec.Count > 1) clOffset1.Add(clSec);
+                                            if (clSec.Count > 1 && !clOffset1.Contains(clSec)) clOffset1.Add(clSec);
                                         }
                                     }
                                 }
