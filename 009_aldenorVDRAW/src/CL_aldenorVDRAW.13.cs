@@ -205,9 +205,10 @@ namespace aldenor.VDRAW {
                 }
             }
 
-            // Runs for open and closed lines alike. For a closed line this is the offset end of
-            // the closing segment.
-            clNewPolyPkt.Add(new GEO.Point3D(clNewPts[clNewPts.Count - 1])); //Letzten Punkt hinzufügen
+            // Runs for open lines only. A closed line gets its closing corner from the first
+            // pass and is marked closed.
+            if (!clPolyPkt.Closed) clNewPolyPkt.Add(new GEO.Point3D(clNewPts[clNewPts.Count - 1])); //Letzten Punkt hinzufügen
+            else clNewPolyPkt.Closed = true;
             clNewPolyPkt.CheckClosed();
 
             // Both lines are reversed back so the result runs in the input's direction.
