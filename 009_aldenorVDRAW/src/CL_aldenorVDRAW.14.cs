@@ -200,6 +200,7 @@ namespace aldenor.VDRAW
             f = clPktKante.Count - 1;
             // On a closed ring, later edges can overlap the first one, so the trimming is repeated
             // backwards from the last edge against edge 0.
+            if (f >= 0)
             do
             {
                 bRepeat = clPktKante[0].Intersect(clPktKante[f], pktIStore);
@@ -395,7 +396,7 @@ namespace aldenor.VDRAW
             // the caller's settings.
             clParameter.m_bDoLinksVomPolygon = !clParameter.m_bDoLinksVomPolygon;
 
-            vdHandle clVdHandle = CreatePoly3DOffset(clVdDocument, clParameter, out clPltPoly);
+            vdHandle clVdHandle = CreatePoly3DOffset(clVdDocument, clParameter, out clPltPoly, clXData);
 
             return clVdHandle;
         }
@@ -465,7 +466,7 @@ namespace aldenor.VDRAW
                 {
                     if (clParameter.m_eAusduennen != CL_aldenorPolyOffsetParameter.eAusduennen.None)
                     {
-                        if (clParameter.m_eAusduennen != CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D)
+                        if (clParameter.m_eAusduennen == CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D)
                             clPltPoly.PunkteAusduennen_2D(clParameter.m_dMaxWkl);
                         else
                             clPltPoly.PunkteAusduennen_3D(clParameter.m_dToleranz);
@@ -509,7 +510,7 @@ namespace aldenor.VDRAW
                 {
                     if (clParameter.m_eAusduennen != CL_aldenorPolyOffsetParameter.eAusduennen.None)
                     {
-                        if (clParameter.m_eAusduennen != CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D)
+                        if (clParameter.m_eAusduennen == CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D)
                             clPltPoly.PunkteAusduennen_2D(clParameter.m_dMaxWkl);
                         else
                             clPltPoly.PunkteAusduennen_3D(clParameter.m_dToleranz);
