@@ -756,7 +756,10 @@ namespace aldenor.VDRAW
 
                         // Z is interpolated from the original, unextended vertices of polyline 2's
                         // segment.
-                        InterpoliereHoehe(clIntersection, clPolyLine2[nLoopVertex2], clPolyLine2[nNextVertex2]);
+                        clIntersection.Z = clPolyLine2[nLoopVertex2].Z + (clPolyLine2[nNextVertex2].Z - clPolyLine2[nLoopVertex2].Z)
+                            * ((clIntersection.X - clPolyLine2[nLoopVertex2].X) * (clPolyLine2[nNextVertex2].X - clPolyLine2[nLoopVertex2].X)
+                             + (clIntersection.Y - clPolyLine2[nLoopVertex2].Y) * (clPolyLine2[nNextVertex2].Y - clPolyLine2[nLoopVertex2].Y))
+                            / Math.Pow(clPolyLine2[nLoopVertex2].Distance2D(clPolyLine2[nNextVertex2]), 2);
                     }
                 }
             }
