@@ -859,7 +859,7 @@ namespace aldenor.VDRAW
             {
                 try
                 {
-                    vdFigure figure = (vdFigure)clVdDocument.FindFromHandle(liEntities[i], typeof(vdEntities));
+                    vdFigure figure = (vdFigure)clVdDocument.FindFromHandle(liEntities[i], typeof(vdFigure));
                     if (figure != null)
                     {
                         // The figure is only flagged as deleted, not removed from its collection.
