@@ -38,9 +38,9 @@ namespace aldenor.VDRAW
         {
             if (m_bIsOnActionGetString)
             {
-                // Cursor.Position is in screen coordinates and is converted to the control's
-                // client coordinates.
-                m_MouseLabel.Location = (m_clVdBaseControl as Control).PointToClient(new Point(Cursor.Position.X , Cursor.Position.Y ));
+                // Cursor.Position is in screen coordinates, which the top-level label form
+                // uses directly.
+                m_MouseLabel.Location = new Point(Cursor.Position.X , Cursor.Position.Y );
             }
         }
         private static void BaseControl_vdMouseDown(MouseEventArgs e, ref Boolean cancel)
