@@ -705,7 +705,7 @@ namespace aldenor.Achse
             // Labelled ticks run from the minimum date up to and including the maximum. Example: 1
             // Jan to 1 Jan of the next year with a 30-day label step gives 13 labels, at day 0,
             // 30, ... , 360.
-            while (dDate <= m_dtMaxDate)
+            while (m_nStepTxt > 0 && dDate <= m_dtMaxDate)
             {
 
                 ext = CreateXData(ALDENOR_ACHSE_XED_TICKS);
@@ -732,18 +732,17 @@ namespace aldenor.Achse
 
                 dLastDate = dDate;
 
-                // The labelled dates advance by m_nStepTxt, but the unit (day, month or year) is
-                // taken from m_eDoStep. Changing m_eDoStepTxt therefore has no effect on the
-                // spacing here.
-                switch (m_eDoStep)
+                // The labelled dates advance by m_nStepTxt in the unit (day, month or year) given
+                // by m_eDoStepTxt.
+                switch (m_eDoStepTxt)
                 {
-                    case eTicksEvery.Day: dLastDate = dLastDate.AddDays(m_nStepTxt); break;
-                    case eTicksEvery.Month: dLastDate = dLastDate.AddMonths(m_nStepTxt); break;
-                    case eTicksEvery.Year: dLastDate = dLastDate.AddYears(m_nStepTxt); break;
+                    case eTicksEvery.Day: dDate = dDate.AddDays(m_nStepTxt); break;
+                    case eTicksEvery.Month: dDate = dDate.AddMonths(m_nStepTxt); break;
+                    case eTicksEvery.Year: dDate = dDate.AddYears(m_nStepTxt); break;
                 }
                 // Positions are recomputed from m_dtMinDate on every pass rather than added up, so
                 // rounding does not accumulate along the axis.
-                dMarke = (dLastDate - m_dtMinDate).TotalDays * m_dMasstab;
+                dMarke = (dDate - m_dtMinDate).TotalDays * m_dMasstab;
                 if (m_eRichtung == eAchsRichtung.Vertikal)
                 {
                     ptAt.Y = m_clBasePoint.Y + dMarke;
@@ -756,9 +755,8 @@ namespace aldenor.Achse
                     ptTo.X = m_clBasePoint.X + dMarke;
                     ptTxt.X = m_clBasePoint.X + dMarke;
                 }
-                dDate = dLastDate;
             }
-            DrawDatumTickMarks(clVdDocument, dLastDate, dDate, dLenMarke);
+            DrawDatumTickMarks(clVdDocument, dLastDate, m_dtMaxDate, dLenMarke);
 
             if (m_szLegende.Length > 0)
             {
