@@ -41,6 +41,7 @@ namespace obmeno.ConnectionVS.BLE {
 
             IsConnecting = true;
 
+            try {
             Device = await BluetoothLEDevice.FromBluetoothAddressAsync(Mac);
 
             if (Device == null) {
@@ -52,7 +53,9 @@ namespace obmeno.ConnectionVS.BLE {
             Device.ConnectionStatusChanged += ConnectionStatusChanged;
 
             ConnectedInitially = await ConnectGATT();
-            IsConnecting = false;
+            } finally {
+                IsConnecting = false;
+            }
 
             return ConnectedInitially;
         }
@@ -65,6 +68,8 @@ namespace obmeno.ConnectionVS.BLE {
                 IsDisconnecting = true;
 
                 if (Device != null) {
+                    Device.ConnectionStatusChanged -= ConnectionStatusChanged;
+                    ConnectedInitially = false;
                     GattDeviceServicesResult resultTemp = await Device.GetGattServicesAsync();
 
                     if (resultTemp.Status == GattCommunicationStatus.Success) {
@@ -76,8 +81,8 @@ namespace obmeno.ConnectionVS.BLE {
                             if (characteristicsResultTemp.Status == GattCommunicationStatus.Success) {
                                 Tx = characteristicsResultTemp.Characteristics.FirstOrDefault(x => x.Uuid == TxUUID);
 
-                                // Device is released and set to null only when both Tx and Rx are
-                                // found; if either lookup fails, Device stays assigned.
+                                // Device is released and set to null here when both Tx and Rx are
+                                // found; otherwise it is released in the finally block.
                                 if (Tx != null) {
                                     try {
                                         // Each dispose is wrapped separately so a failure on one
@@ -109,6 +114,8 @@ namespace obmeno.ConnectionVS.BLE {
             } finally {
                 // Cleared in finally so an exception during teardown does not leave later Connect
                 // and Disconnect calls rejected.
+                Device?.Dispose();
+                Device = null;
                 IsDisconnecting = false;
             }
         }
