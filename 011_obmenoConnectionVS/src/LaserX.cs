@@ -123,13 +123,11 @@ namespace obmeno.ConnectionVS
             // source is never disposed.
             var cts = new CancellationTokenSource(CommandTimeout);
             cts.Token.Register(() => tcn.TrySetCanceled(), useSynchronizationContext: false);
-            // Set before the lock is taken, so a second concurrent call replaces the completion
-            // source of the first.
-            TCN_SingeleMeasurement = tcn;
-
             try
             {
                 await Lock.WaitAsync();
+                // Set only while the lock is held, so each call waits on its own completion source.
+                TCN_SingeleMeasurement = tcn;
                 MeasuringSequenceActive = false;
                 await SendCommand("GET,MESS");
                 result = await TCN_SingeleMeasurement.Task;
@@ -207,13 +205,16 @@ namespace obmeno.ConnectionVS
             await Lock.WaitAsync();
             try
             {
-                TCN_GetCommand = new TaskCompletionSource<string>();
+                var tcn = new TaskCompletionSource<string>();
+                var cts = new CancellationTokenSource(CommandTimeout);
+                cts.Token.Register(() => tcn.TrySetCanceled(), useSynchronizationContext: false);
+                TCN_GetCommand = tcn;
                 // Only the first word is kept for matching replies, for example "VER,PLT" waits
                 // for an "ANT,VER,..." reply.
                 ActiveGetCommand = command.Split(new[] { ',' }, 2).First();
                 await SendCommand("GET," + command);
-                // Unlike set commands this has no timeout, so a missing reply holds the lock and
-                // blocks all later commands.
+                // Like set commands this gives up after CommandTimeout; a missing reply then throws
+                // TaskCanceledException and the lock is released.
                 return await TCN_GetCommand.Task;
             }
             finally
@@ -275,7 +276,7 @@ namespace obmeno.ConnectionVS
                     return;
                 }
 
-                if(parts[1] == "AKKU")
+                if(parts[1] == "AKKU" && !(ActiveGetCommand == "AKKU" && TCN_GetCommand != null && !TCN_GetCommand.Task.IsCompleted))
                 {
                     // A non-numeric last field throws here, inside the receive handler.
                     int percentage = Convert.ToInt32(parts.Last());
