@@ -132,7 +132,7 @@ namespace obmeno.ConnectionVS.TCP_New
 
             _reader = new StreamReader(_stream, Encoding.UTF8);
             // Without AutoFlush the written lines stay in the writer buffer and are not sent.
-            _writer = new StreamWriter(_stream, Encoding.UTF8)
+            _writer = new StreamWriter(_stream, new UTF8Encoding(false))
             {
                 // WICHTIG: Autoflush aktivieren
                 AutoFlush = true
@@ -144,19 +144,22 @@ namespace obmeno.ConnectionVS.TCP_New
 
         private async Task ReceiveLoopAsync(CancellationToken token)
         {
-            while (!token.IsCancellationRequested)
+            var client = _tcpClient;
+            // Cancellation closes the connection, which ends a pending read.
+            using (token.Register(() => { try { client?.Close(); } catch { } }))
             {
-                // The token is not passed on, so cancellation takes effect only after the next
-                // line arrives or the stream closes.
-                string line = await _reader.ReadLineAsync();
+                while (!token.IsCancellationRequested)
+                {
+                    string line = await _reader.ReadLineAsync();
 
-                // Null means the peer closed the stream; the exception triggers the reconnect.
-                if (line == null)
-                    throw new Exception("Server hat Verbindung geschlossen.");
+                    // Null means the peer closed the stream; the exception triggers the reconnect.
+                    if (line == null)
+                        throw new Exception("Server hat Verbindung geschlossen.");
 
-                // The line is read as UTF-8 but handed on as ASCII bytes, so non-ASCII characters
-                // become '?'. The line break itself is removed.
-                LineReceived?.Invoke(Encoding.ASCII.GetBytes(line));
+                    // The line is read as UTF-8 but handed on as ASCII bytes, so non-ASCII characters
+                    // become '?'. The line break itself is removed.
+                    LineReceived?.Invoke(Encoding.ASCII.GetBytes(line));
+                }
             }
         }
 
