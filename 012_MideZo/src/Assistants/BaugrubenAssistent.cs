@@ -848,8 +848,8 @@ namespace MideZo.Assistants
                 parameter.DefineDefaultGrid(
                     ActualBaugrube.Geometry.HumusDGM.MelbeVik,
                     ActualBaugrube.Geometry.LowerDGM.MelbeVik);
-                // The bool result of the helper is ignored; on failure the outs stay 0.
-                CalculateVolumes(
+                // A failed comparison ends the calculation with false.
+                if (!CalculateVolumes(
                     ActualBaugrube.Geometry.HumusDGM.MelbeVik,
                     ActualBaugrube.Geometry.LowerDGM.MelbeVik,
                     parameter,
@@ -858,7 +858,10 @@ namespace MideZo.Assistants
                     out summeAuftrag,
                     out summeAbtrag,
                     out flaecheAuftrag,
-                    out flaecheAbtrag);
+                    out flaecheAbtrag))
+                {
+                    return false;
+                }
                 // The comparison above runs only when topsoil exists, so Trench is filled here
                 // only in that case.
                 ActualBaugrube.Volumes.Trench = summeAbtrag;
@@ -867,7 +870,7 @@ namespace MideZo.Assistants
             parameter.DefineDefaultGrid(
                 ActualBaugrube.Geometry.UpperDGM.MelbeVik,
                 ActualBaugrube.Geometry.LowerDGM.MelbeVik);
-            CalculateVolumes(
+            if (!CalculateVolumes(
                 ActualBaugrube.Geometry.UpperDGM.MelbeVik,
                 ActualBaugrube.Geometry.LowerDGM.MelbeVik,
                 parameter,
@@ -876,7 +879,10 @@ namespace MideZo.Assistants
                 out summeAuftrag,
                 out summeAbtrag,
                 out flaecheAuftrag,
-                out flaecheAbtrag);
+                out flaecheAbtrag))
+            {
+                return false;
+            }
             ActualBaugrube.Volumes.TotalArea = flaecheAbtrag + flaecheAuftrag;
 
             if (ActualBaugrube.Geometry.HumusDGM != null)
@@ -898,7 +904,7 @@ namespace MideZo.Assistants
             parameter.DefineDefaultGrid(
                 ActualBaugrube.Geometry.UpperDGM.MelbeVik,
                 ActualBaugrube.Geometry.FormDGM.MelbeVik);
-            CalculateVolumes(
+            if (!CalculateVolumes(
                 ActualBaugrube.Geometry.UpperDGM.MelbeVik,
                 ActualBaugrube.Geometry.FormDGM.MelbeVik,
                 parameter,
@@ -907,7 +913,10 @@ namespace MideZo.Assistants
                 out summeAuftrag,
                 out summeAbtrag,
                 out flaecheAuftrag,
-                out flaecheAbtrag);
+                out flaecheAbtrag))
+            {
+                return false;
+            }
             ActualBaugrube.Volumes.Backfill = ActualBaugrube.Volumes.Trench + ActualBaugrube.Volumes.HumusRemoval - summeAbtrag;
 
             return true;
