@@ -225,7 +225,7 @@ namespace MideZo.Assistants
 
             // The order matters: volumes, then visibility, then the PDF, which also saves the view
             // state.
-            RecalculateVolumes();
+            if (!RecalculateVolumes()) return;
 
             ApplyVisibility(VolumenSettings.ExEmDiff, VolumenSettings.RasterActive);
 
@@ -236,7 +236,7 @@ namespace MideZo.Assistants
         /// Reruns the mass balance with the current grid size and ring, replacing the drawn results
         /// and Info.
         /// </summary>
-        public void RecalculateVolumes()
+        public bool RecalculateVolumes()
         {
             double summeAuftrag;
             double summeAbtrag;
@@ -273,7 +273,7 @@ namespace MideZo.Assistants
             parameter.DefineDefaultGrid(PlannedDGM.MelbeVik, VolumenSettings.ResWidth, VolumenSettings.ResHeight);
             // The actual model is passed first. Auftrag is treated as fill (embankment) and Abtrag
             // as cut (excavation).
-            CalculateVolumes(
+            if (!CalculateVolumes(
                 ActualDGM.MelbeVik,
                 PlannedDGM.MelbeVik,
                 parameter,
@@ -287,7 +287,10 @@ namespace MideZo.Assistants
                 out oberflaecheAuftrag1,
                 out oberflaecheAbtrag1,
                 out oberflaecheAuftrag2,
-                out oberflaecheAbtrag2);
+                out oberflaecheAbtrag2))
+            {
+                return false;
+            }
 
             // The total base area is the fill base plus the cut base, for example 120 m² + 80 m² =
             // 200 m².
@@ -300,6 +303,7 @@ namespace MideZo.Assistants
             Info.EmArea2 = oberflaecheAuftrag2;
             Info.Embankment = summeAuftrag;
             Info.Excavation = summeAbtrag;
+            return true;
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace MideZo.Interfaces
         void DeleteRing();
 
         void CalculateVolumes(string plannedName, string actualName, string plannedPath = "", string actualPath = "");
-        void RecalculateVolumes();
+        bool RecalculateVolumes();
 
         void Clear();
 
