@@ -730,9 +730,9 @@ namespace MideZo.Utilities
             if (!string.IsNullOrEmpty(style))
             {
                 // With a style, the font is set through an inline MText format code, \f<style>;,
-                // and the height goes on the text style instead of the entity.
+                // and the height goes on the entity.
                 mText = $"{{\\f{style};{text}}}";
-                vdText.Style.Height = textHeight;
+                vdText.Height = textHeight;
                 vdText.Style.WidthFactor = 1;
             }
             else
