@@ -138,9 +138,8 @@ namespace MideZo.Utilities
         {
             var section = _document.AddSection();
 
-            // With separate odd and even footers, the footer below is set only on even pages. Odd
-            // pages get no date or signature line.
-            section.PageSetup.OddAndEvenPagesHeaderFooter = true;
+            // One footer is shared by all pages, so every page gets the date and signature line.
+            section.PageSetup.OddAndEvenPagesHeaderFooter = false;
             section.PageSetup.StartingNumber = 1;
             section.PageSetup.PageFormat = PageFormat.A4;
 
@@ -157,7 +156,7 @@ namespace MideZo.Utilities
             para.AddText("anerkannt von _____________________");
 
             // Takes the date and the two signature blanks.
-            section.Footers.EvenPage.Add(para);
+            section.Footers.Primary.Add(para);
         }
 
         /// <summary>
