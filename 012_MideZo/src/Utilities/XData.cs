@@ -379,14 +379,14 @@ namespace MideZo.Utilities
                 // The grouping checks run only when there are more than two items.
                 if (clResult.Count > 2)
                 {
-                    clXD_Item = clResult[1];
-                    if (clXD_Item.m_Value is string && clXD_Item.Equals("{"))
+                    clXD_Item = clResult[0];
+                    if (clXD_Item.m_Value is string && clXD_Item.m_Value.Equals("{"))
                     {
                         clResult.m_bUsesAcadGrouping = true;
                     }
 
                     clXD_Item = clResult[clResult.Count - 1];
-                    if (clXD_Item.m_Value is string && clXD_Item.Equals("}"))
+                    if (clXD_Item.m_Value is string && clXD_Item.m_Value.Equals("}"))
                     {
                         clResult.m_bGroupingClosed = true;
                     }
