@@ -228,6 +228,10 @@ namespace obmeno.Receiver.UserControls
                 // report reaches Connection_OnStatusChange.
                 m_clConnection.CheckConnection();
                 m_clReceiver.Receiver_Typ_Auslesen();
+
+                clTimerButtonState.Tick -= ClTimerButtonState_Tick;
+                clTimerButtonState.Tick += ClTimerButtonState_Tick;
+                clTimerButtonState.Start();
             }
             else
             {
@@ -236,7 +240,7 @@ namespace obmeno.Receiver.UserControls
                 m_clReceiver.OnTransmitting -= new EventHandler<DataStreamEventArgs>(m_clConnection.Send);
                 m_clReceiver.OnReceiverDatenChange -= OnReceiverDatenChange;
                 // The timer is stopped and its Tick handler removed when the control is hidden.
-                // Init is the only place it is started.
+                // It is started again when the control becomes visible.
                 clTimerButtonState.Stop();
                 clTimerButtonState.Tick -= ClTimerButtonState_Tick;
             }
@@ -497,12 +501,15 @@ namespace obmeno.Receiver.UserControls
             Set_Data SetData = CL_Receiver_Data.nullReceiver_SetData;
 
             // The selections are read into SetData before ClearAndReadOut clears the combo boxes
-            // further down. Moving that call up would leave SelectedItem null here. Each cast
-            // needs all three boxes to have a selection.
-            SetData.e_Korrekturdaten = (eKorrekturdaten)((ComboBoxItem)cbo_Korrekturdaten_Quelle.SelectedItem).Tag;
+            // further down. Moving that call up would leave SelectedItem null here. A box without a
+            // selection leaves its value in SetData unchanged.
+            if (cbo_Korrekturdaten_Quelle.SelectedItem != null)
+                SetData.e_Korrekturdaten = (eKorrekturdaten)((ComboBoxItem)cbo_Korrekturdaten_Quelle.SelectedItem).Tag;
             SetData.e_PositionMode = m_clReceiver_Data.Position_Mode;
-            SetData.UHF_Channel = (int)((ComboBoxItem)cbo_Funkmodem_Kanal.SelectedItem).Tag;
-            SetData.UHF_Protokol = (int)((ComboBoxItem)cbo_Funkmodem_Protokoll.SelectedItem).Tag;
+            if (cbo_Funkmodem_Kanal.SelectedItem != null)
+                SetData.UHF_Channel = (int)((ComboBoxItem)cbo_Funkmodem_Kanal.SelectedItem).Tag;
+            if (cbo_Funkmodem_Protokoll.SelectedItem != null)
+                SetData.UHF_Protokol = (int)((ComboBoxItem)cbo_Funkmodem_Protokoll.SelectedItem).Tag;
 
             AuslesenAktiv(true);
 
@@ -513,23 +520,23 @@ namespace obmeno.Receiver.UserControls
 
             // The flags come from CheckChange. Sending channel and protocol together when both
             // differ keeps the modem settings to one command instead of two.
-            if (m_bChannel_Changed && m_bProtokoll_Changed)
+            if (m_bChannel_Changed && m_bProtokoll_Changed && cbo_Funkmodem_Kanal.SelectedItem != null && cbo_Funkmodem_Protokoll.SelectedItem != null)
             {
                 m_clReceiver.Funkmodem_Einstellen((int)((ComboBoxItem)cbo_Funkmodem_Kanal.SelectedItem).Tag,
                     (eRadioProtocol)((ComboBoxItem)cbo_Funkmodem_Protokoll.SelectedItem).Tag);
             }
-            else if (m_bChannel_Changed)
+            else if (m_bChannel_Changed && cbo_Funkmodem_Kanal.SelectedItem != null)
             {
                 int i = (int)((ComboBoxItem)cbo_Funkmodem_Kanal.SelectedItem).Tag;
                 m_clReceiver.Funkmodem_Funkkanal_Einstellen(i);
             }
-            else if (m_bProtokoll_Changed)
+            else if (m_bProtokoll_Changed && cbo_Funkmodem_Protokoll.SelectedItem != null)
             {
                 m_clReceiver.Funkmodem_Funkprotokoll_Einstellen(
                     (eRadioProtocol)((ComboBoxItem)cbo_Funkmodem_Protokoll.SelectedItem).Tag);
             }
 
-            if (m_bQuelle_Changed)
+            if (m_bQuelle_Changed && cbo_Korrekturdaten_Quelle.SelectedItem != null)
             {
                 m_clReceiver.Receiver_Korrekturdatenquelle_Einstellen(
                     (eKorrekturdaten)((ComboBoxItem)cbo_Korrekturdaten_Quelle.SelectedItem).Tag);
@@ -537,8 +544,10 @@ namespace obmeno.Receiver.UserControls
 
             // These are read before ClearAndReadOut empties the lists, so the SaveUHF subscriber
             // sees the values just chosen.
-            UHF_Channel = (int)((ComboBoxItem)cbo_Funkmodem_Kanal.SelectedItem).Tag;
-            UHF_Protocol = (int)((ComboBoxItem)cbo_Funkmodem_Protokoll.SelectedItem).Tag;
+            if (cbo_Funkmodem_Kanal.SelectedItem != null)
+                UHF_Channel = (int)((ComboBoxItem)cbo_Funkmodem_Kanal.SelectedItem).Tag;
+            if (cbo_Funkmodem_Protokoll.SelectedItem != null)
+                UHF_Protocol = (int)((ComboBoxItem)cbo_Funkmodem_Protokoll.SelectedItem).Tag;
 
             if (DoAktion != null)
                 DoAktion(null, new Aktion(Aktion.eAktion.SaveUHF));
