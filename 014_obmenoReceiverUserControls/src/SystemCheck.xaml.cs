@@ -405,7 +405,7 @@ namespace obmeno.Receiver.UserControls
                     else
                     {
                         //1. Fehlerabfrage: Wird der Wert 99,999 erkannt, wird auch das Rote Kreuz angezeigt. 
-                        if (e.Response.sdev_horizontal > 5.0 || e.Response.sdev_vertical > 5.0) SetImage(img_Genauigkeit, eImageState.Fail);
+                        if (Double.IsNaN(e.Response.sdev_horizontal) || Double.IsNaN(e.Response.sdev_vertical) || e.Response.sdev_horizontal > 5.0 || e.Response.sdev_vertical > 5.0) SetImage(img_Genauigkeit, eImageState.Fail);
                         //2.Fehlerabfrage
                         else if (e.Response.sdev_horizontal <= 5.0 && e.Response.sdev_vertical <= 5.0)
                         {
@@ -467,6 +467,7 @@ namespace obmeno.Receiver.UserControls
 
                     // The chart control is removed and added again after every redraw so the frame
                     // holds exactly one chart.
+                    if (m_Skyplot == null) return;
                     frame_Skyplot.Children.Clear();
 
                     m_Skyplot.GetSkyplot(frame_Skyplot.ActualHeight, frame_Skyplot.ActualWidth);
@@ -507,6 +508,7 @@ namespace obmeno.Receiver.UserControls
                     this.Dispatcher.Invoke(Threading.DispatcherPriority.Normal, new MethodInvoker(
                         delegate
                         {
+                            if (m_Skyplot == null) return;
                             frame_Skyplot.Children.Clear();
                             m_Skyplot.GetSkyplot(frame_Skyplot.ActualHeight, frame_Skyplot.ActualWidth);
                             frame_Skyplot.Children.Add(m_Skyplot);
