@@ -162,7 +162,7 @@ namespace obmeno.Sensors.UserControls
                 UpdateOrAddSensor(item.Value);
             }
 
-            // Stored only after the initial sensors have been added; nothing shown reads this
+            // Stored only after the initial sensors have been added; UpdateOrAddSensor reads this
             // flag.
             m_b_AddNewSensor = _b_AddNewSensor;
 
@@ -174,13 +174,13 @@ namespace obmeno.Sensors.UserControls
 
             // Whether a second item with the same location is added depends on the collection,
             // which is keyed by SensorLocation.
-            obj_Items.Add(newItem);
+            if (m_b_AddNewSensor) obj_Items.Add(newItem);
 
             // Update is applied to the first item with this location, so an existing row gets the
             // new values even when Add did not insert a new row for it.
-            var TagetItem = obj_Items.First(x => x.SensorLocation == newItem.SensorLocation);
+            var TagetItem = obj_Items.FirstOrDefault(x => x.SensorLocation == newItem.SensorLocation);
 
-            TagetItem.Update(_Sensor);
+            if (TagetItem != null) TagetItem.Update(_Sensor);
         }
 
 
