@@ -249,9 +249,9 @@ namespace aldenor.DGM
         while ((nPos < clBrkRnd.Count) &&
                (nZPos < 7))
         {
-          csString += " ";
-          // Each point number is written 8 wide after one blank, which matches the 8-character
-          // column read by Load_REBfile_DA49.
+          if (nZPos > 0) csString += "  ";
+          // Each point number is written 8 wide with 2 blanks between numbers, which matches the
+          // 8-character column and 2-character separator read by Load_REBfile_DA49.
           csString = string.Format("{0}{1, 8}", csString, clPunkte[clBrkRnd[nPos]].m_csPunktNr);
 
           nZPos++;
