@@ -368,11 +368,11 @@ namespace aldenor.DGM
                 }
 
                 // Where only some of the three lines are at or below the surface, those points are
-                // moved onto the surface and the search goes on. Interpoliere_Data can return NaN
-                // here, and its result is written without a check.
-                if (!bAbove_Li) m_vclDynDGM_Pkt_Li[x].Z = m_dDynDGM_Grid.Interpoliere_Data(m_vclDynDGM_Pkt_Li[x]);
-                if (!bAbove_Mi) m_vclDynDGM_Pkt_Mi[x].Z = m_dDynDGM_Grid.Interpoliere_Data(m_vclDynDGM_Pkt_Mi[x]);
-                if (!bAbove_Re) m_vclDynDGM_Pkt_Re[x].Z = m_dDynDGM_Grid.Interpoliere_Data(m_vclDynDGM_Pkt_Re[x]);
+                // moved onto the surface and the search goes on. If Interpoliere_Data returns NaN
+                // here, the method fails with m_nDynDGM_End still at -1.
+                if (!bAbove_Li) { double dHelp = m_dDynDGM_Grid.Interpoliere_Data(m_vclDynDGM_Pkt_Li[x]); if (double.IsNaN(dHelp)) return false; m_vclDynDGM_Pkt_Li[x].Z = dHelp; }
+                if (!bAbove_Mi) { double dHelp = m_dDynDGM_Grid.Interpoliere_Data(m_vclDynDGM_Pkt_Mi[x]); if (double.IsNaN(dHelp)) return false; m_vclDynDGM_Pkt_Mi[x].Z = dHelp; }
+                if (!bAbove_Re) { double dHelp = m_dDynDGM_Grid.Interpoliere_Data(m_vclDynDGM_Pkt_Re[x]); if (double.IsNaN(dHelp)) return false; m_vclDynDGM_Pkt_Re[x].Z = dHelp; }
             }
             #region periphere DGMInterpolation incl. grid extension ...
             if (m_nDynDGM_End < 0) return false;
