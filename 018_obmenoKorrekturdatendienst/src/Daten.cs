@@ -148,7 +148,7 @@ namespace obmeno.Korrekturdatendienst
                 return true;
             }
 
-            return true;
+            return false;
         }
     }
 }
