@@ -53,7 +53,12 @@ namespace obmeno.Korrekturdatendienst
 						if ( teile[1].Equals(csAusgewählterMounntpoint) ) iRow = this.GRID_Mountpoint.RowCount;
 					}
 				}
-	            if ( iRow != 0 ) GRID_Mountpoint.Rows[iRow-1].Selected = true;
+	            if ( iRow != 0 )
+	            {
+		            // Set on Load: the grid makes its first row current when its handle is created.
+		            this.Load += (s, e) => GRID_Mountpoint.CurrentCell = GRID_Mountpoint.Rows[iRow-1].Cells[0];
+		            GRID_Mountpoint.Rows[iRow-1].Selected = true;
+	            }
 
 	            // OK is enabled only when at least one stream row exists.
 	            if (GRID_Mountpoint.RowCount > 0)
