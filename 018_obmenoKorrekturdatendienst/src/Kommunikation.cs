@@ -34,6 +34,7 @@ namespace obmeno.Korrekturdatendienst
         public static string strEmpfang = "";
         public static Socket KorrekturSocket = null;
         public static string lastGGAvonRover = string.Empty;
+        private static readonly object KorrekturLock = new object();
         private static eCaller caller = eCaller.None;
 
         #endregion
@@ -337,9 +338,9 @@ namespace obmeno.Korrekturdatendienst
                 }
 
             }
-            // Sends each correction block to the receiver as it arrives and sets Korrektur to null
-            // to mark it sent. A block that the correction thread writes between the send and this
-            // reset is lost.
+            // Takes each correction block as it arrives and sets Korrektur to null under a lock,
+            // then sends it to the receiver, so a block the correction thread writes is not lost
+            // to the reset.
             while (!Connector.Daten.RoverStop)
             {
                 Thread.Sleep(5);
@@ -349,11 +350,12 @@ namespace obmeno.Korrekturdatendienst
                     {
                         if (Connector.Daten.ParameterListe.Loggen) { Util.LoggerRover("com senden"); }
 
-                        if (Connector.Daten.Korrektur != null)
+                        byte[] block;
+                        lock (KorrekturLock) { block = Connector.Daten.Korrektur; Connector.Daten.Korrektur = null; }
+                        if (block != null)
                         {
-                            RoverSerialClient.Transmit(Connector.Daten.Korrektur);
+                            RoverSerialClient.Transmit(block);
                         }
-                        Connector.Daten.Korrektur = null;
                         Connector.Daten.KorrekturText = "Senden";
                         // A pending receiver configuration goes out only after a correction block,
                         // and only once.
@@ -366,9 +368,10 @@ namespace obmeno.Korrekturdatendienst
                     else// Verbindungstyp == Verbindungsart.TCP
                     {
                         if (Connector.Daten.ParameterListe.Loggen) { Util.LoggerRover("TCP senden"); }
-                        if (Connector.Daten.ParameterListe.Loggen) { Util.LoggerRover("TCP senden an Rover: " + BitConverter.ToString(Connector.Daten.Korrektur)); }
-                        RoverTCPClient.Write(Connector.Daten.Korrektur);
-                        Connector.Daten.Korrektur = null;
+                        byte[] block;
+                        lock (KorrekturLock) { block = Connector.Daten.Korrektur; Connector.Daten.Korrektur = null; }
+                        if (Connector.Daten.ParameterListe.Loggen) { Util.LoggerRover("TCP senden an Rover: " + BitConverter.ToString(block)); }
+                        RoverTCPClient.Write(block);
 
                         Connector.Daten.KorrekturText = "Senden";
                         if (!string.IsNullOrEmpty(RoverConfig))
@@ -612,13 +615,14 @@ namespace obmeno.Korrekturdatendienst
                             //Lesen
                             if (Connector.Daten.ParameterListe.Loggen) { Util.LoggerNTRIP("NTRIP empfangen2"); }
                             // Reads only what has already arrived, without blocking; with 0 bytes
-                            // an empty array is passed on below. Downstream code must accept a
-                            // zero-length Korrektur.
+                            // nothing is passed on and the loop waits for the next poll.
                             int numBytes = KorrekturSocket.Available;
                             byte[] ngt = new byte[numBytes];
                             if (numBytes == 0)
                             {
                                 if (Connector.Daten.ParameterListe.Loggen) { Util.LoggerNTRIP("NTRIP 0 Byte"); }
+                                Thread.Sleep(50);
+                                continue;
                             }
                             else
                             {
@@ -637,13 +641,16 @@ namespace obmeno.Korrekturdatendienst
                             }
                             // HiTarget receivers get the correction bytes repacked by
                             // HiTargetMessage; every other type gets the raw stream.
-                            if (Connector.Daten.RoverType == eRoverType.HiTarget)
+                            lock (KorrekturLock)
                             {
-                                Connector.Daten.Korrektur = HiTargetMessage.GenGgiMessages(ngt);
-                            }
-                            else
-                            {
-                                Connector.Daten.Korrektur = ngt;
+                                if (Connector.Daten.RoverType == eRoverType.HiTarget)
+                                {
+                                    Connector.Daten.Korrektur = HiTargetMessage.GenGgiMessages(ngt);
+                                }
+                                else
+                                {
+                                    Connector.Daten.Korrektur = ngt;
+                                }
                             }
 
                             // Navi callers are handed correction data only once a GGA has been
@@ -663,6 +670,10 @@ namespace obmeno.Korrekturdatendienst
                     }
                 } while (!Connector.Daten.KorrekturStop);
                 Thread.Sleep(500);
+                KorrekturVerbindungAbbau();
+            }
+            else
+            {
                 KorrekturVerbindungAbbau();
             }
             if (Connector.Daten.ParameterListe.Loggen) { Util.LoggerNTRIP("NTRIP beenden"); }
@@ -690,13 +701,13 @@ namespace obmeno.Korrekturdatendienst
                 KorrekturSocket.Close();
                 KorrekturSocket = null;
                 Connector.Daten.NTRIPStatus = 0;
+            }
 
-                if (caller == eCaller.Navi && ggaTimer != null)
-                {
-                    ggaTimer.Gga_SendDelegate -= GgaSend;
-                    ggaTimer.RemoveTimer();
-                    ggaTimer = null;
-                }
+            if (caller == eCaller.Navi && ggaTimer != null)
+            {
+                ggaTimer.Gga_SendDelegate -= GgaSend;
+                ggaTimer.RemoveTimer();
+                ggaTimer = null;
             }
         }
 
