@@ -600,6 +600,7 @@ namespace obmeno.Korrekturdatendienst
         if (NameOK(string.Empty, csNeuName))
 				{
 					tempParameter = new Daten();
+					Connector.Daten.Parameter = tempParameter;
 					DatenAnzeigen(tempParameter);
 
 					// Nicht in Datei schreiben, erst beim übernehmen
@@ -624,7 +625,7 @@ namespace obmeno.Korrekturdatendienst
 			{
           if (Connector.Daten.ParameterListe.Liste.Count > 0) // Keine Änderung, wenn die Liste nur leere dasteht, sonst CBO_Namen.... Fehler
           {
-						if (CBO_Namen.SelectedText != (Laendereinstellung.UebersetzeText("TXT_CBO")))
+						if (Convert.ToString(CBO_Namen.SelectedItem) != (Laendereinstellung.UebersetzeText("TXT_CBO")))
             {
 							Connector.Daten.ParameterListe.LetzteAuswahl = CBO_Namen.SelectedItem.ToString();
 							// The indexer throws when the selected name has no entry in
@@ -639,7 +640,9 @@ namespace obmeno.Korrekturdatendienst
 							if (NameOK(string.Empty, csNeuName))
 							{
 								tempParameter = new Daten();
+								Connector.Daten.Parameter = tempParameter;
 								DatenAnzeigen(tempParameter);
+								Connector.Daten.ParameterListe.Liste.Add(csNeuName, tempParameter);
 
 								//neuen Namen anlegen
 								CBO_Namen.SelectedIndexChanged -= CBO_Namen_SelectedIndexChanged;
