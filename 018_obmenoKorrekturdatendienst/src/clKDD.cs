@@ -233,9 +233,8 @@ namespace obmeno.Korrekturdatendienst
                 if (Connector.Daten.ParameterListe.Loggen)
                     Logger.writeToLogFile("Daten geprüft und OK");
 
-                // Only HiTarget and Hemisphere write Connector.Daten.RoverType. The other types
-                // leave the stored value as it was. OnReceivingHandler switches on that stored
-                // value, not on this argument.
+                // Every rover type is written to Connector.Daten.RoverType. OnReceivingHandler
+                // switches on that stored value, not on this argument.
                 switch(_roverType)
                 {
                     case eRoverType.Spectra:
@@ -245,6 +244,8 @@ namespace obmeno.Korrekturdatendienst
                         {
                             if (Connector.Daten.ParameterListe.Loggen)
                                 Logger.writeToLogFile("Rover ist Normal");
+
+                            Connector.Daten.RoverType = _roverType;
                             
                             break;
                         }
