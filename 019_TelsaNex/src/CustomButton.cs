@@ -112,10 +112,12 @@ namespace TelsaNex
             m_LoopButtonTimer = new System.Timers.Timer();
             m_LoopButtonTimer.Interval = (double)m_nLongPressedInterval;
             m_LoopButtonTimer.Enabled = false;
+            m_LoopButtonTimer.SynchronizingObject = this;
             m_LoopButtonTimer.Elapsed += new System.Timers.ElapsedEventHandler(m_LoopButtonTimerEvent);
 
             // Blink Timer
             m_BlinkTimer = new System.Timers.Timer((double)m_BlinkInterval);
+            m_BlinkTimer.SynchronizingObject = this;
         }
 
         /// <summary>
@@ -316,7 +318,8 @@ namespace TelsaNex
                 else
                 {
                     this.BackColor = m_StartBackColor;
-                    this.ImageIndex = m_ActiveImageIndex0;
+                    if (m_ActiveImageIndex != -1)
+                        this.ImageIndex = m_ActiveImageIndex0;
                 }
                 this.Invalidate();
             }
@@ -1037,6 +1040,7 @@ namespace TelsaNex
             if (radius <= 0)
             {
                 path.AddRectangle(r);
+                return path;
             }
             else
             {
@@ -1387,7 +1391,8 @@ namespace TelsaNex
                 else
                 {
                     this.BackColor = m_StartBackColor;
-                    this.ImageIndex = m_ActiveImageIndex0;
+                    if (m_ActiveImageIndex != -1)
+                        this.ImageIndex = m_ActiveImageIndex0;
                 }
             }
 
