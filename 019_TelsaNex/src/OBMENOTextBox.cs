@@ -162,9 +162,9 @@ namespace TelsaNex
             {
                 if (WelcherTyp == Typ.Numerisch)
                 {
-                    // Parses with the current culture, which decides whether '.' or ',' is the
-                    // decimal mark. Throws on empty text.
-                    decimal Ergebnis = decimal.Parse(this.Text);
+                    // The box stores '.' as the decimal mark; it is mapped to the current culture's
+                    // decimal separator before parsing. Throws on empty text.
+                    decimal Ergebnis = decimal.Parse(this.Text.Replace(".", System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
                     return Ergebnis;
                 }
                 else
