@@ -83,8 +83,6 @@ namespace TelsaNex
         {
             PNL_Tage.Controls.Clear();
             LBL_Monat.Text = m_Heute.ToString("dd MMMM yyyy");
-            int ersteWoche = 0;
-            int letzteWoche = 0;
             for (int i = 1; i <= DateTime.DaysInMonth(m_Heute.Year, m_Heute.Month); i++)
             {
                 DateTime dtTag = new DateTime(m_Heute.Year, m_Heute.Month, i);
@@ -92,16 +90,11 @@ namespace TelsaNex
                 // DayOfWeek puts Sunday at 0; this moves it to column 6 so that Monday is column
                 // 0.
                 if (iZeile == -1) { iZeile = 6; }
-                if (i == 1)
-                {
-                    ersteWoche = CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(dtTag, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
-                }
-                letzteWoche = CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(dtTag, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
                 CustomButton BTN1 = new CustomButton();
                 BTN1.Text = i.ToString();
-                // The row is this day's week number minus the first day's week number. The step of
+                // The row counts Monday-based weeks from the first of the month. The step of
                 // 63 is a 60 px button plus a 3 px gap, matching the weekday labels.
-                BTN1.Location = new System.Drawing.Point(3 + (iZeile * 63), ((letzteWoche - ersteWoche) * 63));
+                BTN1.Location = new System.Drawing.Point(3 + (iZeile * 63), (((i - 1 + ((int)new DateTime(m_Heute.Year, m_Heute.Month, 1).DayOfWeek + 6) % 7) / 7) * 63));
                 BTN1.Click += new System.EventHandler(BTN_Tage_Click);
                 BTN1.Size = new System.Drawing.Size(60, 60);
                 BTN1.CornerRadius = 30;
@@ -117,9 +110,10 @@ namespace TelsaNex
         #region Events
         private void BTN_Tage_Click(object sender, EventArgs e)
         {
-            // This constructor sets the time to 00:00.
-            m_Heute = new DateTime(m_Heute.Year, m_Heute.Month, Convert.ToInt16(((CustomButton)sender).Text.ToString()));
+            // The time of day is carried over from the current value.
+            m_Heute = new DateTime(m_Heute.Year, m_Heute.Month, Convert.ToInt16(((CustomButton)sender).Text.ToString()), m_Heute.Hour, m_Heute.Minute, m_Heute.Second);
             LBL_Monat.Text = m_Heute.ToString("dd MMMM yyyy");
+            Init();
         }
 
         private void BTN_JahrMinus_Click(object sender, EventArgs e)
@@ -174,6 +168,7 @@ namespace TelsaNex
             if (OSK.ShowDialog() == DialogResult.OK)
             {
                 m_Heute = OSK.Datum;
+                Init();
             }
         }
 
@@ -215,6 +210,7 @@ namespace TelsaNex
             if (OSK.ShowDialog() == DialogResult.OK)
             {
                 m_Heute = OSK.Datum;
+                ZeitUpdate();
             }
         }
 
