@@ -155,9 +155,11 @@ namespace obmeno.Receiver.Konfig
             if (tx >= 448)
                 tx = 0;
 
-            // RX is parsed from the TX string, so it always holds the same number as TX, without
-            // the 448 cut.
-            double rx = double.Parse(str_tx, culInfo);
+            // RX is parsed from the second frequency of the entry, or from the TX string if the
+            // entry holds only one, without the 448 cut.
+            Match rxMatch = match.NextMatch();
+            string str_rx = rxMatch.Success ? rxMatch.Result("${TxFrequenz}") : str_tx;
+            double rx = double.Parse(str_rx, culInfo);
 
             // Channel 0 is never added to the list.
             if (Kanal == "0")
