@@ -36,6 +36,9 @@ namespace obmeno.Receiver.Konfig
         // Timer für die Autoabfral
         private System.Timers.Timer m_AutoAbfrageTimer = new System.Timers.Timer();
         internal bool m_bSendinAction = false;
+        private readonly object m_SendLock = new object();
+        // Set while the receive handler runs StandardAbfragen on its own thread.
+        [ThreadStatic] private static bool s_bImEmpfang;
 
         internal static string m_csHiTargetIndex = "HiTarget_";
         #region Standard Abfragen
@@ -322,7 +325,9 @@ namespace obmeno.Receiver.Konfig
                 m_nCheck++;
                 if (m_nCheck < 50)
                 {
-                    StandardAbfragen();
+                    s_bImEmpfang = true;
+                    try { StandardAbfragen(); }
+                    finally { s_bImEmpfang = false; }
                 } 
                 
             }
@@ -986,15 +991,27 @@ namespace obmeno.Receiver.Konfig
         #region Befehl_senden()
         private void Befehl_senden(List<ToSendBefehl> Liste)
         {
+            // On the receive thread a command that waits would block the very receive calls that
+            // flag its answer, so such a list is sent from a pool thread.
+            if (s_bImEmpfang && Liste.Exists(b => !string.IsNullOrEmpty(b.Antwort) || b.EBefehl != eBefehl.None))
+            {
+                ThreadPool.QueueUserWorkItem(delegate { Befehl_senden(Liste); });
+                return;
+            }
+
             bool b_Mutex = false;
+            bool b_Reset = false;
 
             try
             {
-                // This is a plain flag, not a lock. A call made while a sequence is running is
+                // The flag is checked and set under a lock. A call made while a sequence is running is
                 // dropped, not queued.
-                if (m_bSendinAction) return;
+                lock (m_SendLock)
+                {
+                    if (m_bSendinAction) return;
 
-                m_bSendinAction = true;
+                    m_bSendinAction = true;
+                }
 
                 m_clReceiver_Data.ConfigInProzess = true;
 
@@ -1057,9 +1074,9 @@ namespace obmeno.Receiver.Konfig
                             if (m_bSendTimeOut)
                             {
                                 // On a timeout the receiver is reset to its current mode and the
-                                // rest of the list is skipped. This nested Befehl_senden returns
-                                // at once because m_bSendinAction is still set.
-                                Reset_Receiver(m_clReceiver_Data.Position_Mode);
+                                // rest of the list is skipped. The reset is sent after
+                                // m_bSendinAction has been cleared.
+                                b_Reset = true;
                                 m_csAntwort = string.Empty;
                                 break;
                             }
@@ -1073,7 +1090,8 @@ namespace obmeno.Receiver.Konfig
                         {
                             // For control commands with no answer string, the wait can only end
                             // through the timeout, because m_bAntwort is set only when m_csAntwort
-                            // is non-empty. Reaching it leads to the reset below.
+                            // is non-empty. This nested reset returns at once because
+                            // m_bSendinAction is still set.
                             while (!m_bAntwort && !m_bSendTimeOut)
                             {
                                 Thread.Sleep(5);
@@ -1106,6 +1124,8 @@ namespace obmeno.Receiver.Konfig
             {
                 if (b_Mutex) m_Mutex_Befehl.ReleaseMutex();
             }
+
+            if (b_Reset) Reset_Receiver(m_clReceiver_Data.Position_Mode);
         }
 
         private void SendTimer_Tick(object sender, EventArgs e)
