@@ -281,9 +281,9 @@ namespace obmeno.Receiver.Konfig
 
             List<ToSendBefehl> befehldesToSendBefehls = new List<ToSendBefehl>();
             befehldesToSendBefehls.Add(new ToSendBefehl { Befehl = "setNMEAOutput, Stream1, COM3, GGA, sec1\r\n", WaitTime = 500 });
-            // These two commands are sent without a line ending, unlike the first.
-            befehldesToSendBefehls.Add(new ToSendBefehl { Befehl = "setNMEAOutput, Stream2, none, none, off", WaitTime = 100 });
-            befehldesToSendBefehls.Add(new ToSendBefehl { Befehl = "eccf, Current, Boot", WaitTime = 100 });
+            // These two commands end with a line ending, like the first.
+            befehldesToSendBefehls.Add(new ToSendBefehl { Befehl = "setNMEAOutput, Stream2, none, none, off\r\n", WaitTime = 100 });
+            befehldesToSendBefehls.Add(new ToSendBefehl { Befehl = "eccf, Current, Boot\r\n", WaitTime = 100 });
 
             return befehldesToSendBefehls;
         }
