@@ -41,7 +41,7 @@ namespace obmeno.Receiver.Konfig
         {
             List<ToSendBefehl> list = new List<ToSendBefehl>();
 
-            list.Add(new ToSendBefehl() { Befehl = "saveconfig", WaitTime = 100});
+            list.Add(new ToSendBefehl() { Befehl = "saveconfig\r\n", WaitTime = 100});
 
             return list;
         }
