@@ -35,8 +35,8 @@ namespace obmeno.Receiver.Konfig
         {
             List<ToSendBefehl> lToSend = new List<ToSendBefehl>();
 
-            // This is the only command without "\r\n".
-            lToSend.Add(new ToSendBefehl() { Befehl = "saveconfig", WaitTime = 100 });
+            // Like every other command, this one ends with "\r\n".
+            lToSend.Add(new ToSendBefehl() { Befehl = "saveconfig" + "\r\n", WaitTime = 100 });
 
 
 
