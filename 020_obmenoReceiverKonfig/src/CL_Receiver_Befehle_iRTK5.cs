@@ -133,8 +133,11 @@ namespace obmeno.Receiver.Konfig
         internal static List<ToSendBefehl> Funkmodem_Funkkanal_Einstellen(CL_Receiver_Data.Receiver_Data clReceiverData, int Kanal)
         {
             // Keeps the stored protocol and changes only the channel; if nothing has been read
-            // yet, the stored protocol may still be None.
-            return Funkmodem_Einstellen(clReceiverData, Kanal, clReceiverData.Einstellungen_Funkmodem.Protokoll);
+            // yet, the requested protocol or TRIMTALK450S is used instead.
+            eRadioProtocol Protokoll = clReceiverData.Einstellungen_Funkmodem.Protokoll;
+            if (Protokoll == eRadioProtocol.None)
+                Protokoll = clReceiverData.ToSet_Data.UHF_Protokol == -1 ? eRadioProtocol.HiTargetHiTarget_TRIMTALK450S : (eRadioProtocol)clReceiverData.ToSet_Data.UHF_Protokol;
+            return Funkmodem_Einstellen(clReceiverData, Kanal, Protokoll);
         }
 
         internal static List<ToSendBefehl> Funkmodem_Funkkanal_Auslesen(CL_Receiver_Data.Receiver_Data clReceiverData)
@@ -150,7 +153,10 @@ namespace obmeno.Receiver.Konfig
 
         internal static List<ToSendBefehl> Funkmodem_Funkprotokoll_Einstellen(CL_Receiver_Data.Receiver_Data clReceiverData, eRadioProtocol Protokoll)
         {
-            return Funkmodem_Einstellen(clReceiverData, clReceiverData.Einstellungen_Funkmodem.AktiverKanal, Protokoll);
+            int Kanal = clReceiverData.Einstellungen_Funkmodem.AktiverKanal;
+            if (Kanal == -1)
+                Kanal = clReceiverData.ToSet_Data.UHF_Channel == -1 ? 10 : clReceiverData.ToSet_Data.UHF_Channel;
+            return Funkmodem_Einstellen(clReceiverData, Kanal, Protokoll);
         }
 
         internal static List<ToSendBefehl> Funkmodem_Funkprotokoll_Auslesen(CL_Receiver_Data.Receiver_Data clReceiverData)
