@@ -419,10 +419,9 @@ namespace obmeno.Receiver.Konfig
 
         /// <summary>
         /// Order matters: the placeholders are structs, so each initializer copies the current
-        /// value of the fields it reads. nullReceiver_Daten is built before the other placeholders
-        /// exist, so it holds their default(T) values, not the ones set below. Likewise the Sim in
-        /// nullReceiver_Korrekturdatendienst and the GNPOS in nullReceiver_Libelle are still
-        /// default.
+        /// value of the fields it reads. The nested placeholders are therefore copied again into
+        /// nullReceiver_Daten, nullReceiver_Korrekturdatendienst and nullReceiver_Libelle at the
+        /// end, once all of them are set.
         /// </summary>
         static CL_Receiver_Data()
         {
@@ -520,6 +519,14 @@ namespace obmeno.Receiver.Konfig
                 UHF_Channel = -1,
                 UHF_Protokol = -1
             };
+
+            nullReceiver_Korrekturdatendienst.Sim = nullReceiver_Sim;
+            nullReceiver_Libelle.GNPOS = nullclGNPOS;
+            nullReceiver_Daten.Einstellungen_Korrekturdatendienst = nullReceiver_Korrekturdatendienst;
+            nullReceiver_Daten.Einstellungen_Funkmodem = nullReceiver_Funkmodemeinstellungen;
+            nullReceiver_Daten.Akku = nullReceiver_Akku;
+            nullReceiver_Daten.Libelle = nullReceiver_Libelle;
+            nullReceiver_Daten.ToSet_Data = nullReceiver_SetData;
         }
 
         #endregion
@@ -608,8 +615,7 @@ namespace obmeno.Receiver.Konfig
         }
 
         /// <summary>
-        /// GNPOS and EBM_KalibDate are not copied and stay at default(DateTime) and zeroes in the
-        /// clone.
+        /// GNPOS and EBM_KalibDate are copied as well.
         /// </summary>
         public static Receiver_Libelle Clone(Receiver_Libelle ToClone)
         {
@@ -622,6 +628,8 @@ namespace obmeno.Receiver.Konfig
             New_Receiver_Libelle.Azimuth = ToClone.Azimuth;
             New_Receiver_Libelle.InitStatus = ToClone.InitStatus;
             New_Receiver_Libelle.DataStatus = ToClone.DataStatus;
+            New_Receiver_Libelle.GNPOS = ToClone.GNPOS;
+            New_Receiver_Libelle.EBM_KalibDate = ToClone.EBM_KalibDate;
             return New_Receiver_Libelle;
         }
 
