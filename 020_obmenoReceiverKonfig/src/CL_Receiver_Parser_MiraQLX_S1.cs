@@ -130,14 +130,15 @@ namespace obmeno.Receiver.Konfig
                     {
                         case "UHF":
                             _Data.Empfang_Korrekturdaten = eKorrekturdaten.Funkmodem;
-                            // Only the channel is tested for empty. A present channel with an
-                            // empty protocol group makes int.Parse throw.
+                            // The channel and the protocol are each tested for empty before they
+                            // are parsed.
                             if (!string.IsNullOrEmpty(m.Result("${Kanal}")))
                             {
                                 _Data.Einstellungen_Funkmodem.AktiverKanal = int.Parse(m.Result("${Kanal}"));
                                 // The reply carries the protocol as a number that is offset by 40
                                 // onto the enum. For example, protocol 3 becomes enum value 43.
-                                _Data.Einstellungen_Funkmodem.Protokoll = (eRadioProtocol)(40 + int.Parse(m.Result("${Protokol}")));
+                                if (!string.IsNullOrEmpty(m.Result("${Protokol}")))
+                                    _Data.Einstellungen_Funkmodem.Protokoll = (eRadioProtocol)(40 + int.Parse(m.Result("${Protokol}")));
                             }
                             break;
                         case "HPC":
@@ -212,7 +213,7 @@ namespace obmeno.Receiver.Konfig
         {
             CultureInfo ci = CultureInfo.InvariantCulture;
 
-            Regex myRegex = new Regex(@"(IMU (?<t1>[\d]) (?<i2>[\d]) (?<i3>[\d]) (?<i4>[\d]) (?<c4>[\d]) (?<m6>[\d]) (?<KalibDate>\d*-\d*-\d*))", RegexOptions.Singleline);
+            Regex myRegex = new Regex(@"(IMU (?<t1>[\d]+) (?<i2>[\d]+) (?<i3>[\d]+) (?<i4>[\d]+) (?<c4>[\d]+) (?<m6>[\d]+) (?<KalibDate>\d*-\d*-\d*))", RegexOptions.Singleline);
             MatchCollection myMatches = myRegex.Matches(_str);
             if (myMatches.Count > 0)
             {
@@ -237,29 +238,28 @@ namespace obmeno.Receiver.Konfig
                 foreach (Match m in myMatches)
                 {
                     // TryParseExact is used here, so a bad time leaves UTC at its default instead
-                    // of throwing. The other fields below are parsed with Parse and throw on
-                    // empty.
+                    // of throwing. The other fields below are parsed only when not empty.
                     DateTime.TryParseExact(m.Result("${UTC}"), "yyyy-MM-dd:HH-mm-ss-ff", ci, DateTimeStyles.None, out _Data.Libelle.GNPOS.UTC);
-                    _Data.Libelle.GNPOS.Latitude = double.Parse(m.Result("${Latitude}"), ci);
+                    _Data.Libelle.GNPOS.Latitude = m.Result("${Latitude}") != string.Empty ? double.Parse(m.Result("${Latitude}"), ci) : double.NaN;
                     // String.Format with the culture as argument returns the captured text
                     // unchanged.
                     _Data.Libelle.GNPOS.LatitudeDirection = (String.Format(m.Result("${LatitudeDirection}"), ci));
-                    _Data.Libelle.GNPOS.Longitude = double.Parse(m.Result("${Longitude}"), ci);
+                    _Data.Libelle.GNPOS.Longitude = m.Result("${Longitude}") != string.Empty ? double.Parse(m.Result("${Longitude}"), ci) : double.NaN;
                     _Data.Libelle.GNPOS.LongitudeDirection = (String.Format(m.Result("${LongitudeDirection}"), ci));
-                    _Data.Libelle.GNPOS.Alitude = double.Parse(m.Result("${Alitude}"), ci);
+                    _Data.Libelle.GNPOS.Alitude = m.Result("${Alitude}") != string.Empty ? double.Parse(m.Result("${Alitude}"), ci) : double.NaN;
 
-                    _Data.Libelle.GNPOS.GeoidSeparation = double.Parse(m.Result("${GeoidSeparation}"), ci);
-                    _Data.Libelle.GNPOS.StgLatidude = double.Parse(m.Result("${StgLatidude}"), ci);
-                    _Data.Libelle.GNPOS.StgLongitude = double.Parse(m.Result("${StgLongitude}"), ci);
-                    _Data.Libelle.GNPOS.StgAltitude = double.Parse(m.Result("${StgAltitude}"), ci);
+                    _Data.Libelle.GNPOS.GeoidSeparation = m.Result("${GeoidSeparation}") != string.Empty ? double.Parse(m.Result("${GeoidSeparation}"), ci) : double.NaN;
+                    _Data.Libelle.GNPOS.StgLatidude = m.Result("${StgLatidude}") != string.Empty ? double.Parse(m.Result("${StgLatidude}"), ci) : double.NaN;
+                    _Data.Libelle.GNPOS.StgLongitude = m.Result("${StgLongitude}") != string.Empty ? double.Parse(m.Result("${StgLongitude}"), ci) : double.NaN;
+                    _Data.Libelle.GNPOS.StgAltitude = m.Result("${StgAltitude}") != string.Empty ? double.Parse(m.Result("${StgAltitude}"), ci) : double.NaN;
 
                     _Data.Libelle.GNPOS.GNNSolution = int.Parse(m.Result("${GNNSolution}"), ci);
-                    _Data.Libelle.GNPOS.SatCommon = int.Parse(m.Result("${SatCommon}"), ci);
-                    _Data.Libelle.GNPOS.SatVisible = int.Parse(m.Result("${SatVisible}"), ci);
-                    _Data.Libelle.GNPOS.PDOP = double.Parse(m.Result("${PDOP}"), ci);
-                    _Data.Libelle.GNPOS.HDOP = double.Parse(m.Result("${HDOP}"), ci);
-                    _Data.Libelle.GNPOS.VDOP = double.Parse(m.Result("${VDOP}"), ci);
-                    _Data.Libelle.GNPOS.Latency = double.Parse(m.Result("${Latency}"), ci);
+                    _Data.Libelle.GNPOS.SatCommon = m.Result("${SatCommon}") != string.Empty ? int.Parse(m.Result("${SatCommon}"), ci) : -1;
+                    _Data.Libelle.GNPOS.SatVisible = m.Result("${SatVisible}") != string.Empty ? int.Parse(m.Result("${SatVisible}"), ci) : -1;
+                    _Data.Libelle.GNPOS.PDOP = m.Result("${PDOP}") != string.Empty ? double.Parse(m.Result("${PDOP}"), ci) : double.NaN;
+                    _Data.Libelle.GNPOS.HDOP = m.Result("${HDOP}") != string.Empty ? double.Parse(m.Result("${HDOP}"), ci) : double.NaN;
+                    _Data.Libelle.GNPOS.VDOP = m.Result("${VDOP}") != string.Empty ? double.Parse(m.Result("${VDOP}"), ci) : double.NaN;
+                    _Data.Libelle.GNPOS.Latency = m.Result("${Latency}") != string.Empty ? double.Parse(m.Result("${Latency}"), ci) : double.NaN;
                     // An empty base or tilt field becomes NaN, and an empty ID or status becomes
                     // -1, so an absent value can be told apart from zero.
                     _Data.Libelle.GNPOS.BaseLatitude = m.Result("${BaseLatitude}") != string.Empty ? double.Parse(m.Result("${BaseLatitude}"), ci) : double.NaN;
