@@ -121,8 +121,8 @@ namespace obmeno.Receiver.Konfig
                         Regex regex1 = new Regex("CH (?<Kanalnummer>\\d*)");
                         Match match1 = regex1.Match(Antwort);
                         string _kanal = match1.Result("${Kanalnummer}");
-                        // The same pattern is applied twice to the same text, so RX and TX both
-                        // take the first frequency.
+                        // The same pattern is applied to the same text; RX takes the first
+                        // frequency and TX the next one, or the first again if there is no second.
                         Regex regex2 = new Regex("(?<FQ>, (?<Frequenz>\\d*.\\d*) MHz)");
                         Match match2 = regex2.Match(Antwort);
                         string _Frequenz = match2.Result("${Frequenz}");
@@ -132,19 +132,18 @@ namespace obmeno.Receiver.Konfig
                         if (_Frequenz_RX >= 448)
                             _Frequenz_RX = 0;
                         regex2 = new Regex("(?<FQ>, (?<Frequenz>\\d*.\\d*) MHz)");
-                        match2 = regex2.Match(Antwort);
-                        _Frequenz = match2.Result("${Frequenz}");
+                        match2 = match2.NextMatch();
+                        if (match2.Success) _Frequenz = match2.Result("${Frequenz}");
                         double _Frequenz_TX = double.Parse(_Frequenz, MyCultureInfo_n);
                         if (_Data.Einstellungen_Funkmodem.Kanalliste == null)
                             _Data.Einstellungen_Funkmodem.Kanalliste = new List<CL_Receiver_Data.Receiver_Funkmodemkanal>();
 
-                        // The loop only breaks and never skips, so a channel already in the list
-                        // is added again.
+                        // A channel already in the list is not added again.
                         foreach (CL_Receiver_Data.Receiver_Funkmodemkanal kanal in _Data.Einstellungen_Funkmodem.Kanalliste)
                         {
                             if (kanal.Kanal.ToString() == _kanal)
                             {
-                                break;
+                                return true;
                             }
                         }
                         CL_Receiver_Data.Receiver_Funkmodemkanal _kanal_daten = new CL_Receiver_Data.Receiver_Funkmodemkanal();
