@@ -23,7 +23,7 @@ namespace obmeno.Receiver.Konfig
             string CHD = "\"";
             // Message allows word characters, dots, semicolons, pipes and quotes, so quoted values
             // reach the sub-parsers with their quotes still on.
-            Regex regex = new Regex(@"(@GNSS,(?<Kind>\w*),(?<Source>[\w.]*),(?<State>[\w]*),(?<Message>[\w\.\;\|\" + CHD + @"]*)[*](?<CRC>[\w]*))", RegexOptions.Singleline);
+            Regex regex = new Regex(@"(@GNSS,(?<Kind>\w*),(?<Source>[\w.]*),(?<State>[\w]*),(?<Message>[\w\.\;\|\" + CHD + @"]*),?[*](?<CRC>[\w]*))", RegexOptions.Singleline);
             MatchCollection mas = regex.Matches(_str);
             if (mas.Count > 0)
             {
@@ -215,7 +215,7 @@ namespace obmeno.Receiver.Konfig
         {
             //"IMU 1 1 1 1 1 1 2013-08-19\0"
             CultureInfo culture = CultureInfo.InvariantCulture;
-            Regex regexEB = new Regex(@"(IMU (?<t1>[\d]) (?<i2>[\d]) (?<i3>[\d]) (?<i4>[\d]) (?<c4>[\d]) (?<m6>[\d]) (?<KalibDate>\d*-\d*-\d*))", RegexOptions.Singleline);
+            Regex regexEB = new Regex(@"(IMU (?<t1>[\d]+) (?<i2>[\d]+) (?<i3>[\d]+) (?<i4>[\d]+) (?<c4>[\d]+) (?<m6>[\d]+) (?<KalibDate>\d*-\d*-\d*))", RegexOptions.Singleline);
             MatchCollection masEB = regexEB.Matches(_str);
 
             foreach (Match match in masEB)
@@ -267,25 +267,25 @@ namespace obmeno.Receiver.Konfig
                 // If the UTC field does not parse, TryParseExact leaves the UTC field set to
                 // DateTime.MinValue instead of throwing.
                 DateTime.TryParseExact(match.Result("${UTC}"), "yyyy-MM-dd:HH-mm-ss-ff", culture, DateTimeStyles.None, out _Data.Libelle.GNPOS.UTC);
-                _Data.Libelle.GNPOS.Latitude = double.Parse(match.Result("${Latitude}"), culture);
+                _Data.Libelle.GNPOS.Latitude = match.Result("${Latitude}") != string.Empty ? double.Parse(match.Result("${Latitude}"), culture) : double.NaN;
                 _Data.Libelle.GNPOS.LatitudeDirection = string.Format("{0}", match.Result("${LatitudeDirection}"), culture);
-                _Data.Libelle.GNPOS.Longitude = double.Parse(match.Result("${Longitude}"), culture);
+                _Data.Libelle.GNPOS.Longitude = match.Result("${Longitude}") != string.Empty ? double.Parse(match.Result("${Longitude}"), culture) : double.NaN;
                 _Data.Libelle.GNPOS.LongitudeDirection = string.Format("{0}", match.Result("${LongitudeDirection}"), culture);
-                _Data.Libelle.GNPOS.Alitude = double.Parse(match.Result("${Alitude}"), culture);
+                _Data.Libelle.GNPOS.Alitude = match.Result("${Alitude}") != string.Empty ? double.Parse(match.Result("${Alitude}"), culture) : double.NaN;
 
-                // Unlike the base and tilt fields, these fields are parsed without an empty check,
-                // so an empty field throws FormatException.
-                _Data.Libelle.GNPOS.GeoidSeparation = double.Parse(match.Result("${GeoidSeparation}"), culture);
-                _Data.Libelle.GNPOS.StgLatidude = double.Parse((match.Result("${StgLatidude}")), culture);
-                _Data.Libelle.GNPOS.StgLongitude = double.Parse((match.Result("${StgLongitude}")), culture);
-                _Data.Libelle.GNPOS.StgAltitude = double.Parse((match.Result("${StgAltitude}")), culture);
+                // Like the base and tilt fields, an empty field gives NaN, or -1 for the
+                // satellite counts.
+                _Data.Libelle.GNPOS.GeoidSeparation = match.Result("${GeoidSeparation}") != string.Empty ? double.Parse(match.Result("${GeoidSeparation}"), culture) : double.NaN;
+                _Data.Libelle.GNPOS.StgLatidude = match.Result("${StgLatidude}") != string.Empty ? double.Parse((match.Result("${StgLatidude}")), culture) : double.NaN;
+                _Data.Libelle.GNPOS.StgLongitude = match.Result("${StgLongitude}") != string.Empty ? double.Parse((match.Result("${StgLongitude}")), culture) : double.NaN;
+                _Data.Libelle.GNPOS.StgAltitude = match.Result("${StgAltitude}") != string.Empty ? double.Parse((match.Result("${StgAltitude}")), culture) : double.NaN;
                 _Data.Libelle.GNPOS.GNNSolution = int.Parse(match.Result("${GNNSolution}"), culture);
-                _Data.Libelle.GNPOS.SatCommon = int.Parse(match.Result("${SatCommon}"), culture);
-                _Data.Libelle.GNPOS.SatVisible = int.Parse(match.Result("${SatVisible}"), culture);
-                _Data.Libelle.GNPOS.PDOP = double.Parse(match.Result("${PDOP}"), culture);
-                _Data.Libelle.GNPOS.HDOP = double.Parse(match.Result("${HDOP}"), culture);
-                _Data.Libelle.GNPOS.VDOP = double.Parse(match.Result("${VDOP}"), culture);
-                _Data.Libelle.GNPOS.Latency = double.Parse(match.Result("${Latency}"), culture);
+                _Data.Libelle.GNPOS.SatCommon = match.Result("${SatCommon}") != string.Empty ? int.Parse(match.Result("${SatCommon}"), culture) : -1;
+                _Data.Libelle.GNPOS.SatVisible = match.Result("${SatVisible}") != string.Empty ? int.Parse(match.Result("${SatVisible}"), culture) : -1;
+                _Data.Libelle.GNPOS.PDOP = match.Result("${PDOP}") != string.Empty ? double.Parse(match.Result("${PDOP}"), culture) : double.NaN;
+                _Data.Libelle.GNPOS.HDOP = match.Result("${HDOP}") != string.Empty ? double.Parse(match.Result("${HDOP}"), culture) : double.NaN;
+                _Data.Libelle.GNPOS.VDOP = match.Result("${VDOP}") != string.Empty ? double.Parse(match.Result("${VDOP}"), culture) : double.NaN;
+                _Data.Libelle.GNPOS.Latency = match.Result("${Latency}") != string.Empty ? double.Parse(match.Result("${Latency}"), culture) : double.NaN;
                 _Data.Libelle.GNPOS.BaseLatitude = match.Result("${BaseLatitude}") != string.Empty ? double.Parse((match.Result("${BaseLatitude}")), culture) : double.NaN;
                 _Data.Libelle.GNPOS.BaseLongitude = match.Result("${BaseLongitude}") != string.Empty ? double.Parse((match.Result("${BaseLongitude}")), culture) : double.NaN;
                 _Data.Libelle.GNPOS.BaseAlitude = match.Result("${BaseAlitude}") != string.Empty ? double.Parse((match.Result("${BaseAlitude}")), culture) : double.NaN;
