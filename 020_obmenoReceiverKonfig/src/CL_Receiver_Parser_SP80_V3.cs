@@ -132,7 +132,7 @@ namespace obmeno.Receiver.Konfig
         private static CL_Receiver_Data.Receiver_Data Parser_Korrekturdaten(string[] _arr, CL_Receiver_Data.Receiver_Data _Data, CL_Receiver _CL_Receiver)
         {
             //{"$PASHS,1,BLN,ON,D1"}
-            switch (_arr[5])
+            switch (_arr[4])
             {
                 case "D1":
                     _Data.Empfang_Korrekturdaten = eKorrekturdaten.Funkmodem;
