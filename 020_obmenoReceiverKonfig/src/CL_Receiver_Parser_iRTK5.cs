@@ -207,7 +207,7 @@ namespace obmeno.Receiver.Konfig
         internal static CL_Receiver_Data.Receiver_Data Parser_EBM_Kalib_Date(string _str, CL_Receiver_Data.Receiver_Data _Data, CL_Receiver _CL_Receiver)
         {
             System.Globalization.CultureInfo MainCultureInfo = System.Globalization.CultureInfo.InvariantCulture;
-            System.Text.RegularExpressions.Regex myRegex_EBM_KalibDate = new Regex(@"(IMU (?<t1>[\d]) (?<i2>[\d]) (?<i3>[\d]) (?<i4>[\d]) (?<c4>[\d]) (?<m6>[\d]) (?<KalibDate>\d*-\d*-\d*))", RegexOptions.Singleline);
+            System.Text.RegularExpressions.Regex myRegex_EBM_KalibDate = new Regex(@"(IMU (?<t1>[\d]+) (?<i2>[\d]+) (?<i3>[\d]+) (?<i4>[\d]+) (?<c4>[\d]+) (?<m6>[\d]+) (?<KalibDate>\d*-\d*-\d*))", RegexOptions.Singleline);
             System.Text.RegularExpressions.MatchCollection matches_EBM_KalibDate = myRegex_EBM_KalibDate.Matches(_str);
 
             if (matches_EBM_KalibDate.Count > 0)
@@ -236,26 +236,26 @@ namespace obmeno.Receiver.Konfig
                     // stop the other fields from being parsed.
                     DateTime.TryParseExact(m.Result("${UTC}"), "yyyy-MM-dd:HH-mm-ss-ff", MainCultureInfo, System.Globalization.DateTimeStyles.None, out _Data.Libelle.GNPOS.UTC);
 
-                    // These fields are required: an empty group makes double.Parse throw. The
-                    // optional base and tilt fields fall back to NaN or -1.
-                    _Data.Libelle.GNPOS.Latitude = double.Parse(m.Result("${Latitude}"), MainCultureInfo);
+                    // An empty field gives NaN, or -1 for the satellite counts, like the
+                    // optional base and tilt fields.
+                    _Data.Libelle.GNPOS.Latitude = (m.Result("${Latitude}") != string.Empty) ? double.Parse(m.Result("${Latitude}"), MainCultureInfo) : double.NaN;
                     // String.Format uses the field as a format string here, so braces in the text
                     // would throw.
                     _Data.Libelle.GNPOS.LatitudeDirection = String.Format(m.Result("${LatitudeDirection}"), MainCultureInfo);
-                    _Data.Libelle.GNPOS.Longitude = double.Parse(m.Result("${Longitude}"), MainCultureInfo);
+                    _Data.Libelle.GNPOS.Longitude = (m.Result("${Longitude}") != string.Empty) ? double.Parse(m.Result("${Longitude}"), MainCultureInfo) : double.NaN;
                     _Data.Libelle.GNPOS.LongitudeDirection = String.Format(m.Result("${LongitudeDirection}"), MainCultureInfo);
-                    _Data.Libelle.GNPOS.Alitude = double.Parse(m.Result("${Alitude}"), MainCultureInfo);
-                    _Data.Libelle.GNPOS.GeoidSeparation = double.Parse(m.Result("${GeoidSeparation}"), MainCultureInfo);
-                    _Data.Libelle.GNPOS.StgLatidude = double.Parse(m.Result("${StgLatidude}"), MainCultureInfo);
-                    _Data.Libelle.GNPOS.StgLongitude = double.Parse(m.Result("${StgLongitude}"), MainCultureInfo);
-                    _Data.Libelle.GNPOS.StgAltitude = double.Parse(m.Result("${StgAltitude}"), MainCultureInfo);
+                    _Data.Libelle.GNPOS.Alitude = (m.Result("${Alitude}") != string.Empty) ? double.Parse(m.Result("${Alitude}"), MainCultureInfo) : double.NaN;
+                    _Data.Libelle.GNPOS.GeoidSeparation = (m.Result("${GeoidSeparation}") != string.Empty) ? double.Parse(m.Result("${GeoidSeparation}"), MainCultureInfo) : double.NaN;
+                    _Data.Libelle.GNPOS.StgLatidude = (m.Result("${StgLatidude}") != string.Empty) ? double.Parse(m.Result("${StgLatidude}"), MainCultureInfo) : double.NaN;
+                    _Data.Libelle.GNPOS.StgLongitude = (m.Result("${StgLongitude}") != string.Empty) ? double.Parse(m.Result("${StgLongitude}"), MainCultureInfo) : double.NaN;
+                    _Data.Libelle.GNPOS.StgAltitude = (m.Result("${StgAltitude}") != string.Empty) ? double.Parse(m.Result("${StgAltitude}"), MainCultureInfo) : double.NaN;
                     _Data.Libelle.GNPOS.GNNSolution = int.Parse(m.Result("${GNNSolution}"), MainCultureInfo);
-                    _Data.Libelle.GNPOS.SatCommon = int.Parse(m.Result("${SatCommon}"), MainCultureInfo);
-                    _Data.Libelle.GNPOS.SatVisible = int.Parse(m.Result("${SatVisible}"), MainCultureInfo);
-                    _Data.Libelle.GNPOS.PDOP = double.Parse(m.Result("${PDOP}"), MainCultureInfo);
-                    _Data.Libelle.GNPOS.HDOP = double.Parse(m.Result("${HDOP}"), MainCultureInfo);
-                    _Data.Libelle.GNPOS.VDOP = double.Parse(m.Result("${VDOP}"), MainCultureInfo);
-                    _Data.Libelle.GNPOS.Latency = double.Parse(m.Result("${Latency}"), MainCultureInfo);
+                    _Data.Libelle.GNPOS.SatCommon = (m.Result("${SatCommon}") != string.Empty) ? int.Parse(m.Result("${SatCommon}"), MainCultureInfo) : -1;
+                    _Data.Libelle.GNPOS.SatVisible = (m.Result("${SatVisible}") != string.Empty) ? int.Parse(m.Result("${SatVisible}"), MainCultureInfo) : -1;
+                    _Data.Libelle.GNPOS.PDOP = (m.Result("${PDOP}") != string.Empty) ? double.Parse(m.Result("${PDOP}"), MainCultureInfo) : double.NaN;
+                    _Data.Libelle.GNPOS.HDOP = (m.Result("${HDOP}") != string.Empty) ? double.Parse(m.Result("${HDOP}"), MainCultureInfo) : double.NaN;
+                    _Data.Libelle.GNPOS.VDOP = (m.Result("${VDOP}") != string.Empty) ? double.Parse(m.Result("${VDOP}"), MainCultureInfo) : double.NaN;
+                    _Data.Libelle.GNPOS.Latency = (m.Result("${Latency}") != string.Empty) ? double.Parse(m.Result("${Latency}"), MainCultureInfo) : double.NaN;
                     _Data.Libelle.GNPOS.BaseLatitude = (m.Result("${BaseLatitude}") != string.Empty) ? double.Parse(m.Result("${BaseLatitude}"), MainCultureInfo) : double.NaN;
                     _Data.Libelle.GNPOS.BaseLongitude = (m.Result("${BaseLongitude}") != string.Empty) ? double.Parse(m.Result("${BaseLongitude}"), MainCultureInfo) : double.NaN;
                     _Data.Libelle.GNPOS.BaseAlitude = (m.Result("${BaseAlitude}") != string.Empty) ? double.Parse(m.Result("${BaseAlitude}"), MainCultureInfo) : double.NaN;
