@@ -28,13 +28,13 @@ namespace obmeno.Receiver.Konfig {
         }
 
         /// <summary>
-        /// Expects "RID" at index 1, the model at 2, the firmware at 3 and the serial at 8. With no
-        /// length check, a reply with fewer than two fields throws at the first index.
+        /// Expects "RID" at index 1, the model at 2, the firmware at 3 and the serial at 8. A reply
+        /// with fewer than two fields is ignored.
         /// </summary>
         internal static CL_Receiver_Data.Receiver_Data PraserReceiverTyp(string[] _arr,
                                                                          CL_Receiver_Data.Receiver_Data _Data,
                                                                          CL_Receiver _CL_Receiver) {
-            if (_arr[1] == "RID") {
+            if (_arr.Length > 1 && _arr[1] == "RID") {
                 switch (_arr[2]) {
                     case "SP80":
                         _Data.Receivertyp = eReceiverType.SP_80;
