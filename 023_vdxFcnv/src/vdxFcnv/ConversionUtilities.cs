@@ -984,7 +984,7 @@ namespace vdxFcnv
         /// <summary>
         /// Reads a SAT file as ASCII lines and converts them to proxy records that are then
         /// exploded into model entities. Undo is paused and the action stack frozen before
-        /// ClearAll; neither is restored here, unlike OpenSTL.
+        /// ClearAll; both are restored before returning, as in OpenSTL.
         /// </summary>
         public static bool OpenSAT(vdDocument document, string fileName)
         {
@@ -1029,6 +1029,8 @@ namespace vdxFcnv
                 {
                     errMsg = e.Message;
                 }
+                document.FreezeActionsStack.Pop();
+                document.UndoHistory.PopEnable();
                 if (!success)
                     document.RaiseGenericError(string.Format("Error Open {0} ", fileName), errMsg);
                 return success;
@@ -2598,6 +2600,7 @@ namespace vdxFcnv
                             double width = image.Width;
                             double height = image.Height;
                             documentConverter.lnx_OleBytesFromImageBytes(bytesptr, bytes.Length, image.InsertionPoint.x, image.InsertionPoint.y, image.InsertionPoint.z, width, height, ref oledata, ref datasize);
+                            Marshal.FreeCoTaskMem(bytesptr);
                             if (oledata != IntPtr.Zero)
                             {
                                 byte[] bb = new byte[datasize];
