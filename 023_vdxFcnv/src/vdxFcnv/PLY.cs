@@ -359,7 +359,7 @@ namespace vdxFcnv
                     // Always adds eight values. Missing ones are filled by repeating from the
                     // start, so a six-value triangle gets its first pair again, matching the
                     // repeated first vertex.
-                    for (int i = 0; i <= itemid; i++)
+                    for (int i = 0; i <= itemid && i < 8; i++)
                         texcoords.Add(texture[i]);
                     int j = 0;
                     for (int i = itemid + 1; i < 8; i++)
