@@ -1000,7 +1000,7 @@ namespace vdxFcnv
             string mname = string.Format("Material_{0}", penstyle.Id.ToString());
 
             // The SDK takes the name as UTF-8 bytes.
-            retval = SUMaterialSetName(material, Encoding.UTF8.GetBytes(mname));
+            retval = SUMaterialSetName(material, Encoding.UTF8.GetBytes(mname + "\0"));
             if (retval != SUResult.SU_ERROR_NONE)
             {
                 SUMaterialRelease(ref material);
@@ -1043,13 +1043,13 @@ namespace vdxFcnv
             if (SUStringGetUTF8Length(SUstring, ref length) != SUResult.SU_ERROR_NONE)
                 return "";
 
-            // The buffer is sized to the length reported by the SDK, and the same length is passed
-            // back as the capacity.
-            byte[] buffer = new byte[length.ToInt32()];
-            if (SUStringGetUTF8(SUstring, length, buffer, ref length) != SUResult.SU_ERROR_NONE)
+            // The buffer holds the length reported by the SDK plus the terminator, and its full
+            // size is passed as the capacity.
+            byte[] buffer = new byte[length.ToInt32() + 1];
+            if (SUStringGetUTF8(SUstring, new IntPtr(buffer.Length), buffer, ref length) != SUResult.SU_ERROR_NONE)
                 return "";
 
-            return Encoding.UTF8.GetString(buffer);
+            return Encoding.UTF8.GetString(buffer, 0, buffer.Length - 1);
         }
 
         /// <summary>
