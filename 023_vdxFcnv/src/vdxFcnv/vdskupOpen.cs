@@ -27,7 +27,7 @@ namespace vdxFcnv
             if (!Initialize(doc))
                 return 100;
 
-            if (SKUPAPI.API_Load.SUModelCreateFromFile(ref model, System.Text.Encoding.UTF8.GetBytes(filename)) != 0)
+            if (SKUPAPI.API_Load.SUModelCreateFromFile(ref model, System.Text.Encoding.UTF8.GetBytes(filename + "\0")) != 0)
             {
                 return_value = 6;
             }
@@ -142,10 +142,10 @@ namespace vdxFcnv
             return mBlockStack.Count > 0 && !mBlockStack.Peek().Name.StartsWith("skp_group_");
         }
         /// <summary>
-        /// Starts non-null, so IsInGroup is true until LoadGroups restores a null saved value;
-        /// nested groups save and restore it around their contents.
+        /// Starts null, so IsInGroup is false at top level; nested groups save and restore it
+        /// around their contents.
         /// </summary>
-        private vdColor GroupActiveColor = new vdColor(vdColor.ColorType.InternalByBlock);
+        private vdColor GroupActiveColor = null;
         bool Initialize(vdDocument doc)
         {
             materialDict.Clear();
@@ -426,7 +426,7 @@ namespace vdxFcnv
                     vdLayer vd_layer = doc.Layers.Standard;
                     // The source default layer maps onto the document's standard layer instead of
                     // creating a second layer 0.
-                    if (string.Compare(layer_name, "Layer0", true) != 0)
+                    if (string.Compare(layer_name, "0", true) != 0)
                         vd_layer = new vdLayer(doc, layer_name, color);
 
                     doc.Layers.AddItem(vd_layer);
@@ -1009,6 +1009,7 @@ namespace vdxFcnv
 
                 // When the fallback sampling was used, the face frame wcs must be composed in
                 // because the UVs were taken in face-local coordinates.
+                vdcolor = vdcolor.Clone() as vdColor;
                 if (!fromEcs)
                     vdcolor.MaterialMatrix = unit * inverce;
                 else
@@ -1404,8 +1405,8 @@ namespace vdxFcnv
 
 
             vdr_image.Transformby(trans);
-            // Width is set after the transform, in source units, not multiplied by scale.
-            vdr_image.Width = width;
+            // Width is set after the transform, converted to document units by scale.
+            vdr_image.Width = width * scale;
 
             IntPtr drawing_image = SKUPAPI.API_Load.SUImageToDrawingElement(image);
 
