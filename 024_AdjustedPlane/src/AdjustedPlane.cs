@@ -122,16 +122,16 @@ namespace AdjustedPlane
             double num7 = (num5 - num3) / 2.0;
             double num8 = num4 - num6;
             double num9 = num5 - num7;
-            // Heights take the half-extent plus Addition as the offset along each axis. The corner
+            // Heights take each corner's offset from the point mean along each axis. The corner
             // order is the same as in Get4().
             a[0] = new aldenor.GEO.Point3D(num8 - num6 - Addition, num9 + num7 + Addition,
-                vector[0] + ((num7 + Addition) * vector[1]) + ((-num6 - Addition) * vector[2]));
+                vector[0] + ((num9 - barycenterX + num7 + Addition) * vector[1]) + ((num8 - barycenterY - num6 - Addition) * vector[2]));
             a[1] = new aldenor.GEO.Point3D(num8 + num6 + Addition, num9 + num7 + Addition,
-                vector[0] + ((num7 + Addition) * vector[1]) + ((num6 + Addition) * vector[2]));
+                vector[0] + ((num9 - barycenterX + num7 + Addition) * vector[1]) + ((num8 - barycenterY + num6 + Addition) * vector[2]));
             a[2] = new aldenor.GEO.Point3D(num8 - num6 - Addition, num9 - num7 - Addition,
-                vector[0] + ((-num7 - Addition) * vector[1]) + ((-num6 - Addition) * vector[2]));
+                vector[0] + ((num9 - barycenterX - num7 - Addition) * vector[1]) + ((num8 - barycenterY - num6 - Addition) * vector[2]));
             a[3] = new aldenor.GEO.Point3D(num8 + num6 + Addition, num9 - num7 - Addition,
-                vector[0] + ((-num7 - Addition) * vector[1]) + ((num6 + Addition) * vector[2]));
+                vector[0] + ((num9 - barycenterX - num7 - Addition) * vector[1]) + ((num8 - barycenterY + num6 + Addition) * vector[2]));
             return a;
         }
 
@@ -408,9 +408,9 @@ namespace AdjustedPlane
             // Horizontal axis perpendicular to the direction, turned a quarter to the right.
             // Rotating about it tilts the direction up or down.
             aldenor.GEO.Point3D point3D2 = new aldenor.GEO.Point3D(gEO3D.Y, -gEO3D.X, 0.0);
-            // The vertical angle is negated so that a positive angleVertical rotates the direction
+            // A positive angleVertical rotates the direction
             // upward about this axis.
-            aldenor.GEO.Point3D point3D3 = Rodrigues(gEO3D, point3D2, (-angleVertical * Math.PI) / 180.0);
+            aldenor.GEO.Point3D point3D3 = Rodrigues(gEO3D, point3D2, (angleVertical * Math.PI) / 180.0);
             // The result lies at distance l from p along the tilted direction.
             return new aldenor.GEO.Point3D(p.X + ((point3D3.X * l) / Length(point3D3)),
                 p.Y + ((point3D3.Y * l) / Length(point3D3)), p.Z + ((point3D3.Z * l) / Length(point3D3)));
