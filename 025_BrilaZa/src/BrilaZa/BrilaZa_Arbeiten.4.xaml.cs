@@ -364,11 +364,18 @@ namespace BrilaZa
                             using (OBMENOMessageBoxen.ObmenoMessageBox frm = new ObmenoMessageBox(MsgTitle.Warnung, ButLayout.RedGreen, LocMsg, new System.Drawing.Point(0, 0), new System.Drawing.Size(720, 560)))
                             {
                                 frm.ShowDialog();
-                                // Cancel drops the measurement before anything is drawn. The
-                                // return still passes through the end of the method, so the splash
-                                // is stopped and the measurement flag is cleared.
+                                // Cancel drops the measurement before anything is drawn. Before
+                                // returning, the splash is stopped and the measurement flag is cleared.
                                 if (frm.DialogResult == DialogResult.Cancel)
                                 {
+                                    m_Timer_Messung_Update.Stop();
+                                    m_Timer_Messung_Update.Tick -= Timer_Messung_Update_Tick;
+                                    pb_Messung.Value = 0;
+                                    grid_ProgressBar.Visibility = System.Windows.Visibility.Hidden;
+                                    if (m_eWorkingMode == eWorkingMode.Rover)
+                                        viewmodel.ComboBoxMesszeitEnabled = true;
+                                    m_bMessung = false;
+                                    BrilaZa_Tools.StopSplash();
                                     return;
                                 }
                             }
