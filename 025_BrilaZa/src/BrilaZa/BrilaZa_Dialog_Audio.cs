@@ -111,7 +111,18 @@ namespace BrilaZa
             }
             else
             {
+                StopAufnahme();
                 DialogResult = false;
+            }
+        }
+
+        private void StopAufnahme()
+        {
+            if (m_Aufnahme)
+            {
+                m_RecTimer.Stop();
+                mciSendString("close Audio", null, 0, 0);
+                m_Aufnahme = false;
             }
         }
 
@@ -123,6 +134,7 @@ namespace BrilaZa
 
         private void picOBMENO_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
+            StopAufnahme();
             DialogResult = false;
             Close();
         }
