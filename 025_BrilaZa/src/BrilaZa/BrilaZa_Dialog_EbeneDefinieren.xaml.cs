@@ -87,11 +87,14 @@ namespace BrilaZa
             if (m_bNeu)
             {
                 // Without a typed name the file is named from the displayed height and today's
-                // date, e.g. "12.50m 2024-05-01".
+                // date, e.g. "12.50m 2024-05-01"; when that file already exists, the time is added,
+                // e.g. "12.50m 2024-05-01 14-30-05", so an earlier plane is not overwritten.
                 if (m_bSaveToFile && string.IsNullOrEmpty(m_csDgmName))
                 {
                     // zusammengesetzter Name aus EfM und aktuellem Datum
                     m_csDgmName = txt_Höhe.Content.ToString() + "m " + DateTime.Now.ToString("yyyy-MM-dd");
+                    if (File.Exists(System.IO.Path.Combine(CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Ebene_Path, m_csDgmName + ".dg1")))
+                        m_csDgmName += DateTime.Now.ToString(" HH-mm-ss");
                 }
 
                 this.m_clNewDgm = new CL_dorvoVioRAW(this.m_clParentPage.m_clDgmApp, this.m_clParentPage.m_vd_Frame.m_vd_Dokument);
@@ -346,7 +349,8 @@ namespace BrilaZa
 
             // The height of point 1 is shown with the current thread culture, unlike the typed
             // height which uses the parent page's culture.
-            this.txt_Höhe.Content = this.m_clPkt1.Z.ToString("F2");
+            if (!this.m_bHorizontal)
+                this.txt_Höhe.Content = this.m_clPkt1.Z.ToString("F2");
         }
 
         private void btn_Messung2_Click(object sender, RoutedEventArgs e)
