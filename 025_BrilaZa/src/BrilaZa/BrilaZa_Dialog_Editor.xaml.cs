@@ -587,6 +587,8 @@ namespace BrilaZa
       // Once this flag is set, BringToFront will no longer show a closed window from the selection
       // loop.
       m_bWindowClosed = true;
+      m_bCancel = true;
+      m_clParentPage.m_bMouseEventOff = false;
 
       if (m_OBMENOPoint != null)
         CL_aldenorVDRAW.HighLightEntity(m_clVdDocument, m_OBMENOPoint.Attributes.VdrawHandle, false);
@@ -1098,7 +1100,7 @@ namespace BrilaZa
       }
       else
       {
-        btn_delete.Content = App.Translate("Glossar_PunktLöschen", "Punkt löschen");
+        btn_delete.Content = (m_OBMENOLine.Polyline.Count > 2) ? App.Translate("Glossar_PunktLöschen", "Punkt löschen") : App.Translate("Glossar_LinieLöschen", "Linienzug löschen");
 
         // The index is clamped back into range before a single vertex is shown again, because the
         // line may have changed while "Alle" was active.
