@@ -199,9 +199,12 @@ namespace BrilaZa
                 File.Copy(NewFilePath, Path.Combine(csTempPath, csFileName));
 
                 // When the new file already lies in the target folder nothing is archived; the
-                // staged copy is left in the temp folder.
+                // staged copy is removed from the temp folder again.
                 if (path == NewFilePath.Replace(csFileName, string.Empty))
+                {
+                    File.Delete(Path.Combine(csTempPath, csFileName));
                     return;
+                }
 
                 // Only one of the two folders is created per call: "deleted" is created only when
                 // "modified" already exists.
@@ -281,8 +284,8 @@ namespace BrilaZa
                 DirectoryInfo[] subDirs;
                 FileInfo[] files;
 
-                // When the source is missing, the method returns only if the box closes with OK;
-                // any other result falls through and GetDirectories throws.
+                // When the source is missing, the method returns after the box closes, whatever
+                // the result.
                 if (!dirInfo.Exists)
                 {
                     using (ObmenoMessageBox msgBox = new ObmenoMessageBox(MsgTitle.Fehler, ButLayout.OK, "Verzeichnis " + sourceDirName + " nicht vorhanden oder nicht lesbar!\r\n", new System.Drawing.Point(0, 0), new System.Drawing.Size(720, 560), CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode))
@@ -293,6 +296,7 @@ namespace BrilaZa
                             return;
                         }
                     }
+                    return;
                 }
 
                 // Subfolders are read before the target is created, so a target inside the source
@@ -402,8 +406,8 @@ namespace BrilaZa
     internal static class Extensions
     {
         /// <summary>
-        /// Sorts in place with Move so bindings see moves instead of a reset; for items that occur
-        /// twice, IndexOf finds the first, so duplicates may not settle correctly.
+        /// Sorts in place with Move so bindings see moves instead of a reset; each item is searched
+        /// only among the positions not yet placed, so duplicates settle correctly.
         /// </summary>
         public static void Sort<TSource, TKey>(this ObservableCollection<TSource> collection, Func<TSource, TKey> keySelector)
         {
@@ -412,7 +416,7 @@ namespace BrilaZa
             // Each step moves the i-th sorted item to index i, so positions below i are already
             // final.
             for (int i = 0; i < sorted.Count(); i++)
-                collection.Move(collection.IndexOf(sorted[i]), i);
+                collection.Move(collection.Skip(i).ToList().IndexOf(sorted[i]) + i, i);
         }
     }
 }
