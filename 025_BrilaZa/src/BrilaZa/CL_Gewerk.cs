@@ -323,18 +323,17 @@ namespace BrilaZa
             Clear();
             Set(csPathBaustelle, csName);
 
-            // The DGM and media getters create folders below GewerkPath, which may differ from
-            // Path when another site is active.
+            // The DGM and media folders are created below Path, under the given site.
             if (!Directory.Exists(Path))
                 Directory.CreateDirectory(Path);
-            if (!Directory.Exists(DGM1_Path))
-                Directory.CreateDirectory(DGM1_Path);
-            if (!Directory.Exists(DGM2_Path))
-                Directory.CreateDirectory(DGM2_Path);
+            if (!Directory.Exists(System.IO.Path.Combine(Path, "DGM1")))
+                Directory.CreateDirectory(System.IO.Path.Combine(Path, "DGM1"));
+            if (!Directory.Exists(System.IO.Path.Combine(Path, "DGM2")))
+                Directory.CreateDirectory(System.IO.Path.Combine(Path, "DGM2"));
             if (!Directory.Exists(Ebene_Path))
                 Directory.CreateDirectory(Ebene_Path);
-            if (!Directory.Exists(Medien_Path))
-                Directory.CreateDirectory(Medien_Path);
+            if (!Directory.Exists(System.IO.Path.Combine(Path, "Medien")))
+                Directory.CreateDirectory(System.IO.Path.Combine(Path, "Medien"));
         }
         /*------------------------------------------------------------------------------------------------------------------------------------------*/
         internal void StoreFilesInDirectory(string absteckpunktePath, string dgm1Path, string dgm2Path, string dxfPath, string pointsAndLinesPath)
@@ -468,9 +467,8 @@ namespace BrilaZa
         {
             CL_Gewerk gewerk = new CL_Gewerk();
             gewerk.Set(BaustellePath, GewerkName);
-            // Reads from GewerkPath, which uses the site from the user config, not the
-            // BaustellePath given to Set.
-            gewerk.GetFilenamesFromDirectory(gewerk.GewerkPath);
+            // Reads from Path, which lies under the BaustellePath given to Set.
+            gewerk.GetFilenamesFromDirectory(gewerk.Path);
             return gewerk;
         }
         /*------------------------------------------------------------------------------------------------------------------------------------------*/
