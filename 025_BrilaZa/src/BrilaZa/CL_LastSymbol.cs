@@ -26,14 +26,14 @@ namespace BrilaZa
         /*------------------------------------------------------------------------------------------------------------------------------------------*/
         public LinkedList<string> getList_LastPointSymbol()
         {
-            // Rebuilt from the stored list with AddFirst, which reverses the order; at most nine
+            // Rebuilt from the stored list with AddLast, which keeps the order; at most nine
             // entries are taken.
             PointList.Clear();
 
             foreach (string csSymbol in LastPointSymbol)
             {
                 if (PointList.Count < 9)
-                    PointList.AddFirst(csSymbol);
+                    PointList.AddLast(csSymbol);
             }
 
             return PointList;
@@ -53,8 +53,7 @@ namespace BrilaZa
 
             LastPointSymbol.Clear();
 
-            // The stored list takes the working order, newest first, so a later getList reverses
-            // it again.
+            // The stored list takes the working order, newest first, which a later getList keeps.
             foreach (string csSymbol in PointList)
             {
                 if (LastPointSymbol.Count < 9)
@@ -95,13 +94,13 @@ namespace BrilaZa
         /*------------------------------------------------------------------------------------------------------------------------------------------*/
         public LinkedList<string> getList_LastLineSymbol()
         {
-            // AddFirst reverses the stored order; at most nine entries are kept.
+            // AddLast keeps the stored order; at most nine entries are kept.
             LineList.Clear();
 
             foreach (string csSymbol in LastLineSymbol)
             {
                 if (LineList.Count < 9)
-                    LineList.AddFirst(csSymbol);
+                    LineList.AddLast(csSymbol);
             }
 
             return LineList;
