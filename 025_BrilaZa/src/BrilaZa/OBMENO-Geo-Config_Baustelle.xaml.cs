@@ -130,6 +130,8 @@ namespace BrilaZa {
                 BrilaZa_Start.Baustelle_anlegen += new EventHandler(Baustelle_Neu);
                 BrilaZa_Start.Details += new EventHandler(Baustelle_Detail);
                 BrilaZa_Start.Baustelle_ändern += new EventHandler(Baustelle_ändern);
+                _bLokalisierung_change = false;
+                _bFestpunkte_change = false;
                 // For an existing site the name is locked and the fields are filled from the
                 // temporary site's files.
                 if (!_bNeu) {
@@ -235,7 +237,7 @@ namespace BrilaZa {
             if (!string.IsNullOrEmpty(txt_Lokalisierung.Content.ToString()) && _bLokalisierung_change) {// Geändert wurde die Lokalisierung
                 // An existing localisation is replaced through Modify, otherwise the file is
                 // copied in under its shown name.
-                if(!string.IsNullOrEmpty(CL_OBMENO_Pilot_Global.m_clUserConfig.Baustelle.Lokalisierung)) {// vorhandene Lokalisierung wird geändert
+                if(!string.IsNullOrEmpty(CL_OBMENO_Pilot_Global.m_clTmpBaustelle.Lokalisierung)) {// vorhandene Lokalisierung wird geändert
                     m_Dateihandling.Modify(CL_OBMENO_Pilot_Global.m_clTmpBaustelle.BaustellenPath, _csLokalisierung_path);
                 } else {// Lokalisierung wird neu erstellt
                     m_Dateihandling.Copy(_csLokalisierung_path, CL_OBMENO_Pilot_Global.m_clTmpBaustelle.BaustellenPath, txt_Lokalisierung.Content.ToString());
