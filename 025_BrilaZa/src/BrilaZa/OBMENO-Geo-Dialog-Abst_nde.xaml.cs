@@ -221,9 +221,8 @@ namespace BrilaZa
             if (iPtIndex >= 0 && iPtIndex < m_clPolyline.Count)
             {
                 // Takes the height of the foot point from the segment between vertex iPtIndex and
-                // the next one; on a closed polyline the second vertex is always vertex 0, not
-                // iPtIndex + 1.
-                pt_onLine.Interpoliere_Z(m_clPolyline[iPtIndex], m_clPolyline[m_clPolyline.Closed ? 0 : iPtIndex + 1]);
+                // the next one; on a closed polyline the last segment wraps around to vertex 0.
+                pt_onLine.Interpoliere_Z(m_clPolyline[iPtIndex], m_clPolyline[m_clPolyline.Closed ? (iPtIndex + 1) % m_clPolyline.Count : iPtIndex + 1]);
                 // Signed height difference of the picked point above the line, so a point below
                 // the line gives a negative Höhe.
                 Höhe = pt.Z - pt_onLine.Z;
