@@ -15,8 +15,8 @@ namespace BrilaZa
   public partial class BrilaZa_Dialog_Punktliste : Window
   {
     /// <summary>
-    /// Sort target for the column headers. It is never assigned here, so Sort depends on it being
-    /// set before any header click.
+    /// Sort target for the column headers. It is never assigned here; Sort uses the default view
+    /// of the list's items instead.
     /// </summary>
     private System.Windows.Data.BindingListCollectionView blcv;
     internal BrilaZa_Arbeiten m_clParentPage = null;
@@ -167,10 +167,11 @@ namespace BrilaZa
     {
       // Clear first so that only one sort key is active. Without it, earlier columns would stay as
       // primary keys.
-      blcv.SortDescriptions.Clear();
+      ICollectionView view = CollectionViewSource.GetDefaultView(this.LV_PunktListe.ItemsSource);
+      view.SortDescriptions.Clear();
       SortDescription sort = new SortDescription(sortBy, direction);
-      blcv.SortDescriptions.Add(sort);
-      blcv.Refresh();
+      view.SortDescriptions.Add(sort);
+      view.Refresh();
     }
 
     private void Translate()
