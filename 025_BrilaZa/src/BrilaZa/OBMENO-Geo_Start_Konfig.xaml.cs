@@ -286,12 +286,18 @@ namespace BrilaZa
                 m_clBenutzer = new BrilaZa_Config_Benutzer();
 
             if (btn_Benutzer.GetIsActive())
+            {
+                BrilaZa_Tools.StopSplash();
                 return;
+            }
 
             if (CheckCanNavigate())
                 Navigate(eNavigate.UserConfig);
             else
+            {
                 m_eNavigate = eNavigate.UserConfig;
+                BrilaZa_Tools.StopSplash();
+            }
         }
         private void btn_Konfig_Click(object sender, RoutedEventArgs e)
         {
