@@ -323,7 +323,7 @@ namespace BrilaZa.Source.Assistenten
 					NotifyPropertyChanged("BaseHeightString");
 
 					if (FormDefined && !BaugrubeDefined)
-						_baugrubenAssistent.DrawModel(Workspace, new SlopeAngle(Angle, AngleType), value);
+						_baugrubenAssistent.DrawModel(Workspace, new SlopeAngle(Angle, AngleType), Depth);
 				}
 			}
 		}
@@ -362,6 +362,8 @@ namespace BrilaZa.Source.Assistenten
 		{
 			get
 			{
+				if (PlannedHeight < -999999 || MeasuredHeight < -999999)
+					return 0;
 				return MeasuredHeight - PlannedHeight;
 			}
 		}
@@ -1009,7 +1011,7 @@ namespace BrilaZa.Source.Assistenten
 			CommandManager.InvalidateRequerySuggested();
 
 			if (FormDefined && !BaugrubeDefined)
-				_baugrubenAssistent.DrawModel(Workspace, new SlopeAngle(Angle, AngleType), PlannedHeight);
+				_baugrubenAssistent.DrawModel(Workspace, new SlopeAngle(Angle, AngleType), Depth);
 		}
 
 		private bool BaseHeightCommand_CanExecute()
@@ -1452,7 +1454,7 @@ namespace BrilaZa.Source.Assistenten
 
 		/// <summary>
 		/// Redraws the model and outline on every input. Volumes are recomputed only once a source
-		/// has been chosen. A stored terrain model takes priority over the estimate.
+		/// has been chosen. A stored terrain model is used only while the terrain model option is checked.
 		/// </summary>
 		private void ReCalculateAndDrawBaugrube()
 		{
@@ -1461,7 +1463,7 @@ namespace BrilaZa.Source.Assistenten
 
 			if (_baugrubenAssistent.FormDefined && Angle != 0 && Depth != 0 && (EstimateChecked || ChooseDGMChecked))
 			{
-				if (SelectedDGM != null)
+				if (ChooseDGMChecked && SelectedDGM != null)
 					_baugrubenAssistent.DrawBaugrube(SelectedDGM, new SlopeAngle(Angle, AngleType), HumusDepth);
 				else
 					_baugrubenAssistent.DrawEstimatedBaugrube(Depth, new SlopeAngle(Angle, AngleType), HumusDepth);
