@@ -70,6 +70,7 @@ namespace BrilaZa.Source.Assistenten
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             ((BrilaZa_Assistenten_VolumenSettingsVM)VolSettings.DataContext).Init(Viewmodel._volumenAssistent.VolumenSettings);
+            ((BrilaZa_Assistenten_VolumenSettingsVM)VolSettings.DataContext).CompletedEvent -= Viewmodel.SettingsVM_CompletedEvent;
             ((BrilaZa_Assistenten_VolumenSettingsVM)VolSettings.DataContext).CompletedEvent += Viewmodel.SettingsVM_CompletedEvent;
             Viewmodel.Loaded();
         }
