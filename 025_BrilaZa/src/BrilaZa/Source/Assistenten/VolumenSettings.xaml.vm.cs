@@ -11,8 +11,8 @@ namespace BrilaZa.Source.Assistenten
     public class BrilaZa_Assistenten_VolumenSettingsVM : BrilaZa_ViewmodelBase
     {
         /// <summary>
-        /// The timer is static, so all instances share one debounce; its Tick handler stays tied to
-        /// the instance that created it first.
+        /// The timer is static, so all instances share one debounce; its Tick raises the event on
+        /// the instance that last started it.
         /// </summary>
         private static DispatcherTimer dispatcherTimer;
 
@@ -327,12 +327,13 @@ namespace BrilaZa.Source.Assistenten
                 dispatcherTimer.Interval = new TimeSpan(0, 0, 0, 0, 500);
             }
             else dispatcherTimer.Stop();
+            dispatcherTimer.Tag = this;
             dispatcherTimer.Start();
         }
 
         private void TimerFinished(object sender, EventArgs e)
         {
-            this.OnCompleted(new CompletedEventArgs() { Completed = true });
+            ((BrilaZa_Assistenten_VolumenSettingsVM)dispatcherTimer.Tag).OnCompleted(new CompletedEventArgs() { Completed = true });
             // Stopping in the handler makes the timer fire once per burst of changes instead of
             // every 500 ms.
             dispatcherTimer.Stop();
