@@ -597,8 +597,7 @@ namespace BrilaZa.Source.Configuration
         /// Saves to the attachment folder, then a subfolder and file named after the attachment,
         /// where Load_Attachment reads it, also for a new attachment whose Path still points at the
         /// one selected in the list. Changed is stamped before writing, so the time is in
-        /// the file even when the write fails. Write errors are swallowed, so the caller gets no
-        /// signal that saving failed.
+        /// the file even when the write fails. Write errors are shown to the user in a message box.
         /// </summary>
         public void Write_Excavator_Attachment_XML()
         {
@@ -612,8 +611,9 @@ namespace BrilaZa.Source.Configuration
             {
                 Cl_XmlSerDeser<CL_Excavator_Attachment>.SerializeXmlFile(path, CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment);
             }
-            catch
+            catch (Exception ex)
             {
+                System.Windows.MessageBox.Show(ex.Message);
             }
         }
         /// <summary>
