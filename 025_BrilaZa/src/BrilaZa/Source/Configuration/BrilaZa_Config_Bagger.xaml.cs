@@ -193,6 +193,7 @@ namespace BrilaZa.Source.Configuration
                                 // filled with it.
                                 txt_Name.Content = txt.Text;
                                 txt_Name_Click(this,e);
+                                if (txt_Name.Content.ToString() == txt.Text) txt_Name.Content = string.Empty;
                             }
                         }
                     }
@@ -231,6 +232,7 @@ namespace BrilaZa.Source.Configuration
             if (item != null)
             {
                 _ConnectionTyp = (Cl_Connection.ConnectionMode)item.Tag;
+                if (_ConnectionTyp == Cl_Connection.ConnectionMode.None) _Simulator = true;
             }
 
         }
@@ -287,9 +289,13 @@ namespace BrilaZa.Source.Configuration
                 {
                     if (!string.IsNullOrWhiteSpace(txt.Text))
                     {
-                        // Convert.ToInt32 throws if the keypad text is not a whole number.
-                        _IPPort = System.Convert.ToInt32(txt.Text);
-                        txt_IPPort.Content = txt.Text;
+                        // Text that is not a whole number or that exceeds int range is ignored.
+                        int inPort;
+                        if (int.TryParse(txt.Text, out inPort))
+                        {
+                            _IPPort = inPort;
+                            txt_IPPort.Content = txt.Text;
+                        }
                     }
                 }
             }
@@ -508,8 +514,8 @@ namespace BrilaZa.Source.Configuration
         }
 
         /// <summary>
-        /// Writes to the excavator's own XML path. Any error while serializing is swallowed, so a
-        /// failed save goes unreported.
+        /// Writes to the excavator's own XML path. An error while serializing is shown to the
+        /// user.
         /// </summary>
         public void Write_Bagger_XML()
         {
@@ -524,7 +530,10 @@ namespace BrilaZa.Source.Configuration
             {
                 Cl_XmlSerDeser<CL_Excavator>.SerializeXmlFile(CL_OBMENO_Pilot_Global.m_clTmpBagger.GetXML_FilePath(), CL_OBMENO_Pilot_Global.m_clTmpBagger);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, string.Empty, MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
 
         /// <summary>
@@ -549,7 +558,10 @@ namespace BrilaZa.Source.Configuration
             {
                 Cl_XmlSerDeser<CL_Excavator_Attachment>.SerializeXmlFile(xmlDocName, CL_OBMENO_Pilot_Global.m_clTmpExcavatorAttachment);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, string.Empty, MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
 
         public static void Read_Excavator_Attachment_XML(String _csAktExcavatorAttachment)
@@ -725,8 +737,12 @@ namespace BrilaZa.Source.Configuration
                 {
                     if (!string.IsNullOrWhiteSpace(txt.Text))
                     {
-                        _IPPort_Sensor = System.Convert.ToInt32(txt.Text);
-                        txt_IPPort_Sensor.Content = txt.Text;
+                        int inPort;
+                        if (int.TryParse(txt.Text, out inPort))
+                        {
+                            _IPPort_Sensor = inPort;
+                            txt_IPPort_Sensor.Content = txt.Text;
+                        }
                     }
                 }
             }
@@ -1121,13 +1137,13 @@ namespace BrilaZa.Source.Configuration
             if (string.IsNullOrEmpty(modell)) return;
 
             SWModelleList.Add(modell);
-            ActivateSWModell(modell);
 
             if (!string.IsNullOrEmpty(CL_OBMENO_Pilot_Global.m_clTmpBagger.Attributes.SchnellwechslerHersteller))
             {
                 C_Schnellwechsler sw = new C_Schnellwechsler(CL_OBMENO_Pilot_Global.m_clTmpBagger.Attributes.SchnellwechslerHersteller, modell, true);
                 if (!SWExists(sw)) SWList.Add(sw);
             }
+            ActivateSWModell(modell);
         }
 
         private bool DeleteSWModellCommand_CanExecute()
@@ -1163,6 +1179,7 @@ namespace BrilaZa.Source.Configuration
                 if (sw.Name.ToLower() == modell.ToLower() && sw.Hersteller.ToLower() == hersteller.ToLower())
                     SWList.Remove(sw);
             }
+            SaveWechsler();
             UpdateSWModelle();
         }
 
@@ -1180,6 +1197,7 @@ namespace BrilaZa.Source.Configuration
                 if (sw.Hersteller.ToLower() == hersteller.ToLower())
                     SWList.Remove(sw);
             }
+            SaveWechsler();
             UpdateSWHersteller();
         }
 
