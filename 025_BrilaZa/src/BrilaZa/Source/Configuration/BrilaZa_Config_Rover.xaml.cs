@@ -189,6 +189,7 @@ namespace BrilaZa.Source.Configuration
                                 err.ShowDialog();
                                 txt_Name.Content = txt_Name_WinForm.Text; ;
                                 txt_Name_Click(this, e);
+                                if (txt_Name.Content.ToString() == txt_Name_WinForm.Text) txt_Name.Content = string.Empty;
                             }
                         }
                     }
@@ -345,10 +346,13 @@ namespace BrilaZa.Source.Configuration
                 {
                     if (!string.IsNullOrWhiteSpace(txt_IPPort_WinForm.Text))
                     {
-                        // Convert.ToInt32 throws on text that is not an integer or that exceeds
-                        // int range.
-                        _IPPort = Convert.ToInt32(txt_IPPort_WinForm.Text);
-                        txt_IPPort.Content = txt_IPPort_WinForm.Text;
+                        // Text that is not an integer or that exceeds int range is ignored.
+                        int inPort;
+                        if (int.TryParse(txt_IPPort_WinForm.Text, out inPort))
+                        {
+                            _IPPort = inPort;
+                            txt_IPPort.Content = txt_IPPort_WinForm.Text;
+                        }
                     }
                 }
             }
@@ -531,7 +535,7 @@ namespace BrilaZa.Source.Configuration
 
         /// <summary>
         /// The folder comes from the current name button text, e.g. DefaultPath\Rover1\Rover.xml.
-        /// It is created if missing, and serialization errors are swallowed.
+        /// It is created if missing, and serialization errors are shown to the user.
         /// </summary>
         public void Write_Rover_XML()
         {
@@ -543,7 +547,14 @@ namespace BrilaZa.Source.Configuration
             {
                 obmeno.Util.Cl_XmlSerDeser<CL_Rover>.SerializeXmlFile(actFilePath, CL_OBMENO_Pilot_Global.m_clTmpRover);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                using (OBMENOMessageBoxen.ObmenoMessageBox err = new OBMENOMessageBoxen.ObmenoMessageBox(OBMENOMessageBoxen.MsgTitle.Error, ButLayout.Ok, ex.Message,
+                    new System.Drawing.Point(0, 0), new System.Drawing.Size(720, 560), CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode))
+                {
+                    err.ShowDialog();
+                }
+            }
         }
         /// <summary>
         /// On any error m_clTmpRover keeps its previous value.
