@@ -225,8 +225,13 @@ namespace BrilaZa.Source.Configuration
             {
                 // The already assigned receiver is not added again; its entry is replaced by the
                 // fresh scan result with current data.
-                RoverLaserX = e;
-                ComboboxLaserX_SelectedItem = RoverLaserX;
+                System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
+                {
+                    int index = ViewModel_RoverConfig.ComboboxLaserXItemSource.IndexOf(RoverLaserX);
+                    RoverLaserX = e;
+                    if (index >= 0) ViewModel_RoverConfig.ComboboxLaserXItemSource[index] = e;
+                    ComboboxLaserX_SelectedItem = RoverLaserX;
+                }));
 
                 NotifyPropertyChanged("ComboboxLaserXItemSource");
             }
