@@ -190,13 +190,18 @@ namespace BrilaZa.Source.Configuration
             if (!Directory.Exists(csPath))
                 Directory.CreateDirectory(csPath);
 
-            // Write errors are swallowed; the user gets no message when saving fails.
+            // Write errors are reported to the user in a message box.
             try
             {
                 Cl_XmlSerDeser<CL_Stab>.SerializeXmlFile(csStabPath, CL_OBMENO_Pilot_Global.m_clTmpStab);
             }
-            catch
+            catch (Exception ex)
             {
+                using (OBMENOMessageBoxen.ObmenoMessageBox Msg = new OBMENOMessageBoxen.ObmenoMessageBox(OBMENOMessageBoxen.MsgTitle.OBMENO_Fehler, OBMENOMessageBoxen.ButLayout.PictOKAbbr, ex.Message,
+                    new System.Drawing.Point(0, 0), new System.Drawing.Size(720, 560), CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode))
+                {
+                    Msg.ShowDialog();
+                }
             }
 
         }
