@@ -80,9 +80,9 @@ namespace BrilaZa.Source.Dialoge
         public void NextSize()
         {
             if (this.Height >= 500 || this.Width >= 500)
-            { this.Width = 200; this.Height = 200; PlaceWindow(Wl); }
+            { this.Width = 200; this.Height = 200; UpdateLayout(); PlaceWindow(Wl); }
             else
-            { this.Width += 75; this.Height += 75; PlaceWindow(Wl); }
+            { this.Width += 75; this.Height += 75; UpdateLayout(); PlaceWindow(Wl); }
         }
 
         private void NextPosition(object sender, RoutedEventArgs e)
