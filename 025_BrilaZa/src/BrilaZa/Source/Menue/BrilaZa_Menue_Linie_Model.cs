@@ -635,7 +635,7 @@ namespace BrilaZa.Source.Menue
             else
             {
                 lbl_Beschreibung = Txt_Keine;
-                m_clParentPage.m_obmenoPointManager.DoNoDescription = true;
+                m_clParentPage.m_obmenoLineManager.DoNoDescription = true;
                 m_clParent.btn_Beschreibung_neu.SetIsActive(false);
             }
         }
