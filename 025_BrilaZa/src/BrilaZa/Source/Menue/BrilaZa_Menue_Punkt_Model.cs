@@ -636,14 +636,15 @@ namespace BrilaZa.Source.Menue
         }
 
         /// <summary>
-        /// Resets number, description, code and layer to their automatic defaults. Only the main
-        /// point manager is switched back to automatic numbering, not the fix point manager.
+        /// Resets number, description, code and layer to their automatic defaults. Both point
+        /// managers are switched back to automatic numbering.
         /// </summary>
         public void SetToDefault()
         {
             //Pkt.Nr
             lbl_Punktnummer = Txt_Auto;
             m_clParentPage.m_obmenoPointManager.PunktNo_Auto = true;
+            m_clParentPage.m_obmenoPointManager_FixPoints.PunktNo_Auto = true;
             this.m_clParent.btn_Punktnummer_neu.SetIsActive(false);
 
             //Beschreibung
