@@ -39,6 +39,7 @@ namespace BrilaZa.WebCam
 
         VideoFileWriter m_cl_VideoFileWriter = null;
         Boolean m_b_recording = false;
+        private readonly object m_o_WriterLock = new object();
         /// <summary>
         /// Cleared on a camera switch, so the next frame reads the size of the new device.
         /// </summary>
@@ -123,7 +124,8 @@ namespace BrilaZa.WebCam
         private async void Capture_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Same rule as for photos: no new capture while a result waits for OK or Cancel.
-            if (this.OK.Visibility != Visibility.Visible)
+            // A recording starts only once the frame size of the current camera is known.
+            if (this.OK.Visibility != Visibility.Visible && (m_b_recording || m_b_SizeIsSet))
             {
                 IMG_Image.Visibility = Visibility.Hidden;
                 IMG_Side.Visibility = Visibility.Hidden;
@@ -132,9 +134,12 @@ namespace BrilaZa.WebCam
                 // OK or Cancel, and the camera keeps running.
                 if (m_b_recording == true)
                 {
-                    m_b_recording = false;
-                    m_cl_VideoFileWriter.Close();
-                    m_cl_VideoFileWriter.Dispose();
+                    lock (m_o_WriterLock)
+                    {
+                        m_b_recording = false;
+                        m_cl_VideoFileWriter.Close();
+                        m_cl_VideoFileWriter.Dispose();
+                    }
 
                     m_e_FileType = eFileType.Video;
 
@@ -222,9 +227,13 @@ namespace BrilaZa.WebCam
 
                 System.IO.File.Delete(System.IO.Path.Combine(CL_OBMENO_Pilot_Global.m_clUserConfig.Gewerk.Medien_Path, m_FileName));
 
-                m_e_FileType = eFileType.None;
+                // Only a photo stops the camera; after a video it is still running.
+                if (m_e_FileType == eFileType.Picture)
+                {
+                    StartCamera();
+                }
 
-                StartCamera();
+                m_e_FileType = eFileType.None;
             }
         }
 
@@ -301,7 +310,13 @@ namespace BrilaZa.WebCam
             if (m_b_recording == true)
             {
                 // The writer receives every frame at the camera's own rate.
-                m_cl_VideoFileWriter.WriteVideoFrame(eventArgs.Frame);
+                lock (m_o_WriterLock)
+                {
+                    if (m_b_recording == true)
+                    {
+                        m_cl_VideoFileWriter.WriteVideoFrame(eventArgs.Frame);
+                    }
+                }
 
                 // Invoke waits until the label is updated, so the capture thread pauses for each
                 // frame.
