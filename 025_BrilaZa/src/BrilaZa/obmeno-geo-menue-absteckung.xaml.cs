@@ -508,7 +508,7 @@ namespace BrilaZa
         /// </summary>
         private void btn_Mittelpunkt_Click(object sender, RoutedEventArgs e)
         {
-            if (!btn_Mittelpunkt.GetIsActive())
+            if (!btn_Mittelpunkt.GetIsSelect())
             {
                 ButtonSetSelect(btn_Mittelpunkt);
                 // Mouse events of the parent stay off for the whole picking loop and are switched
