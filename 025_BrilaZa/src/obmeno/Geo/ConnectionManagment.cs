@@ -99,6 +99,7 @@ namespace obmeno.Geo
             {
                 case eMaschine.Rover:
                     // Receiver
+                    m_clReceiver.OnReceiverDatenChange -= Event_OnDataChange_Receiver;
                     m_clReceiver.OnReceiverDatenChange += Event_OnDataChange_Receiver;
                     // Scanning starts before the open is attempted and keeps running even if the
                     // open fails.
@@ -111,8 +112,10 @@ namespace obmeno.Geo
                         CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.Connection.ConnectionData.connMode == ConnectionMode.ConnTcp ? CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.Connection.ConnectionData.ipPort : CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.Connection.ConnectionData.baudrate,
                         5000, 5000, eConnection_Use.USE_device);
                 case eMaschine.Excavator:
+                    m_clReceiver.OnReceiverDatenChange -= Event_OnDataChange_Receiver;
                     m_clReceiver.OnReceiverDatenChange += Event_OnDataChange_Receiver;
                     // The sensor link's data goes to the sensor parser.
+                    m_clConnection_Sensors.OnReceiving -= Event_OnReceiving_Sensors;
                     m_clConnection_Sensors.OnReceiving += Event_OnReceiving_Sensors;
 
                     // Receiver
