@@ -148,13 +148,21 @@ namespace obmeno.Geo.Machines
         }/* End Method GetXML_FilePath() */
 
         /// <summary>
-        /// The result of the loader is discarded; this instance only keeps values when migration
-        /// ran, not when the combined file already existed.
+        /// The values returned by the loader are copied into this instance, whether migration ran
+        /// or the combined file already existed.
         /// </summary>
         public void Load_Excavator(string cs_Name)
         {
             Name = cs_Name;
-            Load_Excavator();
+            CL_Excavator loaded = Load_Excavator();
+            Name = loaded.Name;
+            Path = loaded.Path;
+            Attributes = loaded.Attributes;
+            Dimensions = loaded.Dimensions;
+            Sensors = loaded.Sensors;
+            Connections = loaded.Connections;
+            Changed = loaded.Changed;
+            Created = loaded.Created;
         }/* End Method void Load_Excavator() */
 
         /// <summary>
@@ -169,14 +177,15 @@ namespace obmeno.Geo.Machines
             // The archive folder is built from Path, while the old files are read from
             // DefaultPath\Name; both must point to the same folder for the move to land beside
             // them.
-            string path = System.IO.Path.Combine(Path, "Archiv");
+            string path = System.IO.Path.Combine(Path ?? System.IO.Path.Combine(DefaultPath, Name), "Archiv");
+            bool migrationFailed = false;
 
             if (!Directory.Exists(path))
                 Directory.CreateDirectory(path);
 
             #region "CL_Excavator_Attributes"
-            // Each part is migrated independently; a failure leaves that part at its current value
-            // and the old file in place, and the others still proceed.
+            // Each part is migrated independently; a failure leaves that part at its current value,
+            // and the others still proceed.
             try
             {
                 string filePath = System.IO.Path.Combine(DefaultPath, Name, FileName_Attributes);
@@ -185,14 +194,10 @@ namespace obmeno.Geo.Machines
                 {
                     FromObmenoNAVIOld.CL_MachineAttributes oldAttributes = Cl_XmlSerDeser<FromObmenoNAVIOld.CL_MachineAttributes>.DeserializeXMLFile(filePath);
                     Attributes = oldAttributes.ConvertToNew();
-                    // Moving only after a successful conversion keeps an unreadable old file
-                    // available for another attempt. Move throws if the archive already holds that
-                    // name, which the catch swallows.
-                    File.Move(filePath, System.IO.Path.Combine(path, FileName_Attributes));  
                 }
             }
             catch
-            {/* do nothing */}
+            { migrationFailed = true; }
             #endregion "CL_Excavator_Attributes"
 
             #region "CL_Excavator_Connections"
@@ -204,11 +209,10 @@ namespace obmeno.Geo.Machines
                 {
                     FromObmenoNAVIOld.CL_Connections oldConnections = Cl_XmlSerDeser<FromObmenoNAVIOld.CL_Connections>.DeserializeXMLFile(filePath);
                     Connections = oldConnections.ConvertToNew();
-                    File.Move(filePath, System.IO.Path.Combine(path, FileName_Connection));
                 }
             }
             catch
-            {/* do nothing */}
+            { migrationFailed = true; }
             #endregion  "CL_Excavator_Connections"
 
             #region "CL_Excavator_Dimensions"
@@ -220,11 +224,10 @@ namespace obmeno.Geo.Machines
                 {
                     FromObmenoNAVIOld.CL_MachineDimensions oldDimensions = Cl_XmlSerDeser<FromObmenoNAVIOld.CL_MachineDimensions>.DeserializeXMLFile(filePath);
                     Dimensions = oldDimensions.ConvertToNew();
-                    File.Move(filePath, System.IO.Path.Combine(path, FileName_Dimensions)); 
                 }
             }
             catch
-            {/* do nothing */}
+            { migrationFailed = true; }
             #endregion "CL_Excavator_Dimensions"
 
             #region CL_Excavator_Sensors
@@ -236,16 +239,29 @@ namespace obmeno.Geo.Machines
                 {
                     FromObmenoNAVIOld.CL_Sensors oldSensors = Cl_XmlSerDeser<FromObmenoNAVIOld.CL_Sensors>.DeserializeXMLFile(filePath);
                     Sensors = oldSensors.ConvertToNew();
-                    File.Move(filePath, System.IO.Path.Combine(path, FileName_Sensors));
                 }
             }
             catch
-            {/* do nothing */}
+            { migrationFailed = true; }
             #endregion CL_Excavator_Sensors
 
             // Writing the combined file means the next load takes the early return and the
-            // migration never repeats.
-            Cl_XmlSerDeser<CL_Excavator>.SerializeXmlFile(GetXML_FilePath(), this);
+            // migration never repeats. The old files are archived and the combined file written
+            // only when every part converted; after a failure all old files stay for another
+            // attempt. Move throws if the archive already holds that name, which the catch swallows.
+            if (!migrationFailed)
+            {
+                foreach (string fileName in new string[] { FileName_Attributes, FileName_Connection, FileName_Dimensions, FileName_Sensors })
+                {
+                    try
+                    {
+                        File.Move(System.IO.Path.Combine(DefaultPath, Name, fileName), System.IO.Path.Combine(path, fileName));
+                    }
+                    catch
+                    {/* do nothing */}
+                }
+                Cl_XmlSerDeser<CL_Excavator>.SerializeXmlFile(GetXML_FilePath(), this);
+            }
 
             return this;
         }/* End Method Load_Excavator() */
