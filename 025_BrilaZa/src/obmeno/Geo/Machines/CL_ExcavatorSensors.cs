@@ -93,8 +93,9 @@ namespace obmeno.Geo.Machines
                     sum = sum + val;
                 }
 
-                // With no calibration marked Use, this is 0/0 and the offset becomes NaN.
-                SensorOffset_Degree = sum / list_Offset.Count;
+                // With no calibration marked Use, the offset keeps its previous value.
+                if (list_Offset.Count > 0)
+                    SensorOffset_Degree = sum / list_Offset.Count;
             }
         }/* End Method void SensorOffset_Calculate() */
     }/* End Class CL_ExcavatorSensor() */
