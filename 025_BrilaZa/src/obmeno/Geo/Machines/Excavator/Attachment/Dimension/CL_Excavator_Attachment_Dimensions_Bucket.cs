@@ -55,6 +55,7 @@ namespace obmeno.Geo.Machines.Excavator.Attachment.Dimension
 
         public CL_Excavator_Attachment_Dimensions_TR_Bucket() : base()
         {
+            base.LoeffelTyp = eAttachmentFeature.TiltRotate;
         }
 
         /// <summary>
