@@ -92,6 +92,7 @@ namespace obmeno.Geo.Machines.Excavator
             }
 
             String path = System.IO.Path.Combine(Path, "Archiv");
+            bool migrationFailed = false;
 
             if (!System.IO.Directory.Exists(path))
                 System.IO.Directory.CreateDirectory(path);
@@ -107,13 +108,10 @@ namespace obmeno.Geo.Machines.Excavator
                 {
                     FromObmenoNAVIOld.CL_LoeffelAttributes oldAttributes = Cl_XmlSerDeser<FromObmenoNAVIOld.CL_LoeffelAttributes>.DeserializeXMLFile(filePath);
                     Attributes = oldAttributes.ConvertToNew();
-                    // Archived only after a successful conversion; a failure leaves the old file
-                    // for another attempt.
-                    System.IO.File.Move(filePath, System.IO.Path.Combine(path, FileName_Attributes));
                 }
             }
             catch
-            {/* do nothing */}
+            { migrationFailed = true; }
             #endregion "CL_Excavator_Attachment_Attributes"
 
             #region "CL_Excavator_Attachment_Dimensions"
@@ -125,11 +123,10 @@ namespace obmeno.Geo.Machines.Excavator
                 {
                     FromObmenoNAVIOld.CL_LoeffelDimensions oldDimensions = Cl_XmlSerDeser<FromObmenoNAVIOld.CL_LoeffelDimensions>.DeserializeXMLFile(filePath);
                     Dimensions = oldDimensions.ConvertToNew(Attributes);
-                    System.IO.File.Move(filePath, System.IO.Path.Combine(path, FileName_Dimensions));
                 }
             }
             catch
-            {/* do nothing */}
+            { migrationFailed = true; }
             #endregion "CL_Excavator_Attachment_Dimensions"
 
             #region CL_Excavator_Attachment_Sensors
@@ -141,15 +138,28 @@ namespace obmeno.Geo.Machines.Excavator
                 {
                     FromObmenoNAVIOld.CL_LoeffelSensors oldSensors = Cl_XmlSerDeser<FromObmenoNAVIOld.CL_LoeffelSensors>.DeserializeXMLFile(filePath);
                     Sensors = oldSensors.ConvertToNew(Attributes);
-                    System.IO.File.Move(filePath, System.IO.Path.Combine(path, FileName_Sensors));
                 }
             }
             catch
-            {/* do nothing */}
+            { migrationFailed = true; }
             #endregion CL_Excavator_Attachment_Sensors
 
-            // Saving the combined file makes later loads take the early return.
-            Cl_XmlSerDeser<CL_Excavator_Attachment>.SerializeXmlFile(GetXML_FilePath(), this);
+            // Saving the combined file makes later loads take the early return. The old files are
+            // archived only when every part converted; after a failure all of them stay for
+            // another attempt.
+            if (!migrationFailed)
+            {
+                foreach (String fileName in new String[] { FileName_Attributes, FileName_Dimensions, FileName_Sensors })
+                {
+                    try
+                    {
+                        System.IO.File.Move(System.IO.Path.Combine(Path, fileName), System.IO.Path.Combine(path, fileName));
+                    }
+                    catch
+                    {/* do nothing */}
+                }
+                Cl_XmlSerDeser<CL_Excavator_Attachment>.SerializeXmlFile(GetXML_FilePath(), this);
+            }
 
             return this;
         }/* End Method CL_Excavator_Attachment Load_Attachment() */
