@@ -95,6 +95,11 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
                 _clAngleCalibrationContainer.m_clItems.Sort(new Cl_CalibrationAngle_Comparer());
 
             _clAngleCalibrationContainer.m_dLength = m_dLength;
+            _clAngleCalibrationContainer.m_dWinkelVerticalRad = m_dWinkelVerticalRad;
+            _clAngleCalibrationContainer.m_dWinkelHorizontalRad = m_dWinkelHorizontalRad;
+            _clAngleCalibrationContainer.m_dStdAbweichungWklVertical = m_dStdAbweichungWklVertical;
+            _clAngleCalibrationContainer.m_dStdAbweichungHoehe = m_dStdAbweichungHoehe;
+            _clAngleCalibrationContainer.m_dAvrgAbweichungHoehe = m_dAvrgAbweichungHoehe;
             _clAngleCalibrationContainer.m_bClockwise = m_bClockwise;
             _clAngleCalibrationContainer.m_bModified = m_bModified;
             _clAngleCalibrationContainer.m_bIsTiltBucketSensor = m_bIsTiltBucketSensor;
@@ -121,7 +126,8 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
                 {
                     m_clItems.Add(m_clOrgItems[i]);
                 }
-                m_clItems.Sort(new Cl_CalibrationAngle_Comparer());
+                if (!m_bIsTiltBucketSensor)
+                    m_clItems.Sort(new Cl_CalibrationAngle_Comparer());
             }
         }
 
@@ -797,14 +803,14 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
                 nMax = FirstActive;
                 nMin = -1;
                 // With one point there is no second height to take the rotation sense from, so the
-                // counterclockwise-style formula is used. Asin needs |CalibrHeight| ≤ Length,
+                // rotation sense kept from before decides the formula. Asin needs |CalibrHeight| ≤ Length,
                 // otherwise it gives NaN, and a zero length divides by zero.
                 if (this.CountActiveItems == 1)
                 {
                     dKalWinkel = m_clItems[nMax].CalibrAngle(eAldenorUnitAngle.Degree);
                     dWinkelAktuell = aldenorGeo.Rad2Angle(Math.Asin(m_clItems[nMax].CalibrHeight / m_dLength), eAldenorUnitAngle.Degree);
                     dHoehenwinkelDiff = 90.0 - dWinkelAktuell;
-                    dVerthWkl = dKalWinkel - dHoehenwinkelDiff;
+                    dVerthWkl = m_bClockwise ? dKalWinkel - dHoehenwinkelDiff : dKalWinkel + dHoehenwinkelDiff;
                     m_clItems[nMax].m_dVerticalWinkel = dVerthWkl;
                 }
                 else
@@ -880,7 +886,7 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
                 if (m_bClockwise)
                     dVerthWkl = 90.0 + dVerthWkl;
                 else
-                    dVerthWkl = 90.0 - dVerthWkl;
+                    dVerthWkl = dVerthWkl - 90.0;
 
                 m_dWinkelHorizontalRad = aldenorGeo.Angle2Rad(dVerthWkl, eAldenorUnitAngle.Degree);
 
