@@ -142,7 +142,7 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
 		public double Correction(eAldenorUnitAngle eUnit)
 		{
 			// The correction is stored in degrees and converted only when it is read.
-			if (eUnit == eAldenorUnitAngle.Radian) return aldenorGeo.Angle2Rad(m_dCorrectionDegree, eAldenorUnitAngle.Grad);
+			if (eUnit == eAldenorUnitAngle.Radian) return aldenorGeo.Angle2Rad(m_dCorrectionDegree, eAldenorUnitAngle.Degree);
 			if (eUnit == eAldenorUnitAngle.Grad) return aldenorGeo.Grad2Gon(m_dCorrectionDegree);
 			return m_dCorrectionDegree;
 		}
@@ -154,7 +154,7 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
 			// Input is normalised to degrees before it is stored; any unit other than Bogen or Gon
 			// is taken as degrees already.
 			double dAngleDegree = dAngle;
-			if (eUnit == eAldenorUnitAngle.Radian) dAngleDegree = aldenorGeo.Rad2Angle(dAngle, eAldenorUnitAngle.Grad);
+			if (eUnit == eAldenorUnitAngle.Radian) dAngleDegree = aldenorGeo.Rad2Angle(dAngle, eAldenorUnitAngle.Degree);
 			if (eUnit == eAldenorUnitAngle.Grad) dAngleDegree = aldenorGeo.Gon2Grad(dAngle);
 
 			m_clItemsPosition0.Add(new Cl_AngleUpperCarriage(dAngleDegree));
@@ -165,7 +165,7 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
 		public void Add_Position180(double dAngle, eAldenorUnitAngle eUnit)
 		{
             double dAngleDegree = dAngle;
-            if (eUnit == eAldenorUnitAngle.Radian) dAngleDegree = aldenorGeo.Rad2Angle(dAngle, eAldenorUnitAngle.Grad);
+            if (eUnit == eAldenorUnitAngle.Radian) dAngleDegree = aldenorGeo.Rad2Angle(dAngle, eAldenorUnitAngle.Degree);
             if (eUnit == eAldenorUnitAngle.Grad) dAngleDegree = aldenorGeo.Gon2Grad(dAngle);
 
 			m_clItemsPosition180.Add(new Cl_AngleUpperCarriage(dAngleDegree));
@@ -237,10 +237,11 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
                 iUsed180++;
             }
 
-			// A position whose readings are all unused keeps an average of 0, and that 0 still
-			// enters the mean below.
+			// A position whose readings are all unused gives no correction, and the modified flag
+			// is left set, as with an empty list.
 			if (iUsed0 > 0) m_dAvrgDegreePosition0 /= iUsed0;
 			if (iUsed180 > 0) m_dAvrgDegreePosition180 /= iUsed180;
+			if ((iUsed0 <= 0) || (iUsed180 <= 0)) return;
 			// Example: averages of 2 and -4 give a correction of -1 degree.
 			m_dCorrectionDegree = (m_dAvrgDegreePosition0 + m_dAvrgDegreePosition180) / 2.0;
 
@@ -255,15 +256,19 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
 		{
 			// Winkel im Intervall 280° bis 80° (= Arbeitsbereich des 'Nullwinkels')
 			double dNormedAngle = _dMeasuredAngle;
+			if (eUnitAngle == eAldenorUnitAngle.Radian) dNormedAngle = aldenorGeo.Rad2Angle(_dMeasuredAngle, eAldenorUnitAngle.Degree);
+			if (eUnitAngle == eAldenorUnitAngle.Grad) dNormedAngle = aldenorGeo.Gon2Grad(_dMeasuredAngle);
 			// Uses the same wrap as Calculate, so a measured 359 becomes -1 before the correction
 			// is subtracted.
 			if (WinkelInIntervall(dNormedAngle, 280.0, 80.0) == 2)
 			{
 				if (dNormedAngle >= 280.0) dNormedAngle -= 360.0;
 			}
-			// The measured angle is handled as degrees here, while the correction is returned in
+			// The measured angle is worked in degrees here, and the result is returned in
 			// eUnitAngle.
-			double dAngle = dNormedAngle - Correction(eUnitAngle);
+			double dAngle = dNormedAngle - m_dCorrectionDegree;
+			if (eUnitAngle == eAldenorUnitAngle.Radian) dAngle = aldenorGeo.Angle2Rad(dAngle, eAldenorUnitAngle.Degree);
+			if (eUnitAngle == eAldenorUnitAngle.Grad) dAngle = aldenorGeo.Grad2Gon(dAngle);
 			// The sign is flipped after the correction, so it applies to the corrected value.
 			if (m_bChangeSign) dAngle = -dAngle;
 			return dAngle;
