@@ -210,6 +210,7 @@ namespace obmeno.Geo.Source.Dialoge.Editor
 		{
 			if( clOBMENOLine == null ) return;
 			m_OBMENOLine = clOBMENOLine;
+			m_OBMENOPoint = null;
 			Line_selected( true );
 			viewmodel_Editor.Txt_Typ = clOBMENOLine.KeysOfDedicatedDgms.Count > 0 ? "*Linie" : "Linie";
 			viewmodel_Editor.Txt_Beschreibung = m_OBMENOLine.Attributes.Description;
@@ -232,6 +233,8 @@ namespace obmeno.Geo.Source.Dialoge.Editor
 		{
 			if( clPoint == null ) return;
 			m_Point = clPoint;
+			m_OBMENOPoint = null;
+			m_OBMENOLine = null;
 			Point_selected( false );
 			viewmodel_Editor.Txt_Typ = "Point";
 			viewmodel_Editor.Txt_Punktnummer = String.Empty;
@@ -258,6 +261,7 @@ namespace obmeno.Geo.Source.Dialoge.Editor
 			// Clearing the OBMENO line makes SetCurrentPointOfLine, the plus and minus buttons
 			// and SaveChanges use m_Polyline instead.
 			m_OBMENOLine = null; //Nicht OBMENO Linie
+			m_OBMENOPoint = null;
 			m_Polyline = clLine;
 			Line_selected( false );
 			viewmodel_Editor.Txt_Typ = "Linie";
