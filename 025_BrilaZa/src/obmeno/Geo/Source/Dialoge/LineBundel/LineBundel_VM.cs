@@ -583,14 +583,16 @@ namespace obmeno.Geo.Source.Dialoge.LineBundel
             bool filteroutsideline = false;
             Position = m_clLine.Distance2D_EX(Point, ref SchnittPunkt, out LineId, out filteroutsideline);
 
-            // A negative difference is stored as its absolute value with Down set. Down is never
-            // cleared here, so a later positive measurement keeps the earlier direction.
+            // A negative difference is stored as its absolute value with Down set. Otherwise Down
+            // is cleared, so each measurement sets its own direction.
             Height = Point.Z - SchnittPunkt.Z;
             if(Height < 0)
             {
                 Down = true;
                 Height = Math.Abs(Height);
             }
+            else
+                Down = false;
 
             // Redraw before re-enabling, so the preview matches the new values when the buttons
             // come back.
