@@ -37,13 +37,15 @@ namespace obmeno.Geo.Source.Simulator.Joystick
             // queued.
             inputReceiver.Start(deviceStream);
             this.cancellationToken = new CancellationTokenSource();
+            var token    = this.cancellationToken;
+            var weakSelf = new WeakReference<Gamepad>(this);
 
             // Values and button events are set on this thread, not the UI thread, so WPF handlers
             // must go through the dispatcher before touching controls. The loop runs until the
             // token is cancelled.
             new Thread(() =>
             {
-                while (!cancellationToken.IsCancellationRequested)
+                while (!token.IsCancellationRequested)
                 {
                     // Sized to the largest input report, so any report the device sends fits.
                     var buffer = new byte[device.GetMaxInputReportLength()];
@@ -62,7 +64,8 @@ namespace obmeno.Geo.Source.Simulator.Joystick
                                 {
                                     int changedIndex = inputParser.GetNextChangedIndex();
                                     var data = inputParser.GetValue(changedIndex);
-                                    HasChanged(data);
+                                    if (weakSelf.TryGetTarget(out Gamepad self))
+                                        self.HasChanged(data);
                                 }
                             }
                         }
@@ -71,7 +74,7 @@ namespace obmeno.Geo.Source.Simulator.Joystick
                     // most.
                     Thread.Sleep(10);
                 }
-            }).Start();
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>
