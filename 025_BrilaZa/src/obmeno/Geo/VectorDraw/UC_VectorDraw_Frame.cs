@@ -101,13 +101,13 @@ namespace obmeno.Geo.VectorDraw
 
                 // "E" zooms to the drawing extents, so the whole drawing is visible at start.
                 m_vd_Dokument.CommandAction.Zoom("E", 0, 0);
+
+                // All hatches are hidden in the document kept above.
+                CL_obmenoVDRAW.SetVisibilityOfAllHatches(m_vd_Dokument, false);
+
+                // Set pick size
+                m_vd_Dokument.ActiveLayOut.Render.GlobalProperties.PickSize = 20;
             }
-
-            // All hatches are hidden in the document kept above.
-            CL_obmenoVDRAW.SetVisibilityOfAllHatches(m_vd_Dokument, false);
-
-            // Set pick size
-            m_vd_Dokument.ActiveLayOut.Render.GlobalProperties.PickSize = 20;
             // Handlers are attached in Load and removed in Unload using new delegate instances.
             // Removal still works because delegates compare by target and method.
             m_vd_BaseControl.vdMouseDown += new MouseDownEventHandler(On_VdDoc_vdMouseDown);
@@ -260,7 +260,8 @@ namespace obmeno.Geo.VectorDraw
             m_vd_BaseControl.vdMouseDown -= new MouseDownEventHandler(On_VdDoc_vdMouseDown);
             m_vd_BaseControl.vdMouseUp -= new MouseUpEventHandler(On_VdDoc_vdMouseUp);
             m_vd_BaseControl.vdMouseMove -= new MouseMoveEventHandler(On_VdDoc_vdMouseMove);
-            m_vd_ViewPanel_Model.Event_ChangeView -= On_VdViewPanel_ChangeView;
+            if (m_vd_ViewPanel_Model != null)
+                m_vd_ViewPanel_Model.Event_ChangeView -= On_VdViewPanel_ChangeView;
         }
 
         public void Event_Simulator_Button_Click(object sender, BoolEventArgs e)
