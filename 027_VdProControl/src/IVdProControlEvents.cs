@@ -16,7 +16,7 @@ namespace VdProControl
     /// </summary>
     [ComVisible(true)]
     [Guid("0CCBF065-69E7-4b84-A1A4-835F11E69C83")]
-    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface IVdProControlEvents
     {
         [DispId(1)]
