@@ -45,6 +45,9 @@ namespace obmeno.PaLSelection
             System.Drawing.Color.FromArgb(255,0,255,128)
          };
 
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         private static ImageSource ChangeColor(System.Drawing.Bitmap scrBitmap, System.Drawing.Color newColor)
         {
             // Works on a copy so the caller's bitmap stays unchanged across the nine recolourings.
@@ -62,8 +65,10 @@ namespace obmeno.PaLSelection
                     }
                 }
             }
-            // The handle from GetHbitmap is passed straight in and not released here.
-            ImageSource ims = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(changedBitmap.GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+            // The handle from GetHbitmap is released once the ImageSource has been created.
+            IntPtr hBitmap = changedBitmap.GetHbitmap();
+            ImageSource ims = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+            DeleteObject(hBitmap);
             return ims;
         }
 
@@ -77,7 +82,8 @@ namespace obmeno.PaLSelection
             MemoryStream Stream = new MemoryStream();
             enc.Save(Stream);
             Stream.Flush();
-            // The stream is not rewound after saving and is left open, because the returned Bitmap
+            Stream.Position = 0;
+            // The stream is rewound after saving and is left open, because the returned Bitmap
             // reads from it.
             return new System.Drawing.Bitmap(Stream);
         }
@@ -100,6 +106,7 @@ namespace obmeno.PaLSelection
             // DrawingImage.
             encoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create((System.Windows.Media.Imaging.BitmapSource)imageSource));
             encoder.Save(memoryStream);
+            memoryStream.Position = 0;
 
             // Create image and return
             var resizedImage = System.Drawing.Image.FromStream(memoryStream);
