@@ -17,7 +17,7 @@ namespace ZenlaTo
             if (Name != null)
             {
                 Formatieren(Name);
-                if (String.IsNullOrEmpty(Programm) && !Para.Par.ContainsKey(Programm))
+                if (String.IsNullOrEmpty(Programm) && (Programm == null || !Para.Par.ContainsKey(Programm)))
                     this.BackColor = Color.Yellow;
                 else
                 {
