@@ -228,7 +228,6 @@ namespace ZenlaTo
             if (Parameter.Par.ContainsKey(m_csaktuellesProgramm + "|" + m_aktuelleVersion))
             {
                 Parameter.Par[m_csaktuellesProgramm + "|" + m_aktuelleVersion].DLLListe = DLLListe;
-                m_alteVersion = m_aktuelleVersion;
             }
             else
             {
