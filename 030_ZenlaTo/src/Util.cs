@@ -136,12 +136,16 @@ namespace ZenlaTo
                            Already.Add(a.Name);
                         }
                      }
-                     // This inner loop drains pending, so references found here are followed but
-                     // never added to refs themselves.
+                     // This inner loop drains pending, so references found here are followed and
+                     // added to refs here.
                      while (pending.Count > 0)
                      {
                         Assembly next2 = pending[0];
                         pending.RemoveAt(0);
+                        if (!refs.ContainsKey(next2.GetName().Name))
+                        {
+                           refs.Add(next2.GetName().Name, next2);
+                        }
 
                         foreach (AssemblyName a in next2.GetReferencedAssemblies())
                         {
