@@ -300,14 +300,14 @@ namespace obmeno.Excavator.Attachment
             Position_Left = _Position.Clone();
 
             // The right edge mirrors the left edge at -Width/2. Its torsion rotation uses the
-            // inverted angle.
+            // same angle as the left edge.
             Point3D _Position_1 = new Point3D(0, 0, 0);
             _Position_1.X = AttachmentDimensions.Length_GJ;
             _Position_1.Y = AttachmentDimensions.Width / -2;
             _Position_1.Rotation_Y_Axis(obmenoExcavatorUtil.Pos_Zero, aldenorGeo.Angle2Rad(Inclination, eAldenorUnitAngle.Degree));
             _Position_1.Add(Bolt_1.Position_Local);
 
-            _Position_1.Rotation_X_Axis(obmenoExcavatorUtil.Pos_Zero, aldenorGeo.Angle2Rad(AngleHelper.InvertRotation(_ExcavatorPositions.Torsion), eAldenorUnitAngle.Degree));
+            _Position_1.Rotation_X_Axis(obmenoExcavatorUtil.Pos_Zero, aldenorGeo.Angle2Rad(_ExcavatorPositions.Torsion, eAldenorUnitAngle.Degree));
             _Position_1.Rotation_Y_Axis(obmenoExcavatorUtil.Pos_Zero, aldenorGeo.Angle2Rad(_ExcavatorPositions.Inclination, eAldenorUnitAngle.Degree));
             _Position_1.Rotation_Z_Axis(obmenoExcavatorUtil.Pos_Zero, aldenorGeo.Angle2Rad(_ExcavatorPositions.Heading, eAldenorUnitAngle.Degree));
 
