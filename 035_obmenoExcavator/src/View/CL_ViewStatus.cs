@@ -408,7 +408,7 @@ namespace obmeno.Excavator.View
             bool bInViewport = true;
             // Default bounds are the whole control, used when multiview is off or no split layout
             // exists.
-            System.Drawing.Rectangle clViewportRect = new System.Drawing.Rectangle(vdBaseControl.Location, vdBaseControl.Size);
+            System.Drawing.Rectangle clViewportRect = new System.Drawing.Rectangle(System.Drawing.Point.Empty, vdBaseControl.Size);
 
             // lokaler Viewport-Rectangle
             if (m_bMultiViewIsOn)
