@@ -31,10 +31,10 @@ namespace obmeno.Excavator
                                                                     vdDocument _VD_Document)
         {
             //Umrechnung in Prozent, da melbeVik in Prozent rechnet
-            double dLaengsGefaelle = Math.Tan(Math.Abs(_d_Inclination * (Math.PI / 180))) * 100;
-            // Both slopes use the absolute angle, so tilting left or right gives the same percent;
-            // the sign is lost here. Example: 5 degrees gives about 8.75 percent.
-            double dQuerGefaelle =  Math.Tan(Math.Abs(_d_Torsion * (Math.PI / 180))) * 100;
+            double dLaengsGefaelle = Math.Tan(_d_Inclination * (Math.PI / 180)) * 100;
+            // Both slopes keep the sign of the angle, so tilting left or right gives opposite percents.
+            // Example: 5 degrees gives about 8.75 percent.
+            double dQuerGefaelle =  Math.Tan(_d_Torsion * (Math.PI / 180)) * 100;
 
             //Ermittlung der Höhen
             double dHoeheLeft       = (_d_Width / 2) * (dLaengsGefaelle / 100);
