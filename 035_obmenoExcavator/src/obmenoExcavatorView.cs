@@ -62,8 +62,11 @@ namespace obmeno.Excavator
                       MiviTro.Professional.vdObjects.vdDocument _vd_Document)
     {
       // Clip planes from a previous Crosswise or Lengthwise view are switched off first, so the
-      // new view starts unclipped. Passing -1 always targets the active layout.
+      // new view starts unclipped. Passing -1 always targets the active layout; in a split layout
+      // the clips sit on viewport 0 (Crosswise) and viewport 1 (Lengthwise).
       this.ClipViewOff(-1,_vd_Document);
+      this.ClipViewOff(0,_vd_Document);
+      this.ClipViewOff(1,_vd_Document);
 
       string sViewName = this.CreateViewName(_e_View, 1, _vd_Document);
 
