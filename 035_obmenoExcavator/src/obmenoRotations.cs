@@ -198,10 +198,10 @@ namespace obmeno.Excavator
                                                 double _d_Rotation_Axis_Z,
                                                 vdEntities _vdEntities, vdDocument _vdDocument)
         {
-            // The X angle is passed to the Y rotation and the Y angle to the X rotation.
+            // The X angle is passed to the X rotation and the Y angle to the Y rotation.
             RotateElements_Z(_d_Rotation_Axis_Z, m_Pos_Zero, _vdEntities, _vdDocument);
-            RotateElements_Y(_d_Rotation_Axis_X, m_Pos_Zero, _vdEntities, _vdDocument);
-            RotateElements_X(_d_Rotation_Axis_Y, m_Pos_Zero, _vdEntities, _vdDocument);
+            RotateElements_Y(_d_Rotation_Axis_Y, m_Pos_Zero, _vdEntities, _vdDocument);
+            RotateElements_X(_d_Rotation_Axis_X, m_Pos_Zero, _vdEntities, _vdDocument);
         }
         #endregion
 
