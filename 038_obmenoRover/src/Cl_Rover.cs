@@ -1114,13 +1114,13 @@ namespace obmeno.Rover
             if (m_bAutoZoomCenter == true)
             {
                 // World point and its view-space transform are both taken from the ground
-                // position. Only the world coordinates feed the distance test, and the transformed
-                // point becomes the new centre.
+                // position. The transformed point feeds the distance test and becomes the new
+                // centre.
                 gPoint clVectorDrawPoint_1 = new gPoint(Ground_Pos.X, Ground_Pos.Y, Ground_Pos.Z);
                 gPoint viewCenterPkt = VD_Document.ActiveLayOut.World2ViewMatrix.Transform(clVectorDrawPoint_1);
 
-                double dviewXEntfernung = Math.Abs(m_vdDocument.ActiveLayOut.ViewCenter.x - Ground_Pos.X);
-                double dviewYEntferung = Math.Abs(m_vdDocument.ActiveLayOut.ViewCenter.y - Ground_Pos.Y);
+                double dviewXEntfernung = Math.Abs(m_vdDocument.ActiveLayOut.ViewCenter.x - viewCenterPkt.x);
+                double dviewYEntferung = Math.Abs(m_vdDocument.ActiveLayOut.ViewCenter.y - viewCenterPkt.y);
 
                 // Half the view height gives the tolerated offset from the centre. The shorter
                 // screen axis keeps 80 % of it. The longer axis is scaled by the aspect ratio and
