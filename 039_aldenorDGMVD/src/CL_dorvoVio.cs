@@ -1482,9 +1482,9 @@ namespace aldenor.DGM_VD
                 this.m_clVdDocument.Prompt("\r\nDauer: " + clDauerZwischen.TotalMilliseconds.ToString());
                 this.m_clVdDocument.Prompt(null);
 
-                // The original polyline is set to be deleted after every successful interpolation,
-                // whatever value the dialog returned.
-                m_clParamInterpolPoly.m_bDeleteOrgPoly = true;
+                // The original polyline is deleted after a successful interpolation only when the
+                // dialog asked for it.
+                m_clParamInterpolPoly.m_bDeleteOrgPoly = clDlg.InterpolationsParameter.m_bDeleteOrgPoly;
                 if (bOK)
                 {
                     // doppeln der eigenen Höhen

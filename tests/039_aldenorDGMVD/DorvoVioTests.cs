@@ -498,7 +498,9 @@ namespace Tests.DgmVD039
       Gelaende("Gelaende");
       m_clDoc.ActionUtility.QueueInput(Linie(1, 1, 0, 19, 19, 0));
       Befehl(m_clCmd.CMD_melbeVik_Intpol_Polyline, Ok, Ok);
-      vdPolyline clNeu = Assert.Single(Figuren("0").OfType<vdPolyline>());
+      // "Original-Polylinie löschen" ist nicht angehakt: die Linie bleibt neben der neuen
+      Assert.Equal(2, Figuren("0").OfType<vdPolyline>().Count());
+      vdPolyline clNeu = Assert.Single(Figuren("0").OfType<vdPolyline>(), l => l.VertexList[0].z != 0);
       Assert.Equal(new[] { DgmVdTests.Ebene(1, 1), DgmVdTests.Ebene(19, 19) }, new[] { clNeu.VertexList[0].z, clNeu.VertexList.Last().z }.Select(z => Math.Round(z, 6)));
 
       string csCut = Path.Combine(m_csDir, "schnitt.cut");
