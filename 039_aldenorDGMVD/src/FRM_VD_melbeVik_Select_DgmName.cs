@@ -191,7 +191,7 @@ namespace aldenor.DGM_VD
 
         private void BUT_DGM_Click(object sender, EventArgs e)
         {
-            // Only the save-as and drawing-or-dg1 modes act on this button; other modes leave the
+            // Only the save-as and the dg1 modes act on this button; other modes leave the
             // dialog unchanged.
             switch (m_eSelectDGM)
             {
@@ -200,6 +200,8 @@ namespace aldenor.DGM_VD
                         EDT_DGM.Text = m_clDgm.FileName_Dg1;
                     break;
                 case eSelectDGM.FromDrawingOrDg1:
+                case eSelectDGM.OnlyDg1:
+                case eSelectDGM.FromDrawingOrDg1OrDg3:
                     if (m_clDgm.QueryAndLoad(m_csTitelFileDialog, m_csAktEnvPath, m_csCmdName, m_bOpenErrDatei, false))
                     {
                         m_bDgmGeladen     = true;
