@@ -95,7 +95,10 @@ namespace aldenor.DGM_VD
       // The list must not be null here. With save-as off, the file button and field stay hidden
       // and only the drawing lists are used.
       for (int i = 0; i < csDGMs.Count; i++)
+      {
         this.CB_DGMs_1.Items.Add(csDGMs[i]);
+        this.CB_DGMs_2.Items.Add(csDGMs[i]);
+      }
       // Selecting the first entry raises SelectedIndexChanged, but that handler returns at once
       // because loading was switched off above, so nothing is loaded yet.
       if (csDGMs.Count > 0)
@@ -351,6 +354,7 @@ namespace aldenor.DGM_VD
           break;
         // Loading from a file turns the field green and resets the label, so the file, not the
         // drawing selection, shows as the source.
+        case eSelectDGM.OnlyDg1:
         case eSelectDGM.FromDrawingOrDg1:
           if (m_clDgm1.QueryAndLoad(m_csTitelFileDialog, m_csAktEnvPath,
                 m_csCmdName, m_bOpenErrDatei, false))
@@ -377,6 +381,7 @@ namespace aldenor.DGM_VD
                 m_csAktEnvPath))
             this.EDT_DGM_2.Text = m_clDgm2.FileName_Dg1;
           break;
+        case eSelectDGM.OnlyDg1:
         case eSelectDGM.FromDrawingOrDg1:
           if (m_clDgm2.QueryAndLoad(m_csTitelFileDialog, m_csAktEnvPath,
                 m_csCmdName, m_bOpenErrDatei, false))
