@@ -321,7 +321,7 @@ namespace aldenor.DGM_VD
         }
         private void EDT_Winkel_Leave(object sender, EventArgs e)
         {
-            if (this.m_eDlgType == melbeVik_DlgParamBoeschung.NeigungNiveau)// nicht änderbar in diese Richtung
+            if (this.m_eDlgType == melbeVik_DlgParamBoeschung.NeigungNiveau || this.m_eDlgType == melbeVik_DlgParamBoeschung.BreiteNiveau)// nicht änderbar in diese Richtung
                 return;
             else
             {
