@@ -135,6 +135,8 @@ namespace aldenor.DGM_VD
         {
             ChkB_Create.Checked = m_clParameter.m_bCreateAxes;
             NUD_Horizonte.Value = m_clParameter.m_nAnzHorizonte;
+            ChkB_ShowPktNr.Checked = m_clParameter.m_bMitPunktnr;
+            ChkB_PktNrOben.Checked = m_clParameter.m_bPunktnrOben;
 
             EDT_Layer.Text = m_clParameter.m_csLayer;
             NUD_Color.Value = m_clParameter.m_nLineColor;
@@ -190,7 +192,15 @@ namespace aldenor.DGM_VD
 
         private void BUT_Ok_Click(object sender, EventArgs e)
         {
-            GetDlgItems();
+            try
+            {
+                GetDlgItems();
+            }
+            catch (FormatException ex)
+            {
+                MessageBox.Show(ex.Message, dorvoVioRes.MSG_Titel_Error);
+                return;
+            }
             // Controls are read first so the checks below see the current input.
             if (!m_clParameter.m_bCreateAxes && !m_clParameter.m_bAchseGepickt)
             {
