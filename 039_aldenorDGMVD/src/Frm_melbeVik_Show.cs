@@ -77,6 +77,7 @@ namespace aldenor.DGM_VD
             this.Edt_Symbol.Text = this.m_clApp.m_csPktSymbol;
             this.EDT_Scale.Text = this.m_clApp.m_dPktMasstab.ToString((IFormatProvider)CultureInfo.InvariantCulture);
             this.Chkb_ShowNet.Checked = this.m_clApp.m_bShowNetz;
+            this.Chkb_ShowNetColored.Checked = this.m_clApp.m_bShowMitFarbe;
             this.Chkb_ShowBrk.Checked = this.m_clApp.m_bShowMitBrk;
             this.Chkb_ShowRnd.Checked = this.m_clApp.m_bShowMitRnd;
             this.Chkb_ShowPkt.Checked = this.m_clApp.m_bShowMitPunkten;
@@ -189,9 +190,8 @@ namespace aldenor.DGM_VD
                 }
                 double result;
                 // The scale is written with the invariant culture and must be parsed the same way.
-                // NumberStyles.Number lets the comma pass as a group separator, so "2,5" is read
-                // as 25, not 2.5.
-                if (!double.TryParse(this.EDT_Scale.Text, NumberStyles.Number, (IFormatProvider)CultureInfo.InvariantCulture, out result))
+                // A decimal comma is read as the decimal point, so "2,5" is 2.5, not 25.
+                if (!double.TryParse(this.EDT_Scale.Text.Replace(',', '.'), NumberStyles.Number, (IFormatProvider)CultureInfo.InvariantCulture, out result))
                 {
                     MessageBox.Show(dorvoVioRes.ERR_IllegalMasstab, dorvoVioRes.MSG_Titel_Warning);
                     this.EDT_Scale.Focus();
