@@ -57,7 +57,7 @@ namespace aldenor.DGM_VD
 
                 Point3D clPkt = null;
                 int nPunktIndex = -1;
-                // Sized four to match the polyface layout, but only three entries are used here.
+                // Sized four to hold all corners of a 3D face.
                 int[] nDreieckpunkt = new int[4];
 
                 for (int i = 0; i < clVdSelFaces.Count; i++)
@@ -65,9 +65,9 @@ namespace aldenor.DGM_VD
                     vd3DFace clVd3DFace = (vd3DFace)clVdSelFaces[i];
                     if (!clVd3DFace.Layer.Name.Equals(szLayer))
                         continue;
-                    // Only the first three vertices are read; a fourth corner of a 3D face is
-                    // ignored, so quads lose their second half.
-                    for (int j = 0; j < 3; j++)
+                    // All four vertices are read; a fourth corner that differs from the third and
+                    // the first adds a second triangle, so quads keep both halves.
+                    for (int j = 0; j < 4; j++)
                     {
                         clPkt = new Point3D(clVd3DFace.VertexList[j].x, clVd3DFace.VertexList[j].y, clVd3DFace.VertexList[j].z);
                         // Vertices closer than 0.01 to an existing point reuse that point, so
@@ -82,6 +82,8 @@ namespace aldenor.DGM_VD
                         }//else
                     }//for
                     AddDreieck(nDreieckpunkt[0], nDreieckpunkt[1], nDreieckpunkt[2]);
+                    if (nDreieckpunkt[3] != nDreieckpunkt[2] && nDreieckpunkt[3] != nDreieckpunkt[0])
+                        AddDreieck(nDreieckpunkt[0], nDreieckpunkt[2], nDreieckpunkt[3]);
                 }//for
             }
             finally
@@ -128,7 +130,7 @@ namespace aldenor.DGM_VD
                     vd3DFace clVd3DFace = (vd3DFace)clVdSelFaces[i];
                     if (!clVd3DFace.Layer.Name.Equals(szLayer))
                         continue;
-                    for (int j = 0; j < 3; j++)
+                    for (int j = 0; j < 4; j++)
                     {
                         clPkt = new Point3D(clVd3DFace.VertexList[j].x, clVd3DFace.VertexList[j].y, clVd3DFace.VertexList[j].z);
                         if (Punkte.PunktExistiert(clPkt, 0.01, ref nPunktIndex)/*already exist*/){
@@ -140,6 +142,8 @@ namespace aldenor.DGM_VD
                         }//else
                     }//for
                     AddDreieck(nDreieckpunkt[0], nDreieckpunkt[1], nDreieckpunkt[2]);
+                    if (nDreieckpunkt[3] != nDreieckpunkt[2] && nDreieckpunkt[3] != nDreieckpunkt[0])
+                        AddDreieck(nDreieckpunkt[0], nDreieckpunkt[2], nDreieckpunkt[3]);
                 }//for
             }
             finally
