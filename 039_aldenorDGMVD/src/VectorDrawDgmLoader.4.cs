@@ -76,7 +76,7 @@ namespace aldenor.DGM_VD
             {
                 csZeile = clInputFile.ReadLine();
 
-                if (clAktFileFormat.WithFormFeed) nLineCount = 0;   // Seite zu Ende
+                if (clAktFileFormat.WithFormFeed && csZeile.IndexOf('\f') >= 0) nLineCount = 0;   // Seite zu Ende
                 // The first CountHeaderLines lines are skipped and are not counted in nPktCount.
                 if (clAktFileFormat.CountHeaderLines > 0 && nLineCount < clAktFileFormat.CountHeaderLines)
                 { nLineCount++; continue; }  // Headerzeile und Seitenvorschub überlesen
