@@ -239,9 +239,8 @@ namespace aldenor.DGM_VD
                             // leaves it.
                             sc = StatusCode.Error;
                             m_clVdDocument.Redraw(true);
-                            // The closed polygon drawn here stays in the drawing alongside the one
-                            // drawn after interpolation, since its handle is overwritten below
-                            // without being deleted.
+                            // The closed polygon drawn here is removed again before the one
+                            // drawn after interpolation replaces it.
                             break;
                         }
                         else if (csRet.Equals(KeyWord(dorvoVioRes.KeyWord_Zurueck)))
@@ -366,6 +365,8 @@ namespace aldenor.DGM_VD
 
                 // AB HIER HOEHEN INTERPOLIEREN !
                 InterpoliereUndefHoehen(Poly_Geometry, ZMin, ZMax);
+                if (akt_Poly_MitLayer_Handle != null)
+                    CL_aldenorVDRAW.DeleteEntity(m_clVdDocument, akt_Poly_MitLayer_Handle);
                 // Zeichne Dummy Polygon EIN MAL ENDGAELTIG auf
                 akt_Poly_MitLayer_Handle = CL_aldenorVDRAW.CreatePolyline3D(m_clVdDocument,
                                                                         Poly_Geometry,
