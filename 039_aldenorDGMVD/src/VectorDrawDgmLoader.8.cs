@@ -47,20 +47,20 @@ namespace aldenor.DGM_VD
             if (!String.IsNullOrEmpty(strLayerRas))
                 CL_aldenorVDRAW.AddNewLayer(strLayerRas, m_clVdDocument);
             // Progress runs on a 0-100 scale. ProgCount counts (Count_HY + 1) * (Count_RX + 1)
-            // nodes, while the loops visit at most (Count_RX - 1) * (Count_HY - 1) cells, so the
+            // nodes, while the loops visit at most Count_RX * Count_HY cells, so the
             // bar never reaches 100 before stop(). For example, 10 x 10 gives 121 against at most
-            // 81, so it peaks near 66 %.
+            // 100, so it peaks near 82 %.
             m_clVdDocument.MeterProgress.start(String.Empty, 100);
             m_clVdDocument.MeterProgress.SetProgressBarPercent(dProgress_Percent);
             // Starts at -1 so that the first filled cell reports 0 % after the increment below.
             InitProg = -1;
             ProgCount = (clGridNet.Count_HY + 1) * (clGridNet.Count_RX + 1);
 
-            // Only indices up to Count - 2 are visited, so the last cell row and column of the net
-            // are never filled here.
-            for (int NY = 0; NY < clGridNet.Count_HY - 1; NY++)
+            // Indices up to Count - 1 are visited, so every cell row and column of the net
+            // is filled here.
+            for (int NY = 0; NY < clGridNet.Count_HY; NY++)
             {
-                for (int NX = 0; NX < clGridNet.Count_RX - 1; NX++)
+                for (int NX = 0; NX < clGridNet.Count_RX; NX++)
                 {
                     // A NaN midpoint value means there is nothing to colour, and it also keeps
                     // GetColor from seeing NaN.
@@ -133,8 +133,7 @@ namespace aldenor.DGM_VD
 
         /// <summary>
         /// Draws the outer frame of the whole grid net in blue on layer LayerRas. Its corners run
-        /// from node (0,0) to node (Count_RX, Count_HY), so it spans one cell further in each
-        /// direction than FillGridNet fills.
+        /// from node (0,0) to node (Count_RX, Count_HY), so it frames the cells FillGridNet fills.
         /// </summary>
         public void DrawGridBorder(aldenorGridNet3D clGridNet)
         {
@@ -338,12 +337,12 @@ namespace aldenor.DGM_VD
                                                    CL_melbeVik_Parameter_Massen clParamMassen,
                                                    bool bDefaultGrid)
         {
-            // Both models are clipped to the same polygon so the volumes compare equal areas. Only
-            // clDgm2's result decides success; this model's result is overwritten.
+            // Both models are clipped to the same polygon so the volumes compare equal areas. Both
+            // results must succeed.
             if (clPoly != null)
             {
                 bool bRet = this.DelTriangsOutOfPolygon(clPoly);
-                bRet = clDgm2.DelTriangsOutOfPolygon(clPoly);
+                bRet = clDgm2.DelTriangsOutOfPolygon(clPoly) && bRet;
                 if (!bRet)
                     return DGM_Result.DGM_PREPARING_FILES_ERROR;
             }
