@@ -463,7 +463,7 @@ namespace obmeno.SLA
             else
             {
                 m_eMessMethode = eMessungMethode.None;
-                if (!RohrscheitelSelected)
+                if (RohrscheitelSelected)
                 {
                     Messung_deaktivieren();
                     if (m_liPointsEinbaulage.Count > 0)
@@ -554,6 +554,7 @@ namespace obmeno.SLA
             RohrscheitelSelected = false;            
             m_liPointsEinbaulage.Clear();
             m_liPointsRohrscheitel.Clear();
+            m_eMessMethode = eMessungMethode.None;
             Messung_deaktivieren();         
             AldenorVDRAW.CL_aldenorVDRAW.DeleteLayer(m_csLayerSchüttlage, m_vdDokument);
             AldenorVDRAW.CL_aldenorVDRAW.DeleteLayer(m_csLayerRohr, m_vdDokument);
@@ -843,10 +844,10 @@ namespace obmeno.SLA
             AldenorGEO.Point3D _newPoint = newPoint;
             _newPoint.Z += m_clVerdichter.Aktuelle_Einstellungen.Schüttlage;
 
-            // The branch depends on the count of m_liPointsEinbaulage, whichever list was passed
+            // The branch depends on the count of the list that was passed
             // in. Below three points the four-corner plane is built; otherwise a full
             // triangulation is done.
-            switch (m_liPointsEinbaulage.Count)
+            switch (List.Count)
             {
                 case 0:
                 case 1:
