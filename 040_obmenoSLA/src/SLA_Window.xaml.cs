@@ -431,6 +431,8 @@ namespace obmeno.SLA
             // löschen der Messtechnik
             m_liPointsEinbaulage.Clear();
             m_liPointsRohrscheitel.Clear();
+            m_eMessMethode = eMessungMethode.None;
+            txt_Schüttlage.IsEnabled = true;
 
             Messung_deaktivieren();
 
@@ -735,10 +737,10 @@ namespace obmeno.SLA
             // thickness of 0.30 is stored at Z = 101.50.
             _Point.Z = _Point.Z + m_clVerdichter.Aktuelle_Einstellungen.Schüttlage;
 
-            // The branch is picked by the number of finished-layer points already stored,
-            // whichever list receives the point, so up to three stored finished-layer points give
-            // a 10 m square plane and more give a triangulated surface.
-            switch (m_liPointsEinbaulage.Count)
+            // The branch is picked by the number of points already stored in the list that
+            // receives the point, so fewer than three stored points give a 10 m square plane and
+            // more give a triangulated surface.
+            switch (List.Count)
             {
                 case 0:
                 case 1:
