@@ -8,7 +8,7 @@ namespace obmeno.Util
     {
         public static bool GetStatus()
         {
-            return GetStatus(2);
+            return GetStatus(2000);
         }
 
         public static bool GetStatus(int timeout)
