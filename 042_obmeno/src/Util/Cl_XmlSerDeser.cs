@@ -243,9 +243,9 @@ namespace obmeno.Util
                 string csContent = sw.ToString();
 
                 StringBuilder sb = new StringBuilder();
-                foreach (char c in csContent.ToCharArray())
+                foreach (byte b in Encoding.UTF8.GetBytes(csContent))
                 {
-                    sb.Append(System.Convert.ToString(c, 2).PadLeft(8, '0'));
+                    sb.Append(System.Convert.ToString(b, 2).PadLeft(8, '0'));
                 }
                 string Ausgabe = sb.ToString();
 
@@ -303,7 +303,7 @@ namespace obmeno.Util
                 {
                     GegebeneBytes.Add(Convert.ToByte(Datei.Substring(i, 8), 2));
                 }
-                StringReader outputStream = new StringReader(Encoding.ASCII.GetString(GegebeneBytes.ToArray()));
+                StringReader outputStream = new StringReader(Encoding.UTF8.GetString(GegebeneBytes.ToArray()));
                 XmlTextReader xtr = new XmlTextReader(outputStream);
                 xtr.DtdProcessing = DtdProcessing.Prohibit;
                 XmlSerializer deserializer = new XmlSerializer(typeof(T));
