@@ -190,7 +190,10 @@ namespace obmeno.Util
             {
 
             }
-            UpdateFileName();
+            fileNameLogFile = System.IO.Path.ChangeExtension(UpdateFileName(), ".log");
+            if (!System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(fileNameLogFile)))
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(fileNameLogFile));
+            sw = new System.IO.StreamWriter(fileNameLogFile);
         } // e.o.void
 
         private static string UpdateFileName()
