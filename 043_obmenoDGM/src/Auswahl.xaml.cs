@@ -100,8 +100,9 @@ namespace obmeno.DGM
                     }
                 }
             }
-            // The actions stay disabled until a selection handler turns them on.
-            buttons_Enabled(false);
+            // Without a preselected entry the actions stay disabled until a selection handler
+            // turns them on.
+            if (LiB_1.SelectedItem == null && LiB_2.SelectedItem == null) buttons_Enabled(false);
         }
 
         ListBox m_clClick_ListBox = null;
