@@ -218,7 +218,7 @@ namespace obmeno.DGM
 
         private void btn_Hauptrichtung_Reset_Click(object sender, RoutedEventArgs e)
         {
-            m_dHauptneigungWert = m_clHauptneigung.Value;
+            m_dHauptneigungWert = ProzentZuWert(m_clHauptneigung.Value, m_clHauptneigung.SelectedIndex);
             cbo_Hauptneigung.SelectedIndex = m_clHauptneigung.SelectedIndex;
             m_bHauptrichtung_NachOben = m_clHauptneigung.IsUp;
             SetRichtungImage(Img_Hauptrichtung_AufAb, m_bHauptrichtung_NachOben);
@@ -226,11 +226,21 @@ namespace obmeno.DGM
         }
         private void btn_Querrichtung_Reset_Click(object sender, RoutedEventArgs e)
         {
-            m_dQuerneigungWert = m_clQuerneigung.Value;
+            m_dQuerneigungWert = ProzentZuWert(m_clQuerneigung.Value, m_clQuerneigung.SelectedIndex);
             cbo_Querneigung.SelectedIndex = m_clQuerneigung.SelectedIndex;
             m_bQuerrichtung_NachOben = m_clQuerneigung.IsUp;
             SetRichtungImage(Img_Querrichtung_AufAb, m_bQuerrichtung_NachOben);
             Set_Neigung_Querrichtung();
+        }
+
+        private Double ProzentZuWert(Double Prozent, int Einheit)
+        {
+            switch (Einheit)
+            {
+                case 1: return Math.Atan(Prozent / 100) * 180 / Math.PI;
+                case 2: return Prozent / 100;
+            }
+            return Prozent;
         }
 
         /// <summary>
@@ -536,7 +546,7 @@ namespace obmeno.DGM
                     // In three-point mode the cross slope sign is flipped when GetSideOfPoly
                     // reports the third point as being on the "left" side. This flip changes the
                     // field itself.
-                    if (GetMode() == eMode.Punkt_Extended && Extended_QuerrichtungIsLinks())
+                    if (GetMode() == eMode.Punkt_Extended && m_liPoint3d.Count == 3 && Extended_QuerrichtungIsLinks())
                     {
                         m_dQuerneigungProzent *= -1;
                     }
