@@ -161,10 +161,9 @@ namespace obmeno.DGM
 
         internal void Navigate_EbeneHorizontal()
         {
-            // m_eMenu is only set when the page already existed, so on the first visit it keeps
-            // the previous state and back acts on that state.
+            // The page is created on the first visit and kept; m_eMenu is set on every visit.
             if (m_clEbeneHorizontal == null) m_clEbeneHorizontal = new Ebene_Horizontal(this, m_bIsBagger);
-            else m_eMenu = eMenu.Neu_Ebene_Horizontal;
+            m_eMenu = eMenu.Neu_Ebene_Horizontal;
             Frame_Anzeige.Navigate(m_clEbeneHorizontal);
             btn_back.IsEnabled = true;
             ClearAnweisung();
@@ -518,7 +517,7 @@ namespace obmeno.DGM
             {
                 case eMenu.Neu: DoAction(eDoAktion.Close); break;
                 case eMenu.Neu_Ebene: Navigate_Neu(); break;
-                case eMenu.Neu_Ebene_Horizontal: Navigate_Ebene(); break;
+                case eMenu.Neu_Ebene_Horizontal: if (m_bIsBRILAZA_Version1) Navigate_Neu(); else Navigate_Ebene(); break;
                 case eMenu.Neu_Ebene_Horizontal_Aufnehmen: Navigate_EbeneHorizontal(); DoAction(eDoAktion.CancelAktion); break;
                 case eMenu.Neu_Ebene_Horizontal_Auswählen: Navigate_EbeneHorizontal(); break;
                 case eMenu.Neu_Ebene_Horizontal_Eingeben: Navigate_EbeneHorizontal(); break;
