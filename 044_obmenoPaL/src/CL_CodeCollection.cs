@@ -69,6 +69,7 @@ namespace obmeno.PaL
                     {
                         string obmenoCode = sArray[0].Trim().Trim('"');
                         string obmenoCodeKey = sArray[0].Trim().Trim('"');
+                        if (obmenoCode.Length == 0) { continue; }
 
                         m_Items.Add(obmenoCode, new CL_obmenoCode(obmenoCodeKey));
                     }
