@@ -201,6 +201,7 @@ namespace obmeno.PaL
       CultureInfo CSVCulture = new CultureInfo("en-US");
       eSeparatorChar eSeparatorChar = eSeparatorChar.Leerzeichen;
       ePointDescription eRead_pointDesc = ePointDescription.koo_short;
+      int nBestEntrys = 0;
 
      
       if (eActDateMode == eDateMode.New)
@@ -243,12 +244,13 @@ namespace obmeno.PaL
           string[] arsEntrys = csFirstReadFileLine.Split(new char[] { separatorDict[separatorEntry] },StringSplitOptions.RemoveEmptyEntries);
           int nSEntrys = arsEntrys.Count<string>();
 
-          if (arsEntrys.Length < 4)
+          if (arsEntrys.Length < 4 || arsEntrys.Length < nBestEntrys)
             continue;
+          nBestEntrys = arsEntrys.Length;
           if (eSeparatorChar != separatorEntry)
             eSeparatorChar = separatorEntry;
 
-          if (arsEntrys.Length == 4)
+          if (arsEntrys.Length != 5 && arsEntrys.Length != 7)
             eRead_pointDesc = ePointDescription.koo_short;
 
           if (arsEntrys.Length == 5)
@@ -261,9 +263,10 @@ namespace obmeno.PaL
         // gives 4 entries here.
         string[] arSEntrys = csFirstReadFileLine.Split(new char[] { separatorDict[eSeparatorChar] });
 
-        // With at most 4 entries and a separator other than comma, any comma on the line is taken
-        // as a decimal comma, so German culture is used for parsing numbers.
-        if (arSEntrys.Length <= 4 && eSeparatorChar != eSeparatorChar.Komma)
+        // With a separator other than comma, a comma on the line is taken as a decimal comma when
+        // the line has at most 4 entries or a field is a number with a decimal comma, so German
+        // culture is used for parsing numbers.
+        if ((arSEntrys.Length <= 4 || arSEntrys.Any(s => Regex.IsMatch(s.Trim(), @"^[+-]?\d+,\d+$"))) && eSeparatorChar != eSeparatorChar.Komma)
         {
           // prüfen ob angenommenes Trennzeichen ein Komma ist
           if (CountChar.getCountofChar(csFirstReadFileLine, ',') > 0)
