@@ -175,12 +175,12 @@ namespace obmeno.PaL
         
         public void Draw(vdDocument clVdDocument, string csApplicationName, string csTheme)
         {
-            foreach (int nKey in m_LinesContainer.Keys)
+            foreach (int nKey in m_LinesContainer.Keys.ToList())
             {
                 CL_obmenoLine clLine = GetValue(nKey);
                 if (clLine == null)
                 {
-                    foreach (KeyValuePair<int, CL_obmenoLine> entry in m_LinesContainer)
+                    foreach (KeyValuePair<int, CL_obmenoLine> entry in m_LinesContainer.ToList())
                     {
                         if (entry.Value == clLine)
                             m_LinesContainer.Remove(entry.Key);
