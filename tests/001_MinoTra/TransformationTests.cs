@@ -101,6 +101,7 @@ namespace Tests.MinoTra
             Assert.Equal(4468123.45, l.X, 6);
             Assert.Equal(5333456.78, l.Y, 6);
             Assert.Equal(561.0 - 1.25, l.Z, 6);
+            Assert.Equal(561.0, t.LocalToWGS84(l).Altitude, 6);
         }
 
         [Fact]
