@@ -84,5 +84,19 @@ namespace Tests.SelectedObjects008
       clRef = clSel.RefPointSelectedFigure(P(8, 9, 0));
       Assert.Equal(new[] { 5.6, 5.8, 20.0 }, new[] { Math.Round(clRef.X, 9), Math.Round(clRef.Y, 9), clRef.Z });
     }
+
+    [Fact] // f: nach einem Insert wird ein einfacher Punkt gewählt: sein eigener Ort gilt
+    public void Punkt_NachInsert_EinfacherPunktGiltSelbst()
+    {
+      string csSymbol = Hilfen.Symbol(Path.Combine(m_csDir, "PS_Absteckpunkt.vdcl"));
+      vdHandle hInsert = CL_aldenorVDRAW.BlockInsert_HDL(m_clDoc, csSymbol, P(5, 5, 20), 0.5, 0, "Absteckpunkte", (CL_aldenorXData)null);
+      vdPoint clPunkt = new vdPoint(m_clDoc, new VectorDraw.Geometry.gPoint(1, 2, 3));
+      CL_aldenorVDRAW.AddToActiveLayoutEntities(m_clDoc, clPunkt);
+      CL_SelectedFigure clSel = new CL_SelectedFigure { VD_Document = m_clDoc };
+      clSel.Set_SelectedFigure(hInsert);
+      clSel.Set_SelectedFigure(clPunkt.Handle);
+      Point3D clRef = clSel.RefPointSelectedFigure(P(8, 9, 0));
+      Assert.Equal(new[] { 1.0, 2.0, 3.0 }, new[] { clRef.X, clRef.Y, clRef.Z });
+    }
   }
 }
