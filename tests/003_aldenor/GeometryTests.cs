@@ -95,5 +95,89 @@ namespace Tests.AldenorGeo
             Assert.True(double.IsNaN(clRaster.Interpoliere_Data(new Point3D(45, 5, 0))));
             Assert.Equal(-1.0, clRaster.Interpoliere_Data(new Point3D(45, 5, 0), -1.0));
         }
+
+        [Fact]
+        public void CartesianToPolar_ConvergesWhereIterationAlternates()
+        {
+            CL_aldenorEarth clErde = new CL_aldenorEarth();
+            clErde.SetEllipsoid(eEARTH_ELLIPSOIDS.WGS_84, 0);
+            CL_aldenorPolarPoint clPolar = new CL_aldenorPolarPoint();
+            clErde.ConvertCartesian2Polar(new Point3D(3952608, 912531, 4905498), clPolar);
+
+            Assert.Equal(50.6, clPolar.m_dUpDownAngleInDegrees, 4);
+            Assert.Equal(13.0, clPolar.m_dLeftRightAngleInDegrees, 4);
+            Assert.Equal(100.0, clPolar.m_dDistanceFromSurfaceInMeters, 0);
+        }
+
+        [Fact]
+        public void RotationAboutLine_KeepsAxisFixed_AndFitsEllipseInInclinedPlane()
+        {
+            Point3D clP1 = new Point3D(1, 2, 3), clP2 = new Point3D(4, 6, 5);
+            foreach (aldenor.Matrix.CL_aldenorMatrix clDreh in new[] {
+                aldenor.Matrix.CL_aldenorMatrix.RotationLine_3D(clP1, clP2, 0.7),
+                aldenor.Matrix.CL_aldenorMatrix.RotationLine_3D_2(clP1, clP2, 0.7) })
+            {
+                foreach (Point3D clAchse in new[] { new Point3D(clP1), new Point3D(7, 10, 7) })
+                {
+                    Point3D clNeu = new Point3D(clAchse);
+                    clDreh.Transform(clNeu);
+                    Assert.Equal(0.0, clNeu.Distance3D(clAchse), 9);
+                }
+            }
+
+            // A circle of radius 5 in the plane z = 3 + 0.75 (x - 10): its plan view is a 5 x 4 ellipse.
+            List<Point3D> liKreis = new List<Point3D>();
+            for (int i = 0; i < 8; i++)
+            {
+                double u = 5 * Math.Cos(i * Math.PI / 4), v = 5 * Math.Sin(i * Math.PI / 4);
+                liKreis.Add(new Point3D(10 + 0.8 * u, 20 + v, 3 + 0.6 * u));
+            }
+            aldenorEllipse clEllipse = new aldenorEllipse();
+            Assert.Equal(0, clEllipse.Ausgleichung_3D(liKreis, true));
+            Assert.Equal(5.0, Math.Abs(clEllipse.m_dA), 6);
+            Assert.Equal(5.0, Math.Abs(clEllipse.m_dB), 6);
+        }
+
+        [Fact]
+        public void CubicSpline_SecondCallOnSameObject_EqualsFreshObject()
+        {
+            Point3D[] aErste = { new Point3D(0, 0, 0), new Point3D(10, 5, 0), new Point3D(20, 0, 0) };
+            Point3D[] aZweite = { new Point3D(0, 0, 0), new Point3D(3, 4, 0), new Point3D(10, 10, 0), new Point3D(20, 0, 0) };
+            Point3D[] aErgebnis, aNeu;
+            int nErgebnis, nNeu;
+            CL_aldenorGeo_Spline clSpline = new CL_aldenorGeo_Spline();
+            Assert.True(clSpline.CubicSpline(aErste, 3, out aErgebnis, out nErgebnis, false, 1.0));
+            Assert.True(clSpline.CubicSpline(aZweite, 4, out aErgebnis, out nErgebnis, false, 1.0));
+            Assert.True(new CL_aldenorGeo_Spline().CubicSpline(aZweite, 4, out aNeu, out nNeu, false, 1.0));
+
+            Assert.Equal(nNeu, nErgebnis);
+            for (int i = 0; i < nNeu; i++)
+                Assert.Equal(0.0, aErgebnis[i].Distance2D(aNeu[i]), 9);
+        }
+
+        [Fact]
+        public void InsertPointsOfNiveau_OpenLine_FindsCrossingOnLastSegment()
+        {
+            PolyLine3D clPoly = Linie(0, 0, 0, 10, 0, 0, 20, 0, 10);
+
+            Assert.True(clPoly.InsertPointsOfNiveau(5));
+            Assert.Equal(4, clPoly.Count);
+            Assert.Equal(0.0, clPoly[2].Distance3D(new Point3D(15, 0, 5)), 9);
+        }
+
+        [Fact]
+        public void GridIntersection_LineInsideOneCell_IsFound()
+        {
+            aldenorGridNet clRaster = new aldenorGridNet();
+            clRaster.Set_PointUL(0, 0, 0);
+            clRaster.Set_PointOR(30, 30, 0);
+            clRaster.Step_RX = 10;
+            clRaster.Step_HY = 10;
+            clRaster.ElementeErmitteln();
+            Point3D clSchnitt = new Point3D();
+
+            Assert.True(clRaster.IntLineGrid(new Point3D(25, 25, 5), new Point3D(25, 25, -5), clSchnitt, false));
+            Assert.Equal(0.0, clSchnitt.Distance3D(new Point3D(25, 25, 0)), 9);
+        }
     }
 }
