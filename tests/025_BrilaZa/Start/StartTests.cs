@@ -239,6 +239,37 @@ namespace Tests.BrilaZa.Start
         }
 
         /// <summary>
+        /// A trade is created and loaded under the site given, also while another site is set in
+        /// the config.
+        /// </summary>
+        [Fact]
+        public void Trade_CreatedAndLoadedUnderTheGivenSite()
+        {
+            FieldInfo KonfigFeld = Global("m_clUserConfig");
+            object AlteKonfig = KonfigFeld.GetValue(null);
+            string csBaustelle = Path.Combine(m_dir, "Nord");
+            Datei(Path.Combine(csBaustelle, "Gewerk", "Erdbau", "Plan.dxf"));
+            try
+            {
+                CL_UserConfig Konfig = new CL_UserConfig();
+                Konfig.Baustelle = new CL_Baustelle("Sued");
+                KonfigFeld.SetValue(null, Konfig);
+
+                CL_Gewerk Gewerk = new CL_Gewerk().Load(csBaustelle, "Erdbau");
+                Assert.Equal(Path.Combine(csBaustelle, "Gewerk", "Erdbau"), Gewerk.Path);
+                Assert.Equal("Plan.dxf", Gewerk.Dxf);
+
+                Aufruf(Gewerk, "Create", csBaustelle, "Kanal");
+                Assert.True(Directory.Exists(Path.Combine(csBaustelle, "Gewerk", "Kanal", "DGM1")));
+                Assert.True(Directory.Exists(Path.Combine(csBaustelle, "Gewerk", "Kanal", "Medien")));
+            }
+            finally
+            {
+                KonfigFeld.SetValue(null, AlteKonfig);
+            }
+        }
+
+        /// <summary>
         /// Export and import of a site as the start page does them: the site folder is copied into
         /// the temp folder and zipped from there; the zip is unpacked into the temp folder and its
         /// one top folder copied into the site folder under the new name.
