@@ -455,13 +455,13 @@ namespace obmeno.Excavator
                     m_cl_ExcavatorPositions.Pos_ExcavatorReference.Y,
                     m_cl_ExcavatorPositions.Pos_ExcavatorReference.Z);
 
-                // The new centre is the reference point transformed by World2ViewMatrix, while the
-                // distance check uses raw world coordinates.
+                // The reference point transformed by World2ViewMatrix feeds the distance check and
+                // becomes the new centre.
                 gPoint pt = VD_Document.ActiveLayOut.World2ViewMatrix.Transform(pVdPoint);
 
 
-                double dDiffX = Math.Abs(m_vdDocument.ActiveLayOut.ViewCenter.x - m_cl_ExcavatorPositions.Pos_ExcavatorReference.X);
-                double dDiffY = Math.Abs(m_vdDocument.ActiveLayOut.ViewCenter.y - m_cl_ExcavatorPositions.Pos_ExcavatorReference.Y);
+                double dDiffX = Math.Abs(m_vdDocument.ActiveLayOut.ViewCenter.x - pt.x);
+                double dDiffY = Math.Abs(m_vdDocument.ActiveLayOut.ViewCenter.y - pt.y);
 
                 double Ym = m_vdDocument.ActiveLayOut.ViewSize * 0.5;
                 double dX = Ym;
