@@ -58,5 +58,23 @@ namespace Tests.Rover038
       clRover.Set_Offset(0, 0);
       clRover.SlopeAktiv = false;
     }
+
+    [Fact]
+    public void AutoZoom_GedrehteAnsicht_MitteAufDenBodenpunktInAnsichtskoordinaten()
+    {
+      string[] csSymbole = new[] { "Rover_Normal", "Rover_Boden", "Rover_Schraeg", "Rover_Laser" }
+        .Select(s => Hilfen.Symbol(Path.Combine(m_csDir, s + ".vdcl"))).ToArray();
+      IRover clRover = Cl_Rover.Instance;
+      clRover.Initialize(0.1, 2.0, m_clDoc, csSymbole[0], csSymbole[1], csSymbole[2], csSymbole[3]);
+      clRover.SlopeAktiv = false;
+      // Ansicht um 180° gedreht: der Bodenpunkt (100, 200) liegt in Ansichtskoordinaten bei (-100, -200),
+      // die Mitte (100, 200) ist also weit von ihm entfernt.
+      m_clDoc.ActiveLayOut.World2ViewMatrix.RotateZMatrix(Math.PI);
+      m_clDoc.ActiveLayOut.ViewCenter = new VectorDraw.Geometry.gPoint(100, 200, 0);
+
+      clRover.DataChange(new Point3D(100, 200, 52.1), new WGS84Point());
+      Assert.Equal(-100.0, m_clDoc.ActiveLayOut.ViewCenter.x, 6);
+      Assert.Equal(-200.0, m_clDoc.ActiveLayOut.ViewCenter.y, 6);
+    }
   }
 }
