@@ -94,7 +94,7 @@ namespace Tests.BrilaZa.Editoren
             Bagger.Dimensions.Pos_GNSS.Z = 3.1;
             Bagger.Dimensions.Pos_BoomBolt.X = 0.35;
             CL_ExcavatorSensor Sensor = new CL_ExcavatorSensor() { InstallationLocation = eInstallationLocation.Stick };
-            Sensor.Calibrations.Add(new Cl_AngleCalibration(32.0, 1.0, eAldenorUnitAngle.Grad));
+            Sensor.Calibrations.Add(new Cl_AngleCalibration(32.0, 1.0, eAldenorUnitAngle.Degree));
             Bagger.Sensors.AddSensor(Sensor);
             string csDatei = Path.Combine(m_csOrdner, "E1", "E1.xml");
             Assert.True(Cl_XmlSerDeser<CL_Excavator>.SerializeXmlFile(csDatei, Bagger));
@@ -174,7 +174,7 @@ namespace Tests.BrilaZa.Editoren
             Cl_XmlSerDeser<CL_MachineDimensions>.SerializeXmlFile(csBagger + "dimensions.xml", AlteMasse);
             // Boom sensor calibrated at 32° where the arm of 2 m stands 1 m high (30°): offset 2°.
             CL_Sensor_Modbus Auslegersensor = new CL_Sensor_Modbus(eSensor.Auslegersensor) { OrientationClockwise = false, CalibrationContainer = new Cl_AngleCalibrationContainer() { Length = 2.0 } };
-            Auslegersensor.CalibrationContainer.Add(new Cl_AngleCalibration(32.0, 1.0, eAldenorUnitAngle.Grad));
+            Auslegersensor.CalibrationContainer.Add(new Cl_AngleCalibration(32.0, 1.0, eAldenorUnitAngle.Degree));
             CL_Sensors AlteSensoren = new CL_Sensors() { Sensoren = new Cl_All_Sensoren() };
             AlteSensoren.Sensoren.Sensoren_Modbus.Sensoren.Add(Auslegersensor);
             Cl_XmlSerDeser<CL_Sensors>.SerializeXmlFile(csBagger + "sensors.xml", AlteSensoren);

@@ -43,7 +43,7 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
         public Cl_AngleCalibration(double dWinkel, double dHöhe, aldenor.GEO.eAldenorUnitAngle eUnit)
         {
             m_dWinkelRad = aldenor.GEO.aldenorGeo.Angle2Rad(dWinkel, eUnit);
-            m_dWinkelDegree = aldenor.GEO.aldenorGeo.Rad2Angle(m_dWinkelRad, aldenor.GEO.eAldenorUnitAngle.Grad);
+            m_dWinkelDegree = aldenor.GEO.aldenorGeo.Rad2Angle(m_dWinkelRad, aldenor.GEO.eAldenorUnitAngle.Degree);
             m_dVerticalWinkel = 0.0;
             m_dHoehe = dHöhe;
             m_dDeltaHoehe = 0.0;
@@ -59,7 +59,7 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
         public Cl_AngleCalibration(double dWinkel, double dHöhe, bool bEingedreht, aldenor.GEO.eAldenorUnitAngle eUnit)
         {
             m_dWinkelRad = aldenor.GEO.aldenorGeo.Angle2Rad(dWinkel, eUnit);
-            m_dWinkelDegree = aldenor.GEO.aldenorGeo.Rad2Angle(m_dWinkelRad, aldenor.GEO.eAldenorUnitAngle.Grad);
+            m_dWinkelDegree = aldenor.GEO.aldenorGeo.Rad2Angle(m_dWinkelRad, aldenor.GEO.eAldenorUnitAngle.Degree);
             m_dVerticalWinkel = 0.0;
             m_dHoehe = dHöhe;
             m_dDeltaHoehe = 0.0;
@@ -98,7 +98,7 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
             set
             {
                 m_dWinkelRad = value;
-                m_dWinkelDegree = aldenor.GEO.aldenorGeo.Rad2Angle(m_dWinkelRad, aldenor.GEO.eAldenorUnitAngle.Grad);
+                m_dWinkelDegree = aldenor.GEO.aldenorGeo.Rad2Angle(m_dWinkelRad, aldenor.GEO.eAldenorUnitAngle.Degree);
             }
         }
 
@@ -111,7 +111,7 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
             set
             {
                 m_dWinkelRad = value;
-                m_dWinkelDegree = aldenor.GEO.aldenorGeo.Rad2Angle(m_dWinkelRad, aldenor.GEO.eAldenorUnitAngle.Grad);
+                m_dWinkelDegree = aldenor.GEO.aldenorGeo.Rad2Angle(m_dWinkelRad, aldenor.GEO.eAldenorUnitAngle.Degree);
             }
         }
 
@@ -122,7 +122,7 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
             set
             {
                 m_dWinkelDegree = value;
-                m_dWinkelRad = aldenor.GEO.aldenorGeo.Angle2Rad(m_dWinkelDegree, aldenor.GEO.eAldenorUnitAngle.Grad);
+                m_dWinkelRad = aldenor.GEO.aldenorGeo.Angle2Rad(m_dWinkelDegree, aldenor.GEO.eAldenorUnitAngle.Degree);
             }
         }
 
@@ -174,13 +174,13 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
         /// </summary>
         internal double CalibrAngle(aldenor.GEO.eAldenorUnitAngle eUnit)
         {
-            double dAngle = aldenor.GEO.aldenorGeo.Rad2Angle(m_dWinkelRad, aldenor.GEO.eAldenorUnitAngle.Grad);
+            double dAngle = aldenor.GEO.aldenorGeo.Rad2Angle(m_dWinkelRad, aldenor.GEO.eAldenorUnitAngle.Degree);
             if (m_bEingedreht)
             {
                 dAngle -= 180.0;
                 if (dAngle < 0.0) dAngle += 360.0;
             }
-            dAngle = aldenor.GEO.aldenorGeo.Angle2Rad(dAngle, aldenor.GEO.eAldenorUnitAngle.Grad);
+            dAngle = aldenor.GEO.aldenorGeo.Angle2Rad(dAngle, aldenor.GEO.eAldenorUnitAngle.Degree);
             // Radians are returned directly to avoid a needless round trip through the converter.
             if (eUnit == aldenor.GEO.eAldenorUnitAngle.Radian) return dAngle;
             return aldenor.GEO.aldenorGeo.Rad2Angle(dAngle, eUnit);
