@@ -42,7 +42,7 @@ namespace obmeno.Geo.Machines.Excavator.Sensors.Calibration
         public  Cl_MeasuredAngle(double dAngle, eAldenorUnitAngle eUnit, bool bUse)
         {
             double dAngleRad = aldenorGeo.Angle2Rad(dAngle, eUnit);
-            m_dWinkelDegree = aldenorGeo.Rad2Angle(dAngleRad, eAldenorUnitAngle.Grad);
+            m_dWinkelDegree = aldenorGeo.Rad2Angle(dAngleRad, eAldenorUnitAngle.Degree);
             m_bUse = bUse;
         }
 
