@@ -148,9 +148,9 @@ namespace aldenor.DGM_VD
             // when the loop ends.
             nCountMax = (clGridNet.Count_HY + 1) * (clGridNet.Count_RX + 1);
 
-            for (int nRY = 0; nRY < clGridNet.Count_HY-1; nRY++)
+            for (int nRY = 0; nRY < clGridNet.Count_HY; nRY++)
             {
-                for (int nRX = 0; nRX < clGridNet.Count_RX-1; nRX++)
+                for (int nRX = 0; nRX < clGridNet.Count_RX; nRX++)
                 {
                     // Cells with a NaN mean are skipped completely, leaving a gap in the filled
                     // area with no polyline.

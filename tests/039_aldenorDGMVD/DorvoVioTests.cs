@@ -488,7 +488,8 @@ namespace Tests.DgmVD039
         Ok(f);
       });
       List<vdFigure> alZellen = Figuren("RAS_Gelaende");
-      Assert.Equal(16, alZellen.Count);
+      // das Raster reicht (auf den ersten Schritt 25 gerundet) bis 25: 5 x 5 Zellen zu je 5
+      Assert.Equal(25, alZellen.Count);
       Assert.All(alZellen.OfType<vdPolyline>().SelectMany(l => l.VertexList), v => Assert.Equal(100.0, v.z, 6));
     }
 
