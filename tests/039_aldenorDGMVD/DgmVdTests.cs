@@ -235,6 +235,25 @@ namespace Tests.DgmVD039
       Assert.True(File.Exists(Path.Combine(m_csDir, "Flaechen.dg1")));
     }
 
+    [Fact]
+    public void DreiDFlaeche_Viereck_GibtZweiDreiecke()
+    {
+      CL_melbeVik_App clApp = new CL_melbeVik_App();
+      clApp.Enviroment.Add(new CL_melbeVik_EnvItem { Name = "Test", Path = m_csDir, IsActual = true });
+      m_clDoc.ActiveLayOut.Entities.AddItem(new vd3DFace(m_clDoc, new VectorDraw.Geometry.gPoint(0, 0, 1), new VectorDraw.Geometry.gPoint(10, 0, 1),
+                                                         new VectorDraw.Geometry.gPoint(10, 10, 1), new VectorDraw.Geometry.gPoint(0, 10, 1)));
+      CL_dorvoVioRAW clDgm = new CL_dorvoVioRAW(clApp, m_clDoc);
+      BeiDialog<FRM_melbeVik_Import_3DFaces>(f =>
+      {
+        Ctl<ListBox>(f, "LB_Layer").SelectedIndex = 0;
+        Ctl<TextBox>(f, "Edt_Name").Text = "Viereck";
+        Ctl<Button>(f, "But_Ok").PerformClick();
+      });
+      Assert.True(clDgm.Load_3DFaces(m_csDir));
+      Assert.Equal(4, clDgm.Punkte.Count);
+      Assert.Equal(2, clDgm.Dreiecke.Count);
+    }
+
     [Fact] // f
     public void Dialog_Isolinien_UebernimmtEingaben()
     {
