@@ -265,6 +265,17 @@ namespace Tests.PaL044
       Assert.True(clManager.Contains("FP9"));
     }
 
+    [Fact]
+    public void Festpunkte_SemikolonMitDezimalkommaUndCodespalte()
+    {
+      string csDatei = Path.Combine(m_csDir, "FestCode.csv");
+      File.WriteAllLines(csDatei, new[] { "FP1;100,5;200,25;50,125;Schacht" });
+      CL_obmenoFixAndStakeOutPoints clFA = new CL_obmenoFixAndStakeOutPoints(m_csDir);
+      Assert.True(clFA.ReadCsv(csDatei, eDateMode.New, eOBMENO_XDataID.ReferencePoint));
+      CL_obmenoPoint clFP1 = Assert.Single(clFA.FixPoints.PointEntries.Values);
+      Assert.Equal(new[] { 100.5, 200.25, 50.125 }, new[] { clFP1.obmenoPoint.X, clFP1.obmenoPoint.Y, clFP1.obmenoPoint.Z });
+    }
+
     [Fact] // e
     public void Dgm_AusMarkiertenPunktenUndLinie_TrianguliertUndGespeichert()
     {
