@@ -128,6 +128,8 @@ namespace aldenor.VDRAW
 
             //PolyLine auf geschlossen testen
             clPolyPkt.CheckClosed();
+            // A single point, or points that all coincide, give no edges and an empty result.
+            if (clPolyPkt.Count < 2) return true;
 
             PolyLine3D Line3DPoly = new PolyLine3D();
             PolyLine3D Line3oksach = new PolyLine3D();
@@ -392,8 +394,8 @@ namespace aldenor.VDRAW
             }
 
 
-            // This needs at least two edges in clPktKante. An input with fewer than two points
-            // after cleaning makes this throw.
+            // This needs at least two edges in clPktKante; an input with fewer than two points
+            // after cleaning has returned above.
             clNewPolyPkt.Append(new Point3D(clPktKante[0].Pkt1));
             clNewPolyPkt.Append(new Point3D(clPktKante[1].Pkt1));
 
