@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Xml.Serialization;
+using aldenor.Achse;
 using aldenor.GEO;
 using aldenor.VDRAW;
 using MiviTro.Professional.Components;
@@ -156,6 +157,52 @@ namespace Tests.AldenorVDraw
             List<PolyLine3D> clVersatz;
             Assert.True(CL_aldenorVDRAW.Poly3D_Offset_EX(m_clDoc, clQuadrat, out clVersatz, 2.0, 0.0, true));
             XYZ(Assert.Single(clVersatz), 2, 2, 0, 18, 2, 0, 18, 18, 0, 2, 18, 0, 2, 2, 0);
+        }
+
+        [Fact]
+        public void PolyOffset_OfCoincidentPoints_GivesNoLine()
+        {
+            CL_aldenorPolyOffsetParameter clParameter = new CL_aldenorPolyOffsetParameter();
+            clParameter.m_dHorizDist = 2.0;
+            PolyLine3D clVersatz;
+            List<Line3D> clKanten;
+            Assert.True(CL_aldenorVDRAW.Poly3D_Versetzen(Linie(false, 5, 5, 1, 5, 5, 1), out clVersatz, out clKanten, clParameter));
+            Assert.Empty(clVersatz);
+        }
+
+        [Fact]
+        public void LastEntity_ToBack_AndDeleteEntities_ActOnTheDrawing()
+        {
+            vdHandle hErste = CL_aldenorVDRAW.CreateLine(m_clDoc, new Point3D(0, 0, 0), new Point3D(1, 0, 0), "0", (short)1, null);
+            vdHandle hLetzte = CL_aldenorVDRAW.CreateLine(m_clDoc, new Point3D(0, 1, 0), new Point3D(1, 1, 0), "0", (short)1, null);
+            CL_aldenorVDRAW.ChangeDrawOrderOfLastEntity(m_clDoc, true);
+            Assert.Same(Figur(hLetzte), m_clDoc.Model.Entities[0]);
+
+            CL_aldenorVDRAW.DeleteEntities(m_clDoc, new List<vdHandle> { hErste, hLetzte });
+            Assert.True(Figur(hErste).Deleted && Figur(hLetzte).Deleted);
+        }
+
+        [Fact]
+        public void DateAxis_MonthlyLabels_DayTicksRunToTheEnd()
+        {
+            // 1 Jan 2007 + 50 days: a label each month, short ticks every 10 days after each label.
+            aldenorAchse clAchse = new aldenorAchse(eAchsTyp.Date, eAchsRichtung.Horizontal);
+            clAchse.MaxDate = clAchse.MinDate.AddDays(50);
+            clAchse.StepTextDate = 1;
+            clAchse.DoStepTextDate = eTicksEvery.Month;
+            clAchse.Draw(m_clDoc);
+
+            List<string> liTexte = new List<string>();
+            List<double> liTicks = new List<double>();
+            foreach (vdFigure clFigur in m_clDoc.ActiveLayOut.Entities)
+            {
+                vdLine clLinie = clFigur as vdLine;
+                if (clFigur is vdText) liTexte.Add(((vdText)clFigur).TextString);
+                else if (clLinie != null && clLinie.StartPoint.x == clLinie.EndPoint.x) liTicks.Add(clLinie.StartPoint.x);
+            }
+            liTicks.Sort();
+            Assert.Equal(new[] { "01.01.2007", "01.02.2007", "Zeit-Achse" }, liTexte);
+            Assert.Equal(new[] { 0.0, 10, 20, 30, 31, 41 }, liTicks);
         }
 
         [Fact]
