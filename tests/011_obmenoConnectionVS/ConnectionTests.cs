@@ -4,7 +4,9 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using obmeno.ConnectionVS;
+using obmeno.ConnectionVS.TCP_New;
 using Xunit;
 
 namespace Tests.ConnectionVS
@@ -72,6 +74,34 @@ namespace Tests.ConnectionVS
             finally
             {
                 conn.CloseConnection();
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void Line_client_sends_without_BOM_and_Stop_ends_while_connected()
+        {
+            int port;
+            TcpListener listener = StartServer(out port);
+            AutoReconnectTcpLineClient client = new AutoReconnectTcpLineClient("127.0.0.1", port);
+            ManualResetEventSlim connected = new ManualResetEventSlim();
+            client.Connected += () => connected.Set();
+            try
+            {
+                var accept = listener.AcceptTcpClientAsync();
+                client.Start();
+                Assert.True(accept.Wait(5000));
+                using (TcpClient server = accept.Result)
+                {
+                    Assert.True(connected.Wait(5000));
+                    Assert.True(client.SendLineAsync(Encoding.ASCII.GetBytes("$PASHQ,RID")).Wait(5000));
+                    Assert.Equal("$PASHQ,RID", ReadLine(server.GetStream()).TrimEnd('\r'));
+                    // The server sends nothing more; Stop still ends the receive loop.
+                    Assert.True(Task.Run(() => client.Stop()).Wait(5000));
+                }
+            }
+            finally
+            {
                 listener.Stop();
             }
         }
