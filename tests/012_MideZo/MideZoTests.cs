@@ -60,6 +60,23 @@ namespace Tests.MideZo012
       Assert.Equal(101.2, dZ, 6);
     }
 
+    [Fact]
+    public void XData_MitGruppierung_WirdErkanntUndGelesen()
+    {
+      XData clGruppe = new XData("OBMENO") { UsesAcadGrouping = true, Theme = "Punkt", ObjectKey = 12 };
+      clGruppe.Create_DefaultHeading();
+      clGruppe.Add(7);
+      vdLine clLinie = new vdLine(m_clDoc, new gPoint(0, 0, 0), new gPoint(1, 0, 0));
+      clGruppe.AppendList_Or_DefaultsThemeAndKey(clLinie);
+
+      XData clGelesen = XData.Decode_XPropertiesWithDefaultHeading(clLinie, "OBMENO");
+      Assert.True(clGelesen.UsesAcadGrouping);
+      Assert.Equal("Punkt", clGelesen.Theme);
+      Assert.Equal(12, clGelesen.ObjectKey);
+      clGelesen.Add("neu");
+      Assert.Equal("}", clGelesen[clGelesen.Count - 1].Value);
+    }
+
     [Fact] // d
     public void Volumenassistent_AbtragAuftrag_Ring_Protokoll_REB22()
     {
