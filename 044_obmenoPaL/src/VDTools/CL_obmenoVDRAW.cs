@@ -468,9 +468,7 @@ namespace obmeno.PaL.VDTools
             // The parameter object is changed in place, so the caller's side flag stays flipped
             // after this returns. Calling it twice gets back the original side.
             clParameter.m_bDoLinksVomPolygon = !clParameter.m_bDoLinksVomPolygon;  // 161219
-            // clXData is not passed on, so a side change always creates the polyline without
-            // extended data.
-            vdHandle clHdlReturn = CreatePoly3DOffset(clVdDocument, clParameter, out clPltPoly);
+            vdHandle clHdlReturn = CreatePoly3DOffset(clVdDocument, clParameter, out clPltPoly, clXData);
             return clHdlReturn;
         }
         //----------------------------------------------------------------------------
