@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -52,6 +53,27 @@ namespace Tests.ReceiverKonfig
                 Assert.Equal(c.Item2, data.Value.Hersteller);
                 Assert.Equal(c.Item3, data.Value.Receivertyp);
             }
+        }
+
+        [Fact]
+        public void Query_that_waits_for_its_answer_does_not_stall_receiving()
+        {
+            CL_Receiver receiver = new CL_Receiver(ePositionMode.Unkown, eKorrekturdaten.Unknown);
+            List<string> sent = new List<string>();
+            CL_Receiver_Data.Receiver_Data? data = null;
+            receiver.OnTransmitting += (s, e) => { lock (sent) sent.Add(Encoding.ASCII.GetString(e.Response)); };
+            receiver.OnReceiverDatenChange += (s, e) => data = e.Response;
+            receiver.Connection_OnReceiving_Data(null, Bytes("$R; lif,identification\r\n  <rxproduct name=\"AsteRx-U3\">\r\n  </rxproduct>\r\n"));
+            receiver.Connection_OnReceiving_Data(null, Bytes("$R: gpm\r\n  PVTMode, Rover, all, auto\r\nCOM1>"));
+
+            // UHF on: the channel table query that follows waits for its answer
+            Stopwatch watch = Stopwatch.StartNew();
+            receiver.Connection_OnReceiving_Data(null, Bytes("$R: guhm\r\n  UHFMode, UHF1, on, Receiver\r\nCOM1>"));
+            Assert.True(watch.ElapsedMilliseconds < 5000, watch.ElapsedMilliseconds.ToString());
+            for (int i = 0; i < 500; i++, Thread.Sleep(10))
+                lock (sent) if (sent.Contains("$getUHFChannelTable, all\r\n")) break;
+            receiver.Connection_OnReceiving_Data(null, Bytes("$R: getUHFChannelTable, all\r\n  UHFChannelTable, UHF1, Ch01, Hz12500, 410.000, 420.000\r\nCOM1>"));
+            Assert.Equal(410.0, data.Value.Einstellungen_Funkmodem.Kanalliste[0].RX);
         }
 
         [Fact]
