@@ -323,7 +323,7 @@ namespace obmeno.Receiver.Konfig
         {
             CultureInfo ci = CultureInfo.InvariantCulture;
             //srv > " IMU 0 0 1 1 1 0 2019-04-09"
-            Regex rgEBMKalib = new Regex(@"(IMU (?<t1>[\d]) (?<i2>[\d]) (?<i3>[\d]) (?<i4>[\d]) (?<c4>[\d]) (?<m6>[\d]) (?<KalibDate>\d*-\d*-\d*))", RegexOptions.Singleline);
+            Regex rgEBMKalib = new Regex(@"(IMU (?<t1>[\d]+) (?<i2>[\d]+) (?<i3>[\d]+) (?<i4>[\d]+) (?<c4>[\d]+) (?<m6>[\d]+) (?<KalibDate>\d*-\d*-\d*))", RegexOptions.Singleline);
             MatchCollection mc = rgEBMKalib.Matches(_str);
             if (mc.Count > 0)
             {
@@ -349,24 +349,24 @@ namespace obmeno.Receiver.Konfig
                     // If the time does not fit the format, TryParseExact leaves UTC at
                     // DateTime.MinValue instead of throwing.
                     DateTime.TryParseExact(m.Result("${UTC}"), "yyyy-MM-dd:HH-mm-ss-ff", ci, DateTimeStyles.None, out _Data.Libelle.GNPOS.UTC);
-                    // These required fields use double.Parse and int.Parse, which throw when the
-                    // pattern matched an empty field.
-                    _Data.Libelle.GNPOS.Latitude = double.Parse(m.Result("${Latitude}"), ci);
+                    // These fields are parsed only when not empty; an empty one gives NaN, or
+                    // -1 for the satellite counts.
+                    _Data.Libelle.GNPOS.Latitude = (m.Result("${Latitude}") != string.Empty) ? double.Parse(m.Result("${Latitude}"), ci) : double.NaN;
                     _Data.Libelle.GNPOS.LatitudeDirection = string.Format(m.Result("${LatitudeDirection}"), ci);
-                    _Data.Libelle.GNPOS.Longitude = double.Parse(m.Result("${Longitude}"), ci);
+                    _Data.Libelle.GNPOS.Longitude = (m.Result("${Longitude}") != string.Empty) ? double.Parse(m.Result("${Longitude}"), ci) : double.NaN;
                     _Data.Libelle.GNPOS.LongitudeDirection = string.Format(m.Result("${LongitudeDirection}"), ci);
-                    _Data.Libelle.GNPOS.Alitude = double.Parse(m.Result("${Alitude}"), ci);
-                    _Data.Libelle.GNPOS.GeoidSeparation = double.Parse(m.Result("${GeoidSeparation}"), ci);
-                    _Data.Libelle.GNPOS.StgLatidude = double.Parse(m.Result("${StgLatidude}"), ci);
-                    _Data.Libelle.GNPOS.StgLongitude = double.Parse(m.Result("${StgLongitude}"), ci);
-                    _Data.Libelle.GNPOS.StgAltitude = double.Parse(m.Result("${StgAltitude}"), ci);
+                    _Data.Libelle.GNPOS.Alitude = (m.Result("${Alitude}") != string.Empty) ? double.Parse(m.Result("${Alitude}"), ci) : double.NaN;
+                    _Data.Libelle.GNPOS.GeoidSeparation = (m.Result("${GeoidSeparation}") != string.Empty) ? double.Parse(m.Result("${GeoidSeparation}"), ci) : double.NaN;
+                    _Data.Libelle.GNPOS.StgLatidude = (m.Result("${StgLatidude}") != string.Empty) ? double.Parse(m.Result("${StgLatidude}"), ci) : double.NaN;
+                    _Data.Libelle.GNPOS.StgLongitude = (m.Result("${StgLongitude}") != string.Empty) ? double.Parse(m.Result("${StgLongitude}"), ci) : double.NaN;
+                    _Data.Libelle.GNPOS.StgAltitude = (m.Result("${StgAltitude}") != string.Empty) ? double.Parse(m.Result("${StgAltitude}"), ci) : double.NaN;
                     _Data.Libelle.GNPOS.GNNSolution = int.Parse(m.Result("${GNNSolution}"), ci);
-                    _Data.Libelle.GNPOS.SatCommon = int.Parse(m.Result("${SatCommon}"), ci);
-                    _Data.Libelle.GNPOS.SatVisible = int.Parse(m.Result("${SatVisible}"), ci);
-                    _Data.Libelle.GNPOS.PDOP = double.Parse(m.Result("${PDOP}"), ci);
-                    _Data.Libelle.GNPOS.HDOP = double.Parse(m.Result("${HDOP}"), ci);
-                    _Data.Libelle.GNPOS.VDOP = double.Parse(m.Result("${VDOP}"), ci);
-                    _Data.Libelle.GNPOS.Latency = double.Parse(m.Result("${Latency}"), ci);
+                    _Data.Libelle.GNPOS.SatCommon = (m.Result("${SatCommon}") != string.Empty) ? int.Parse(m.Result("${SatCommon}"), ci) : -1;
+                    _Data.Libelle.GNPOS.SatVisible = (m.Result("${SatVisible}") != string.Empty) ? int.Parse(m.Result("${SatVisible}"), ci) : -1;
+                    _Data.Libelle.GNPOS.PDOP = (m.Result("${PDOP}") != string.Empty) ? double.Parse(m.Result("${PDOP}"), ci) : double.NaN;
+                    _Data.Libelle.GNPOS.HDOP = (m.Result("${HDOP}") != string.Empty) ? double.Parse(m.Result("${HDOP}"), ci) : double.NaN;
+                    _Data.Libelle.GNPOS.VDOP = (m.Result("${VDOP}") != string.Empty) ? double.Parse(m.Result("${VDOP}"), ci) : double.NaN;
+                    _Data.Libelle.GNPOS.Latency = (m.Result("${Latency}") != string.Empty) ? double.Parse(m.Result("${Latency}"), ci) : double.NaN;
                     // Optional base and tilt fields may be empty. In that case they become NaN, or
                     // -1 for the integers, so they can be told apart from a real zero.
                     _Data.Libelle.GNPOS.BaseLatitude = (m.Result("${BaseLatitude}") != string.Empty) ? double.Parse(m.Result("${BaseLatitude}"), ci) : double.NaN;
