@@ -77,6 +77,25 @@ namespace Tests.ReceiverKonfig
         }
 
         [Fact]
+        public void Replies_in_the_documented_forms_of_S631_and_SP80_are_read()
+        {
+            CL_Receiver receiver = new CL_Receiver(ePositionMode.Unkown, eKorrekturdaten.Unknown);
+            CL_Receiver_Data.Receiver_Data? data = null;
+            receiver.OnReceiverDatenChange += (s, e) => data = e.Response;
+            receiver.Connection_OnReceiving_Data(null, Bytes(Sum("@", "GNSS,GET,DEVICE.INFO.MODEL,OK,S631")));
+            // a comma before the checksum star, as in the S631 sample reply
+            receiver.Connection_OnReceiving_Data(null, Bytes(Sum("@", "GNSS,CONFIG,RADIO.MODE,OK,\"3\",")));
+            Assert.Equal(eRadioProtocol.Hemisphere_TrimTalk2, data.Value.Einstellungen_Funkmodem.Protokoll);
+
+            receiver = new CL_Receiver(ePositionMode.Unkown, eKorrekturdaten.Unknown);
+            receiver.OnReceiverDatenChange += (s, e) => data = e.Response;
+            receiver.Connection_OnReceiving_Data(null, Bytes(Sum("$", "PASHR,RID,SP80,3.45,,,,,SN0815")));
+            // the five-field correction-source reply of SP80 firmware 3
+            receiver.Connection_OnReceiving_Data(null, Bytes(Sum("$", "PASHR,1,BLN,ON,D1")));
+            Assert.Equal(eKorrekturdaten.Funkmodem, data.Value.Empfang_Korrekturdaten);
+        }
+
+        [Fact]
         public void Query_replies_update_data_and_wanted_source_is_written_to_the_link()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
