@@ -35,6 +35,19 @@ namespace Tests.PlaneAdjust
         }
 
         [Fact]
+        public void Get4_WithAddition_CornersAroundTheBoxLieOnThePlane()
+        {
+            Point3D[] clPunkte = { new Point3D(10, 20, Ebene(10, 20)), new Point3D(40, 25, Ebene(40, 25)),
+                                   new Point3D(30, 60, Ebene(30, 60)), new Point3D(12, 55, Ebene(12, 55)) };
+            // Box X 10..40, Y 20..60 widened by 2; the point mean (23, 40) is not the box centre.
+            Point3D[] clEcken = new PlaneAdjusted(5.0, clPunkte).Get4(eAdditionMode.Addition, 2.0);
+            Assert.Equal(8.0, clEcken[0].X, 9);
+            Assert.Equal(62.0, clEcken[0].Y, 9);
+            foreach (Point3D clEcke in clEcken)
+                Assert.Equal(Ebene(clEcke.X, clEcke.Y), clEcke.Z, 9);
+        }
+
+        [Fact]
         public void Get4_PointsOnOneLine_CannotBeAdjusted()
         {
             PlaneAdjusted clPlane = new PlaneAdjusted(5.0, new Point3D(0, 0, 1), new Point3D(10, 0, 2), new Point3D(20, 0, 3), new Point3D(30, 0, 4));
