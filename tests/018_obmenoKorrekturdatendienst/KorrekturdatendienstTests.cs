@@ -154,6 +154,8 @@ namespace Tests.Korrekturdatendienst
             Assert.Equal("MP_SUED", Connector.Daten.Parameter.Mountpoint);
             Assert.False(Connector.Daten.Parameter.Aktiv);
             Assert.Equal("MP_NORD", Connector.Daten.ParameterListe.Liste["NORD"].Mountpoint);
+            // switching the service off on the new SUED leaves NORD as it was
+            Assert.True(Connector.Daten.ParameterListe.Liste["NORD"].Aktiv);
 
             // rename NORD to WEST, as stored
             DatenListe.Umbenennen("NORD", "WEST");
@@ -208,6 +210,8 @@ namespace Tests.Korrekturdatendienst
                         DataGridView Liste = Feld<DataGridView>(m, "GRID_Mountpoint");
                         Assert.Equal(new[] { "MP_NORD|Nord|RTCM 3.2", "MP_SUED|Sued|RTCM 3.2" },
                             Liste.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))));
+                        // the stream typed before (MP_SUED) is the current row
+                        Assert.Equal(1, Liste.CurrentCell.RowIndex);
                         Liste.CurrentCell = Liste.Rows[0].Cells[0];
                         Feld<Button>(m, "BTN_Mointpoint_Uebernehmen").PerformClick();
                     }),
@@ -281,6 +285,15 @@ namespace Tests.Korrekturdatendienst
                 KDD.GGA_Send(Gga);
                 const string Ggi = "$GPGGI,4,7,D30001AB010203*04\r\n";
                 Assert.Equal(Ggi, Encoding.ASCII.GetString(Rover.Bytes(Ggi.Length)));
+                KDD.Beenden_GEO();
+                Rover.Bytes(12);
+
+                // a plain rover after HiTarget gets the raw stream again
+                byte[] Roh = { 0xD3, 0x00, 0x01, 0xAB, 0x04, 0x05, 0x06 };
+                Caster.Bloecke.Enqueue(new[] { Roh });
+                Assert.True(KDD.Starten_GEO(false));
+                KDD.GGA_Send(Gga);
+                Assert.Equal(Roh, Rover.Bytes(Roh.Length));
                 KDD.Beenden_GEO();
                 Rover.Bytes(12);
 
