@@ -155,7 +155,7 @@ namespace obmeno.PaL
             else
             {
                 // The fallback default comes from the user table whenever it exists; that default
-                // is never set by LoadUserSymbolTableFromFile, so it can be null here.
+                // is taken from this table by LoadUserSymbolTableFromFile.
                 if (UserSymbolTableExists)
                     clLineSymbol = UserSymbolTable.DefaultSymbol;
                 else
@@ -395,6 +395,7 @@ namespace obmeno.PaL
             int nIndex = 1;
             bool bIsRootDefined = false;
             UserSymbolTable = new CL_obmenoLineSymbolCollection();
+            UserSymbolTable.DefaultSymbol = DefaultSymbol;
             UserSymbolTable.Entries.Clear();
             using (StreamReader sr = new StreamReader(csLineSymbolFile))
             {
