@@ -451,7 +451,7 @@ namespace obmeno.PaL
 							// 14:07:09". Other text leaves CreatedAt unset.
 							if (DateTime.TryParseExact((String)clXData[i++].Value, "ddMMyyyy HH:mm:ss", CultureInfo.CurrentCulture, DateTimeStyles.AssumeLocal, out dt)) clLineAtt.CreatedAt = dt;
 						}
-						break;
+						return clLineAtt;
 					case eOBMENO_XDataID.Point:
 					case eOBMENO_XDataID.PointMeasured:
 					case eOBMENO_XDataID.PointOfLineMeasured:
@@ -459,7 +459,6 @@ namespace obmeno.PaL
 					case eOBMENO_XDataID.ReferencePoint:
 					case eOBMENO_XDataID.StakeOutPoint:
 						CL_PaL_PointAttributes clPointAtt = new CL_PaL_PointAttributes();
-						bIsLineAttributes = true;
 
 						if (i < clXData.Count) clPointAtt.Code = (String)clXData[i++].Value;
 						if (i < clXData.Count) clPointAtt.Description = (String)clXData[i++].Value;
@@ -470,7 +469,7 @@ namespace obmeno.PaL
 						}
 						if (i < clXData.Count) clPointAtt.Precision = (String)clXData[i++].Value;
 						if (i < clXData.Count) clPointAtt.DeviceInfo = (String)clXData[i++].Value;
-						break;
+						return clPointAtt;
 					default:
 						return null;
 				}
@@ -803,10 +802,10 @@ namespace obmeno.PaL
 			{
 				csActualLine = sr.ReadLine();
 				// Leading blank lines are skipped, so detection always runs on the first line that
-				// has content. A file with no non-empty line makes ReadLine return null, and the
-				// loop does not end.
+				// has content. A file with no non-empty line is rejected.
 				while (string.IsNullOrEmpty(csActualLine))
 				{
+					if (csActualLine == null) return false;
 					csActualLine = sr.ReadLine();
 				}
 				sr.Close();
@@ -826,11 +825,10 @@ namespace obmeno.PaL
 				}
 				//Evaluate Decimalpoint
 				string[] csKoos = csActualLine.Split(new char[] { separatorDict[eActiveSeparatorChar] });
-				// A comma is taken as the decimal mark only when the line splits into at most four
-				// pieces and comma is not the separator. For example, "P1 1,5 2,5 3,0" switches to
-				// German culture. With five or more pieces, en-US and the decimal point stay in
-				// force.
-				if (((csKoos.Length <= 4)) && (eActiveSeparatorChar != eSeparatorChar.Komma))
+				// A comma is taken as the decimal mark only when comma is not the separator. For
+				// example, "P1 1,5 2,5 3,0" switches to German culture. With five or more pieces,
+				// only the three coordinate fields after the code are checked for a comma.
+				if (((csKoos.Length <= 4) || csKoos.Skip(1).Take(3).Any(s => s.Contains(','))) && (eActiveSeparatorChar != eSeparatorChar.Komma))
 				{
 					if (obmeno.Util.CountChar.getCountofChar(csActualLine, ',') > 0) clCultureInfo = new CultureInfo("DE-de");
 				}
@@ -1017,9 +1015,9 @@ namespace obmeno.PaL
 			ePointDescription eDescription = ePointDescription.koo_short;
 			CsvContext csvContext = new CsvContext();
 
-			// Only the points are cleared here, even though this import fills the line container.
+			// In New mode the existing lines are cleared, since this import fills the line container.
 			if (eActDateMode == eDateMode.New)
-				m_Points.PointEntries.Clear();
+				m_Lines.LineEntries.Clear();
 
 			FileInfo fi = new FileInfo(csFilePath);
 			if (fi.Length < 4)
@@ -1033,6 +1031,7 @@ namespace obmeno.PaL
 				csActualLine = sr.ReadLine();
 				while (string.IsNullOrEmpty(csActualLine))
 				{
+					if (csActualLine == null) return false;
 					csActualLine = sr.ReadLine();
 				}
 				sr.Close();
@@ -1053,7 +1052,7 @@ namespace obmeno.PaL
 				//Evaluate Decimalpoint
 				string[] csKoos = csActualLine.Split(new char[] { separatorDict[eActiveSeparatorChar] });
 				// Same decimal-mark rule as in the point import.
-				if (((csKoos.Length <= 4)) && (eActiveSeparatorChar != eSeparatorChar.Komma))
+				if (((csKoos.Length <= 4) || csKoos.Skip(1).Take(3).Any(s => s.Contains(','))) && (eActiveSeparatorChar != eSeparatorChar.Komma))
 				{
 					if (obmeno.Util.CountChar.getCountofChar(csActualLine, ',') > 0) clCultureInfo = new CultureInfo("DE-de");
 				}
@@ -1325,6 +1324,7 @@ namespace obmeno.PaL
 				csActualLine = sr.ReadLine();
 				while (string.IsNullOrEmpty(csActualLine))
 				{
+					if (csActualLine == null) return false;
 					csActualLine = sr.ReadLine();
 				}
 				sr.Close();
@@ -1364,7 +1364,7 @@ namespace obmeno.PaL
 				//Evaluate Decimalpoint
 				string[] csKoos = csActualLine.Split(new char[] { separatorDict[eActiveSeparatorChar] });
 				// Same decimal-mark rule as in the point import.
-				if (((csKoos.Length <= 4)) && (eActiveSeparatorChar != eSeparatorChar.Komma))
+				if (((csKoos.Length <= 4) || csKoos.Skip(1).Take(3).Any(s => s.Contains(','))) && (eActiveSeparatorChar != eSeparatorChar.Komma))
 				{
 					if (obmeno.Util.CountChar.getCountofChar(csActualLine, ',') > 0) clCultureInfo = new CultureInfo("DE-de");
 				}
@@ -1426,15 +1426,16 @@ namespace obmeno.PaL
 					{
 						Point3D pt = new Point3D(kooShortItem.pX, kooShortItem.pY, kooShortItem.pZ);
 						CL_obmenoPoint obmenoPoint;
-						// A code such as "Linie1_Kante" marks a point of a line. The first six
-						// characters ("Linie1") identify the line. Everything after the seventh
-						// character ("Kante") becomes the point's own code. A change of the
-						// six-character identifier closes the running line and starts a new one.
+						// A code such as "Linie1_Kante" marks a point of a line. The prefix with
+						// its digits ("Linie1") identifies the line. Everything after the character
+						// that follows it ("Kante") becomes the point's own code. A change of the
+						// identifier closes the running line and starts a new one.
 						if (kooShortItem.code.StartsWith("Linie"))
 						{
-							if (!LineNo.Equals(kooShortItem.code.Substring(0, 6)))
+							string csLineId = "Linie" + new string(kooShortItem.code.Substring(5).TakeWhile(c => char.IsDigit(c)).ToArray());
+							if (!LineNo.Equals(csLineId))
 							{
-								LineNo = kooShortItem.code.Substring(0, 6);
+								LineNo = csLineId;
 								if (bIsLineSymbol)
 								{
 									// Finished lines are stored under the running counter i,
@@ -1444,10 +1445,9 @@ namespace obmeno.PaL
 									bIsLineSymbol = false;
 								}
 							}
-							// Substring(7) assumes the code is longer than seven characters. A
-							// bare "Linie1" is exactly six characters, so Substring(7) throws and
-							// ends the import.
-							kooShortItem.code = kooShortItem.code.Substring(7);
+							// A code with nothing after the identifier and its following
+							// character gets an empty point code.
+							kooShortItem.code = (kooShortItem.code.Length > csLineId.Length + 1) ? kooShortItem.code.Substring(csLineId.Length + 1) : string.Empty;
 
 							if (!bIsLineSymbol)
 							{
@@ -1520,16 +1520,17 @@ namespace obmeno.PaL
 						// set the layer of their points.
 						if (kooLongItem.code.StartsWith("Linie"))
 						{
-							if (!LineNo.Equals(kooLongItem.code.Substring(0, 6)))
+							string csLineId = "Linie" + new string(kooLongItem.code.Substring(5).TakeWhile(c => char.IsDigit(c)).ToArray());
+							if (!LineNo.Equals(csLineId))
 							{
-								LineNo = kooLongItem.code.Substring(0, 6);
+								LineNo = csLineId;
 								if (bIsLineSymbol)
 								{
 									m_Lines.SetValue(i++, lineKL);
 									bIsLineSymbol = false;
 								}
 							}
-							kooLongItem.code = kooLongItem.code.Substring(7);
+							kooLongItem.code = (kooLongItem.code.Length > csLineId.Length + 1) ? kooLongItem.code.Substring(csLineId.Length + 1) : string.Empty;
 
 							if (!bIsLineSymbol)
 							{
@@ -1615,16 +1616,17 @@ namespace obmeno.PaL
 						// later rows contribute only their point and layer.
 						if (ptAllItem.code.StartsWith("Linie"))
 						{
-							if (!LineNo.Equals(ptAllItem.code.Substring(0, 6)))
+							string csLineId = "Linie" + new string(ptAllItem.code.Substring(5).TakeWhile(c => char.IsDigit(c)).ToArray());
+							if (!LineNo.Equals(csLineId))
 							{
-								LineNo = ptAllItem.code.Substring(0, 6);
+								LineNo = csLineId;
 								if (bIsLineSymbol)
 								{
 									m_Lines.SetValue(i++, lineAll);
 									bIsLineSymbol = false;
 								}
 							}
-							ptAllItem.code = ptAllItem.code.Substring(7);
+							ptAllItem.code = (ptAllItem.code.Length > csLineId.Length + 1) ? ptAllItem.code.Substring(csLineId.Length + 1) : string.Empty;
 
 							if (!bIsLineSymbol)
 							{
