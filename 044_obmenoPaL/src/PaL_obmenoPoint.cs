@@ -208,9 +208,9 @@ namespace obmeno.PaL
             // Control points are re-added through Add, so the copied container gets fresh keys
             // counting up from 1 and its own MaxKey. The source's keys are not kept.
             clKopierterKontrollPoint.ControlPoints = this.ControlPoints.Clone();
-            // Only the list reference is copied, so the clone and the source share one
-            // KeysOfDedicatedDgms list. Adding a DGM key to either one shows up in both.
-            clKopierterKontrollPoint.KeysOfDedicatedDgms = this.KeysOfDedicatedDgms;
+            // The list is copied, so the clone and the source each have their own
+            // KeysOfDedicatedDgms list. Adding a DGM key to one does not change the other.
+            clKopierterKontrollPoint.KeysOfDedicatedDgms = new List<int>(this.KeysOfDedicatedDgms);
             // Assigning through the setter rounds the copied coordinates to 3 places, even when
             // the source holds more precise values.
             clKopierterKontrollPoint.obmenoPoint = new Point3D(this.obmenoPoint.X, this.obmenoPoint.Y, this.obmenoPoint.Z);
