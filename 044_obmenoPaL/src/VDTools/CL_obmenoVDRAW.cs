@@ -835,12 +835,11 @@ namespace obmeno.PaL.VDTools
                     if(CLgtcTG.intersect_ls_where(clLine4Int1, clLine4Int2, TempPkt, out eSchnittpunktLage))
                     if (eSchnittpunktLage == 0) //0 = innerhalb, 1 = außerhalb
                     {
-                        bReturn = true;
                         dDist = TempPkt.Distance2D(clReferencePkt);
-                        // Hits farther than dMaxDistance from the reference point are skipped, but
-                        // they still make the return value true. A true return can then come with
-                        // no intersection stored.
+                        // Hits farther than dMaxDistance from the reference point are skipped and
+                        // do not make the return value true.
                         if (dDist >= dMinDist || dDist > dMaxDistance) continue;
+                        bReturn = true;
                         dMinDist = dDist;
                         clIntersection.Set(TempPkt);
                         // The height is taken from the real vertices of the unstretched segment. A
@@ -883,11 +882,10 @@ namespace obmeno.PaL.VDTools
             try
             {
                 csPointNo = csWord[0];
-                // A field that does not parse leaves that coordinate at the Point3D default, and
-                // the line still counts as a success.
-                if (double.TryParse(csWord[1], NumberStyles.Number, clCulture, out dTemp)) clPoint.X = dTemp;
-                if (double.TryParse(csWord[2], NumberStyles.Number, clCulture, out dTemp)) clPoint.Y = dTemp;
-                if (double.TryParse(csWord[3], NumberStyles.Number, clCulture, out dTemp)) clPoint.Z = dTemp;
+                // A field that does not parse makes the line fail as a file format error.
+                if (double.TryParse(csWord[1], NumberStyles.Number, clCulture, out dTemp)) clPoint.X = dTemp; else return obmenoResult.ErrorFileFormat;
+                if (double.TryParse(csWord[2], NumberStyles.Number, clCulture, out dTemp)) clPoint.Y = dTemp; else return obmenoResult.ErrorFileFormat;
+                if (double.TryParse(csWord[3], NumberStyles.Number, clCulture, out dTemp)) clPoint.Z = dTemp; else return obmenoResult.ErrorFileFormat;
                 // A fifth field picks the symbol; without it "Default" is used.
                 if (csWord.Length > 4)
                     csKzSymbol = csWord[4];
