@@ -214,7 +214,7 @@ namespace aldenor.Language
                 return;
 
             String csRes = GetTranslation(p_csID);
-            if (csRes.CompareTo("_ERROR_") != 0)
+            if (!csRes.StartsWith("**ERR: "))
                 p_csButton.Text = csRes;
         }
 
@@ -228,7 +228,7 @@ namespace aldenor.Language
                 return;
 
             String csRes = GetTranslation(p_csID);
-            if (csRes.CompareTo("_ERROR_") != 0)
+            if (!csRes.StartsWith("**ERR: "))
                 p_csButton.ToolTipText = csRes;
         }
 
@@ -238,7 +238,7 @@ namespace aldenor.Language
                 return;
 
             String csRes = GetTranslation(p_csID);
-            if (csRes.CompareTo("_ERROR_") != 0)
+            if (!csRes.StartsWith("**ERR: "))
                 p_csButton.Text = csRes;
         }
 
@@ -248,7 +248,7 @@ namespace aldenor.Language
                 return;
 
             String csRes = GetTranslation(p_csID);
-            if (csRes.CompareTo("_ERROR_") != 0)
+            if (!csRes.StartsWith("**ERR: "))
                 p_clTooltip.SetToolTip(p_clButton, csRes);
         }
 
@@ -262,7 +262,7 @@ namespace aldenor.Language
                 return;
 
             String csRes = GetTranslation(p_csID);
-            if (csRes.CompareTo("_ERROR_") != 0)
+            if (!csRes.StartsWith("**ERR: "))
                 p_clCol.Name = csRes;
         }
 
@@ -272,7 +272,7 @@ namespace aldenor.Language
                 return;
 
             String csRes = GetTranslation(p_csID);
-            if (csRes.CompareTo("_ERROR_") != 0)
+            if (!csRes.StartsWith("**ERR: "))
                 p_clCol.HeaderText = csRes;
         }
 
@@ -287,7 +287,7 @@ namespace aldenor.Language
                 return;
 
             String csRes = GetTranslation(p_csID);
-            if (csRes.CompareTo("_ERROR_") != 0)
+            if (!csRes.StartsWith("**ERR: "))
                 p_csUebersetzung = p_csUebersetzung + csRes;
         }
 
@@ -301,7 +301,7 @@ namespace aldenor.Language
                 return;
 
             String csRes = GetTranslation(p_csID);
-            if (csRes.CompareTo("_ERROR_") != 0)
+            if (!csRes.StartsWith("**ERR: "))
             {
                 if (p_bLineBreak)
                     p_clButton.Text = p_clButton.Text + "\r\n";
@@ -318,7 +318,7 @@ namespace aldenor.Language
                 return;
 
             String csRes = GetTranslation(p_csID);
-            if (csRes.CompareTo("_ERROR_") != 0)
+            if (!csRes.StartsWith("**ERR: "))
             {
                 if (p_bLineBreak)
                     p_clButton.Text = "\r\n" + p_clButton.Text;
@@ -336,7 +336,7 @@ namespace aldenor.Language
                 return;
 
             String csRes = GetTranslation(p_csID);
-            if (csRes.CompareTo("_ERROR_") != 0)
+            if (!csRes.StartsWith("**ERR: "))
             {
                 try
                 {
@@ -353,7 +353,7 @@ namespace aldenor.Language
                 return;
 
             String csRes = GetTranslation(p_csID);
-            if (csRes.CompareTo("_ERROR_") != 0)
+            if (!csRes.StartsWith("**ERR: "))
             {
                 // Only these exact types are handled, so subclasses of Button, Label and the rest
                 // are left unchanged. A Form is accepted only as Form itself or a direct subclass.
