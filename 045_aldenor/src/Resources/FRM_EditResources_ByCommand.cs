@@ -165,7 +165,14 @@ namespace aldenor.Resources
                     return;
                 }
                 else if (dlgResult == DialogResult.Yes)
+                {
                     this.Save(false);   // File immer speichern wenn geändert und nicht gecancelt wurde.
+                    if (m_bModified)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
+                }
             }
 
             // Uses the current path's file name. After Save as has chosen a new file, this key
@@ -434,7 +441,8 @@ namespace aldenor.Resources
             // the row part with the handler detached.
             CL_aldenorLanguages.Add_DGV_Columns_Language(DGV_Text);
 
-            DGV_Text.Rows.Add(m_clTextContainer.TextResources.Count);
+            if (m_clTextContainer.TextResources.Count > 0)
+                DGV_Text.Rows.Add(m_clTextContainer.TextResources.Count);
 
             int nRow = -1;
             foreach (CL_aldenorML_TextGroup clGroup in m_clTextContainer.TextResources.Values)
@@ -469,7 +477,8 @@ namespace aldenor.Resources
             DGV_Text.CellValueChanged -= new DataGridViewCellEventHandler(DGV_Text_CellValueChanged);
 
             DGV_Text.Rows.Clear();
-            DGV_Text.Rows.Add(m_clTextContainer.TextResources.Count);
+            if (m_clTextContainer.TextResources.Count > 0)
+                DGV_Text.Rows.Add(m_clTextContainer.TextResources.Count);
 
             int nRow = -1;
             foreach (CL_aldenorML_TextGroup clGroup in m_clTextContainer.TextResources.Values)
@@ -634,7 +643,10 @@ namespace aldenor.Resources
                             // A null result from ChangeName means the rename did not happen, so
                             // the old name is restored.
                             if (clGroupNew != null)
+                            {
                                 DGV_Text.Rows[nRow].Cells[0].Tag = clGroupNew;
+                                m_bModified = true;
+                            }
                             else
                                 DGV_Text.Rows[nRow].Cells[0].Value = clGroup.Name; // Sonst alten Namen wieder herstellen
                         }
@@ -871,6 +883,7 @@ namespace aldenor.Resources
                 csExcelFile = dlgOpenFile.FileName;
 
                 ImportXls(csExcelFile);
+                m_bModified = true;
             }
             catch (Exception ex)
             {
@@ -1025,7 +1038,10 @@ namespace aldenor.Resources
             // Removes only the row of the first selected cell, and only when the container held
             // that name.
             if (m_clTextContainer.m_clResContainer.Remove(clGroup.m_csName))
+            {
                 DGV_Text.Rows.RemoveAt(nRow);
+                m_bModified = true;
+            }
         }
 
         //----------------------------------------------------------------
@@ -1050,6 +1066,7 @@ namespace aldenor.Resources
             if(clGroup == null) return;
 
             clGroup.m_clItems.Remove(eMLLang);
+            m_bModified = true;
             
             // Statt löschen leer einsetzen
             m_bCellValueChanged = true;
