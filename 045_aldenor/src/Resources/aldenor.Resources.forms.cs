@@ -161,7 +161,14 @@ namespace aldenor.Resources
                 // The grid is not rebuilt because the window is closing. If the container has no
                 // file name, this opens the Save As dialog.
                 if (eResult == DialogResult.Yes)
+                {
                     Save(false);
+                    if (m_bModified)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
+                }
             }
             // Uses the current path, so after Save As the bounds are stored under the new file's
             // name. Cancel in the prompt returns earlier and leaves the stored bounds unchanged.
@@ -345,7 +352,8 @@ namespace aldenor.Resources
 
             // Rows are created in one call and filled by position. The final sort by ID reorders
             // them, so row index does not follow container order.
-            DGV_Text.Rows.Add(m_clTextContainer.TextResources.Count);
+            if (m_clTextContainer.TextResources.Count > 0)
+                DGV_Text.Rows.Add(m_clTextContainer.TextResources.Count);
 
             int nRow = -1;
             foreach (CL_aldenorML_TextGroup clText in m_clTextContainer.TextResources.Values)
@@ -381,7 +389,8 @@ namespace aldenor.Resources
             DGV_Text.CellValueChanged -= new DataGridViewCellEventHandler(DGV_Text_CellValueChanged);
             DGV_Text.Rows.Clear();
 
-            DGV_Text.Rows.Add(m_clTextContainer.TextResources.Count);
+            if (m_clTextContainer.TextResources.Count > 0)
+                DGV_Text.Rows.Add(m_clTextContainer.TextResources.Count);
 
             int nRow = -1;
             foreach (CL_aldenorML_TextGroup clText in m_clTextContainer.TextResources.Values)
@@ -551,7 +560,10 @@ namespace aldenor.Resources
                 // Namen in der Resourcendatei ändern
                 CL_aldenorML_TextGroup clTG = m_clTextContainer.ChangeName(clTextGroup.Name, csNew);
                 if (clTG != null)
+                {
                     DGV_Text.Rows[nRow].Cells[0].Tag = clTG;
+                    m_bModified = true;
+                }
                 else
                     DGV_Text.Rows[nRow].Cells[0].Value = clTextGroup.Name;
 
@@ -740,6 +752,7 @@ namespace aldenor.Resources
                             continue;
 
                         m_clTextContainer.Modify(strRef, clLanguageList[nIndex], strValue);
+                        m_bModified = true;
                     }
 
                     // nächste Reihe
@@ -973,7 +986,10 @@ namespace aldenor.Resources
 
             // The grid row is removed only if the container held the ID, which keeps both in step.
             if (m_clTextContainer.m_clResContainer.Remove(clItem.m_csName))
+            {
                 DGV_Text.Rows.RemoveAt(nRow);
+                m_bModified = true;
+            }
         }
 
         /// <summary>
@@ -999,6 +1015,7 @@ namespace aldenor.Resources
                 return;
 
             clItem.m_clItems.Remove(eLanguage);
+            m_bModified = true;
 
             // Raised so the refresh below does not count as a user edit. Otherwise the change
             // handler would write the text straight back into the container, turn the cell blue
@@ -1096,7 +1113,7 @@ namespace aldenor.Resources
                 nRow++;
                 nColumn = 0;
             }
-            if (nRow >= (DGV_Text.Rows.Count - 1))
+            if (nRow >= DGV_Text.Rows.Count)
                 nRow = 0;
 
             DGV_Text.ClearSelection();
@@ -1107,7 +1124,7 @@ namespace aldenor.Resources
                 {
                     nColumn = 0;
                     nRow++;
-                    if (nRow >= (DGV_Text.Rows.Count - 1))
+                    if (nRow >= DGV_Text.Rows.Count)
                         nRow = 0;
                 }
                 else
