@@ -1031,8 +1031,10 @@ namespace aldenor.Resources
 
 				// dann default-Sprache mit eintragen
 				clTxt = clTxtGroup.Item(eML_Language.DE);
-				// Throws when the source group has neither a DE entry nor any fallback, because
-				// clTxt is null then.
+				if ((clTxt == null) && (clTxtGroup.Items.Count > 0))
+					clTxt = clTxtGroup.Items.Values[0];
+				// Without DE, the first entry in language order supplies the DE text. Throws when
+				// the source group has no entries at all, because clTxt is null then.
 				clTxt = new CL_aldenorML_TextItem(eML_Language.DE, clTxt.Text);
 				clGroup.m_clItems.Add(eML_Language.DE, clTxt);
 			}
