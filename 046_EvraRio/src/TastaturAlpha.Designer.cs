@@ -46,7 +46,7 @@ namespace EvraRio {
             neuetastatur.WelcheTextbox = EingabeFeld;
             neuetastatur.WelchesLayout = neueTastatur.TastaturLayout.Alpha;
             neuetastatur.m_MitTextAnzeige = true;
-            neuetastatur.Kleinschrift = true;
+            neuetastatur.Kleinschrift = Kleinschrift;
             neuetastatur.Laendercode = Laendercode;
             EndeResult = neuetastatur.ShowDialog();
         }
@@ -74,7 +74,7 @@ namespace EvraRio {
             neuetastatur.WelcheTextbox = Eingabefeld;
             neuetastatur.WelchesLayout = neueTastatur.TastaturLayout.Alpha;
             neuetastatur.m_MitTextAnzeige = true;
-            neuetastatur.Kleinschrift = true;
+            neuetastatur.Kleinschrift = Kleinschrift;
             neuetastatur.ShowDialog();
         }
 
@@ -83,7 +83,7 @@ namespace EvraRio {
             neuetastatur.Ausgabe = Eingabetext;
             neuetastatur.WelchesLayout = neueTastatur.TastaturLayout.Alpha;
             neuetastatur.m_MitTextAnzeige = true;
-            neuetastatur.Kleinschrift = true;
+            neuetastatur.Kleinschrift = Kleinschrift;
             neuetastatur.Laendercode = Laendercode;
             neuetastatur.ShowDialog();
             return neuetastatur.Ausgabe;
