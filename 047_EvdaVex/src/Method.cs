@@ -237,8 +237,8 @@ namespace EvdaVex
         {
             Homogenbereich_ansicht holduper = null;
             Homogenbereich_ansicht holddown = null;
-            // Each loop keeps the last child of its grid; an empty grid leaves null, which is then
-            // added as the swapped child.
+            // Each loop keeps the last child of its grid; an empty grid leaves null, and the other
+            // grid then stays empty after the swap.
             foreach (Homogenbereich_ansicht item in gddown.Children)
             {
                 holduper = item;
@@ -249,8 +249,10 @@ namespace EvdaVex
             }
             gdup.Children.Clear();
             gddown.Children.Clear();
-            gdup.Children.Add(holduper);
-            gddown.Children.Add(holddown);
+            if (holduper != null)
+                gdup.Children.Add(holduper);
+            if (holddown != null)
+                gddown.Children.Add(holddown);
 
             // The global references are updated so that later code sees the swapped order.
             Global.HbaOben = holduper;
