@@ -23,7 +23,7 @@ namespace EvdaVex
             gdHomogenbereichOben.Children.Clear();
             gdHomogenbereichUnten.Children.Clear();
             // Each view is taken from the sidebar only when present; otherwise the field stays
-            // null and null is added below.
+            // null and nothing is added below.
             if (Maincontroller.currentSidebar.gdhbaOben.Children.Count > 0)
             {
                 HbaOben = (Homogenbereich_ansicht)Maincontroller.currentSidebar.gdhbaOben.Children[0];
@@ -38,8 +38,10 @@ namespace EvdaVex
             // can have only one visual parent.
             Maincontroller.currentSidebar.gdhbaOben.Children.Clear();
             Maincontroller.currentSidebar.gdhbaUnten.Children.Clear();
-            gdHomogenbereichOben.Children.Add(HbaOben);
-            gdHomogenbereichUnten.Children.Add(HbaUnten);
+            if (HbaOben != null)
+                gdHomogenbereichOben.Children.Add(HbaOben);
+            if (HbaUnten != null)
+                gdHomogenbereichUnten.Children.Add(HbaUnten);
         }
         public void Style()
         {
@@ -69,11 +71,17 @@ namespace EvdaVex
             // without a parent conflict.
             gdHomogenbereichOben.Children.Clear();
             gdHomogenbereichUnten.Children.Clear();
-            // Both views must be set, otherwise a null view throws before capture is ended.
-            HbaOben.SetHomogenbereichForDefault();
-            HbaUnten.SetHomogenbereichForDefault();
-            Maincontroller.currentSidebar.gdhbaOben.Children.Add(HbaOben);
-            Maincontroller.currentSidebar.gdhbaUnten.Children.Add(HbaUnten);
+            // Only views that are set are reset and put back into the sidebar.
+            if (HbaOben != null)
+            {
+                HbaOben.SetHomogenbereichForDefault();
+                Maincontroller.currentSidebar.gdhbaOben.Children.Add(HbaOben);
+            }
+            if (HbaUnten != null)
+            {
+                HbaUnten.SetHomogenbereichForDefault();
+                Maincontroller.currentSidebar.gdhbaUnten.Children.Add(HbaUnten);
+            }
             // Capture ends only after the views are back in the sidebar.
             Maincontroller.EndPunktaufnahme(e);
         }
