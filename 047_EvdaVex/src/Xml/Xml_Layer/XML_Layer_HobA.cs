@@ -3,6 +3,7 @@ using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Collections.Generic;
+using System.Globalization;
 
 using obmeno.PaL;
 using aldenor.GEO;
@@ -204,8 +205,8 @@ namespace EvdaVex.Xml.Xml_Layer
 
         /// <summary>
         /// Rebuilds the properties from XmlDoc nodes instead of the serializer. Any missing element
-        /// makes SelectSingleNode return null and throws; numbers and dates are parsed with the
-        /// current culture.
+        /// makes SelectSingleNode return null and throws; numbers are parsed with the invariant
+        /// culture, dates with the current culture.
         /// </summary>
         public bool GetPropertiesFromXmlDoc()
         {
@@ -223,15 +224,15 @@ namespace EvdaVex.Xml.Xml_Layer
                     xmlNodeHobA.SelectSingleNode("Dateiname").InnerText;
                 this.Dateipfad =
                     xmlNodeHobA.SelectSingleNode("Dateipfad").InnerText;
-                // The element is read as "HobAVersion", not under the property name.
+                // The element is read under the property name.
                 this.VersionHobA =
-                    xmlNodeHobA.SelectSingleNode("HobAVersion").InnerText;
+                    xmlNodeHobA.SelectSingleNode("VersionHobA").InnerText;
 
                 // Replaces the list, so groups added earlier are dropped.
                 this.Punktgruppenliste = new List<Punktgruppe>();
                 XmlNodeList pGruppenNodes =
                     xmlNodeHobA.SelectNodes(
-                    "Punktgruppen/Punktgruppe");
+                    "Punktgruppenliste/Punktgruppe");
 
                 foreach(XmlNode pGruppenNode in pGruppenNodes)
 				{
@@ -244,7 +245,7 @@ namespace EvdaVex.Xml.Xml_Layer
                     };
                     punktgruppe.Punktliste = new List<CL_obmenoPoint_Hoba>();
                     XmlNodeList punktNodes = pGruppenNode.SelectNodes(
-                        "Punktliste/CL_obmenoPoint");
+                        "Punktliste/CL_obmenoPoint_Hoba");
                     foreach(XmlNode punktNode in punktNodes)
 					{
                         CL_obmenoPoint_Hoba punkt = new CL_obmenoPoint_Hoba
@@ -252,13 +253,13 @@ namespace EvdaVex.Xml.Xml_Layer
                             obmenoPoint = new Point3D(
 
                                 Double.Parse(
-                                punktNode.SelectSingleNode("obmenoPoint/X").InnerText),
+                                punktNode.SelectSingleNode("obmenoPoint/X").InnerText, CultureInfo.InvariantCulture),
 
                                 Double.Parse(
-                                punktNode.SelectSingleNode("obmenoPoint/Y").InnerText),
+                                punktNode.SelectSingleNode("obmenoPoint/Y").InnerText, CultureInfo.InvariantCulture),
 
                                 Double.Parse(
-                                punktNode.SelectSingleNode("obmenoPoint/Z").InnerText))
+                                punktNode.SelectSingleNode("obmenoPoint/Z").InnerText, CultureInfo.InvariantCulture))
                         };
 
                         // If TryParse fails, the value stays at the enum default (0).
@@ -287,18 +288,18 @@ namespace EvdaVex.Xml.Xml_Layer
                             PointNo = 
                             punktNode.SelectSingleNode("Attributes/PointNo").InnerText,
                             Scale = double.Parse(
-                            punktNode.SelectSingleNode("Attributes/Scale").InnerText),
+                            punktNode.SelectSingleNode("Attributes/Scale").InnerText, CultureInfo.InvariantCulture),
                             Precision = 
                             punktNode.SelectSingleNode("Attributes/Precision").InnerText,
                             DeviceInfo = 
                             punktNode.SelectSingleNode("Attributes/DeviceInfo").InnerText,
                             WGS84 = new WGS84Point(
                                 double.Parse(
-                                punktNode.SelectSingleNode("Attributes/WGS84/L").InnerText),
+                                punktNode.SelectSingleNode("Attributes/WGS84/L").InnerText, CultureInfo.InvariantCulture),
                                 double.Parse(
-                                punktNode.SelectSingleNode("Attributes/WGS84/B").InnerText),
+                                punktNode.SelectSingleNode("Attributes/WGS84/B").InnerText, CultureInfo.InvariantCulture),
                                 double.Parse(
-                                punktNode.SelectSingleNode("Attributes/WGS84/H").InnerText))
+                                punktNode.SelectSingleNode("Attributes/WGS84/H").InnerText, CultureInfo.InvariantCulture))
                         };
 
                         //Attribute in den Punkt injizieren
