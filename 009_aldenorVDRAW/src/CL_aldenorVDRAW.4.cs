@@ -737,17 +737,13 @@ namespace aldenor.VDRAW
                     {
                          if (iPos != aldenor.TG.CLgtcTG.aldenorIntersectionPosition.OnBothLines) continue;
 
-                        // The result is already true here, so a crossing farther away than
-                        // dMaxDistance still makes the method return true, even if no point within
-                        // the limit is stored.
-                        bRet = true;
-
                         dDistance = clPkt.Distance2D(clReferencePkt);
                         if (dDistance >= dMinDist) continue;
 
-                        // The distance limit only decides which point is stored; such a point is
-                        // not recorded as the nearest.
+                        // A crossing farther away than dMaxDistance is neither stored nor makes the
+                        // result true.
                         if (dDistance > dMaxDistance) continue;
+                        bRet = true;
 
                         dMinDist = dDistance;
 
