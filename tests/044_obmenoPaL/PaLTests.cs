@@ -214,6 +214,19 @@ namespace Tests.PaL044
       Assert.Equal(Path.Combine(csUser, "Bilder\\Zaun.png"), clZaun.FullFileName_Pic);
       Assert.Equal("OBMENO_Bord", clLinien.GetSymbolByButton("button_Line_User02").Layername);
       Assert.Equal("SolidGreen", clLinien.GetItem("SolidGreen").Code);       // Standard bleibt erreichbar
+      Assert.Same(clLinien.DefaultSymbol, clLinien.GetItem("Unbekannt"));    // unbekannter Code: Standardsymbol
+    }
+
+    [Fact] // Absteckung: Schnittpunkt zweier Linien nur innerhalb der Hoechstentfernung
+    public void SchnittpunktEX_NurInnerhalbDerHoechstentfernung()
+    {
+      PolyLine3D clQuer = new PolyLine3D { new Point3D(10, -5, 0), new Point3D(10, 5, 0) };
+      PolyLine3D clAchse = new PolyLine3D { new Point3D(0, 0, 0), new Point3D(20, 0, 2) };
+      Point3D clSchnitt;
+      Assert.False(obmeno.PaL.VDTools.CL_obmenoVDRAW.SchnittpunktEX(clQuer, clAchse, new Point3D(0, 0, 0), 5, out clSchnitt));
+      Assert.True(obmeno.PaL.VDTools.CL_obmenoVDRAW.SchnittpunktEX(clQuer, clAchse, new Point3D(0, 0, 0), 20, out clSchnitt));
+      Assert.Equal(10.0, clSchnitt.X, 9);
+      Assert.Equal(1.0, clSchnitt.Z, 9);
     }
 
     [Fact] // d

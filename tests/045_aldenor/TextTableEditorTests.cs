@@ -32,5 +32,15 @@ namespace Tests.AldenorLanguage
             Assert.Equal("neu", clTabelle.Item("ID_Ok", eML_Language.DE).Text);
             File.Delete(csDatei);
         }
+
+        [Fact] // a table without texts opens with an empty grid
+        public void LeereTabelle_Oeffnet()
+        {
+            string csDatei = Path.Combine(Path.GetTempPath(), "leer_" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(csDatei, TranslationTests.LeereTabelle);
+            Ausfuehren<FRM_EditResources>(() => new FRM_EditResources(csDatei, false, false, null).ShowDialog(),
+                f => Assert.Equal(0, Feld<DataGridView>(f, "DGV_Text").Rows.Count));
+            File.Delete(csDatei);
+        }
     }
 }

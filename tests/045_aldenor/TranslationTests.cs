@@ -43,6 +43,9 @@ namespace Tests.AldenorLanguage
             Assert.Equal("Ebene", clSettings.Translate("LBL_Kopf", "Kopf"));
             Assert.Equal("Standard", clSettings.Translate("TXT_Fehlt", "Standard"));
             Assert.Equal("**ERR: TXT_Fehlt", clSettings.GetTranslation("TXT_Fehlt"));
+            System.Windows.Forms.Label clLabel = new System.Windows.Forms.Label { Text = "Kopf" };
+            clSettings.Translate("TXT_Fehlt", clLabel);
+            Assert.Equal("Kopf", clLabel.Text);
 
             clSettings.SetLanguage(eAldenorLanguage.DE);
             Assert.Equal("Übernehmen", clSettings.Translate("BTN_OK", "OK"));
