@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
 namespace ZendeTra
 {

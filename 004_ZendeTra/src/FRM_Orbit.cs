@@ -4,13 +4,13 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.Constants;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using VectorDraw.Render;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdFigures;
 using System.IO;
 #endregion
 
@@ -400,9 +400,9 @@ namespace ZendeTra
             this.ResumeLayout(false);
         }
         
-        private MiviTro.Professional.vdObjects.vdDocument m_vdDocument;
+        private VectorDraw.Professional.vdObjects.vdDocument m_vdDocument;
         
-        public MiviTro.Professional.vdObjects.vdDocument Plan
+        public VectorDraw.Professional.vdObjects.vdDocument Plan
         {
             set { m_vdDocument = value; }
         }

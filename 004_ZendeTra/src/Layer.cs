@@ -16,8 +16,8 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Render;
 
 namespace ZendeTra
@@ -34,7 +34,7 @@ namespace ZendeTra
     // Es wird ein vdLayer und eine Kopie von einem anderen vdLayer angelegt.
     // Sowie ein Punkt, um die Maus-Postion zu speichern, damit das Fenster bewegt werden kann.
     // Und ein vdLayer, um immer einen aktiven Layer zu haben.
-    private MiviTro.Professional.vdPrimaries.vdLayer neuerLayer;
+    private VectorDraw.Professional.vdPrimaries.vdLayer neuerLayer;
     /// <summary>
     /// Grab point in header coordinates while the window is being dragged.
     /// </summary>
@@ -42,8 +42,8 @@ namespace ZendeTra
     /// <summary>
     /// Holds the active layer while a delete preview temporarily makes another layer active.
     /// </summary>
-    private MiviTro.Professional.vdPrimaries.vdLayer m_AktiverLayer;
-    private MiviTro.Professional.vdPrimaries.vdLayer m_ausgewaehlterLayer;
+    private VectorDraw.Professional.vdPrimaries.vdLayer m_AktiverLayer;
+    private VectorDraw.Professional.vdPrimaries.vdLayer m_ausgewaehlterLayer;
 
     private Panel PNL_neuer_Layer;
     private TextBox TXT_neuer_Name;

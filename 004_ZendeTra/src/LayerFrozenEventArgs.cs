@@ -3,12 +3,12 @@ using System.Windows.Forms;
 using TelsaNex;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.Dialogs;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.Dialogs;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Render;
 using VectorDraw.Serialize;
 

@@ -3,9 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using TelsaNex;
 using ZendeTra.Properties;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 
 namespace ZendeTra
 {

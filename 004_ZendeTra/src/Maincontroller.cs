@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
 
 namespace ZendeTra
 {

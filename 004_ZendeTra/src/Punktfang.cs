@@ -9,7 +9,7 @@ namespace ZendeTra
 
     using TelsaNex;
 
-    using MiviTro.Professional.vdObjects;
+    using VectorDraw.Professional.vdObjects;
 
     using ButtonBase = System.Windows.Forms.ButtonBase;
     using Control = System.Windows.Forms.Control;
@@ -28,7 +28,7 @@ namespace ZendeTra
         /// <summary>
         /// Das Aktuelle Dokument
         /// </summary>
-        private MiviTro.Professional.vdObjects.vdDocument m_aktuellesDokument;
+        private VectorDraw.Professional.vdObjects.vdDocument m_aktuellesDokument;
         /// <summary>
         /// Holds the offset of the mouse inside LBL_Kopf at the moment of MouseDown.
         /// </summary>

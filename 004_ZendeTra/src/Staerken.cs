@@ -1,4 +1,4 @@
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.Constants;
 
 using System;
 

@@ -43,7 +43,7 @@ namespace ZendeTra
             this.BTN_Stil_anlegen = new TelsaNex.CustomButton();
             this.TXT_Unbekannt = new System.Windows.Forms.TextBox();
             this.GRP_Vorschau = new System.Windows.Forms.GroupBox();
-            this.vdBaseControl1 = new MiviTro.Professional.Control.VectorDrawBaseControl();
+            this.vdBaseControl1 = new VectorDraw.Professional.Control.VectorDrawBaseControl();
             this.GRP_FontStyle = new System.Windows.Forms.GroupBox();
             this.CHK_Ueberstrich = new System.Windows.Forms.CheckBox();
             this.CHK_Durchgestrichen = new System.Windows.Forms.CheckBox();
@@ -497,7 +497,7 @@ namespace ZendeTra
         private TelsaNex.CustomButton BTN_Groesse_Up;
         private System.Windows.Forms.TextBox TXT_Groesse;
         private System.Windows.Forms.TextBox TXT_Unbekannt;
-        private MiviTro.Professional.Control.VectorDrawBaseControl vdBaseControl1;
+        private VectorDraw.Professional.Control.VectorDrawBaseControl vdBaseControl1;
         private TelsaNex.CustomButton BTN_Stil_anlegen;
         private System.Windows.Forms.Label LBL_HoeheHinweis;
     }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
 namespace ZendeTra
 {
@@ -16,9 +16,9 @@ namespace ZendeTra
         private vdDocument m_vdDocument;
 
         internal bool FensterBewegen = false;
-        public MiviTro.Professional.vdPrimaries.vdTextstyle aktuellerStyle { get; set; }
+        public VectorDraw.Professional.vdPrimaries.vdTextstyle aktuellerStyle { get; set; }
         internal vdDocument TextAnzeige;
-        internal MiviTro.Professional.vdFigures.vdText BeispielText = new MiviTro.Professional.vdFigures.vdText();
+        internal VectorDraw.Professional.vdFigures.vdText BeispielText = new VectorDraw.Professional.vdFigures.vdText();
         internal Dictionary<string, int> StyleIndex = new Dictionary<string, int>();
         internal Dictionary<string, int> FamilienListe = new Dictionary<string, int>();
         internal int StandardEintrag = 0;
@@ -68,7 +68,7 @@ namespace ZendeTra
 
         private void TextStyle_Shown(object sender, EventArgs e)
         {
-            foreach (MiviTro.Professional.vdPrimaries.vdTextstyle stile in m_vdDocument.TextStyles)
+            foreach (VectorDraw.Professional.vdPrimaries.vdTextstyle stile in m_vdDocument.TextStyles)
             {
                 LST_Style.Items.Add(stile.Name);
 

@@ -3,14 +3,14 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.Control;
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.Control;
+using VectorDraw.Professional.Constants;
 using VectorDraw.Geometry;
-using MiviTro.Professional;
+using VectorDraw.Professional;
 
 namespace ZendeTra
 {
@@ -27,7 +27,7 @@ namespace ZendeTra
         internal vdDocument Dokument;
         internal bool m_Rand = false;
 
-        private MiviTro.Professional.Control.VectorDrawBaseControl vdBaseControl1;
+        private VectorDraw.Professional.Control.VectorDrawBaseControl vdBaseControl1;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -133,7 +133,7 @@ namespace ZendeTra
         /// </summary>
         private void InitializeComponent()
         {
-            this.vdBaseControl1 = new MiviTro.Professional.Control.VectorDrawBaseControl();
+            this.vdBaseControl1 = new VectorDraw.Professional.Control.VectorDrawBaseControl();
             this.SuspendLayout();
             // 
             // vdBaseControl1

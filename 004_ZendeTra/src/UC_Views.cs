@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 using TelsaNex;
 using ZendeTra.Properties;
 

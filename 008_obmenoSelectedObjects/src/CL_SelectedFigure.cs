@@ -1,10 +1,10 @@
 using System;
 using System.Data.Common;
 
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.ActionUtilities;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.ActionUtilities;
 using VectorDraw.Render;
 
 using aldenor.VDRAW;

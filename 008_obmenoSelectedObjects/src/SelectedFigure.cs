@@ -1,8 +1,8 @@
 using System;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdFigures;
 using obmeno_PaL = obmeno.PaL;
 
 using aldenor.GEO;
@@ -658,7 +658,7 @@ namespace obmeno.SelectedObjects
             // line instead of adding a new one.
             if (vdHDL_OrientationLine == null)
             {
-                vdLine = new MiviTro.Professional.vdFigures.vdInfinityLine(clPnt2, clVektor);
+                vdLine = new VectorDraw.Professional.vdFigures.vdInfinityLine(clPnt2, clVektor);
                 vdLine.SetUnRegisterDocument(m_clParent.VD_Document);
                 vdLine.setDocumentDefaults();
                 vdLine.PenColor.FromSystemColor(clColor);
@@ -671,7 +671,7 @@ namespace obmeno.SelectedObjects
             }
             else
             {
-                vdLine = (MiviTro.Professional.vdFigures.vdInfinityLine)m_clParent.VD_Document.FindFromHandle(vdHDL_OrientationLine, typeof(vdInfinityLine));
+                vdLine = (VectorDraw.Professional.vdFigures.vdInfinityLine)m_clParent.VD_Document.FindFromHandle(vdHDL_OrientationLine, typeof(vdInfinityLine));
 
                 vdLine.BasePoint.CopyFrom(clPnt2);
                 vdLine.Direction.CopyFrom(clVektor);
@@ -699,7 +699,7 @@ namespace obmeno.SelectedObjects
 
                 if (m_clParent.m_vdHDL_OrientationLine_Lengthwise_Horizonal_Line == null)
                 {
-                    vdLine = new MiviTro.Professional.vdFigures.vdInfinityLine(clPnt2, clVektor);
+                    vdLine = new VectorDraw.Professional.vdFigures.vdInfinityLine(clPnt2, clVektor);
                     vdLine.SetUnRegisterDocument(m_clParent.VD_Document);
                     vdLine.setDocumentDefaults();
                     vdLine.PenColor.FromSystemColor(clColor);
@@ -711,7 +711,7 @@ namespace obmeno.SelectedObjects
                 }
                 else
                 {
-                    vdLine = (MiviTro.Professional.vdFigures.vdInfinityLine)m_clParent.VD_Document.FindFromHandle(m_clParent.m_vdHDL_OrientationLine_Lengthwise_Horizonal_Line, typeof(vdInfinityLine));
+                    vdLine = (VectorDraw.Professional.vdFigures.vdInfinityLine)m_clParent.VD_Document.FindFromHandle(m_clParent.m_vdHDL_OrientationLine_Lengthwise_Horizonal_Line, typeof(vdInfinityLine));
 
                     vdLine.BasePoint.CopyFrom(clPnt2);
                     vdLine.Direction.CopyFrom(clVektor);
@@ -727,7 +727,7 @@ namespace obmeno.SelectedObjects
         {
             if (vdHDL_OrientationLine != null)
             {
-                vdInfinityLine clLine = (MiviTro.Professional.vdFigures.vdInfinityLine)m_clParent.VD_Document.FindFromHandle(vdHDL_OrientationLine, typeof(vdInfinityLine));
+                vdInfinityLine clLine = (VectorDraw.Professional.vdFigures.vdInfinityLine)m_clParent.VD_Document.FindFromHandle(vdHDL_OrientationLine, typeof(vdInfinityLine));
 
                 // The entity is marked deleted rather than removed, and it is redrawn so it
                 // disappears from the view.

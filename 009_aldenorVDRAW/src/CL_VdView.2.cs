@@ -1,4 +1,4 @@
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
 namespace aldenor.VDRAW
 {

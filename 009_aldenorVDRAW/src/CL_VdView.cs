@@ -3,9 +3,9 @@ using System.IO;
 using System.Xml.Serialization;
 using aldenor.GEO;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
 using VectorDraw.Render;
 
 namespace aldenor.VDRAW

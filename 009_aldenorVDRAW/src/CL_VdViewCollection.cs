@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
 namespace aldenor.VDRAW
 {

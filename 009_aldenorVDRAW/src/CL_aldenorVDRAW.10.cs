@@ -9,7 +9,7 @@ namespace aldenor.VDRAW
         /// <param name="dNewPnt"></param>
         /// <param name="p_csPrompt"></param>
         /// <returns></returns>
-        public static VectorDraw.Actions.StatusCode GetPoint(MiviTro.Professional.vdObjects.vdDocument clVdDocument, out VectorDraw.Geometry.gPoint dNewPnt, string p_csPrompt)
+        public static VectorDraw.Actions.StatusCode GetPoint(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, out VectorDraw.Geometry.gPoint dNewPnt, string p_csPrompt)
         {
             // Rounds to two decimals by default. Pass a negative count to the five-argument
             // overload to keep full precision.
@@ -25,7 +25,7 @@ namespace aldenor.VDRAW
         /// <param name="p_csPrompt"></param>
         /// <param name="nDecimals"></param>
         /// <returns></returns>
-        public static VectorDraw.Actions.StatusCode GetPoint(MiviTro.Professional.vdObjects.vdDocument clVdDocument, VectorDraw.Geometry.gPoint dRefPnt, out VectorDraw.Geometry.gPoint dNewPnt, string p_csPrompt, int nDecimals)
+        public static VectorDraw.Actions.StatusCode GetPoint(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, VectorDraw.Geometry.gPoint dRefPnt, out VectorDraw.Geometry.gPoint dNewPnt, string p_csPrompt, int nDecimals)
         {
             // The prompt is cleared right after the pick, so it never outlives this request,
             // whether or not the pick succeeds.
@@ -60,7 +60,7 @@ namespace aldenor.VDRAW
         /// <param name="dNewPnt"></param>
         /// <param name="p_csPrompt"></param>
         /// <returns></returns>
-        public static VectorDraw.Actions.StatusCode GetPoint(MiviTro.Professional.vdObjects.vdDocument clVdDocument, VectorDraw.Geometry.gPoint dRefPnt, out VectorDraw.Geometry.gPoint dNewPnt, string p_csPrompt)
+        public static VectorDraw.Actions.StatusCode GetPoint(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, VectorDraw.Geometry.gPoint dRefPnt, out VectorDraw.Geometry.gPoint dNewPnt, string p_csPrompt)
         {
             // Uses the same two-decimal default as the overload without a reference point.
             return GetPoint(clVdDocument, dRefPnt, out dNewPnt, p_csPrompt, 2);
@@ -73,12 +73,12 @@ namespace aldenor.VDRAW
         /// <param name="csPrompt"></param>
         /// <param name="clPickedPoint"></param>
         /// <returns></returns>
-        public static MiviTro.Professional.vdObjects.vdHandle GetPolygon(MiviTro.Professional.vdObjects.vdDocument clVdDocument, string csPrompt, out aldenor.GEO.Point3D clPickedPoint)
+        public static VectorDraw.Professional.vdObjects.vdHandle GetPolygon(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, string csPrompt, out aldenor.GEO.Point3D clPickedPoint)
         {
-            MiviTro.Professional.vdObjects.vdHandle clHandle = null;
+            VectorDraw.Professional.vdObjects.vdHandle clHandle = null;
             VectorDraw.Actions.StatusCode actCode = VectorDraw.Actions.StatusCode.Cancel;
             VectorDraw.Geometry.gPoint dPick = null;
-            MiviTro.Professional.vdPrimaries.vdFigure vdFigure1 = null;
+            VectorDraw.Professional.vdPrimaries.vdFigure vdFigure1 = null;
             clPickedPoint = new aldenor.GEO.Point3D();
 
             // Selection preview is forced on while picking so the highlight of the picked object
@@ -140,7 +140,7 @@ namespace aldenor.VDRAW
         /// <summary>
         /// Convenience overload for callers that do not need the picked point.
         /// </summary>
-        public static MiviTro.Professional.vdObjects.vdHandle GetPolygon(MiviTro.Professional.vdObjects.vdDocument clVdDocument, string csPrompt)
+        public static VectorDraw.Professional.vdObjects.vdHandle GetPolygon(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, string csPrompt)
         {
             aldenor.GEO.Point3D clPoint;
             return GetPolygon(clVdDocument, csPrompt, out clPoint);
@@ -153,12 +153,12 @@ namespace aldenor.VDRAW
         /// <param name="csPrompt"></param>
         /// <param name="clPickedPoint"></param>
         /// <returns></returns>
-        public static MiviTro.Professional.vdObjects.vdHandle GetPolygon_LineArc(MiviTro.Professional.vdObjects.vdDocument clVdDocument, string csPrompt, out aldenor.GEO.Point3D clPickedPoint)
+        public static VectorDraw.Professional.vdObjects.vdHandle GetPolygon_LineArc(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, string csPrompt, out aldenor.GEO.Point3D clPickedPoint)
         {
-            MiviTro.Professional.vdObjects.vdHandle clHandle = null;
+            VectorDraw.Professional.vdObjects.vdHandle clHandle = null;
             VectorDraw.Actions.StatusCode actCode = VectorDraw.Actions.StatusCode.Cancel;
             VectorDraw.Geometry.gPoint dPick = null;
-            MiviTro.Professional.vdPrimaries.vdFigure vdFigure1 = null;
+            VectorDraw.Professional.vdPrimaries.vdFigure vdFigure1 = null;
             clPickedPoint = new aldenor.GEO.Point3D();
 
             // Same preview handling as GetPolygon. The object is highlighted only while the pick
@@ -209,7 +209,7 @@ namespace aldenor.VDRAW
         /// <summary>
         /// Convenience overload for callers that do not need the picked point.
         /// </summary>
-        public static MiviTro.Professional.vdObjects.vdHandle GetPolygon_LineArc(MiviTro.Professional.vdObjects.vdDocument clVdDocument, string csPrompt)
+        public static VectorDraw.Professional.vdObjects.vdHandle GetPolygon_LineArc(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, string csPrompt)
         {
             aldenor.GEO.Point3D clPoint;
             return GetPolygon_LineArc(clVdDocument, csPrompt, out clPoint);
@@ -222,12 +222,12 @@ namespace aldenor.VDRAW
         /// <param name="csPrompt"></param>
         /// <param name="clPickedPoint"></param>
         /// <returns></returns>
-        public static MiviTro.Professional.vdObjects.vdHandle GetPolygon_LineArcCircle(MiviTro.Professional.vdObjects.vdDocument clVdDocument, string csPrompt, out aldenor.GEO.Point3D clPickedPoint)
+        public static VectorDraw.Professional.vdObjects.vdHandle GetPolygon_LineArcCircle(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, string csPrompt, out aldenor.GEO.Point3D clPickedPoint)
         {
-            MiviTro.Professional.vdObjects.vdHandle clHandle = null;
+            VectorDraw.Professional.vdObjects.vdHandle clHandle = null;
             VectorDraw.Actions.StatusCode actCode = VectorDraw.Actions.StatusCode.Cancel;
             VectorDraw.Geometry.gPoint dPick = null;
-            MiviTro.Professional.vdPrimaries.vdFigure vdFigure1 = null;
+            VectorDraw.Professional.vdPrimaries.vdFigure vdFigure1 = null;
             clPickedPoint = new aldenor.GEO.Point3D();
 
             // Same preview handling as GetPolygon.
@@ -279,7 +279,7 @@ namespace aldenor.VDRAW
         /// <summary>
         /// Convenience overload for callers that do not need the picked point.
         /// </summary>
-        public static MiviTro.Professional.vdObjects.vdHandle GetPolygon_LineArcCircle(MiviTro.Professional.vdObjects.vdDocument clVdDocument, string csPrompt)
+        public static VectorDraw.Professional.vdObjects.vdHandle GetPolygon_LineArcCircle(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, string csPrompt)
         {
             aldenor.GEO.Point3D clPoint;
             return GetPolygon_LineArcCircle(clVdDocument, csPrompt, out clPoint);
@@ -295,7 +295,7 @@ namespace aldenor.VDRAW
         /// <param name="p_csPrompt"></param>
         /// <param name="nDecimals"></param>
         /// <returns></returns>
-        public static VectorDraw.Actions.StatusCode GetRectangle(MiviTro.Professional.vdObjects.vdDocument clVdDocument, out VectorDraw.Geometry.gPoint dNewPnt, out double dHeight, out double dWidth, string p_csPrompt, int nDecimals)
+        public static VectorDraw.Actions.StatusCode GetRectangle(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, out VectorDraw.Geometry.gPoint dNewPnt, out double dHeight, out double dWidth, string p_csPrompt, int nDecimals)
         {
             // Width and height stay 0.0 when the first pick is cancelled or no rectangle is
             // returned.
@@ -363,7 +363,7 @@ namespace aldenor.VDRAW
         /// <param name="dWidth"></param>
         /// <param name="p_csPrompt"></param>
         /// <returns></returns>
-        public static VectorDraw.Actions.StatusCode GetRectangle(MiviTro.Professional.vdObjects.vdDocument clVdDocument, out VectorDraw.Geometry.gPoint dNewPnt, out double dHeight, out double dWidth, string p_csPrompt)
+        public static VectorDraw.Actions.StatusCode GetRectangle(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, out VectorDraw.Geometry.gPoint dNewPnt, out double dHeight, out double dWidth, string p_csPrompt)
         {
             // Uses the default of two decimals.
             return GetRectangle(clVdDocument, out dNewPnt, out dHeight, out dWidth, p_csPrompt, 2);
@@ -374,13 +374,13 @@ namespace aldenor.VDRAW
         /// </summary>
         /// <param name="clVdDocument"></param>
         /// <returns></returns>
-        public static MiviTro.Professional.vdPrimaries.vdFigure LastEntity(MiviTro.Professional.vdObjects.vdDocument clVdDocument)
+        public static VectorDraw.Professional.vdPrimaries.vdFigure LastEntity(VectorDraw.Professional.vdObjects.vdDocument clVdDocument)
         {
             VectorDraw.Geometry.gPoints boxStart = null;
             // A temporary selection set picks up the last object and is removed again before
             // returning. This leaves no "LastObject" set behind in the document.
-            MiviTro.Professional.vdCollections.vdSelection clVdSelection = clVdDocument.Selections.Add("LastObject");
-            MiviTro.Professional.vdPrimaries.vdFigure vdFigure1 = null;
+            VectorDraw.Professional.vdCollections.vdSelection clVdSelection = clVdDocument.Selections.Add("LastObject");
+            VectorDraw.Professional.vdPrimaries.vdFigure vdFigure1 = null;
 
             clVdSelection.Select(VectorDraw.Render.RenderSelect.SelectingMode.Last, boxStart);
             // An empty drawing yields no entry, and the result is null.
@@ -394,11 +394,11 @@ namespace aldenor.VDRAW
         /// <summary>
         /// Same temporary-set pattern as LastEntity, but only the handle is kept.
         /// </summary>
-        public static MiviTro.Professional.vdObjects.vdHandle HandleOfLastEntity(MiviTro.Professional.vdObjects.vdDocument clVdDocument)
+        public static VectorDraw.Professional.vdObjects.vdHandle HandleOfLastEntity(VectorDraw.Professional.vdObjects.vdDocument clVdDocument)
         {
             VectorDraw.Geometry.gPoints boxStart = null;
-            MiviTro.Professional.vdCollections.vdSelection clVdSelection = clVdDocument.Selections.Add("LastObject");
-            MiviTro.Professional.vdObjects.vdHandle clHandle = null;
+            VectorDraw.Professional.vdCollections.vdSelection clVdSelection = clVdDocument.Selections.Add("LastObject");
+            VectorDraw.Professional.vdObjects.vdHandle clHandle = null;
 
             clVdSelection.Select(VectorDraw.Render.RenderSelect.SelectingMode.Last, boxStart);
             if (clVdSelection.Count > 0)
@@ -414,7 +414,7 @@ namespace aldenor.VDRAW
         /// </summary>
         /// <param name="clVdDocument"></param>
         /// <returns></returns>
-        public static MiviTro.Professional.vdCollections.vdSelection GetActualSelectionSet(MiviTro.Professional.vdObjects.vdDocument clVdDocument)
+        public static VectorDraw.Professional.vdCollections.vdSelection GetActualSelectionSet(VectorDraw.Professional.vdObjects.vdDocument clVdDocument)
         {
             // The grip set name combines the active layout handle with the active viewport handle
             // when a viewport exists. It must match that pattern exactly to be found.
@@ -424,7 +424,7 @@ namespace aldenor.VDRAW
 
             // No gripped set under that name means no set is returned. Callers must handle that
             // case.
-            MiviTro.Professional.vdCollections.vdSelection clVdSelectionSet = clVdDocument.ActiveLayOut.Document.Selections.FindName(sSelectionSetName);
+            VectorDraw.Professional.vdCollections.vdSelection clVdSelectionSet = clVdDocument.ActiveLayOut.Document.Selections.FindName(sSelectionSetName);
             return clVdSelectionSet;
         }//GetActualSelectionSet()
 
@@ -433,12 +433,12 @@ namespace aldenor.VDRAW
         /// </summary>
         /// <param name="clVdDocument"></param>
         /// <param name="bToBack"></param>
-        public static void ChangeDrawOrderOfLastEntity(MiviTro.Professional.vdObjects.vdDocument clVdDocument, bool bToBack)
+        public static void ChangeDrawOrderOfLastEntity(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, bool bToBack)
         {
             // Same temporary-set pattern as LastEntity. Nothing happens when the drawing has no
             // last object.
             VectorDraw.Geometry.gPoints boxStart = null;
-            MiviTro.Professional.vdCollections.vdSelection clVdSelection = clVdDocument.Selections.Add("LastObject");
+            VectorDraw.Professional.vdCollections.vdSelection clVdSelection = clVdDocument.Selections.Add("LastObject");
 
             clVdSelection.Select(VectorDraw.Render.RenderSelect.SelectingMode.Last, boxStart);
             if (clVdSelection.Count > 0)
@@ -453,15 +453,15 @@ namespace aldenor.VDRAW
         /// <param name="clVdDocument"></param>
         /// <param name="clVdHandle"></param>
         /// <param name="bToBack"></param>
-        public static void ChangeDrawOrder(MiviTro.Professional.vdObjects.vdDocument clVdDocument, MiviTro.Professional.vdObjects.vdHandle clVdHandle, bool bToBack)
+        public static void ChangeDrawOrder(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, VectorDraw.Professional.vdObjects.vdHandle clVdHandle, bool bToBack)
         {
             // The handle is resolved to a figure first, because ChangeOrder works on the object,
             // not on its handle.
-            MiviTro.Professional.vdPrimaries.vdFigure clVdFigure = (MiviTro.Professional.vdPrimaries.vdFigure)clVdDocument.FindFromHandle(clVdHandle, typeof(MiviTro.Professional.vdPrimaries.vdFigure));
+            VectorDraw.Professional.vdPrimaries.vdFigure clVdFigure = (VectorDraw.Professional.vdPrimaries.vdFigure)clVdDocument.FindFromHandle(clVdHandle, typeof(VectorDraw.Professional.vdPrimaries.vdFigure));
             clVdDocument.Model.Entities.ChangeOrder(clVdFigure, bToBack);
         }//ChangeDrawOrder()
 
-        public static void ChangeDrawOrder(MiviTro.Professional.vdObjects.vdDocument clVdDocument, MiviTro.Professional.vdPrimaries.vdFigure clVdFigure, bool bToBack)
+        public static void ChangeDrawOrder(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, VectorDraw.Professional.vdPrimaries.vdFigure clVdFigure, bool bToBack)
         {
             clVdDocument.Model.Entities.ChangeOrder(clVdFigure, bToBack);
         }//ChangeDrawOrder()
@@ -472,11 +472,11 @@ namespace aldenor.VDRAW
         /// <param name="clVdDocument"></param>
         /// <param name="clVdSelection"></param>
         /// <param name="bToBack"></param>
-        public static void ChangeDrawOrder(MiviTro.Professional.vdObjects.vdDocument clVdDocument, MiviTro.Professional.vdCollections.vdSelection clVdSelection, bool bToBack)
+        public static void ChangeDrawOrder(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, VectorDraw.Professional.vdCollections.vdSelection clVdSelection, bool bToBack)
         {
             // Objects are reordered one after another in selection order. Their relative order
             // after the move therefore follows the selection order.
-            foreach (MiviTro.Professional.vdPrimaries.vdFigure clVdFigure in clVdSelection)
+            foreach (VectorDraw.Professional.vdPrimaries.vdFigure clVdFigure in clVdSelection)
             {
                 clVdDocument.Model.Entities.ChangeOrder(clVdFigure, bToBack);
             }//foreach
@@ -491,7 +491,7 @@ namespace aldenor.VDRAW
         /// <param name="dRotation"></param>
         /// <param name="dDistanceFront"></param>
         /// <param name="dDistanceBack"></param>
-        internal static void ClipView(MiviTro.Professional.vdObjects.vdDocument clVdDocument, aldenor.GEO.Point3D clBasepoint, double dRotation, double dDistanceFront, double dDistanceBack)
+        internal static void ClipView(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, aldenor.GEO.Point3D clBasepoint, double dRotation, double dDistanceFront, double dDistanceBack)
         {
             // Sets up two clip planes named FRONT and BACK that bound a slab around the base
             // point. Planes with these names are reused if present, so repeated calls move them
@@ -509,7 +509,7 @@ namespace aldenor.VDRAW
             // The direction runs from the plane toward the base point, so the side containing the
             // base point is the one that faces the plane normal.
             vFront.CalculateFrom2Points(pFront, pCenter);
-            MiviTro.Professional.vdObjects.vdSectionClip clVdSectionClipFront = (MiviTro.Professional.vdObjects.vdSectionClip)(clVdDocument.Model.Sections.FindName("aldenorVerticalViewFRONT"));
+            VectorDraw.Professional.vdObjects.vdSectionClip clVdSectionClipFront = (VectorDraw.Professional.vdObjects.vdSectionClip)(clVdDocument.Model.Sections.FindName("aldenorVerticalViewFRONT"));
             if (clVdSectionClipFront == null)
                 clVdSectionClipFront = clVdDocument.Model.Sections.Add("aldenorVerticalViewFRONT");
             clVdSectionClipFront.OriginPoint = pFront;
@@ -525,7 +525,7 @@ namespace aldenor.VDRAW
                 vBack.CalculateFrom2Points(pFront, pCenter);
             else
                 vBack.CalculateFrom2Points(pCenter, pFront);
-            MiviTro.Professional.vdObjects.vdSectionClip clVdSectionClipBack = (MiviTro.Professional.vdObjects.vdSectionClip)clVdDocument.Model.Sections.FindName("aldenorVerticalViewBACK");
+            VectorDraw.Professional.vdObjects.vdSectionClip clVdSectionClipBack = (VectorDraw.Professional.vdObjects.vdSectionClip)clVdDocument.Model.Sections.FindName("aldenorVerticalViewBACK");
             if (clVdSectionClipBack == null)
                 clVdSectionClipBack = clVdDocument.Model.Sections.Add("aldenorVerticalViewBACK");
             clVdSectionClipBack.OriginPoint = pFront;
@@ -542,7 +542,7 @@ namespace aldenor.VDRAW
         /// <param name="dDistanceFront"></param>
         /// <param name="dDistanceBack"></param>
         /// <param name="clOldView"></param>
-        public static void CreateVerticalView(MiviTro.Professional.vdObjects.vdDocument clVdDocument, aldenor.GEO.Point3D clStartPunkt, aldenor.GEO.Point3D clEndPunkt, double dDistanceFront, double dDistanceBack, out CL_VdView clOldView)
+        public static void CreateVerticalView(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, aldenor.GEO.Point3D clStartPunkt, aldenor.GEO.Point3D clEndPunkt, double dDistanceFront, double dDistanceBack, out CL_VdView clOldView)
         {
             // Sets up a vertical section along the line from start to end. The current view is
             // saved first so that QuitVerticalView can return to it.
@@ -615,7 +615,7 @@ namespace aldenor.VDRAW
         /// <param name="dDistanceFront"></param>
         /// <param name="dDistanceBack"></param>
         /// <param name="clOldView"></param>
-        public static VectorDraw.Actions.StatusCode CreateVerticalView(MiviTro.Professional.vdObjects.vdDocument clVdDocument, string _csPromptStart, string _csPromptEnd, double dDistanceFront, double dDistanceBack, out CL_VdView clOldView)
+        public static VectorDraw.Actions.StatusCode CreateVerticalView(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, string _csPromptStart, string _csPromptEnd, double dDistanceFront, double dDistanceBack, out CL_VdView clOldView)
         {
             // clOldView stays null when either pick is cancelled. Callers can pass it straight to
             // QuitVerticalView.
@@ -643,7 +643,7 @@ namespace aldenor.VDRAW
         /// </summary>
         /// <param name="clVdDocument"></param>
         /// <param name="clOldView"></param>
-        public static void QuitVerticalView(MiviTro.Professional.vdObjects.vdDocument clVdDocument, CL_VdView clOldView)
+        public static void QuitVerticalView(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, CL_VdView clOldView)
         {
             // The old view is restored only when one was saved. The clip planes below are removed
             // in either case.
@@ -654,8 +654,8 @@ namespace aldenor.VDRAW
                 clOldView = null;
             }//if
 
-            MiviTro.Professional.vdObjects.vdSectionClip clVdSectionClipAldenorVerticalViewFRONT = (MiviTro.Professional.vdObjects.vdSectionClip)(clVdDocument.Model.Sections.FindName("aldenorVerticalViewFRONT"));
-            MiviTro.Professional.vdObjects.vdSectionClip clVdSectionClipAldenorVerticalViewBACK = (MiviTro.Professional.vdObjects.vdSectionClip)(clVdDocument.Model.Sections.FindName("aldenorVerticalViewBACK"));
+            VectorDraw.Professional.vdObjects.vdSectionClip clVdSectionClipAldenorVerticalViewFRONT = (VectorDraw.Professional.vdObjects.vdSectionClip)(clVdDocument.Model.Sections.FindName("aldenorVerticalViewFRONT"));
+            VectorDraw.Professional.vdObjects.vdSectionClip clVdSectionClipAldenorVerticalViewBACK = (VectorDraw.Professional.vdObjects.vdSectionClip)(clVdDocument.Model.Sections.FindName("aldenorVerticalViewBACK"));
             // Each plane is removed only if present, so calling this without an open section is
             // harmless.
             if (clVdSectionClipAldenorVerticalViewFRONT != null)

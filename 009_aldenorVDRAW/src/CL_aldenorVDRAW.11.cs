@@ -8,7 +8,7 @@ using aldenor.TG;
 
 namespace aldenor.VDRAW
 {
-    using MiviTro.Professional.vdObjects;
+    using VectorDraw.Professional.vdObjects;
 
     public partial class CL_aldenorVDRAW
     {

@@ -5,9 +5,9 @@ using System.Collections.Generic;
 
 
 using VectorDraw.Geometry;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
 using VectorDraw.Serialize;
 using VectorDraw.Render;
 

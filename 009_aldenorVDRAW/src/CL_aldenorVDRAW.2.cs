@@ -1,14 +1,14 @@
 using System;
 using System.Drawing;
 using VectorDraw.Geometry;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using aldenor.GEO;
 using aldenor;
-using vdFigures = MiviTro.Professional.vdFigures;
+using vdFigures = VectorDraw.Professional.vdFigures;
 
 namespace aldenor.VDRAW
 {

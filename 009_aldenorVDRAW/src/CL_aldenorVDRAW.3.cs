@@ -1,10 +1,10 @@
 using System;
 
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
 
 namespace aldenor.VDRAW
 {

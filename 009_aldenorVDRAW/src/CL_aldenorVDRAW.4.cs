@@ -1,8 +1,8 @@
 using System;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
 using aldenor.GEO;
 
 namespace aldenor.VDRAW
@@ -34,40 +34,40 @@ namespace aldenor.VDRAW
             switch (eAusrichtung)
             {
                 case aldenorVDraw_MTEXT_POS.LINKS:
-                    MText.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.vdTextHorLeft;
-                    MText.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.vdTextVerCen;
+                    MText.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.vdTextHorLeft;
+                    MText.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.vdTextVerCen;
                     break;
                 case aldenorVDraw_MTEXT_POS.RECHTS:
-                    MText.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.vdTextHorRight;
-                    MText.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.vdTextVerCen;
+                    MText.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.vdTextHorRight;
+                    MText.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.vdTextVerCen;
                     break;
                 case aldenorVDraw_MTEXT_POS.ZENTRIERT:
-                    MText.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.vdTextHorCenter;
-                    MText.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.vdTextVerCen;
+                    MText.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.vdTextHorCenter;
+                    MText.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.vdTextVerCen;
                     break;
                 case aldenorVDraw_MTEXT_POS.ULINKS:
-                    MText.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.vdTextHorLeft;
-                    MText.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.vdTextVerBottom;
+                    MText.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.vdTextHorLeft;
+                    MText.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.vdTextVerBottom;
                     break;
                 case aldenorVDraw_MTEXT_POS.URECHTS:
-                    MText.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.vdTextHorRight;
-                    MText.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.vdTextVerBottom;
+                    MText.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.vdTextHorRight;
+                    MText.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.vdTextVerBottom;
                     break;
                 case aldenorVDraw_MTEXT_POS.UZENTRIERT:
-                    MText.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.vdTextHorCenter;
-                    MText.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.vdTextVerBottom;
+                    MText.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.vdTextHorCenter;
+                    MText.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.vdTextVerBottom;
                     break;
                 case aldenorVDraw_MTEXT_POS.OLINKS:
-                    MText.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.vdTextHorLeft;
-                    MText.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.vdTextVerTop;
+                    MText.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.vdTextHorLeft;
+                    MText.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.vdTextVerTop;
                     break;
                 case aldenorVDraw_MTEXT_POS.ORECHTS:
-                    MText.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.vdTextHorRight;
-                    MText.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.vdTextVerTop;
+                    MText.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.vdTextHorRight;
+                    MText.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.vdTextVerTop;
                     break;
                 case aldenorVDraw_MTEXT_POS.OZENTRIERT:
-                    MText.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.vdTextHorCenter;
-                    MText.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.vdTextVerTop;
+                    MText.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.vdTextHorCenter;
+                    MText.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.vdTextVerTop;
                     break;
             }
 
@@ -174,7 +174,7 @@ namespace aldenor.VDRAW
         /// set on MText.Height, even when a font style is given.
         /// </summary>
         public static vdHandle CreateMText(vdDocument clVdDocument, aldenor.GEO.Point3D PktInsert, string csText,
-            MiviTro.Professional.Constants.VdConstVerJust eVertMode, MiviTro.Professional.Constants.VdConstHorJust eHorzMode,
+            VectorDraw.Professional.Constants.VdConstVerJust eVertMode, VectorDraw.Professional.Constants.VdConstHorJust eHorzMode,
             double dCharHoehe, double dLineSpacingFactor, double dWklRad, string csStyle, string csLayer, 
             System.Drawing.Color clSysColor, CL_aldenorXData clXData)
         {
@@ -253,7 +253,7 @@ namespace aldenor.VDRAW
         }
 
 
-        public static void CreateDimStyle(vdDocument clVdDocument, string csName, short sDecimalPrecision, short sFarbe, double dTextHeight, double dArrowSize, MiviTro.Professional.Constants.VdConstDimTextVerJust eTextVerJust)
+        public static void CreateDimStyle(vdDocument clVdDocument, string csName, short sDecimalPrecision, short sFarbe, double dTextHeight, double dArrowSize, VectorDraw.Professional.Constants.VdConstDimTextVerJust eTextVerJust)
         {
 
             // An existing style with this name is left unchanged, and it is not made the active
@@ -287,7 +287,7 @@ namespace aldenor.VDRAW
             double dIstTeilung;
             string csText;
 
-            MiviTro.Professional.Constants.VdConstFill eFill = MiviTro.Professional.Constants.VdConstFill.vdFillOff;
+            VectorDraw.Professional.Constants.VdConstFill eFill = VectorDraw.Professional.Constants.VdConstFill.vdFillOff;
 
             // Width of one division. Example: dLaenge 100 and nTeilung 10 give dIstTeilung 10.
             // nTeilung 0 gives a non-finite width.
@@ -310,10 +310,10 @@ namespace aldenor.VDRAW
 
                 // Alternating fill: boxes 0, 2 and 4 are filled, so the bar starts with a filled
                 // box.
-                if (nLoop % 2 == 0) eFill = MiviTro.Professional.Constants.VdConstFill.vdFillOn;
-                else eFill = MiviTro.Professional.Constants.VdConstFill.vdFillOff;
+                if (nLoop % 2 == 0) eFill = VectorDraw.Professional.Constants.VdConstFill.vdFillOn;
+                else eFill = VectorDraw.Professional.Constants.VdConstFill.vdFillOff;
 
-                CreatePolyline2D(clVdDocument, P, 0, 4, 0.0, MiviTro.Professional.Constants.VdConstSplineFlag.SFlagSTANDARD, true, eFill, 0, csLayer, (short)6, null);
+                CreatePolyline2D(clVdDocument, P, 0, 4, 0.0, VectorDraw.Professional.Constants.VdConstSplineFlag.SFlagSTANDARD, true, eFill, 0, csLayer, (short)6, null);
 
             }
 
@@ -336,10 +336,10 @@ namespace aldenor.VDRAW
 
                 // Here nLoop starts at 1, so the first coarse box is unfilled and the fill then
                 // alternates.
-                if (nLoop % 2 == 0) eFill = MiviTro.Professional.Constants.VdConstFill.vdFillOn;
-                else eFill = MiviTro.Professional.Constants.VdConstFill.vdFillOff;
+                if (nLoop % 2 == 0) eFill = VectorDraw.Professional.Constants.VdConstFill.vdFillOn;
+                else eFill = VectorDraw.Professional.Constants.VdConstFill.vdFillOff;
 
-                CreatePolyline2D(clVdDocument, P, 0, 4, 0.0, MiviTro.Professional.Constants.VdConstSplineFlag.SFlagSTANDARD, true, eFill, 0, csLayer, (short)6, null);
+                CreatePolyline2D(clVdDocument, P, 0, 4, 0.0, VectorDraw.Professional.Constants.VdConstSplineFlag.SFlagSTANDARD, true, eFill, 0, csLayer, (short)6, null);
 
             }
 

@@ -2,11 +2,11 @@ namespace aldenor.VDRAW
 {
     using System;
     using System.Drawing;
-    using MiviTro.Professional.Constants;
-    using MiviTro.Professional.vdCollections;
-    using MiviTro.Professional.vdFigures;
-    using MiviTro.Professional.vdObjects;
-    using MiviTro.Professional.vdPrimaries;
+    using VectorDraw.Professional.Constants;
+    using VectorDraw.Professional.vdCollections;
+    using VectorDraw.Professional.vdFigures;
+    using VectorDraw.Professional.vdObjects;
+    using VectorDraw.Professional.vdPrimaries;
     using aldenor.Tools;
     using aldenor.GEO;
     using System.IO;
@@ -377,7 +377,7 @@ namespace aldenor.VDRAW
             if (vdHndl == null) return;
             try
             {
-                vdFigure clVdFigure = (vdFigure)clVdDocument.FindFromHandle(vdHndl, typeof(MiviTro.Professional.vdPrimaries.vdFigure));
+                vdFigure clVdFigure = (vdFigure)clVdDocument.FindFromHandle(vdHndl, typeof(VectorDraw.Professional.vdPrimaries.vdFigure));
 
                 if (clVdFigure != null)
                 {

@@ -1,13 +1,13 @@
 using System.Collections.Generic;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.ActionUtilities;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.ActionUtilities;
 using VectorDraw.Geometry;
 using aldenor.GEO;
 using System;
-using MiviTro.Professional.vdCollections;
+using VectorDraw.Professional.vdCollections;
 using aldenor;
 using System.Drawing;
 

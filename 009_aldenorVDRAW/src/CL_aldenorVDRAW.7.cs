@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdCollections;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.ActionUtilities;
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.ActionUtilities;
+using VectorDraw.Professional.Constants;
 
 using aldenor.VDRAW;
 using aldenor.GEO;

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using aldenor.GEO;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
 using System.Drawing;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Geometry;
 
 namespace aldenor.VDRAW

@@ -1,9 +1,9 @@
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Geometry;
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.Constants;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using aldenor.GEO;

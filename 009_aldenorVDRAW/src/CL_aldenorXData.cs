@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdCollections;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdCollections;
 
 namespace aldenor.VDRAW
 {

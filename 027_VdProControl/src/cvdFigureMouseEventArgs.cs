@@ -9,8 +9,8 @@ namespace VdProControl
     /// </summary>
     public class cvdFigureMouseEventArgs : IxveVo.vdFigureMouseEventArgs
     {
-        private MiviTro.Professional.vdPrimaries.vdFigure.FigureMouseEventArgs m_inArgs;
-        private MiviTro.Professional.vdObjects.vdDocument mDocument;
+        private VectorDraw.Professional.vdPrimaries.vdFigure.FigureMouseEventArgs m_inArgs;
+        private VectorDraw.Professional.vdObjects.vdDocument mDocument;
         /// <summary>
         /// Created per instance; the constructor that takes a document points it at the action
         /// render, the parameterless one leaves it unbound.
@@ -26,7 +26,7 @@ namespace VdProControl
         /// Holds a reference to inArgs rather than copying it, so Cancel set by the host is seen by
         /// the caller after the event returns.
         /// </summary>
-        internal cvdFigureMouseEventArgs(MiviTro.Professional.vdObjects.vdDocument document, MiviTro.Professional.vdPrimaries.vdFigure.FigureMouseEventArgs inArgs)
+        internal cvdFigureMouseEventArgs(VectorDraw.Professional.vdObjects.vdDocument document, VectorDraw.Professional.vdPrimaries.vdFigure.FigureMouseEventArgs inArgs)
         {
             m_inArgs=inArgs;
             mDocument=document;

@@ -8,8 +8,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
 
 namespace obmeno
 {
@@ -53,7 +53,7 @@ namespace obmeno
         String m_Programm = string.Empty;
         String m_CheckPointFilePath = String.Empty;
 
-        MiviTro.Professional.vdObjects.vdDocument m_clVdDocument = null;
+        VectorDraw.Professional.vdObjects.vdDocument m_clVdDocument = null;
 
         #endregion
 

@@ -9,11 +9,11 @@ using obmeno.Excavator.QuickHitch;
 using obmeno.SelectedObjects;
 using obmeno.Util;
 using VectorDraw.Geometry;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator
@@ -84,7 +84,7 @@ namespace obmeno.Excavator
         internal Dictionary<Int32, Cl_Attachment> m_DicAttachment = null;
 
 
-        private MiviTro.Professional.vdObjects.vdDocument VD_Document
+        private VectorDraw.Professional.vdObjects.vdDocument VD_Document
         {
             get { return m_vdDocument; }
             set { m_vdDocument = value; }

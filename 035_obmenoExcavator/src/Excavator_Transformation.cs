@@ -5,13 +5,13 @@ using System.Collections.Generic;
 
 using VectorDraw.Geometry;
 using VectorDraw.Serialize;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.Control;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.Control;
 using VectorDraw.Render;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
 
 using aldenor.GEO;
 using aldenor.VDRAW;

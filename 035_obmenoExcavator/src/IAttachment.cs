@@ -1,7 +1,7 @@
 using aldenor.GEO;
 using obmeno.Excavator.Attachment;
 using obmeno.Excavator.Boom;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator

@@ -1,6 +1,6 @@
 using aldenor.GEO;
 using obmeno.Excavator.Boom;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator

@@ -5,7 +5,7 @@ using obmeno.Excavator.Boom;
 using obmeno.Excavator.QuickHitch;
 using obmeno.SelectedObjects;
 using System.Collections.Generic;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator

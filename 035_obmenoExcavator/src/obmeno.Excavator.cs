@@ -1,11 +1,11 @@
 using aldenor.VDRAW;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
 using VectorDraw.Render;
 using VectorDraw.Geometry;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.ActionUtilities;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.ActionUtilities;
 using System.Security.Cryptography;
 using aldenor.GEO;
 

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using VectorDraw.Geometry;
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.Constants;
 
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
 
 using aldenor.GEO;
 using aldenor.VDRAW;
@@ -59,7 +59,7 @@ namespace obmeno.Excavator
 
     public void Set_View(double _d_Rotation, eView _e_View, bool _b_AutoZoomCenter,
                     obmenoExcavatorPositions _CL_ExcavatorPositions,
-                      MiviTro.Professional.vdObjects.vdDocument _vd_Document)
+                      VectorDraw.Professional.vdObjects.vdDocument _vd_Document)
     {
       // Clip planes from a previous Crosswise or Lengthwise view are switched off first, so the
       // new view starts unclipped. Passing -1 always targets the active layout; in a split layout
@@ -125,7 +125,7 @@ namespace obmeno.Excavator
     }
 
     private void Set_View_Start3D(double _rotation, eView _eView, bool _b_AutoZoomCenter,
-                                      MiviTro.Professional.vdObjects.vdDocument _vd_Document)
+                                      VectorDraw.Professional.vdObjects.vdDocument _vd_Document)
     {
       // Removing all model sections also discards any named FRONT/BACK clips held on the model.
       _vd_Document.Model.Sections.RemoveAll();
@@ -140,7 +140,7 @@ namespace obmeno.Excavator
       _vd_Document.Redraw(true);
     }
     private void Set_View_Top(double _rotation, eView _eView, bool _b_AutoZoomCenter,
-                              MiviTro.Professional.vdObjects.vdDocument _vd_Document)
+                              VectorDraw.Professional.vdObjects.vdDocument _vd_Document)
     {
       _vd_Document.Model.Sections.RemoveAll();
       _vd_Document.ActiveLayOut.ZoomExtents();
@@ -150,7 +150,7 @@ namespace obmeno.Excavator
       _vd_Document.CommandAction.Zoom("W", m_CLPnt_UL, m_CLPnt_OR);
     }
     private void Set_View_TopForward(double _rotation, eView _eView, bool _b_AutoZoomCenter,
-                                    MiviTro.Professional.vdObjects.vdDocument _vd_Document)
+                                    VectorDraw.Professional.vdObjects.vdDocument _vd_Document)
     {
       // Choosing Top_Forward again while it is already active toggles the user offset between 7.0
       // and 1.5. Any other starting value goes to 7.0.
@@ -168,14 +168,14 @@ namespace obmeno.Excavator
       _vd_Document.CommandAction.Zoom("W", m_CLPnt_UL, m_CLPnt_OR);
     }
     private void Set_View_Lengthwise(double _rotation, eView _eView, bool _b_AutoZoomCenter,
-                              MiviTro.Professional.vdObjects.vdDocument _vd_Document)
+                              VectorDraw.Professional.vdObjects.vdDocument _vd_Document)
     {
       _vd_Document.CommandAction.View3D("VLeft");
 
       _vd_Document.CommandAction.Zoom("W", m_CLPnt_UL, m_CLPnt_OR);
     }
     private void Set_View_Crosswise(double _rotation, eView _eView, bool _b_AutoZoomCenter,
-                                MiviTro.Professional.vdObjects.vdDocument _vd_Document)
+                                VectorDraw.Professional.vdObjects.vdDocument _vd_Document)
     {
       _vd_Document.CommandAction.View3D("VFront");
 
@@ -185,7 +185,7 @@ namespace obmeno.Excavator
 
     public void Update_View_NEW(double _d_Rotation, eView _e_View, bool _b_AutoZoomCenter,
                                     obmenoExcavatorPositions _CL_ExcavatorPositions,
-                                    MiviTro.Professional.vdObjects.vdDocument _vd_Document)
+                                    VectorDraw.Professional.vdObjects.vdDocument _vd_Document)
     {
 
       // Re-centres the view only when the reference point moves past RangeAutoZoom times half the
@@ -272,7 +272,7 @@ namespace obmeno.Excavator
     /// </summary>
     public void Update_View(double _d_Rotation, eView _e_View, bool _b_AutoZoomCenter,
                                 obmenoExcavatorPositions _CL_ExcavatorPositions,
-                                MiviTro.Professional.vdObjects.vdDocument _vd_Document)
+                                VectorDraw.Professional.vdObjects.vdDocument _vd_Document)
     {
       gPoint pt_P1_1 = new gPoint();
       gPoint pt_P1_2 = new gPoint();
@@ -485,7 +485,7 @@ namespace obmeno.Excavator
     /// Sections that are missing are skipped.
     /// </summary>
     internal void ClipViewOff(int nViewPortID,
-                                  MiviTro.Professional.vdObjects.vdDocument _vd_Document)
+                                  VectorDraw.Professional.vdObjects.vdDocument _vd_Document)
     {
       if ((_vd_Document.ActiveLayOut is vdLayoutSplit) &&
         (nViewPortID >= 0))
@@ -532,7 +532,7 @@ namespace obmeno.Excavator
     /// sections are created.
     /// </summary>
     internal void ClipView(Point3D clBasepoint, double dRotation, double dDistanceFront, double dDistanceBack, int nViewPortID,
-                                MiviTro.Professional.vdObjects.vdDocument _vd_Document)
+                                VectorDraw.Professional.vdObjects.vdDocument _vd_Document)
     {
       gPoint clPoint = new gPoint();
       gPoint clPoint0 = new gPoint();
@@ -600,7 +600,7 @@ namespace obmeno.Excavator
     }
 
 
-    private string CreateViewName(eView _eView, int nCurrentViewID, MiviTro.Professional.vdObjects.vdDocument _vd_Document)
+    private string CreateViewName(eView _eView, int nCurrentViewID, VectorDraw.Professional.vdObjects.vdDocument _vd_Document)
     {
       string sViewName = _eView.ToString();
 

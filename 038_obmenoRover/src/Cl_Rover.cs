@@ -1,10 +1,10 @@
 using System;
 using System.Drawing;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdFigures;
 
 using aldenor.GEO;
 using aldenor.DGM;
@@ -999,7 +999,7 @@ namespace obmeno.Rover
         public void Insert_DGM_Point(Point3D _Pos)
         {
             // Ring is placed at Z 0 whatever the terrain height.
-            m_vdHDL_DGM_PKT = CL_aldenorVDRAW.CreateCircleRing(VD_Document, new Point3D(_Pos.X, _Pos.Y, 0), 0.2, 0.1, "OBMENO-Maschine-Rover", Color.Green, MiviTro.Professional.Constants.VdConstFill.VdFillModeSolid, false, Color.Red, null);
+            m_vdHDL_DGM_PKT = CL_aldenorVDRAW.CreateCircleRing(VD_Document, new Point3D(_Pos.X, _Pos.Y, 0), 0.2, 0.1, "OBMENO-Maschine-Rover", Color.Green, VectorDraw.Professional.Constants.VdConstFill.VdFillModeSolid, false, Color.Red, null);
         }
         /// <summary>
         /// Löscht den vdInsert

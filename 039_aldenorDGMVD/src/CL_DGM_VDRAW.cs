@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdCollections;
 using VectorDraw.Geometry;
 using VectorDraw.Actions;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdPrimaries;
 using aldenor.VDRAW;
 using System.IO;
 using aldenor.DGM_VD.Properties;
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.Constants;
 
 namespace aldenor.DGM_VD
 {

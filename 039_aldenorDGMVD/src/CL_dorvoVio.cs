@@ -5,10 +5,10 @@ using System.Reflection;
 
 using VectorDraw.Geometry;
 using VectorDraw.Actions;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
 
 using aldenor.Achse;
 using aldenor.GEO;
@@ -34,7 +34,7 @@ namespace aldenor.DGM_VD
         /// <summary>
         /// Aktives VectorDraw-Dokument des Anwenders
         /// </summary>
-        internal MiviTro.Professional.vdObjects.vdDocument m_clVdDocument;
+        internal VectorDraw.Professional.vdObjects.vdDocument m_clVdDocument;
 
         /// <summary>
         /// Dialog für den Setup des Raster 
@@ -93,7 +93,7 @@ namespace aldenor.DGM_VD
         /// Verknüpfung zum übergebenen VectorDraw-Dokument
         /// </summary>
         /// <param name="clVdDocument">aktives VectorDraw-Dokument</param>
-        public CL_dorvoVio(MiviTro.Professional.vdObjects.vdDocument clVdDocument,
+        public CL_dorvoVio(VectorDraw.Professional.vdObjects.vdDocument clVdDocument,
                             bool bDebugMode)
         {
             // The application object is created first, because every later step in the constructor
@@ -143,7 +143,7 @@ namespace aldenor.DGM_VD
         /// <summary>
         /// Die Eigenschaft liefert das aktuelle VD-Dokument.
         /// </summary>
-        public MiviTro.Professional.vdObjects.vdDocument VdDocument
+        public VectorDraw.Professional.vdObjects.vdDocument VdDocument
         {
             get	{return m_clVdDocument;}
             set {m_clVdDocument= value;}
@@ -270,7 +270,7 @@ namespace aldenor.DGM_VD
         {
             this.m_clVdDocument.Prompt("Welche Polylinie soll gebrochen werden:");
 
-            MiviTro.Professional.vdPrimaries.vdFigure vdf;
+            VectorDraw.Professional.vdPrimaries.vdFigure vdf;
             gPoint pt;
             StatusCode returnCode = this.m_clVdDocument.ActionUtility.getUserEntity(out vdf, out pt);
             this.m_clVdDocument.Prompt(null);
@@ -278,10 +278,10 @@ namespace aldenor.DGM_VD
             if (returnCode == VectorDraw.Actions.StatusCode.Success)
             {
                 // test: ist es eine 3D-Polylinie 
-                if (typeof(MiviTro.Professional.vdFigures.vdPolyline) == vdf.GetType())
+                if (typeof(VectorDraw.Professional.vdFigures.vdPolyline) == vdf.GetType())
                 {
-                    MiviTro.Professional.vdFigures.vdPolyline vdp =
-                              (MiviTro.Professional.vdFigures.vdPolyline)vdf;
+                    VectorDraw.Professional.vdFigures.vdPolyline vdp =
+                              (VectorDraw.Professional.vdFigures.vdPolyline)vdf;
 
                     vdp.ShowGrips = true;
                     vdp.DrawGrips(this.m_clVdDocument.ActiveLayOut.ActiveActionRender);
@@ -320,7 +320,7 @@ namespace aldenor.DGM_VD
         {
             double dRadius=0.01;
             double dEingabe;
-            MiviTro.Professional.vdObjects.vdHandle vdh = null;
+            VectorDraw.Professional.vdObjects.vdHandle vdh = null;
 
             // The loop repeats for each newly selected polygon until the selection returns
             // nothing.

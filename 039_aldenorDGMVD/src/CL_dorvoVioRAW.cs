@@ -1,5 +1,5 @@
 using aldenor.DGM;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
 namespace aldenor.DGM_VD
 {

@@ -5,8 +5,8 @@ using aldenor.DGM_VD.Properties;
 
 using aldenor.DGM;
 
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
 
 namespace aldenor.DGM_VD
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
 using aldenor.DGM;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.Dialogs;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.Dialogs;
 using aldenor.GEO;
 
 namespace aldenor.DGM_VD

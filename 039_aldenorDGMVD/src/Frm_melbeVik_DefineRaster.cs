@@ -5,10 +5,10 @@ using System.Windows.Forms;
 
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
 
 using aldenor.GEO;
 using aldenor.DGM;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using VectorDraw.Render;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdFigures;
 using VectorDraw.Actions;
 
 namespace aldenor.DGM_VD

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using aldenor.DGM;
 using aldenor.DGM_VD.Properties;
 using aldenor.VDRAW;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
 namespace aldenor.DGM_VD
 {

@@ -1,10 +1,10 @@
 using System;
 using System.Windows.Forms;
 using VectorDraw.Actions;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Serialize;
 using VectorDraw.Geometry;
 using aldenor.GEO;

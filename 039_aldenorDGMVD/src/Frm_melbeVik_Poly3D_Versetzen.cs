@@ -5,8 +5,8 @@ using System.Windows.Forms;
 using aldenor.VDRAW;
 using aldenor.DGM;
 using aldenor.DGM_VD.Properties;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.Dialogs;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.Dialogs;
 namespace aldenor.DGM_VD
 {
 	/// <summary>

@@ -8,12 +8,12 @@ using System.Globalization;
 using aldenor.GEO;
 using aldenor.Achse;
 using aldenor.VDRAW;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 using VectorDraw.Geometry;
 using VectorDraw.Actions;
-using MiviTro.Professional.ActionUtilities;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.Dialogs;
+using VectorDraw.Professional.ActionUtilities;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.Dialogs;
 using aldenor.DGM_VD.Properties;
 
 using aldenor.DGM;

@@ -9,8 +9,8 @@ namespace aldenor.DGM_VD
     using System.Globalization;
     using System.IO;
     using System.Windows.Forms;
-    using MiviTro.Professional.Dialogs;
-    using MiviTro.Professional.vdObjects;
+    using VectorDraw.Professional.Dialogs;
+    using VectorDraw.Professional.vdObjects;
 
     /// <summary>
     /// Dialog that edits the terrain model display settings held by the application object. It

@@ -1,7 +1,7 @@
 using aldenor.GEO;
 using aldenor.VDRAW;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
 

@@ -139,7 +139,7 @@ namespace aldenor.DGM_VD
         /// <summary>
         /// Visualisierung des Farbenleitplanes für die Farbinterpolationsschnittpunkte
         /// </summary>
-        public static void DrawLegend_ColorScale(MiviTro.Professional.vdObjects.vdDocument clVdDocument, CL_melbeVik_ColorScale clColorScale, string csHeader, Point3D clPointBottomLeft,
+        public static void DrawLegend_ColorScale(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, CL_melbeVik_ColorScale clColorScale, string csHeader, Point3D clPointBottomLeft,
             double dTextHeight, string csLayer, double dRotationMathRad)
 
         {
@@ -192,7 +192,7 @@ namespace aldenor.DGM_VD
             aldenorGeo.Rotate(pt[2], clRefPt, dRotationMathRad);
             aldenorGeo.Rotate(pt[3], clRefPt, dRotationMathRad);
 
-            CL_aldenorVDRAW.CreatePolyline2D(clVdDocument, pt, 0, 4, clPointBottomLeft.Z, MiviTro.Professional.Constants.VdConstSplineFlag.SFlagSTANDARD,
+            CL_aldenorVDRAW.CreatePolyline2D(clVdDocument, pt, 0, 4, clPointBottomLeft.Z, VectorDraw.Professional.Constants.VdConstSplineFlag.SFlagSTANDARD,
                 true, 0.0, csLayer, System.Drawing.Color.Black, null);
 
             // jetzt den inneren Text und Farbbalken erstellen
@@ -241,14 +241,14 @@ namespace aldenor.DGM_VD
                 aldenorGeo.Rotate(clTxtOrg, clRefPt, dRotationMathRad);
                 aldenorGeo.Rotate(clTxtOrg1, clRefPt, dRotationMathRad);
 
-                CL_aldenorVDRAW.CreatePolyline2D(clVdDocument, ptRot, 0, 4, clPointBottomLeft.Z, MiviTro.Professional.Constants.VdConstSplineFlag.SFlagSTANDARD,
-                    true, MiviTro.Professional.Constants.VdConstFill.vdFillModeSolid, 0.0, csLayer, clColorScale[i].Color.SysColor, null);
+                CL_aldenorVDRAW.CreatePolyline2D(clVdDocument, ptRot, 0, 4, clPointBottomLeft.Z, VectorDraw.Professional.Constants.VdConstSplineFlag.SFlagSTANDARD,
+                    true, VectorDraw.Professional.Constants.VdConstFill.vdFillModeSolid, 0.0, csLayer, clColorScale[i].Color.SysColor, null);
                 cs = (clColorScale[i].IsGreaterEqualItem == true) ? ">=" : "<";
-                CL_aldenorVDRAW.CreateText(clVdDocument, clTxtOrg, (string)cs, MiviTro.Professional.Constants.VdConstVerJust.vdVerBaseLine,
-                    MiviTro.Professional.Constants.VdConstHorJust.vdHorCenter, dTextHeight, dRotationMathRad, csLayer, Color.Black, null);  // horjust center 
+                CL_aldenorVDRAW.CreateText(clVdDocument, clTxtOrg, (string)cs, VectorDraw.Professional.Constants.VdConstVerJust.vdVerBaseLine,
+                    VectorDraw.Professional.Constants.VdConstHorJust.vdHorCenter, dTextHeight, dRotationMathRad, csLayer, Color.Black, null);  // horjust center 
                 cs = string.Format("{0:F2}", clColorScale[i].Value);
-                CL_aldenorVDRAW.CreateText(clVdDocument, clTxtOrg1, cs, MiviTro.Professional.Constants.VdConstVerJust.vdVerBaseLine,
-                    MiviTro.Professional.Constants.VdConstHorJust.vdHorRight, dTextHeight, dRotationMathRad, csLayer, Color.Black, null);
+                CL_aldenorVDRAW.CreateText(clVdDocument, clTxtOrg1, cs, VectorDraw.Professional.Constants.VdConstVerJust.vdVerBaseLine,
+                    VectorDraw.Professional.Constants.VdConstHorJust.vdHorRight, dTextHeight, dRotationMathRad, csLayer, Color.Black, null);
             }
             if (!string.IsNullOrEmpty(csHeader))
             {
@@ -257,12 +257,12 @@ namespace aldenor.DGM_VD
                 pt[0].Y = pt[0].Y + dTextDistV;
                 ptRot[0].Set(pt[0]);
                 aldenorGeo.Rotate(ptRot[0], clRefPt, dRotationMathRad);
-                CL_aldenorVDRAW.CreateText(clVdDocument, ptRot[0], csHeader, MiviTro.Professional.Constants.VdConstVerJust.vdVerBaseLine,
-                    MiviTro.Professional.Constants.VdConstHorJust.vdHorLeft, dTextHeight, dRotationMathRad, csLayer, Color.Black, null);
+                CL_aldenorVDRAW.CreateText(clVdDocument, ptRot[0], csHeader, VectorDraw.Professional.Constants.VdConstVerJust.vdVerBaseLine,
+                    VectorDraw.Professional.Constants.VdConstHorJust.vdHorLeft, dTextHeight, dRotationMathRad, csLayer, Color.Black, null);
             }
         }
 
-        public static void DrawLegend_ColorScaleDialog(MiviTro.Professional.vdObjects.vdDocument clVdDocument, CL_melbeVik_ColorScale clColorScale, string csHeader,
+        public static void DrawLegend_ColorScaleDialog(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, CL_melbeVik_ColorScale clColorScale, string csHeader,
            double dTextHeight, string csLayer, double dRotationMathRad, string p_csPrompt)
         {
             VectorDraw.Geometry.gPoint clRefPt = new VectorDraw.Geometry.gPoint();
@@ -367,7 +367,7 @@ namespace aldenor.DGM_VD
             if (csR.Equals(KeyWord(Properties.dorvoVioRes.KeyWord_Text)))
             {
                 VectorDraw.Geometry.gPoint refPoint = null;
-                MiviTro.Professional.vdPrimaries.vdFigure vdP = null;
+                VectorDraw.Professional.vdPrimaries.vdFigure vdP = null;
                 cs = string.Format(Properties.dorvoVioRes.IDS_DGM_32167, csCmdText);
 
                 m_clVdDocument.Prompt(cs);
@@ -531,7 +531,7 @@ namespace aldenor.DGM_VD
 
             string[] KeyWords = { Properties.dorvoVioRes.KeyWord_Hoehe };
 
-            MiviTro.Professional.vdObjects.vdHandle vH = null;
+            VectorDraw.Professional.vdObjects.vdHandle vH = null;
             int iPolyColor = 0;                                        // Farbe der wachsenden Polylinie ist Schwarz
 
 
@@ -658,8 +658,8 @@ namespace aldenor.DGM_VD
         /// </summary>
         internal void CmdLineDlg_Poly3D_Combine()
         {
-            MiviTro.Professional.vdObjects.vdHandle vH = null;
-            MiviTro.Professional.vdObjects.vdHandle vH1 = null;
+            VectorDraw.Professional.vdObjects.vdHandle vH = null;
+            VectorDraw.Professional.vdObjects.vdHandle vH1 = null;
             // Polylinie 
             vH = CL_aldenorVDRAW.GetPolygon(m_clVdDocument, Properties.dorvoVioRes.IDS_DGM_32159);
             if (vH == null)

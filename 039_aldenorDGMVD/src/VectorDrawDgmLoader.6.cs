@@ -5,10 +5,10 @@ using System.Xml.Schema;
 using System.Windows.Forms;
 using System.Globalization;
 //
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdPrimaries;
 //
 using VectorDraw.Geometry;
 using VectorDraw.Actions;

@@ -7,11 +7,11 @@ using aldenor.DGM;
 using aldenor.VDRAW;
 using VectorDraw.Geometry;
 using VectorDraw.Serialize;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
 
 
 

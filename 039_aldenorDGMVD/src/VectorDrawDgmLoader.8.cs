@@ -7,11 +7,11 @@ using System.Windows.Forms;
 
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Render;
 
 using aldenor.DGM;

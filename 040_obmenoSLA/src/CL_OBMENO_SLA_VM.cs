@@ -30,7 +30,7 @@ namespace obmeno.SLA
         aldenor.DGM_VD.CL_dorvoVioRAW m_clAktDgm;
 
         internal aldenor.DGM.CL_melbeVik_App m_clDgmApp = null;
-        internal MiviTro.Professional.vdObjects.vdDocument m_vdDokument;
+        internal VectorDraw.Professional.vdObjects.vdDocument m_vdDokument;
 
                 
         #region public Properties

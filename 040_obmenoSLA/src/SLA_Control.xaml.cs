@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using aldenor.Language;
 using aldenor.DGM;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 using obmeno.Util;
 
 namespace obmeno.SLA

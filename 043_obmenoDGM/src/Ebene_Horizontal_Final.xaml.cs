@@ -11,7 +11,7 @@ using aldenor.GEO;
 using aldenor.VDRAW;
 
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdFigures;
 using VectorDraw.Serialize;
 
 namespace obmeno.DGM

@@ -7,7 +7,7 @@ using aldenor.DGM_VD;
 using aldenor.GEO;
 using aldenor.VDRAW;
 
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdFigures;
 
 namespace obmeno.DGM
 {

@@ -14,9 +14,9 @@ using System.Windows.Documents;
 
 using VectorDraw.Serialize;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
 
 using aldenor.DGM_VD;
 using aldenor.VDRAW;

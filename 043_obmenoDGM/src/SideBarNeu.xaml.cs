@@ -9,7 +9,7 @@ using obmeno.Util;
 using EvraRio;
 using obmeno.PaL;
 using aldenor.GEO;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 using Forms = System.Windows.Forms;
 
 namespace obmeno.DGM

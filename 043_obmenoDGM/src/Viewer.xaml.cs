@@ -3,9 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Forms;
-using MiviTro.Professional.Control;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.Control;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
 using g3 = VectorDraw.Geometry;
 
 namespace obmeno.DGM
@@ -67,7 +67,7 @@ namespace obmeno.DGM
 			// Switches to the model layout only after the view commands above have run on
 			// whichever layout was active.
 			m_vdDokument.ActiveLayOut = m_vdDokument.Model;
-			m_vdDokument.Angdir = MiviTro.Professional.Constants.VdConstAngDir.AngdirClockWise;
+			m_vdDokument.Angdir = VectorDraw.Professional.Constants.VdConstAngDir.AngdirClockWise;
 			m_vdDokument.aunits = new g3.AUnits(g3.AUnits.AUnitType.Decimal, 2, g3.AUnits.AZeroSuppression.Feet);
 			m_vdDokument.Palette.Background = System.Drawing.Color.White;
 			m_vdDokument.EnableAutoGripOn = false;

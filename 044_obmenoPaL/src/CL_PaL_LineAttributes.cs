@@ -1,10 +1,10 @@
 using System;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
 using VectorDraw.Serialize;
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.Constants;
 using VectorDraw.Render;
 using aldenor.GEO.aldenorTools;
 

@@ -1,6 +1,6 @@
 using System;
 
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
 using aldenor.GEO;
 using aldenor.VDRAW;
@@ -107,7 +107,7 @@ namespace obmeno.PaL
             {
                 if (CL_aldenorVDRAW.IsBlockRefObject(clVdDocument, Attributes.m_VdHandle))
                 {
-                    MiviTro.Professional.vdFigures.vdInsert clBlockRef = (MiviTro.Professional.vdFigures.vdInsert)clVdDocument.FindFromHandle(Attributes.m_VdHandle, typeof(MiviTro.Professional.vdFigures.vdInsert));
+                    VectorDraw.Professional.vdFigures.vdInsert clBlockRef = (VectorDraw.Professional.vdFigures.vdInsert)clVdDocument.FindFromHandle(Attributes.m_VdHandle, typeof(VectorDraw.Professional.vdFigures.vdInsert));
                     clBlockRef.InsertionPoint.SetValue(obmenoPoint.X, obmenoPoint.Y, obmenoPoint.Z);
                     clBlockRef.Update();
                     clBlockRef.Invalidate();
@@ -115,7 +115,7 @@ namespace obmeno.PaL
                 }
                 else
                 {
-                    MiviTro.Professional.vdPrimaries.vdFigure clFigure = (MiviTro.Professional.vdPrimaries.vdFigure)clVdDocument.FindFromHandle(Attributes.m_VdHandle, typeof(MiviTro.Professional.vdPrimaries.vdFigure));
+                    VectorDraw.Professional.vdPrimaries.vdFigure clFigure = (VectorDraw.Professional.vdPrimaries.vdFigure)clVdDocument.FindFromHandle(Attributes.m_VdHandle, typeof(VectorDraw.Professional.vdPrimaries.vdFigure));
 
                     if (clFigure != null)
                     {
@@ -140,7 +140,7 @@ namespace obmeno.PaL
             // leave a stale copy. The handle itself is not cleared here.
             if (Attributes.m_VdHandle != null)
             {
-                MiviTro.Professional.vdPrimaries.vdFigure clFigure = (MiviTro.Professional.vdPrimaries.vdFigure)clVdDocument.FindFromHandle(Attributes.m_VdHandle, typeof(MiviTro.Professional.vdPrimaries.vdFigure));
+                VectorDraw.Professional.vdPrimaries.vdFigure clFigure = (VectorDraw.Professional.vdPrimaries.vdFigure)clVdDocument.FindFromHandle(Attributes.m_VdHandle, typeof(VectorDraw.Professional.vdPrimaries.vdFigure));
 
 
                 if (clFigure != null)

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
 namespace obmeno.PaL
 {
@@ -88,7 +88,7 @@ namespace obmeno.PaL
 
             if (clDgmEntry.Value.Attributes.m_VdHandle != null)
             {
-                MiviTro.Professional.vdPrimaries.vdFigure clFigure = (MiviTro.Professional.vdPrimaries.vdFigure)VdDocument.FindFromHandle(clDgmEntry.Value.Attributes.m_VdHandle, typeof(MiviTro.Professional.vdPrimaries.vdFigure));
+                VectorDraw.Professional.vdPrimaries.vdFigure clFigure = (VectorDraw.Professional.vdPrimaries.vdFigure)VdDocument.FindFromHandle(clDgmEntry.Value.Attributes.m_VdHandle, typeof(VectorDraw.Professional.vdPrimaries.vdFigure));
 
                 if (clFigure != null)
                 {

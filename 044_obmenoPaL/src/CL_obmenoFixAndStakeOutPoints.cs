@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using System.IO;
 using System.Globalization;
 using LINQtoCSV;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 using VectorDraw.Geometry;
 using VectorDraw.Actions;
 

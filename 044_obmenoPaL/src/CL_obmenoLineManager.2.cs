@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using aldenor.GEO;
 using aldenor.VDRAW;
 using VectorDraw.Geometry;

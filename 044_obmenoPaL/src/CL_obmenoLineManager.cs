@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdFigures;
 using aldenor.GEO;
 using aldenor.GEO.aldenorTools;
 using aldenor.VDRAW;
@@ -21,10 +21,10 @@ namespace obmeno.PaL
     {
         #region Attributes 
         public CL_obmenoPointManager obmenoPointManager { get; set; }
-        internal MiviTro.Professional.vdObjects.vdDocument m_clVdDocument = null;
+        internal VectorDraw.Professional.vdObjects.vdDocument m_clVdDocument = null;
         internal CL_obmenoLineSymbol m_obmenoCurrentLineSymbol = null;
         internal CL_obmenoLine m_obmenoCurrentLine = null;
-        internal MiviTro.Professional.vdObjects.vdHandle m_vdHndlDigiPolyLine = null;
+        internal VectorDraw.Professional.vdObjects.vdHandle m_vdHndlDigiPolyLine = null;
 
         internal Boolean m_bNoDescription = true;
         internal string m_csDescriptionText = string.Empty;
@@ -144,7 +144,7 @@ namespace obmeno.PaL
         /// </summary> 
         /// <param name="clVdDocument"></param>
         /// <param name="_obmenoLineSymbol"></param> 
-        public CL_obmenoLine StartLine(MiviTro.Professional.vdObjects.vdDocument clVdDocument, CL_obmenoLineSymbol _obmenoLineSymbol)
+        public CL_obmenoLine StartLine(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, CL_obmenoLineSymbol _obmenoLineSymbol)
         {
             m_obmenoCurrentLineSymbol = _obmenoLineSymbol;
             m_obmenoCurrentLine = GetNew_obmenoLine(_obmenoLineSymbol);
@@ -413,7 +413,7 @@ namespace obmeno.PaL
         
         #region bestehndes Linie verändern
 
-        public CL_obmenoLine StartArc(MiviTro.Professional.vdObjects.vdDocument clVdDocument ,
+        public CL_obmenoLine StartArc(VectorDraw.Professional.vdObjects.vdDocument clVdDocument ,
                                               CL_obmenoLineSymbol _obmenoLineSymbol) 
         {
             m_obmenoCurrentLineSymbol = _obmenoLineSymbol;
@@ -425,7 +425,7 @@ namespace obmeno.PaL
         /// <summary>
         /// csPrecision and csDevice are not used here. It behaves like the two-parameter overload.
         /// </summary>
-        public CL_obmenoLine StartArc(MiviTro.Professional.vdObjects.vdDocument clVdDocument, 
+        public CL_obmenoLine StartArc(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, 
                                                     CL_obmenoLineSymbol _obmenoLineSymbol,  string csPrecision, string csDevice )
         {
             m_obmenoCurrentLineSymbol = _obmenoLineSymbol;
@@ -532,7 +532,7 @@ namespace obmeno.PaL
           
         }
 
-        public Point3D StartAppendToLine(MiviTro.Professional.vdObjects.vdDocument clVdDocument, CL_obmenoLine clObmenoLine, CL_obmenoLineSymbol _obmenoLineSymbol,
+        public Point3D StartAppendToLine(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, CL_obmenoLine clObmenoLine, CL_obmenoLineSymbol _obmenoLineSymbol,
                                             Point3D clPickedPoint)
 { 
          m_obmenoCurrentLine = clObmenoLine;
@@ -597,7 +597,7 @@ namespace obmeno.PaL
             m_vdHndlDigiPolyLine = null;
             return m_obmenoCurrentLine;
         }
-        public Point3D AddMeasuredStartOrEndPointToLine(MiviTro.Professional.vdObjects.vdDocument clVdDocument,CL_obmenoLine clObmenoLine, Point3D clMeasuredPoint,  Boolean bAtStart,
+        public Point3D AddMeasuredStartOrEndPointToLine(VectorDraw.Professional.vdObjects.vdDocument clVdDocument,CL_obmenoLine clObmenoLine, Point3D clMeasuredPoint,  Boolean bAtStart,
                                                         CL_obmenoPointSymbol _obmenoPointSymbol, string csPrecision,
                                                         string csDevice, string csApplicationName, string csTheme)
         {
@@ -605,7 +605,7 @@ namespace obmeno.PaL
             return AddMeasuredStartOrEndPointToLine(clVdDocument, clObmenoLine, clMeasuredPoint, bAtStart, _obmenoPointSymbol, csPrecision,
                                                         csDevice, csApplicationName, csTheme, new WGS84Point());
 }
-        public Point3D AddMeasuredStartOrEndPointToLine(MiviTro.Professional.vdObjects.vdDocument clVdDocument, CL_obmenoLine clObmenoLine, Point3D clMeasuredPoint, Boolean bAtStart,
+        public Point3D AddMeasuredStartOrEndPointToLine(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, CL_obmenoLine clObmenoLine, Point3D clMeasuredPoint, Boolean bAtStart,
                                                 CL_obmenoPointSymbol _obmenoPointSymbol, string csPrecision,
                                                 string csDevice, string csApplicationName, string csTheme, WGS84Point WGS84)
         {
@@ -685,7 +685,7 @@ namespace obmeno.PaL
                 #endregion bestehndes Linie verändern
 
 
-        public CL_obmenoLine CreatePoly3DOffset(MiviTro.Professional.vdObjects.vdDocument clVdDocument,
+        public CL_obmenoLine CreatePoly3DOffset(VectorDraw.Professional.vdObjects.vdDocument clVdDocument,
                                                 CL_obmenoLineSymbol clLineSymbol,
                                                     CL_aldenorPolyOffsetParameter clOffsetParameter,
                                                     string csApplicationName, string csTheme)
@@ -715,7 +715,7 @@ namespace obmeno.PaL
             return obmenoLine;
         }
 
-        public CL_obmenoLine JoinPolylines(MiviTro.Professional.vdObjects.vdDocument clVdDocument,
+        public CL_obmenoLine JoinPolylines(VectorDraw.Professional.vdObjects.vdDocument clVdDocument,
                                                 CL_obmenoLineSymbol clLineSymbol,
                                                 PolyLine3D clPolyline1, PolyLine3D clPolyline2,
                                                CL_obmenoLine clObmenoLine1, CL_obmenoLine clObmenoLine2,
@@ -778,7 +778,7 @@ namespace obmeno.PaL
         }
 
 
-        public CL_obmenoLine JoinPolylines(MiviTro.Professional.vdObjects.vdDocument clVdDocument,
+        public CL_obmenoLine JoinPolylines(VectorDraw.Professional.vdObjects.vdDocument clVdDocument,
                                                         CL_obmenoLineSymbol clLineSymbol,
                                                         CL_obmenoLine clObmenoLine1, CL_obmenoLine clObmenoLine2,
                                                         string csApplicationName, string csTheme)

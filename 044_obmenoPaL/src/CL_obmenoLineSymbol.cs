@@ -3,9 +3,9 @@ using System.Linq;
 using Color = System.Drawing.Color;
 
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.Constants;
 
 using aldenor.VDRAW;
 using LINQtoCSV;

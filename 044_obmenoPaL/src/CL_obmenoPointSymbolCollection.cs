@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
 
 namespace obmeno.PaL

@@ -14,11 +14,11 @@ using aldenor.GEO.aldenorTools;
 using aldenor.VDRAW;
 using aldenor.DGM;
 using aldenor.DGM_VD;
-using MiviTro.Professional.vdCollections;
+using VectorDraw.Professional.vdCollections;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using obmeno.Util;
 
 

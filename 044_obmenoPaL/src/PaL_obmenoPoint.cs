@@ -8,11 +8,11 @@ using aldenor.GEO;
 using aldenor.VDRAW;
 using obmeno.Util;
 using VectorDraw.Geometry;
-using MiviTro.Professional.ActionUtilities;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.ActionUtilities;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
 
 namespace obmeno.PaL
 {

@@ -2,7 +2,7 @@ using aldenor.GEO;
 using aldenor.VDRAW;
 using obmeno.PaL;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
 namespace EvdaVex
 {

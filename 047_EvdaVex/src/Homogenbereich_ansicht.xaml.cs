@@ -5,12 +5,12 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using MiviTro.Professional.ActionUtilities;
-using MiviTro.Professional.Control;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.ActionUtilities;
+using VectorDraw.Professional.Control;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
 using VectorDraw.Render;
 using VectorDraw.Geometry;
 

@@ -5,7 +5,7 @@ using System.Windows.Media;
 using EvdaVex.Konstrukte;
 using EvdaVex.Konstrukte.Punktaufnahme;
 using obmeno.WPF;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 using EvdaVex.Xml.Xml_Layer;
 
 namespace EvdaVex

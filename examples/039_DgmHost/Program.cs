@@ -9,9 +9,9 @@ using System.Reflection;
 using aldenor.DGM_VD;
 using aldenor.GEO;
 using aldenor.VDRAW;
-using MiviTro.Professional.Components;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.Components;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Geometry;
 
 namespace DgmHost

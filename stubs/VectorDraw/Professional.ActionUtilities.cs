@@ -1,20 +1,20 @@
 // Stand-in for the CAD library's user-action and command namespace
-// (MiviTro.Professional.ActionUtilities): the library is a whole CAD system that no registry serves.
+// (VectorDraw.Professional.ActionUtilities): the library is a whole CAD system that no registry serves.
 // There is no interactive user here: requests for user input answer from the inputs that the caller
 // (a host program or a test in the user's place) queued with vdActionUtility.QueueInput, in order,
 // and answer "cancelled" when none is queued. Commands given their data (erase, copy, move by two
 // points, offset, area) do their work on the document.
 using System;
 using System.Collections.Generic;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.Constants;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
 
-namespace MiviTro.Professional.ActionUtilities
+namespace VectorDraw.Professional.ActionUtilities
 {
     /// <summary>
     /// Requests for user input. Each takes the next queued input; with none queued, or when that

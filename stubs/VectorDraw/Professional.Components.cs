@@ -1,8 +1,8 @@
-// Stand-in for the CAD library's components namespace (MiviTro.Professional.Components): the
+// Stand-in for the CAD library's components namespace (VectorDraw.Professional.Components): the
 // library is a whole CAD system that no registry serves. A document without a control.
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
-namespace MiviTro.Professional.Components
+namespace VectorDraw.Professional.Components
 {
     /// <summary>A component that owns a document without a control.</summary>
     public class vdDocumentComponent : System.ComponentModel.Component

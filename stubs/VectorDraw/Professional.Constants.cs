@@ -1,7 +1,7 @@
-// Stand-in for the CAD library's constants namespace (MiviTro.Professional.Constants): the library
+// Stand-in for the CAD library's constants namespace (VectorDraw.Professional.Constants): the library
 // is a whole CAD system that no registry serves. The enumerations carry every spelling the callers
 // use; spellings of the same setting share one value.
-namespace MiviTro.Professional.Constants
+namespace VectorDraw.Professional.Constants
 {
     public enum VdConstHorJust
     {

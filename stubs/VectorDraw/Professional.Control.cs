@@ -1,10 +1,10 @@
-// Stand-in for the CAD library's control namespace (MiviTro.Professional.Control): the library is a
+// Stand-in for the CAD library's control namespace (VectorDraw.Professional.Control): the library is a
 // whole CAD system that no registry serves. The canvas is a plain WinForms control that owns a
 // document and shows nothing; it works under Mono.
 using System.Windows.Forms;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
-namespace MiviTro.Professional.Control
+namespace VectorDraw.Professional.Control
 {
     public delegate void MouseDownEventHandler(MouseEventArgs e, ref bool cancel);
     public delegate void MouseUpEventHandler(MouseEventArgs e, ref bool cancel);

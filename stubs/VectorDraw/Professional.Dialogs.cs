@@ -1,9 +1,9 @@
-// Stand-in for the CAD library's dialogs (MiviTro.Professional.Dialogs): the library is a whole CAD
+// Stand-in for the CAD library's dialogs (VectorDraw.Professional.Dialogs): the library is a whole CAD
 // system that no registry serves. Its dialogs show nothing here and answer "cancelled".
 using System.Windows.Forms;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
-namespace MiviTro.Professional.Dialogs
+namespace VectorDraw.Professional.Dialogs
 {
     /// <summary>The colour picker: shows nothing, answers Cancel and leaves the colour as it was.</summary>
     public class frmColor

@@ -1,18 +1,18 @@
-// Stand-in for the CAD library's collection namespace (MiviTro.Professional.vdCollections): the
+// Stand-in for the CAD library's collection namespace (VectorDraw.Professional.vdCollections): the
 // library is a whole CAD system that no registry serves. Collections add (registering the object's
 // handle in the document), remove, find by name, iterate and count; selections select from the
 // active layout by filter, by window or all visible entities.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Generics;
 using VectorDraw.Geometry;
 using VectorDraw.Render;
 
-namespace MiviTro.Professional.vdCollections
+namespace VectorDraw.Professional.vdCollections
 {
     /// <summary>A document table of named objects.</summary>
     public class vdNamedCollection<T> : vdArray<T> where T : vdPrimary

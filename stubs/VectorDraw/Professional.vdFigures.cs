@@ -1,18 +1,18 @@
-// Stand-in for the CAD library's entity namespace (MiviTro.Professional.vdFigures): the library is a
+// Stand-in for the CAD library's entity namespace (VectorDraw.Professional.vdFigures): the library is a
 // whole CAD system that no registry serves. Entities keep the properties set on them; curves give
 // their sample points, lengths and extents; nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.Constants;
 using VectorDraw.Generics;
 using VectorDraw.Geometry;
 using VectorDraw.Render;
 
-namespace MiviTro.Professional.vdFigures
+namespace VectorDraw.Professional.vdFigures
 {
     /// <summary>An entity with a curve: its points can be sampled.</summary>
     public class vdCurve : vdFigure

@@ -1,4 +1,4 @@
-// Stand-in for the CAD library's drawing files (part of MiviTro.Professional.vdObjects): the library
+// Stand-in for the CAD library's drawing files (part of VectorDraw.Professional.vdObjects): the library
 // is a whole CAD system that no registry serves, and its file formats are not decoded here. A
 // document is kept in a plain XML form of the stand-in's own: tables, layouts, blocks and entities
 // with their settable properties and extended data, so they come back the same after a save and an
@@ -10,14 +10,14 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Generics;
 using VectorDraw.Geometry;
 using VectorDraw.Render;
 
-namespace MiviTro.Professional.vdObjects
+namespace VectorDraw.Professional.vdObjects
 {
     internal static class vdDocumentIO
     {
@@ -206,7 +206,7 @@ namespace MiviTro.Professional.vdObjects
                         foreach (var x in pe.Elements("P"))
                         {
                             var n = (string)x.Attribute("n");
-                            if (n == "FillMode") h.FillMode = (MiviTro.Professional.Constants.VdConstFill)Read(x, typeof(MiviTro.Professional.Constants.VdConstFill), doc);
+                            if (n == "FillMode") h.FillMode = (VectorDraw.Professional.Constants.VdConstFill)Read(x, typeof(VectorDraw.Professional.Constants.VdConstFill), doc);
                             else if (n == "FillColor") h.FillColor = (vdColor)Read(x, typeof(vdColor), doc);
                             else if (n == "FillBkColor") h.FillBkColor = (vdColor)Read(x, typeof(vdColor), doc);
                             else if (n == "DrawBoundary") h.DrawBoundary = (bool)Read(x, typeof(bool), doc);

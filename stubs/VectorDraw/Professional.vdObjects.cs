@@ -1,4 +1,4 @@
-// Stand-in for the CAD library's object namespace (MiviTro.Professional.vdObjects): the library is a
+// Stand-in for the CAD library's object namespace (VectorDraw.Professional.vdObjects): the library is a
 // whole CAD system that no registry serves. A document holds model, layouts, layers, blocks, line
 // types, text styles, images, selections and entities with their extended data; handles are unique
 // in a document and FindFromHandle finds what was registered. Save/Open keep the entities in a plain
@@ -6,17 +6,17 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.ActionUtilities;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.ActionUtilities;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
 using VectorDraw.Render;
 
-namespace MiviTro.Professional.vdObjects
+namespace VectorDraw.Professional.vdObjects
 {
     public class vdBaseObject
     {
@@ -233,7 +233,10 @@ namespace MiviTro.Professional.vdObjects
     public class vdFileProperties
     {
         public string ExternalFileVersion { get; set; }
-        public VectorDraw.Professional.vdObjects.vdFileProperties.PDFExportPropertiesFlags PDFExportProperties { get; set; }
+        public PDFExportPropertiesFlags PDFExportProperties { get; set; }
+
+        [System.Flags]
+        public enum PDFExportPropertiesFlags { None = 0, Portable = 1, ExportGeometry = 2 }
     }
 
     public class MARGINS

@@ -1,4 +1,4 @@
-// Stand-in for the CAD library's document (MiviTro.Professional.vdObjects.vdDocument): the library
+// Stand-in for the CAD library's document (VectorDraw.Professional.vdObjects.vdDocument): the library
 // is a whole CAD system that no registry serves. The document keeps what is put in it; handles are
 // unique and FindFromHandle finds every registered object; Save/Open keep the document in a plain XML
 // form of the stand-in's own. Redraw, zoom and other screen work show nothing; prompts go to OnPrompt
@@ -8,15 +8,15 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.ActionUtilities;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.ActionUtilities;
 using VectorDraw.Geometry;
 using VectorDraw.Render;
 
-namespace MiviTro.Professional.vdObjects
+namespace VectorDraw.Professional.vdObjects
 {
     public partial class vdDocument : vdBaseObject
     {

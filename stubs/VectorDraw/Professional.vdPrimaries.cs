@@ -1,18 +1,18 @@
-// Stand-in for the CAD library's primaries namespace (MiviTro.Professional.vdPrimaries): the library
+// Stand-in for the CAD library's primaries namespace (VectorDraw.Professional.vdPrimaries): the library
 // is a whole CAD system that no registry serves. Document objects (figures, layers, blocks, line
 // types, text styles, layouts, views, images) keep the properties set on them; layouts keep their
 // view and compute its matrices. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.Constants;
 using VectorDraw.Geometry;
 using VectorDraw.Render;
 
-namespace MiviTro.Professional.vdPrimaries
+namespace VectorDraw.Professional.vdPrimaries
 {
     /// <summary>An entity of a drawing.</summary>
     public class vdFigure : vdPrimary

@@ -7,10 +7,10 @@ using BrilaZa.Source.Assistenten;
 using MideZo.Assistants;
 using MideZo.Data;
 using MideZo.Utilities;
-using MiviTro.Professional.Components;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.Components;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Geometry;
 using Xunit;
 

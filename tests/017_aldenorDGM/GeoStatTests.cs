@@ -3,8 +3,8 @@ using System.IO;
 using System.Linq;
 using aldenor.DGM;
 using aldenor.DGM_VD;
-using MiviTro.Professional.Components;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.Components;
+using VectorDraw.Professional.vdObjects;
 using Xunit;
 
 namespace Tests.DGM017

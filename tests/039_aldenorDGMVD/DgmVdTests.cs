@@ -7,10 +7,10 @@ using System.Windows.Forms;
 using aldenor.DGM;
 using aldenor.DGM_VD;
 using aldenor.GEO;
-using MiviTro.Professional.Components;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.Components;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using Xunit;
 
 namespace Tests.DgmVD039
@@ -75,7 +75,7 @@ namespace Tests.DgmVD039
       vdPolyline clRnd = Assert.IsType<vdPolyline>(Assert.Single(Figuren(clDgm.LayerRnd)));
       Assert.Equal(VectorDrawDgmLoader.RoundXDataCode, XD(clRnd, 1));
       Assert.Equal(4, clRnd.VertexList.Count);                     // geschlossener Zug ohne wiederholten Startpunkt
-      Assert.Equal(MiviTro.Professional.Constants.VdConstPlineFlag.PlFlagCLOSE, clRnd.Flag);
+      Assert.Equal(VectorDraw.Professional.Constants.VdConstPlineFlag.PlFlagCLOSE, clRnd.Flag);
 
       // Punkte im DGM triangulieren (wie 044), Höhe interpolieren, speichern und wieder laden
       CL_dorvoVioRAW clNeu = new CL_dorvoVioRAW(new CL_melbeVik_App(), m_clDoc);

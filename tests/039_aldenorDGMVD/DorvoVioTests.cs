@@ -9,10 +9,10 @@ using aldenor.DGM;
 using aldenor.DGM_VD;
 using aldenor.GEO;
 using aldenor.VDRAW;
-using MiviTro.Professional.Components;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.Components;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Geometry;
 using Xunit;
 

@@ -4,7 +4,7 @@ using AdjustedPlane;
 using aldenor.DGM;
 using aldenor.DGM_VD;
 using aldenor.GEO;
-using MiviTro.Professional.Components;
+using VectorDraw.Professional.Components;
 using obmeno.SLA;
 using Xunit;
 
@@ -60,7 +60,7 @@ namespace Tests.SLA040
             for (int i = 0; i < clPunkte.Length; i++)
                 clPunkte[i] = new Point3D(dXY[2 * i], dXY[2 * i + 1], Gelaende(dXY[2 * i], dXY[2 * i + 1]) + dSchuettlage);
 
-            MiviTro.Professional.vdObjects.vdDocument clDoc = new vdDocumentComponent(null).Document;
+            VectorDraw.Professional.vdObjects.vdDocument clDoc = new vdDocumentComponent(null).Document;
             int lind = -1;
             CL_dorvoVioRAW clEbene = new CL_dorvoVioRAW(new CL_melbeVik_App(), clDoc);
             Point3D[] clEcken = new PlaneAdjusted(5, clPunkte).Get4();

@@ -4,8 +4,8 @@ using System.Linq;
 using aldenor.DGM;
 using aldenor.DGM_VD;
 using aldenor.GEO;
-using MiviTro.Professional.Components;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.Components;
+using VectorDraw.Professional.vdObjects;
 using Xunit;
 
 namespace Tests.DGM043

@@ -4,10 +4,10 @@ using System.Linq;
 using aldenor.DGM;
 using aldenor.DGM_VD;
 using aldenor.GEO;
-using MiviTro.Professional.Components;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.Components;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Geometry;
 
 namespace Tests.PaL044

@@ -12,13 +12,13 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using VectorDraw.Geometry;
-using MiviTro.Professional.ActionUtilities;
-using MiviTro.Professional.Components;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.ActionUtilities;
+using VectorDraw.Professional.Components;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Render;
 
 namespace MideZo.Assistants

@@ -8,9 +8,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Render;
 
 namespace MideZo.Assistants
@@ -334,7 +334,7 @@ namespace MideZo.Assistants
             _vdDocument.Palette.Forground = System.Drawing.Color.Black;
 
             //Create View with current state
-            MiviTro.Professional.vdPrimaries.vdView view = new MiviTro.Professional.vdPrimaries.vdView(_vdDocument, "ActualView");
+            VectorDraw.Professional.vdPrimaries.vdView view = new VectorDraw.Professional.vdPrimaries.vdView(_vdDocument, "ActualView");
             _vdDocument.Views.AddItem(view);
             // The current camera is saved so that Model.SetFromView can restore it after the
             // images are taken.

@@ -1,4 +1,4 @@
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdPrimaries;
 using MideZo.Interfaces;
 
 namespace MideZo.Data

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Render;
 
 namespace MideZo.Data

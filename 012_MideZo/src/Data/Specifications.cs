@@ -1,5 +1,5 @@
 using System;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdFigures;
 
 namespace MideZo.Data
 {

@@ -1,5 +1,5 @@
 using System;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdPrimaries;
 using MideZo.Interfaces;
 
 namespace MideZo.Data

@@ -1,5 +1,5 @@
 using MideZo.Data;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdPrimaries;
 
 namespace MideZo.Interfaces
 {

@@ -3,9 +3,9 @@ using aldenor.GEO;
 using MideZo.Data;
 using System.Collections.Generic;
 using System.Drawing;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 
 namespace MideZo.Interfaces
 {

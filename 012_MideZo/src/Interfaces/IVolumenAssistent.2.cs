@@ -1,5 +1,5 @@
 using MideZo.Data;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 using System.Collections.Generic;
 using VectorDraw.Geometry;
 

@@ -2,7 +2,7 @@ using aldenor.GEO;
 using MideZo.Data;
 using System.Collections.Generic;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdFigures;
 
 namespace MideZo.Interfaces
 { 

@@ -11,12 +11,12 @@ using MideZo.Data;
 using MideZo.Interfaces;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
-using MiviTro.Professional.Components;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.Components;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Render;
 
 namespace MideZo.Utilities;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
 
 namespace MideZo.Utilities
 {

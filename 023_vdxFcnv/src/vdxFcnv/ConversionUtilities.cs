@@ -8,17 +8,17 @@ using System.Runtime.InteropServices;
 using VectorDraw.WinMessages;
 using VectorDraw.Render;
 using VectorDraw.Serialize;
-using MiviTro.Professional.Components;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.Components;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
 using VectorDraw.Geometry;
 using VectorDraw.Generics;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdPrimaries;
 using RenderFormats.PrimitiveRender3d;
 using System.Drawing.Imaging;
-using MiviTro.Professional.Serialize;
-using MiviTro.Professional.Utilities;
+using VectorDraw.Professional.Serialize;
+using VectorDraw.Professional.Utilities;
 using Microsoft.Win32;
 using Serialize = VectorDraw.Serialize;
 
@@ -301,7 +301,7 @@ namespace vdxFcnv
                 public IntPtr fptr2;
                 public readonly Delegate d1;
                 public readonly Delegate d2;
-                MiviTro.Professional.vdObjects.vdDocument document;
+                VectorDraw.Professional.vdObjects.vdDocument document;
                 public documentConverter_events(vdDocument doc)
                 {
                     document = doc;
@@ -1013,7 +1013,7 @@ namespace vdxFcnv
                     vdLine tempLine = new vdLine();
                     tempLine.SetUnRegisterDocument(document);
                     tempLine.setDocumentDefaults();
-                    vdEntities mvdEntities = MiviTro.Professional.vdObjects.ReadProxy.explodeProxies(proxydata, document, tempLine);
+                    vdEntities mvdEntities = VectorDraw.Professional.vdObjects.ReadProxy.explodeProxies(proxydata, document, tempLine);
                     // Success requires at least one entity; an empty result raises the same error
                     // as an exception, with an empty message.
                     if (mvdEntities != null && mvdEntities.Count > 0)
@@ -1308,7 +1308,7 @@ namespace vdxFcnv
                 }
                 // NoConversionDWG is read from the top-most document and only matters for .dwg
                 // files.
-                if (documentConverter.UseMono || (Serialize.Activator.IsExtensionOf(filename, ".dwg") && (document.TopMostDocumet.FileProperties.ImportDWGFlags & MiviTro.Professional.vdObjects.vdFileProperties.DWGImportFlags.NoConversionDWG) == MiviTro.Professional.vdObjects.vdFileProperties.DWGImportFlags.NoConversionDWG))
+                if (documentConverter.UseMono || (Serialize.Activator.IsExtensionOf(filename, ".dwg") && (document.TopMostDocumet.FileProperties.ImportDWGFlags & VectorDraw.Professional.vdObjects.vdFileProperties.DWGImportFlags.NoConversionDWG) == VectorDraw.Professional.vdObjects.vdFileProperties.DWGImportFlags.NoConversionDWG))
                 {
                     if (Serialize.Activator.IsExtensionOf(filename, ".dxf"))
                     {
@@ -1331,7 +1331,7 @@ namespace vdxFcnv
                         string support = document.SupportPath;
                         try
                         {
-                            retval = ConvertDwg2Dxf(document, filename, tmpdir, DxfVersion.Default, (document.TopMostDocumet.FileProperties.ImportDWGFlags & MiviTro.Professional.vdObjects.vdFileProperties.DWGImportFlags.PurgeUnusedBlocks) == MiviTro.Professional.vdObjects.vdFileProperties.DWGImportFlags.PurgeUnusedBlocks);
+                            retval = ConvertDwg2Dxf(document, filename, tmpdir, DxfVersion.Default, (document.TopMostDocumet.FileProperties.ImportDWGFlags & VectorDraw.Professional.vdObjects.vdFileProperties.DWGImportFlags.PurgeUnusedBlocks) == VectorDraw.Professional.vdObjects.vdFileProperties.DWGImportFlags.PurgeUnusedBlocks);
                             if (retval)
                             {
                                 // The source folder is added to the support path so references
@@ -1543,7 +1543,7 @@ namespace vdxFcnv
         /// document. Returns null when nothing was produced, which callers report as having no 3D
         /// faces.
         /// </summary>
-        public static MiviTro.Professional.Components.vdDocumentComponent ConvertToMeshes(vdDocument document)
+        public static VectorDraw.Professional.Components.vdDocumentComponent ConvertToMeshes(vdDocument document)
         {
             vdDocumentComponent comp = new vdDocumentComponent();
             vdDocument rdoc = comp.Document;
@@ -2252,7 +2252,7 @@ namespace vdxFcnv
                 }
                 // Unlike OpenDwg, this check does not look at the extension, so NoConversionDWG
                 // sends every target through the temp DXF.
-                if (documentConverter.UseMono || (document.TopMostDocumet.FileProperties.ImportDWGFlags & MiviTro.Professional.vdObjects.vdFileProperties.DWGImportFlags.NoConversionDWG) == MiviTro.Professional.vdObjects.vdFileProperties.DWGImportFlags.NoConversionDWG)
+                if (documentConverter.UseMono || (document.TopMostDocumet.FileProperties.ImportDWGFlags & VectorDraw.Professional.vdObjects.vdFileProperties.DWGImportFlags.NoConversionDWG) == VectorDraw.Professional.vdObjects.vdFileProperties.DWGImportFlags.NoConversionDWG)
                 {
                     if (Serialize.Activator.IsExtensionOf(filename, ".dxf"))
                     {
@@ -2364,7 +2364,7 @@ namespace vdxFcnv
                     }
                     else if (funcName == "SaveCollada")
                     {
-                        MiviTro.Professional.Components.vdDocumentComponent comp = ConvertToMeshes(document);
+                        VectorDraw.Professional.Components.vdDocumentComponent comp = ConvertToMeshes(document);
                         if (comp == null)
                         {
                             document.RaiseGenericError("vdDocument.Save", "Drawing does not contain 3d faces");

@@ -1,13 +1,13 @@
-using MiviTro.Professional.ActionCollection;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.CreationTools;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.ActionCollection;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.CreationTools;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
 using VectorDraw.Geometry;
 using VectorDraw.Serialize;
-using MiviTro.Professional.Control;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.Control;
+using VectorDraw.Professional.vdPrimaries;
 
 namespace vdxFcnv
 {

@@ -2,15 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 using System.Drawing;
-using MiviTro.Professional.Serialize;
+using VectorDraw.Professional.Serialize;
 using VectorDraw.Geometry;
-using MiviTro.Professional.Utilities;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.Utilities;
+using VectorDraw.Professional.vdFigures;
 using RenderFormats.PrimitiveRender3d;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdCollections;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
 using VectorDraw.Generics;
 using VectorDraw.Render;
 using VectorDraw.WinMessages;
@@ -65,7 +65,7 @@ namespace vdxFcnv
             int[] face = new int[] { 0, 0, 0, -1 };
             double[] texture = new double[] { -1, -1, -1, -1, -1, -1, -1, -1 };
             int texid = -1;
-            MiviTro.Professional.vdObjects.vdDocument mdocument = null;
+            VectorDraw.Professional.vdObjects.vdDocument mdocument = null;
             /// <summary>
             /// Builds one polyface with 1-based quads. Each quad's fifth entry is its texture image
             /// index when textures exist, otherwise -1.
@@ -389,7 +389,7 @@ namespace vdxFcnv
             /// The callback delegates are kept in fields so they stay reachable for as long as this
             /// instance is in use while native code calls them.
             /// </summary>
-            private bool OpenInternal(MiviTro.Professional.vdObjects.vdDocument document, string filename)
+            private bool OpenInternal(VectorDraw.Professional.vdObjects.vdDocument document, string filename)
             {
                 lock (document)
                 {
@@ -458,12 +458,12 @@ namespace vdxFcnv
                     return retval;
                 }
             }
-            public static bool Open(MiviTro.Professional.vdObjects.vdDocument document, string filename)
+            public static bool Open(VectorDraw.Professional.vdObjects.vdDocument document, string filename)
             {
                 PLY ply = new PLY();
                 return ply.OpenInternal(document, filename);
             }
-            public static bool Save(MiviTro.Professional.vdObjects.vdDocument document, string filename)
+            public static bool Save(VectorDraw.Professional.vdObjects.vdDocument document, string filename)
             {
                 try
                 {
@@ -478,7 +478,7 @@ namespace vdxFcnv
                     return false;
                 }
             }
-            public static bool Save(MiviTro.Professional.vdObjects.vdDocument document, System.IO.Stream stream)
+            public static bool Save(VectorDraw.Professional.vdObjects.vdDocument document, System.IO.Stream stream)
             {
                 lock (document)
                 {

@@ -1,11 +1,11 @@
 using System;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 using VectorDraw.Generics;
 using System.Security;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdFigures;
 using System.Collections;
-using MiviTro.Professional.vdCollections;
+using VectorDraw.Professional.vdCollections;
 using VectorDraw.WinMessages;
 using VectorDraw.Geometry;
 using VectorDraw.Render;

@@ -25,8 +25,8 @@ using System.Windows.Media.Animation;
 using System.Windows.Navigation;
 using System.Windows.Shapes;
 using System.Windows.Threading;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
 using obmeno.Receiver.GNSS.RegEx.Parser;
 
 namespace BrilaZa

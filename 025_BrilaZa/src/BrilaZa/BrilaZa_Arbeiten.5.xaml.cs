@@ -27,12 +27,12 @@ using System.Windows.Threading;
 using System.Xml.Serialization;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
-using MiviTro.Professional.ActionUtilities;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.ActionUtilities;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 
 namespace BrilaZa
 {

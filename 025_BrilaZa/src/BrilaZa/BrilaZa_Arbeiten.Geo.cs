@@ -16,10 +16,10 @@ using obmeno.Receiver.GNSS;
 using obmeno.Receiver.Konfig;
 using obmeno.WPF.OBMENO_Button;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Serialize;
 using OBMENOMessageBoxen;
 
@@ -356,7 +356,7 @@ namespace BrilaZa
                     Selection_vdPolyLine(figure);
                     return;
                 }
-                if (t == typeof(MiviTro.Professional.vdFigures.vdPolyface))
+                if (t == typeof(VectorDraw.Professional.vdFigures.vdPolyface))
                 {
                     Selection_vdPolyface(figure);
                     return;

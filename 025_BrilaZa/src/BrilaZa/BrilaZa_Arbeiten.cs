@@ -25,10 +25,10 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using VectorDraw.Actions;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
 using VectorDraw.Render;
 
 using Control = System.Windows.Controls.Control;

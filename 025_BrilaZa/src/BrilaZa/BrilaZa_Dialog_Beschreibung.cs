@@ -1,11 +1,11 @@
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.ActionUtilities;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.ActionUtilities;
+using VectorDraw.Professional.vdObjects;
 using VectorDraw.Actions;
 using System.Windows.Interop;
 using VectorDraw.Render;

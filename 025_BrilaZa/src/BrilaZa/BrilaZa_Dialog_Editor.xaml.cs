@@ -16,14 +16,14 @@ using aldenor.GEO;
 
 using obmeno.PaL;
 
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.ActionUtilities;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.ActionUtilities;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Generics;
 using VectorDraw.Geometry;
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.Constants;
 using VectorDraw.Actions;
 using VectorDraw.Render;
 using VectorDraw.Serialize;

@@ -12,7 +12,7 @@ using System.Xml.Serialization;
 using System.Windows.Media.Media3D;
 using aldenor.Tools;
 using BrilaZa.Source.Menue;
-using MiviTro.Professional.vdCollections;
+using VectorDraw.Professional.vdCollections;
 using System.Windows.Controls.Primitives;
 
 namespace BrilaZa

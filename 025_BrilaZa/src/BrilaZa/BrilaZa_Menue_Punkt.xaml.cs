@@ -12,7 +12,7 @@ using System.Windows.Threading;
 using VectorDraw.Actions;
 using System.Xml.Serialization;
 using aldenor.Tools;
-using MiviTro.Professional.vdCollections;
+using VectorDraw.Professional.vdCollections;
 using System.Windows.Controls.Primitives;
 
 namespace BrilaZa

@@ -5,13 +5,13 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
 
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdFigures;
 using VectorDraw.Geometry;
 using VectorDraw.Render;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 using System.Drawing;
 using VectorDraw.Actions;
-using MiviTro.Professional.vdCollections;
+using VectorDraw.Professional.vdCollections;
 using System.Windows.Forms.Integration;
 using AForge.Video;
 using AForge.Video.DirectShow;

@@ -12,8 +12,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 
 namespace BrilaZa
 {

@@ -4,8 +4,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Collections.Generic;
 
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
 using VectorDraw.Geometry;
 
 using VectorDraw.Serialize;

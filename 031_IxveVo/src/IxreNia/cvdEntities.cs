@@ -5,10 +5,10 @@ using System.Runtime.InteropServices;
 
 
 using VectorDraw.Geometry;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.CustomLineStyles;
-using MiviTro.Professional.Exceptions;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.CustomLineStyles;
+using VectorDraw.Professional.Exceptions;
+using VectorDraw.Professional.vdObjects;
 using VectorDraw.Serialize;
 using VectorDraw.Serialize.ExtendedData;
 
@@ -23,15 +23,15 @@ namespace IxreNia
     {
         #region Common
 
-        internal MiviTro.Professional.vdCollections.vdEntities Wrapper
+        internal VectorDraw.Professional.vdCollections.vdEntities Wrapper
         {
             get
             {
-                return (MiviTro.Professional.vdCollections.vdEntities)mObj;
+                return (VectorDraw.Professional.vdCollections.vdEntities)mObj;
             }
         }
 
-        internal cvdEntities(MiviTro.Professional.vdCollections.vdEntities wrapObj)
+        internal cvdEntities(VectorDraw.Professional.vdCollections.vdEntities wrapObj)
         {
             this.mObj = wrapObj;
         }
@@ -55,18 +55,18 @@ namespace IxreNia
                 object o = Wrapper.ListPosition.Start();
                 if (IgnoreDeleted)
                 {
-                    MiviTro.Professional.vdPrimaries.vdFigure fig = o as MiviTro.Professional.vdPrimaries.vdFigure;
+                    VectorDraw.Professional.vdPrimaries.vdFigure fig = o as VectorDraw.Professional.vdPrimaries.vdFigure;
                     // Walks forward past deleted figures; the cursor is left on the first visible
                     // figure, or past the end, in which case null is returned.
                     while (fig != null && fig.Deleted )
                     {
-                        fig = Wrapper.ListPosition.Next() as MiviTro.Professional.vdPrimaries.vdFigure;
+                        fig = Wrapper.ListPosition.Next() as VectorDraw.Professional.vdPrimaries.vdFigure;
                     }
                     o = fig;
                 }
                 if (o == null)
                     return null;
-                return cvdFigure.Create(o as MiviTro.Professional.vdPrimaries.vdFigure);
+                return cvdFigure.Create(o as VectorDraw.Professional.vdPrimaries.vdFigure);
             }
         }
 
@@ -77,18 +77,18 @@ namespace IxreNia
                 object o = Wrapper.ListPosition.Last();
                 if (IgnoreDeleted)
                 {
-                    MiviTro.Professional.vdPrimaries.vdFigure fig = o as MiviTro.Professional.vdPrimaries.vdFigure;
+                    VectorDraw.Professional.vdPrimaries.vdFigure fig = o as VectorDraw.Professional.vdPrimaries.vdFigure;
                     // Same as Start but steps backward, so the cursor ends on the last visible
                     // figure or before the first one.
                     while (fig != null && fig.Deleted )
                     {
-                        fig = Wrapper.ListPosition.Previous() as MiviTro.Professional.vdPrimaries.vdFigure;
+                        fig = Wrapper.ListPosition.Previous() as VectorDraw.Professional.vdPrimaries.vdFigure;
                     }
                     o = fig;
                 }
                 if (o == null)
                     return null;
-                return cvdFigure.Create(o as MiviTro.Professional.vdPrimaries.vdFigure);
+                return cvdFigure.Create(o as VectorDraw.Professional.vdPrimaries.vdFigure);
             }
         }
 
@@ -99,18 +99,18 @@ namespace IxreNia
                 object o = Wrapper.ListPosition.Next();
                 if (IgnoreDeleted)
                 {
-                    MiviTro.Professional.vdPrimaries.vdFigure fig = o as MiviTro.Professional.vdPrimaries.vdFigure;
+                    VectorDraw.Professional.vdPrimaries.vdFigure fig = o as VectorDraw.Professional.vdPrimaries.vdFigure;
                     // Keeps stepping in the same direction as the call, so a run of deleted
                     // figures is skipped in one call instead of each one being returned.
                     while (fig != null && fig.Deleted )
                     {
-                        fig = Wrapper.ListPosition.Next() as MiviTro.Professional.vdPrimaries.vdFigure;
+                        fig = Wrapper.ListPosition.Next() as VectorDraw.Professional.vdPrimaries.vdFigure;
                     }
                     o = fig;
                 }
                 if (o == null)
                     return null;
-                return cvdFigure.Create(o as MiviTro.Professional.vdPrimaries.vdFigure);
+                return cvdFigure.Create(o as VectorDraw.Professional.vdPrimaries.vdFigure);
             }
         }
 
@@ -121,17 +121,17 @@ namespace IxreNia
                 object o = Wrapper.ListPosition.Previous();
                 if (IgnoreDeleted)
                 {
-                    MiviTro.Professional.vdPrimaries.vdFigure fig = o as MiviTro.Professional.vdPrimaries.vdFigure;
+                    VectorDraw.Professional.vdPrimaries.vdFigure fig = o as VectorDraw.Professional.vdPrimaries.vdFigure;
                     // Steps backward past deleted figures, mirroring Next.
                     while (fig != null && fig.Deleted )
                     {
-                        fig = Wrapper.ListPosition.Previous() as MiviTro.Professional.vdPrimaries.vdFigure;
+                        fig = Wrapper.ListPosition.Previous() as VectorDraw.Professional.vdPrimaries.vdFigure;
                     }
                      o = fig;
                 }
                 if (o == null)
                     return null;
-                return cvdFigure.Create(o as MiviTro.Professional.vdPrimaries.vdFigure);
+                return cvdFigure.Create(o as VectorDraw.Professional.vdPrimaries.vdFigure);
             }
         }
 
@@ -151,7 +151,7 @@ namespace IxreNia
                 if (IgnoreDeleted)
                 {
                     int c = 0;
-                    foreach (MiviTro.Professional.vdPrimaries.vdFigure fig in Wrapper)
+                    foreach (VectorDraw.Professional.vdPrimaries.vdFigure fig in Wrapper)
                     {
                         if (fig.Deleted)
                             continue;
@@ -177,7 +177,7 @@ namespace IxreNia
                     int c = 0;
                     foreach (object o in Wrapper)
                     {
-                        MiviTro.Professional.vdPrimaries.vdFigure fig = (MiviTro.Professional.vdPrimaries.vdFigure)o;
+                        VectorDraw.Professional.vdPrimaries.vdFigure fig = (VectorDraw.Professional.vdPrimaries.vdFigure)o;
                         if (fig.Deleted)
                             continue;
                         c++;
@@ -202,12 +202,12 @@ namespace IxreNia
         public vdFigure FindName(string Name)
         {
             vdHandle m_handle = new vdHandle(Name);
-            MiviTro.Professional.vdObjects.vdObject vObj = Wrapper.Document.FindFromHandle(m_handle, typeof(MiviTro.Professional.vdPrimaries.vdFigure));
+            VectorDraw.Professional.vdObjects.vdObject vObj = Wrapper.Document.FindFromHandle(m_handle, typeof(VectorDraw.Professional.vdPrimaries.vdFigure));
             if (vObj == null)
                 return null;
-            if (!Wrapper.FindItem(vObj as MiviTro.Professional.vdPrimaries.vdFigure))
+            if (!Wrapper.FindItem(vObj as VectorDraw.Professional.vdPrimaries.vdFigure))
                 return null;
-            return cvdFigure.Create(vObj as MiviTro.Professional.vdPrimaries.vdFigure);
+            return cvdFigure.Create(vObj as VectorDraw.Professional.vdPrimaries.vdFigure);
         }
 
         public bool AddItem(vdFigure Object)
@@ -230,7 +230,7 @@ namespace IxreNia
         {
             // Only the value 1 sends the figure to the back; any other short value is treated as
             // bring-to-front.
-            Wrapper.ChangeOrder(Object.WrapperObject as MiviTro.Professional.vdPrimaries.vdFigure, ToBack == 1);
+            Wrapper.ChangeOrder(Object.WrapperObject as VectorDraw.Professional.vdPrimaries.vdFigure, ToBack == 1);
         }
 
         /// <summary>
@@ -241,14 +241,14 @@ namespace IxreNia
         {
             foreach (object o in Wrapper)
             {
-                vdPrimary ent = (MiviTro.Professional.vdPrimaries.vdFigure)o;
+                vdPrimary ent = (VectorDraw.Professional.vdPrimaries.vdFigure)o;
                 ent.Deleted = true;
             }
         }
 
         public vdPolyline AddPolyLine(object VertexArray)
         {
-            MiviTro.Professional.vdFigures.vdPolyline vdObj = new MiviTro.Professional.vdFigures.vdPolyline();
+            VectorDraw.Professional.vdFigures.vdPolyline vdObj = new VectorDraw.Professional.vdFigures.vdPolyline();
             // Each Add method follows the same order: attach to the document without registering
             // it, apply the document defaults such as layer and color, set the geometry, then add
             // to the list. Setting defaults after the geometry could overwrite values the caller
@@ -262,7 +262,7 @@ namespace IxreNia
 
         public vdLine AddLine(object StartPoint, object EndPoint)
         {
-            MiviTro.Professional.vdFigures.vdLine vdObj = new MiviTro.Professional.vdFigures.vdLine();
+            VectorDraw.Professional.vdFigures.vdLine vdObj = new VectorDraw.Professional.vdFigures.vdLine();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             vdObj.StartPoint = Variants.Variant2GPoint(StartPoint);
@@ -273,7 +273,7 @@ namespace IxreNia
 
         public vdArc AddArc(object CenterPoint, double Radius, double StartAngle, double EndAngle)
         {
-            MiviTro.Professional.vdFigures.vdArc vdObj = new MiviTro.Professional.vdFigures.vdArc();
+            VectorDraw.Professional.vdFigures.vdArc vdObj = new VectorDraw.Professional.vdFigures.vdArc();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             vdObj.Center = Variants.Variant2GPoint(CenterPoint);
@@ -286,7 +286,7 @@ namespace IxreNia
 
         public vdText AddText(string TextString, object InsertionPoint, double Height)
         {
-            MiviTro.Professional.vdFigures.vdText vdObj = new MiviTro.Professional.vdFigures.vdText();
+            VectorDraw.Professional.vdFigures.vdText vdObj = new VectorDraw.Professional.vdFigures.vdText();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             // Stores a fresh copy of the caller's string instead of the marshalled instance; a
@@ -300,7 +300,7 @@ namespace IxreNia
 
         public vdCircle AddCircle(object CenterPoint, double Radius)
         {
-            MiviTro.Professional.vdFigures.vdCircle vdObj = new MiviTro.Professional.vdFigures.vdCircle();
+            VectorDraw.Professional.vdFigures.vdCircle vdObj = new VectorDraw.Professional.vdFigures.vdCircle();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             vdObj.Center = Variants.Variant2GPoint(CenterPoint);
@@ -331,7 +331,7 @@ namespace IxreNia
                 }
             }
 
-            MiviTro.Professional.vdPrimaries.vdBlock myBlock = null;
+            VectorDraw.Professional.vdPrimaries.vdBlock myBlock = null;
             if (loadfromfile)
                 myBlock = Wrapper.Document.Blocks.AddFromFile(cpy, highResolution);
             else
@@ -340,7 +340,7 @@ namespace IxreNia
             // Returns null when the block cannot be found or loaded, and no figure is created.
             if (myBlock == null)
                 return null;
-            MiviTro.Professional.vdFigures.vdInsert vdObj = new MiviTro.Professional.vdFigures.vdInsert();
+            VectorDraw.Professional.vdFigures.vdInsert vdObj = new VectorDraw.Professional.vdFigures.vdInsert();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             vdObj.Block = myBlock;
@@ -363,7 +363,7 @@ namespace IxreNia
         public vdAttrib AddAttrib(bool InVisibleMode, string TagString, string PromptString,
             string ValueString, object InsPoint, double Height)
         {
-            MiviTro.Professional.vdFigures.vdAttribDef vdObj = new MiviTro.Professional.vdFigures.vdAttribDef();
+            VectorDraw.Professional.vdFigures.vdAttribDef vdObj = new VectorDraw.Professional.vdFigures.vdAttribDef();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             vdObj.InVisibleMode = InVisibleMode;
@@ -378,7 +378,7 @@ namespace IxreNia
 
         public vdEllipse AddEllipse(object CenterPoint, double MajorLength, double MinorLength)
         {
-            MiviTro.Professional.vdFigures.vdEllipse vdObj = new MiviTro.Professional.vdFigures.vdEllipse();
+            VectorDraw.Professional.vdFigures.vdEllipse vdObj = new VectorDraw.Professional.vdFigures.vdEllipse();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             vdObj.Center = Variants.Variant2GPoint(CenterPoint);
@@ -391,7 +391,7 @@ namespace IxreNia
 
         public vdRect AddRect(object InsertionPoint, double Width, double Height)
         {
-            MiviTro.Professional.vdFigures.vdRect vdObj = new MiviTro.Professional.vdFigures.vdRect();
+            VectorDraw.Professional.vdFigures.vdRect vdObj = new VectorDraw.Professional.vdFigures.vdRect();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             vdObj.InsertionPoint = Variants.Variant2GPoint(InsertionPoint);
@@ -405,10 +405,10 @@ namespace IxreNia
         {
             // The image definition is added to the document first; if the file cannot be loaded,
             // null is returned and no figure is added.
-            MiviTro.Professional.vdPrimaries.vdImageDef vdImageDef = Wrapper.Document.Images.Add(FileName);
+            VectorDraw.Professional.vdPrimaries.vdImageDef vdImageDef = Wrapper.Document.Images.Add(FileName);
             if (vdImageDef == null)
                 return null;
-            MiviTro.Professional.vdFigures.vdImage vdObj = new MiviTro.Professional.vdFigures.vdImage();
+            VectorDraw.Professional.vdFigures.vdImage vdObj = new VectorDraw.Professional.vdFigures.vdImage();
 
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
@@ -421,7 +421,7 @@ namespace IxreNia
 
         public vdDimension AddDimAligned(object ExtLine1Point, object ExtLine2Point, object LinePosition)
         {
-            MiviTro.Professional.vdFigures.vdDimension vdObj = new MiviTro.Professional.vdFigures.vdDimension();
+            VectorDraw.Professional.vdFigures.vdDimension vdObj = new VectorDraw.Professional.vdFigures.vdDimension();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             vdObj.dimType = VdConstDimType.dimAligned;
@@ -434,7 +434,7 @@ namespace IxreNia
 
         public vdDimension AddDimRotated(object ExtLine1Point, object ExtLine2Point, object LinePosition, double RotationAngle)
         {
-            MiviTro.Professional.vdFigures.vdDimension vdObj = new MiviTro.Professional.vdFigures.vdDimension();
+            VectorDraw.Professional.vdFigures.vdDimension vdObj = new VectorDraw.Professional.vdFigures.vdDimension();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             vdObj.dimType = VdConstDimType.dimRotated;
@@ -448,7 +448,7 @@ namespace IxreNia
 
         public vdPoint AddPoint(object point)
         {
-            MiviTro.Professional.vdFigures.vdPoint vdObj = new MiviTro.Professional.vdFigures.vdPoint();
+            VectorDraw.Professional.vdFigures.vdPoint vdObj = new VectorDraw.Professional.vdFigures.vdPoint();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             vdObj.InsertionPoint = Variants.Variant2GPoint(point);
@@ -458,7 +458,7 @@ namespace IxreNia
 
         public vd3DFace Add3DFace(object VertexList)
         {
-            MiviTro.Professional.vdFigures.vd3DFace vdObj = new MiviTro.Professional.vdFigures.vd3DFace();
+            VectorDraw.Professional.vdFigures.vd3DFace vdObj = new VectorDraw.Professional.vdFigures.vd3DFace();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             vdObj.VertexList = Variants.Variant2GPoints(VertexList);
@@ -472,7 +472,7 @@ namespace IxreNia
 
         public vdPolyface AddPolyFace(object VertexList, object FaceList)
         {
-            MiviTro.Professional.vdFigures.vdPolyface vdObj = new MiviTro.Professional.vdFigures.vdPolyface();
+            VectorDraw.Professional.vdFigures.vdPolyface vdObj = new VectorDraw.Professional.vdFigures.vdPolyface();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             // The vertex and face lists are assigned through the COM wrapper, so they use its
@@ -486,7 +486,7 @@ namespace IxreNia
 
         public vdDimension AddDimDiameter(object DefPoint1, object DefPoint2)
         {
-            MiviTro.Professional.vdFigures.vdDimension vdObj = new MiviTro.Professional.vdFigures.vdDimension();
+            VectorDraw.Professional.vdFigures.vdDimension vdObj = new VectorDraw.Professional.vdFigures.vdDimension();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             vdObj.dimType = VdConstDimType.dimDiameter;
@@ -500,7 +500,7 @@ namespace IxreNia
 
         public vdDimension AddDimRadial(object CenterPoint, object DefPoint2)
         {
-            MiviTro.Professional.vdFigures.vdDimension vdObj = new MiviTro.Professional.vdFigures.vdDimension();
+            VectorDraw.Professional.vdFigures.vdDimension vdObj = new VectorDraw.Professional.vdFigures.vdDimension();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             vdObj.dimType = VdConstDimType.dimRadial;
@@ -514,7 +514,7 @@ namespace IxreNia
 
         public vdPolyhatch AddPolyHatch()
         {
-            MiviTro.Professional.vdFigures.vdPolyhatch vdObj = new MiviTro.Professional.vdFigures.vdPolyhatch();
+            VectorDraw.Professional.vdFigures.vdPolyhatch vdObj = new VectorDraw.Professional.vdFigures.vdPolyhatch();
 
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
@@ -524,7 +524,7 @@ namespace IxreNia
 
         public vdViewport AddViewPort(object CenterPoint, double Width, double Height)
         {
-            MiviTro.Professional.vdFigures.vdViewport vdObj = new MiviTro.Professional.vdFigures.vdViewport();
+            VectorDraw.Professional.vdFigures.vdViewport vdObj = new VectorDraw.Professional.vdFigures.vdViewport();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             vdObj.Center = Variants.Variant2GPoint(CenterPoint);
@@ -536,7 +536,7 @@ namespace IxreNia
 
         public vdDimension AddDimAngular(object AngleVertex, object FirstEndPoint, object SecondEndPoint, object LinePosition)
         {
-            MiviTro.Professional.vdFigures.vdDimension vdObj = new MiviTro.Professional.vdFigures.vdDimension();
+            VectorDraw.Professional.vdFigures.vdDimension vdObj = new VectorDraw.Professional.vdFigures.vdDimension();
             vdObj.SetUnRegisterDocument(Wrapper.Document);
             vdObj.setDocumentDefaults();
             // Uses the three-point angular type: DefPoint1 is the vertex, and DefPoint3 and
@@ -574,7 +574,7 @@ namespace IxreNia
         {
             vdFigure itm = item;
             int index = 0;
-            foreach (MiviTro.Professional.vdPrimaries.vdFigure o in Wrapper)
+            foreach (VectorDraw.Professional.vdPrimaries.vdFigure o in Wrapper)
             {
                 if (object.ReferenceEquals(o, itm.WrapperObject))
                     return index;
@@ -608,7 +608,7 @@ namespace IxreNia
 
             foreach (object item in Wrapper)
             {
-                MiviTro.Professional.vdPrimaries.vdFigure fig = (MiviTro.Professional.vdPrimaries.vdFigure)item;
+                VectorDraw.Professional.vdPrimaries.vdFigure fig = (VectorDraw.Professional.vdPrimaries.vdFigure)item;
                 if (!IgnoreDeleted || !fig.Deleted)
                 {
                     object obj = cvdFigure.Create(fig);

@@ -1,10 +1,10 @@
 using aldenor.GEO;
 using obmeno.Excavator.Attachment;
 using System.Collections.Generic;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
 using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator.Boom

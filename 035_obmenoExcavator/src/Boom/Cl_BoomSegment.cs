@@ -1,10 +1,10 @@
 using aldenor.GEO;
 using obmeno.Util;
 using System;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using obmeno.SelectedObjects.View;
 
 namespace obmeno.Excavator.Boom

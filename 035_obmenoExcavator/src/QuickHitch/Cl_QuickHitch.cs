@@ -1,9 +1,9 @@
 using aldenor.GEO;
 using aldenor.VDRAW;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdFigures;
 using obmeno.Util;
 using obmeno.SelectedObjects.View;
 

@@ -22,7 +22,7 @@ namespace obmeno.Excavator.View
         internal int m_nCountViews = 1;
         internal int m_nActiveViewportID = 0;
 
-        internal MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum m_eSplitStyle = MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.UnSplitted;
+        internal VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum m_eSplitStyle = VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.UnSplitted;
 
         internal List<CL_ViewStatusItem> m_liViewStatus = null;
 
@@ -56,7 +56,7 @@ namespace obmeno.Excavator.View
             get { return m_bMultiViewIsOn; }
         }
 
-        public MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum SplitStyle
+        public VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum SplitStyle
         {
             get { return m_eSplitStyle; }
             set { SetSplitStyle(value); }
@@ -87,7 +87,7 @@ namespace obmeno.Excavator.View
         /// <summary>
         /// Set SplitStyle
         /// </summary>
-        internal void SetSplitStyle(MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum eSplitStyle)
+        internal void SetSplitStyle(VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum eSplitStyle)
         {
             // The pane count is derived from the style, for example QuadratFourEqual gives 4 and
             // TwoVertical gives 2. A style not listed in the switch leaves the previous count
@@ -95,24 +95,24 @@ namespace obmeno.Excavator.View
             m_eSplitStyle= eSplitStyle;
             switch (m_eSplitStyle)
             {
-                case MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.UnSplitted:
+                case VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.UnSplitted:
                     m_nCountViews = 1;
                     break;
-                case MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.QuadratFourEqual:
-                case MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.QuadratFourToRight:
-                case MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.QuadratFourToLeft:
+                case VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.QuadratFourEqual:
+                case VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.QuadratFourToRight:
+                case VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.QuadratFourToLeft:
                     m_nCountViews = 4;
                     break;
-                case MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum._3RightSmaller:
-                case MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum._3LeftSmaller:
-                case MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum._3TopSmaller:
-                case MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum._3TopBigger:
-                case MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum._3LeftBigger:
-                case MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum._3RightBigger:
+                case VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum._3RightSmaller:
+                case VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum._3LeftSmaller:
+                case VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum._3TopSmaller:
+                case VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum._3TopBigger:
+                case VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum._3LeftBigger:
+                case VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum._3RightBigger:
                     m_nCountViews = 3;
                     break;
-                case MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.TwoVertical:
-                case MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.TwoHorizontal:
+                case VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.TwoVertical:
+                case VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.TwoHorizontal:
                     m_nCountViews = 2;
                     break;
             }
@@ -121,16 +121,16 @@ namespace obmeno.Excavator.View
         /// <summary>
         /// Multiview starten oder beenden
         /// </summary>
-        public MiviTro.Professional.vdPrimaries.vdLayoutSplit TurnMultiViewOn(MiviTro.Professional.vdObjects.vdDocument clVdDocument, bool bOn, MiviTro.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum eSplitStyle)
+        public VectorDraw.Professional.vdPrimaries.vdLayoutSplit TurnMultiViewOn(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, bool bOn, VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum eSplitStyle)
         {
             // An existing split layout is reused, so repeated calls do not add another one to the
             // document.
-            MiviTro.Professional.vdPrimaries.vdLayoutSplit clLayoutSplit = GetMultiViewLayout(clVdDocument);
+            VectorDraw.Professional.vdPrimaries.vdLayoutSplit clLayoutSplit = GetMultiViewLayout(clVdDocument);
             if (bOn)
             {
                 if (clLayoutSplit == null)
                 {
-                    clLayoutSplit = new MiviTro.Professional.vdPrimaries.vdLayoutSplit(clVdDocument, "OBMENO-SplittedView", eSplitStyle);
+                    clLayoutSplit = new VectorDraw.Professional.vdPrimaries.vdLayoutSplit(clVdDocument, "OBMENO-SplittedView", eSplitStyle);
                     clVdDocument.LayOuts.AddItem(clLayoutSplit);
                 }
                 // The active pane id is taken from the layout, so it also holds when an existing
@@ -172,7 +172,7 @@ namespace obmeno.Excavator.View
         /// <summary>
         ///  Prüft ob Dikt schon vorhanden, ggf. anlegen oder updaten
         /// </summary>
-        public void RegisterDefaultsLayerStatesOfView(MiviTro.Professional.vdObjects.vdDocument clVdDocument, eView eAktView)
+        public void RegisterDefaultsLayerStatesOfView(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, eView eAktView)
         {
             // Nothing is registered until Initialize or DeserializeLayerStates has filled the
             // dictionary for the active view.
@@ -227,7 +227,7 @@ namespace obmeno.Excavator.View
             defaultLayerSettings.SetDrawing1(clVdDocument);
         }
 
-        internal void Initialize(MiviTro.Professional.vdObjects.vdDocument clVdDocument, eView eAktView, bool bSaveOrigin)
+        internal void Initialize(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, eView eAktView, bool bSaveOrigin)
         {
             // The origin snapshot is only replaced on request or when none exists yet, so
             // resetting does not overwrite it with an already changed state.
@@ -255,7 +255,7 @@ namespace obmeno.Excavator.View
         /// <summary>
         /// Aktuellen Layerstand irgendwo merken und den Startlayerstand setzen
         /// </summary>
-        public void Initialize(MiviTro.Professional.vdObjects.vdDocument clVdDocument, eView eAktView)
+        public void Initialize(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, eView eAktView)
         {
             Initialize(clVdDocument, eAktView, true);
         }
@@ -264,7 +264,7 @@ namespace obmeno.Excavator.View
         /// <summary>
         /// Original LayerState wiederherstellen, z.B. ChangeView zuruecksetzen
         /// </summary>
-        public void ResetToOrigin(MiviTro.Professional.vdObjects.vdDocument clVdDocument, eView eAktView)
+        public void ResetToOrigin(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, eView eAktView)
         {
             if (m_clLayerSettingsOrigin == null)
                 return;
@@ -288,7 +288,7 @@ namespace obmeno.Excavator.View
             else
                 m_dicAllCurrentLayerStates[eAktView] = clLayerStates.Clone();
         }
-        public void SaveLayerState(MiviTro.Professional.vdObjects.vdDocument clVdDocument, eView eAktView)
+        public void SaveLayerState(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, eView eAktView)
         {
             Plan.CL_gV_LayerSettings clLayerStates = new Plan.CL_gV_LayerSettings(clVdDocument);
             SaveLayerState(eAktView, clLayerStates);
@@ -384,16 +384,16 @@ namespace obmeno.Excavator.View
         /// <summary>
         /// MultiView Layout holen
         /// </summary>
-        public MiviTro.Professional.vdPrimaries.vdLayoutSplit GetMultiViewLayout(MiviTro.Professional.vdObjects.vdDocument clVdDocument)
+        public VectorDraw.Professional.vdPrimaries.vdLayoutSplit GetMultiViewLayout(VectorDraw.Professional.vdObjects.vdDocument clVdDocument)
         {
             // Only the first split layout in the document is used. TurnMultiViewOn relies on this
             // to find its own layout again.
-            MiviTro.Professional.vdPrimaries.vdLayoutSplit clLayoutSplit = null;
+            VectorDraw.Professional.vdPrimaries.vdLayoutSplit clLayoutSplit = null;
             for (int i = 0; i < clVdDocument.LayOuts.Count; i++)
             {
-                if (clVdDocument.LayOuts[i] is MiviTro.Professional.vdPrimaries.vdLayoutSplit)
+                if (clVdDocument.LayOuts[i] is VectorDraw.Professional.vdPrimaries.vdLayoutSplit)
                 {
-                    clLayoutSplit = ((MiviTro.Professional.vdPrimaries.vdLayoutSplit)clVdDocument.LayOuts[i]);
+                    clLayoutSplit = ((VectorDraw.Professional.vdPrimaries.vdLayoutSplit)clVdDocument.LayOuts[i]);
                     break;
                 }
             }
@@ -403,7 +403,7 @@ namespace obmeno.Excavator.View
         /// <summary>
         /// Position in Active-Viewport
         /// </summary>
-        public bool PositionInActiveViewport(MiviTro.Professional.vdObjects.vdDocument clVdDocument, MiviTro.Professional.Control.VectorDrawBaseControl vdBaseControl, int nX, int nY, bool bOnScreen)
+        public bool PositionInActiveViewport(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, VectorDraw.Professional.Control.VectorDrawBaseControl vdBaseControl, int nX, int nY, bool bOnScreen)
         {
             bool bInViewport = true;
             // Default bounds are the whole control, used when multiview is off or no split layout
@@ -413,12 +413,12 @@ namespace obmeno.Excavator.View
             // lokaler Viewport-Rectangle
             if (m_bMultiViewIsOn)
             {
-                MiviTro.Professional.vdPrimaries.vdLayoutSplit clLayoutSplit = GetMultiViewLayout(clVdDocument);
+                VectorDraw.Professional.vdPrimaries.vdLayoutSplit clLayoutSplit = GetMultiViewLayout(clVdDocument);
                 if (clLayoutSplit == null)
                     return bInViewport;
                 // The active viewport id is used directly as an index into the layout's entities,
                 // so ids must match entity positions.
-                MiviTro.Professional.vdFigures.vdViewport clViewport = (MiviTro.Professional.vdFigures.vdViewport)clLayoutSplit.Entities[m_nActiveViewportID];
+                VectorDraw.Professional.vdFigures.vdViewport clViewport = (VectorDraw.Professional.vdFigures.vdViewport)clLayoutSplit.Entities[m_nActiveViewportID];
 
                 VectorDraw.Geometry.Box viewportBoundBox = clViewport.BoundingBox;
                 VectorDraw.Geometry.gPoint viewportLowRight = viewportBoundBox.LowerRight;
@@ -452,16 +452,16 @@ namespace obmeno.Excavator.View
         /// <summary>
         /// Get Mittelpunkt Viewort
         /// </summary>
-        public Point3D CenterPointOfActiveViewport(MiviTro.Professional.vdObjects.vdDocument clVdDocument)
+        public Point3D CenterPointOfActiveViewport(VectorDraw.Professional.vdObjects.vdDocument clVdDocument)
         {
             VectorDraw.Geometry.gPoint pvdPoint;
             if (m_bMultiViewIsOn)
             {
-                MiviTro.Professional.vdPrimaries.vdLayoutSplit clLayoutSplit = GetMultiViewLayout(clVdDocument);
+                VectorDraw.Professional.vdPrimaries.vdLayoutSplit clLayoutSplit = GetMultiViewLayout(clVdDocument);
                 if (clLayoutSplit == null)
                     return null;
 
-                MiviTro.Professional.vdFigures.vdViewport clViewport = (MiviTro.Professional.vdFigures.vdViewport)clLayoutSplit.Entities[m_nActiveViewportID];
+                VectorDraw.Professional.vdFigures.vdViewport clViewport = (VectorDraw.Professional.vdFigures.vdViewport)clLayoutSplit.Entities[m_nActiveViewportID];
                 // In multiview the centre of the pane's viewport entity is returned instead of the
                 // document view centre.
                 return aldenor.VDRAW.CL_aldenorVDRAW.New_Point3D(clViewport.Center);
@@ -505,7 +505,7 @@ namespace obmeno.Excavator.View
         /// <summary>
         /// Layer name, visible, Fhasenname  ->Ansicht  Dikt<eLayerName, eView><visible, Fhasenname> lege dikt an
         /// </summary>
-        internal void ChangeLayerStatusToView(MiviTro.Professional.vdObjects.vdDocument clVdDocument, eView eNewView, MiviTro.Professional.vdFigures.vdViewport clViewPort)
+        internal void ChangeLayerStatusToView(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, eView eNewView, VectorDraw.Professional.vdFigures.vdViewport clViewPort)
         {
             if (!DgmLayerDataDefinied)
                 return;
@@ -528,7 +528,7 @@ namespace obmeno.Excavator.View
                 clViewPort.IgnoreFrozenLayers = false;
                 // The pane hides the layers in its frozen list, so only frozen entries need to be
                 // added. Unfrozen layers show by default.
-                clViewPort.ViewportVisibilityLogic = MiviTro.Professional.vdFigures.vdViewport.ViewportVisibilityLogicFlag.FrozenLayer;
+                clViewPort.ViewportVisibilityLogic = VectorDraw.Professional.vdFigures.vdViewport.ViewportVisibilityLogicFlag.FrozenLayer;
                 foreach (Plan.CL_gV_LayerState obmenoLayerState in tupleLayerSettings)
                 {
                     if (obmenoLayerState.Frozen)
@@ -539,29 +539,29 @@ namespace obmeno.Excavator.View
             }
         }
 
-        public void ChangeLayerStatusToView(MiviTro.Professional.vdObjects.vdDocument clVdDocument, eView eNewView)
+        public void ChangeLayerStatusToView(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, eView eNewView)
         {
-            MiviTro.Professional.vdFigures.vdViewport clViewPort = null;
+            VectorDraw.Professional.vdFigures.vdViewport clViewPort = null;
             if (MultiViewIsOn)
             {
-                MiviTro.Professional.vdPrimaries.vdLayoutSplit clLayoutSplit = GetMultiViewLayout(clVdDocument);
+                VectorDraw.Professional.vdPrimaries.vdLayoutSplit clLayoutSplit = GetMultiViewLayout(clVdDocument);
                 // Assumes the split layout exists whenever MultiViewIsOn is true.
-                clViewPort = (MiviTro.Professional.vdFigures.vdViewport)clLayoutSplit.Entities[m_nActiveViewportID];
+                clViewPort = (VectorDraw.Professional.vdFigures.vdViewport)clLayoutSplit.Entities[m_nActiveViewportID];
             }
             ChangeLayerStatusToView(clVdDocument, eNewView, clViewPort);
         }
 
-        public void UpdateLayerStatusOfAllViews(MiviTro.Professional.vdObjects.vdDocument clVdDocument, eView eNewView)
+        public void UpdateLayerStatusOfAllViews(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, eView eNewView)
         {
-            MiviTro.Professional.vdFigures.vdViewport clViewPort = null;
+            VectorDraw.Professional.vdFigures.vdViewport clViewPort = null;
             if (MultiViewIsOn)
             {
-                MiviTro.Professional.vdPrimaries.vdLayoutSplit clLayoutSplit = GetMultiViewLayout(clVdDocument);
+                VectorDraw.Professional.vdPrimaries.vdLayoutSplit clLayoutSplit = GetMultiViewLayout(clVdDocument);
                 for (int i = 0; i < m_nCountViews; i++)
                 {
                     // Each visible pane gets the layer state of the view it shows, looked up by
                     // its stored viewport id.
-                    clViewPort = (MiviTro.Professional.vdFigures.vdViewport)clLayoutSplit.Entities[m_liViewStatus[i].m_nViewPortID];
+                    clViewPort = (VectorDraw.Professional.vdFigures.vdViewport)clLayoutSplit.Entities[m_liViewStatus[i].m_nViewPortID];
 
                     ChangeLayerStatusToView(clVdDocument, m_liViewStatus[i].m_eAktView, clViewPort);
                 }
@@ -578,7 +578,7 @@ namespace obmeno.Excavator.View
         /// Layer je View auf Frozen bzw. UnFrozen setzen.
         /// </summary>
         /// <param name="csLayer">Name Layer der auf Frozen gesetzt werden soll.</param>
-        public void FreezeLayer(MiviTro.Professional.vdObjects.vdDocument clVdDocument, eView eCurrentView, string csLayer, bool bFrozen)
+        public void FreezeLayer(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, eView eCurrentView, string csLayer, bool bFrozen)
         {
             if (!m_dicAllCurrentLayerStates.ContainsKey(eCurrentView))
                 return;
@@ -618,7 +618,7 @@ namespace obmeno.Excavator.View
         /// <summary>
         /// Layer in allen View-"Darstellungen" auf Frozen bzw. UnFrozen setzen.
         /// </summary>
-        public void FreezeLayerInAllViews(MiviTro.Professional.vdObjects.vdDocument clVdDocument, string csLayer, bool bFrozen)
+        public void FreezeLayerInAllViews(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, string csLayer, bool bFrozen)
         {
             foreach (eView eCurrentView in m_CurrentEnumViewsInUse)
             {
@@ -630,7 +630,7 @@ namespace obmeno.Excavator.View
         /// Dgm Layer je View auf sichtbar bzw. unsichtbar setzen
         /// </summary>
         public void FreezeLayerInAllViews(
-                                MiviTro.Professional.vdObjects.vdDocument clVdDocument
+                                VectorDraw.Professional.vdObjects.vdDocument clVdDocument
                               , obmeno.SelectedObjects.View.eDgm _eDgm
                               , bool bFreeze)
         {
@@ -652,7 +652,7 @@ namespace obmeno.Excavator.View
         /// <summary>
         /// Den (Open)GLWidget Layer der aktuellen Sicht auffrieren alle anderen Ansichten unfreezen
         /// </summary>
-        public void SetVisibilityOfDgmLayersInAllViews(MiviTro.Professional.vdObjects.vdDocument clVdDocument
+        public void SetVisibilityOfDgmLayersInAllViews(VectorDraw.Professional.vdObjects.vdDocument clVdDocument
                                                                        , obmeno.SelectedObjects.View.eDgm _eDgm
                                                                        , bool bVisible)
         {
@@ -699,7 +699,7 @@ namespace obmeno.Excavator.View
             obmeno.Util.Cl_XmlSerDeser<List<iSerialDicLayerStatesItem>>.SerializeXmlFile(strFileName, liobjSeriDic);
         }
 
-        public bool DeserializeLayerStates(string strFilename, bool bSetDefaultLayerStatesOfViews = false, MiviTro.Professional.vdObjects.vdDocument clVdDocument = null, eView eAktView = eView.Start_3D)
+        public bool DeserializeLayerStates(string strFilename, bool bSetDefaultLayerStatesOfViews = false, VectorDraw.Professional.vdObjects.vdDocument clVdDocument = null, eView eAktView = eView.Start_3D)
         {
             if (string.IsNullOrEmpty(strFilename))
                 return false;

@@ -1,8 +1,8 @@
 using System;
 using System.IO;
 using aldenor.GEO;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
 using obmeno.Excavator;
 using Tests.PaL044;
 using VectorDraw.Geometry;

@@ -11,7 +11,7 @@ using System.Threading;
 using aldenor.GEO;
 using BrilaZa;
 using MinoTra;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 using obmeno.ConnectionVS;
 using obmeno.Excavator;
 using obmeno.Geo;

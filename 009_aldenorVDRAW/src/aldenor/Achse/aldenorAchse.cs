@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Globalization;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.Constants;
 using VectorDraw.Geometry;
 
 using aldenor.GEO;

@@ -1,8 +1,8 @@
 using System;
 using System.Globalization;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.Constants;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Professional.Constants;
 
 using aldenor.GEO;
 using aldenor.VDRAW;

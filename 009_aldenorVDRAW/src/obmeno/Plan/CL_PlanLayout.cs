@@ -1,6 +1,6 @@
 using System.Drawing;
-using MiviTro.Professional.Constants;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdObjects;
 using VectorDraw.Geometry;
 using aldenor.GEO;
 using aldenor.VDRAW;

@@ -1,15 +1,15 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using obmeno.PaL;
 using obmeno.Geo.Source.Dialoge.Editor;
 using VectorDraw.Actions;
-using MiviTro.Professional.vdCollections;
+using VectorDraw.Professional.vdCollections;
 using obmeno.WPF;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.Control;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.Control;
 using obmeno.Plan;
 
 namespace BrilaZa.Source.Arbeiten

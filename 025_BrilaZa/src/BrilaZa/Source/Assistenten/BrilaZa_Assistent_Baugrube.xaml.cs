@@ -9,9 +9,9 @@ using MideZo.Data;
 using MideZo.Interfaces;
 using static BrilaZa.Source.Assistenten.BrilaZa_Assistenten_Utility;
 using VectorDraw;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using static MiviTro.Professional.vdObjects.vdDocument;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using static VectorDraw.Professional.vdObjects.vdDocument;
 using Control = System.Windows.Controls.Control;
 
 namespace BrilaZa.Source.Assistenten

@@ -7,11 +7,11 @@ using MideZo.Data;
 using MideZo.Interfaces;
 using static BrilaZa.Source.Assistenten.BrilaZa_Assistenten_Utility;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
-using static MiviTro.Professional.vdObjects.vdDocument;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
+using static VectorDraw.Professional.vdObjects.vdDocument;
 
 namespace BrilaZa.Source.Assistenten
 {

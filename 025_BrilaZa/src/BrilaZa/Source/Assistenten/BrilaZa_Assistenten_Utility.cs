@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using aldenor.VDRAW;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
 namespace BrilaZa.Source.Assistenten
 {

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using static BrilaZa.Source.Assistenten.BrilaZa_Assistenten_Utility;
 using MideZo.Interfaces;
-using MiviTro.Professional.ActionUtilities;
+using VectorDraw.Professional.ActionUtilities;
 
 namespace BrilaZa.Source.Assistenten
 {

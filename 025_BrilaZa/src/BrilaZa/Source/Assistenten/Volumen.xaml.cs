@@ -7,9 +7,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
 
 namespace BrilaZa.Source.Assistenten
 {

@@ -10,7 +10,7 @@ using obmeno.PaLSelection;
 using OBMENOMessageBoxen;
 using aldenor.GEO;
 using BrilaZa.Source.Dialoge;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
 namespace BrilaZa.Source.Menue
 {

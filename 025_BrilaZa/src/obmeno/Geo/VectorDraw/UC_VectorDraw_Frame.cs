@@ -7,8 +7,8 @@ using BrilaZa;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms.Integration;
-using MiviTro.Professional.Control;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.Control;
+using VectorDraw.Professional.vdObjects;
 using System.Windows.Forms;
 
 namespace obmeno.Geo.VectorDraw

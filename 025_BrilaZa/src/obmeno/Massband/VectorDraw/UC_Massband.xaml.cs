@@ -1,6 +1,6 @@
 using System.Globalization;
 using obmeno.PaL;
-using MiviTro.Professional.vdFigures;
+using VectorDraw.Professional.vdFigures;
 
 namespace obmeno.Massband.VectorDraw
 {

@@ -6,10 +6,10 @@ using MideZo.Data;
 using OBMENO_Baugrube;
 using System.Collections.Generic;
 using System.Drawing;
-using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdPrimaries;
-using static MiviTro.Professional.Constants.VdConstFill;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
+using static VectorDraw.Professional.Constants.VdConstFill;
 namespace obmeno.Geo.Assistenten.Baugrube
 {
   /// <summary>

@@ -19,7 +19,7 @@ namespace obmeno.Geo.Source.Dialoge.CheckHeight
         /// Init is called after InitializeComponent because the view model is the XAML resource,
         /// which exists only once the markup has loaded.
         /// </summary>
-        public UC_CheckHeight(MiviTro.Professional.vdObjects.vdDocument _vdDokument , BrilaZa.BrilaZa_Arbeiten _ParentPage)
+        public UC_CheckHeight(global::VectorDraw.Professional.vdObjects.vdDocument _vdDokument , BrilaZa.BrilaZa_Arbeiten _ParentPage)
         {
             InitializeComponent();
 

@@ -45,7 +45,7 @@ namespace obmeno.Geo.Source.Dialoge.CheckHeight
         /// <summary>
         /// Currently takes the document but keeps nothing from it.
         /// </summary>
-        public void Init(MiviTro.Professional.vdObjects.vdDocument _vdDokument)
+        public void Init(global::VectorDraw.Professional.vdObjects.vdDocument _vdDokument)
         {
 
         }

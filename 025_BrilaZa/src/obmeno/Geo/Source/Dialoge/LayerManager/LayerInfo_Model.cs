@@ -1,4 +1,4 @@
-using MiviTro.Professional.vdPrimaries;
+using VectorDraw.Professional.vdPrimaries;
 
 namespace obmeno.Geo.Source.Dialoge.LayerManager
 {

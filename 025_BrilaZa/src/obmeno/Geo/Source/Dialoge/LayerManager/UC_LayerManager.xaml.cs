@@ -1,7 +1,7 @@
 using obmeno.Geo.Source.Dialoge.LayerManager;
 using System.Windows;
 using System.Windows.Controls;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
 namespace obmeno.Geo.Source.Dialoge.LayerManager
 {

@@ -1,7 +1,7 @@
 using obmeno.Geo.Source.Dialoge.LayerManager;
 using System.Windows;
 using System.Windows.Controls;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdObjects;
 
 namespace obmeno.Geo.Source.Dialoge.LayerManager
 {
@@ -23,7 +23,7 @@ namespace obmeno.Geo.Source.Dialoge.LayerManager
         LayerManager_Model viewmodel_LayerSelection => (LayerManager_Model)this.Resources["viewmodel_LayerSelection"];
 
 
-        public void Init(MiviTro.Professional.vdObjects.vdDocument _vdDokument, BrilaZa.BrilaZa_Arbeiten _ParentPage)
+        public void Init(global::VectorDraw.Professional.vdObjects.vdDocument _vdDokument, BrilaZa.BrilaZa_Arbeiten _ParentPage)
         {
             // Init must run before the view model is used. ParentPage is assigned after it.
             viewmodel_LayerSelection.Init(_vdDokument);

@@ -39,7 +39,7 @@ namespace obmeno.Geo.Source.Dialoge.LineBundel
         }
 
 
-        public void Init(MiviTro.Professional.vdObjects.vdDocument _vdDokument, PolyLine3D Line, CL_obmenoLineSymbol Symbol)
+        public void Init(global::VectorDraw.Professional.vdObjects.vdDocument _vdDokument, PolyLine3D Line, CL_obmenoLineSymbol Symbol)
         {
             viewmodel_LineBundel.Init(_vdDokument, Line, Symbol, m_clParentPage);
         }

@@ -353,7 +353,7 @@ namespace obmeno.Geo.Source.Dialoge.LineBundel
         /// Resets the distances and the count, but the side and the Down direction carry over from
         /// any earlier use of this instance.
         /// </summary>
-        public void Init(MiviTro.Professional.vdObjects.vdDocument _vdDokument, PolyLine3D Line, CL_obmenoLineSymbol Symbol, BrilaZa.BrilaZa_Arbeiten clParentPage)
+        public void Init(global::VectorDraw.Professional.vdObjects.vdDocument _vdDokument, PolyLine3D Line, CL_obmenoLineSymbol Symbol, BrilaZa.BrilaZa_Arbeiten clParentPage)
         {
             m_vdDokument = _vdDokument;
             m_clLine = Line;
@@ -461,7 +461,7 @@ namespace obmeno.Geo.Source.Dialoge.LineBundel
 
 
         private BrilaZa.BrilaZa_Arbeiten m_clParentPage = null;
-        private MiviTro.Professional.vdObjects.vdDocument m_vdDokument = null;
+        private global::VectorDraw.Professional.vdObjects.vdDocument m_vdDokument = null;
         private PolyLine3D m_clLine = null;
         private CL_obmenoLineSymbol m_clSymbol = null;
 
@@ -517,7 +517,7 @@ namespace obmeno.Geo.Source.Dialoge.LineBundel
                 LinieOffsetParameter.m_dVertDist = LinieOffsetParameter.m_dVertDist == 0 ? 0.0001 : LinieOffsetParameter.m_dVertDist;
 
                 // PolyNew is filled by reference and is read below when saving.
-                MiviTro.Professional.vdObjects.vdHandle hEnt = PaL.VDTools.CL_obmenoVDRAW.CreatePoly3DOffset(m_vdDokument, LinieOffsetParameter, out PolyNew, new CL_aldenorXData());
+                global::VectorDraw.Professional.vdObjects.vdHandle hEnt = PaL.VDTools.CL_obmenoVDRAW.CreatePoly3DOffset(m_vdDokument, LinieOffsetParameter, out PolyNew, new CL_aldenorXData());
 
                 aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(m_clParentPage.m_vd_Frame.m_vd_Dokument, hEnt, false);
 
@@ -547,7 +547,7 @@ namespace obmeno.Geo.Source.Dialoge.LineBundel
 
                         // Takes the last entity in the document as the line that Draw just
                         // created.
-                        MiviTro.Professional.vdObjects.vdHandle handle_Polyline = aldenor.VDRAW.CL_aldenorVDRAW.HandleOfLastEntity(m_clParentPage.m_vd_Frame.m_vd_Dokument);
+                        global::VectorDraw.Professional.vdObjects.vdHandle handle_Polyline = aldenor.VDRAW.CL_aldenorVDRAW.HandleOfLastEntity(m_clParentPage.m_vd_Frame.m_vd_Dokument);
 
                         if (handle_Polyline != null)
                             aldenor.VDRAW.CL_aldenorVDRAW.HighLightEntity(m_clParentPage.m_vd_Frame.m_vd_Dokument, handle_Polyline, false);

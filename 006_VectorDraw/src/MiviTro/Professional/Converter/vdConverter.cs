@@ -5,12 +5,12 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using VectorDraw.Generics;
 using VectorDraw.Geometry;
-using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdObjects;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdObjects;
 using VectorDraw.Render;
 using VectorDraw.Serialize;
 
-namespace MiviTro.Professional.Converter
+namespace VectorDraw.Professional.Converter
 {
     public class vdConverter
     {
@@ -299,7 +299,7 @@ namespace MiviTro.Professional.Converter
 
         private void Doc_OnIsValidOpenFormat(object sender, string extension, ref bool success)
         {
-            success = MiviTro.Professional.vdIFC.vdIFCComponent.IsIFCExtension(extension);
+            success = VectorDraw.Professional.vdIFC.vdIFCComponent.IsIFCExtension(extension);
         }
 
 
@@ -314,7 +314,7 @@ namespace MiviTro.Professional.Converter
 
             // IFC models get a shaded, orthographic view looking along (1,1,1), zoomed to extents,
             // so image and PDF output shows the 3D model instead of an empty plan.
-            if (MiviTro.Professional.vdIFC.vdIFCComponent.IsIFCExtension(doc.FileName))
+            if (VectorDraw.Professional.vdIFC.vdIFCComponent.IsIFCExtension(doc.FileName))
             {
                 doc.RenderingQuality = VectorDraw.Render.vdRender.RenderingQualityMode.BestQuality;
                 doc.RenderMode = VectorDraw.Render.vdRender.Mode.FlatShadedWithEdges;
@@ -493,7 +493,7 @@ namespace MiviTro.Professional.Converter
                     else if (mExportFile.EndsWith(".ifc", StringComparison.InvariantCultureIgnoreCase))
                     {
                         bool ifcSaveSuccess = false;
-                        vdIFC.vdIFCExportProperties prop = new MiviTro.Professional.vdIFC.vdIFCExportProperties();
+                        vdIFC.vdIFCExportProperties prop = new VectorDraw.Professional.vdIFC.vdIFCExportProperties();
                         // Defaults to IFC4, but mExportProperties is never null here, so the value
                         // from ExportProperties always wins.
                         prop.IFCVersion = vdIFC.IFCVersionEnum.IFC4;
@@ -595,7 +595,7 @@ namespace MiviTro.Professional.Converter
         /// Holds the flags in a private file-properties object, so the defaults are those of a new
         /// vdFileProperties.
         /// </summary>
-        MiviTro.Professional.vdObjects.vdFileProperties mfileproperties = new vdObjects.vdFileProperties();
+        VectorDraw.Professional.vdObjects.vdFileProperties mfileproperties = new vdObjects.vdFileProperties();
 
         public vdObjects.vdFileProperties.EMFImportPropertiesFlags EMFImportProperties
         {

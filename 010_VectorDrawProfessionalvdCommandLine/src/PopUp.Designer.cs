@@ -1,12 +1,12 @@
-namespace MiviTro.Professional.vdCommandLine
+namespace VectorDraw.Professional.vdCommandLine
 {
     using System;
     using System.Collections.Generic;
     using System.Drawing;
     using System.Windows.Forms;
-    using MiviTro.Generics;
-    using MiviTro.Geometry;
-    using MiviTro.WinMessages;
+    using VectorDraw.Generics;
+    using VectorDraw.Geometry;
+    using VectorDraw.WinMessages;
 
     internal class PopUp : System.Windows.Forms.Form
     {
