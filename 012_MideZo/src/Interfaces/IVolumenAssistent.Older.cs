@@ -1,49 +1,38 @@
+using aldenor.GEO;
 using MideZo.Data;
-using VectorDraw.Professional.vdObjects;
 using System.Collections.Generic;
 using VectorDraw.Geometry;
+using VectorDraw.Professional.vdFigures;
 
 namespace MideZo.Interfaces
-{
+{ 
     /// <summary>
-    /// Contract for the earthworks volume assistant, which compares the planned and surveyed
-    /// terrain models inside a drawn boundary ring.
+    /// Runs a cut and fill calculation between a planned and an actual terrain model and produces
+    /// the report files.
     /// </summary>
     public interface IVolumenAssistent
     {
         string NameSide { get; set; }
         string NameCraft { get; set; }
-        string Name { get; }
         IDGMWrapper PlannedDGM { get; }
         IDGMWrapper ActualDGM { get; }
-
         VolumenSettings VolumenSettings { get; }
         VolumenInfo Info { get; }
         VolumenLayers Layers { get; }
         bool RingDefined { get; }
-        vdDocument Document { get; }
 
         void ChangeDGMVisibility(string name, bool on);
         List<DgmVisibility> GetAllDGMs();
         void GridZoom();
-        bool GridZoomCanExecute();
-
-        /// <summary>
-        /// The returned flag reports whether setting the ring succeeded; RingDefined reports the
-        /// current state.
-        /// </summary>
         bool SetRing(gPoints points);
         void DeleteRing();
-
-        void CalculateVolumes(string plannedName, string actualName, string plannedPath = "", string actualPath = "");
-        bool RecalculateVolumes();
-
-        void Clear();
-
-        bool CreatePDFProtocol();
         /// <summary>
-        /// Copies the exchange-format result files to dir; the flag reports success.
+        /// An empty name makes that model be derived from the other model's outline.
         /// </summary>
+        void CalculateVolumes(string plannedName, string actualName, string plannedFullPath = "", string actualFullPath = "");
+        void RecalculateVolumes();
+        void Clear();
+        bool CreatePDFProtocol();
         bool CopyREB22Files(string dir);
         bool CopyPDFProtocol(string dir);
     }
