@@ -1675,13 +1675,13 @@ public class DGMWrapper : IDGMWrapper
                 // Points were added unnamed, so the lookup goes through the "#n" name that the
                 // point list is searched by. For example, vertex 7 is found as "#7". A negative
                 // result aborts the whole conversion.
-                var num = _melbeVik.Punkte.IndexNrSorted($"#{indPkt[j] + 1}", out found);
-                if (num < 0)
+                var pointIndex = _melbeVik.Punkte.IndexNrSorted($"#{indPkt[j] + 1}", out found);
+                if (pointIndex < 0)
                 {
                     return DGM_Result.KEIN_SPEICHER;
                 }
 
-                indPkt[j] = num;
+                indPkt[j] = pointIndex;
             }
 
             _melbeVik.AddDreieck(indPkt[0], indPkt[1], indPkt[2]);
@@ -2005,40 +2005,40 @@ public class DGMWrapper : IDGMWrapper
         VdTools.GrDrawInit(_vdDocument);
         if (triangle1 != null)
         {
-            var num = triangle1.m_lIndPkt1;
-            var num2 = triangle1.m_lIndPkt2;
-            var num3 = triangle1.m_lIndPkt3;
-            VdTools.GrDrawAddLine(_vdDocument, new Point3D(_melbeVik.Punkte[num].Koordinaten.X,
-                _melbeVik.Punkte[num].Koordinaten.Y,
-                _melbeVik.Punkte[num].Koordinaten.Z), new Point3D(_melbeVik.Punkte[num2].Koordinaten.X,
-                _melbeVik.Punkte[num2].Koordinaten.Y, _melbeVik.Punkte[num2].Koordinaten.Z), sysColor);
-            VdTools.GrDrawAddLine(_vdDocument, new Point3D(_melbeVik.Punkte[num2].Koordinaten.X,
-                _melbeVik.Punkte[num2].Koordinaten.Y,
-                _melbeVik.Punkte[num2].Koordinaten.Z), new Point3D(_melbeVik.Punkte[num3].Koordinaten.X,
-                _melbeVik.Punkte[num3].Koordinaten.Y, _melbeVik.Punkte[num3].Koordinaten.Z), sysColor);
-            VdTools.GrDrawAddLine(_vdDocument, new Point3D(_melbeVik.Punkte[num3].Koordinaten.X,
-                _melbeVik.Punkte[num3].Koordinaten.Y,
-                _melbeVik.Punkte[num3].Koordinaten.Z), new Point3D(_melbeVik.Punkte[num].Koordinaten.X,
-                _melbeVik.Punkte[num].Koordinaten.Y, _melbeVik.Punkte[num].Koordinaten.Z), sysColor);
+            var indexP1 = triangle1.m_lIndPkt1;
+            var indexP2 = triangle1.m_lIndPkt2;
+            var indexP3 = triangle1.m_lIndPkt3;
+            VdTools.GrDrawAddLine(_vdDocument, new Point3D(_melbeVik.Punkte[indexP1].Koordinaten.X,
+                _melbeVik.Punkte[indexP1].Koordinaten.Y,
+                _melbeVik.Punkte[indexP1].Koordinaten.Z), new Point3D(_melbeVik.Punkte[indexP2].Koordinaten.X,
+                _melbeVik.Punkte[indexP2].Koordinaten.Y, _melbeVik.Punkte[indexP2].Koordinaten.Z), sysColor);
+            VdTools.GrDrawAddLine(_vdDocument, new Point3D(_melbeVik.Punkte[indexP2].Koordinaten.X,
+                _melbeVik.Punkte[indexP2].Koordinaten.Y,
+                _melbeVik.Punkte[indexP2].Koordinaten.Z), new Point3D(_melbeVik.Punkte[indexP3].Koordinaten.X,
+                _melbeVik.Punkte[indexP3].Koordinaten.Y, _melbeVik.Punkte[indexP3].Koordinaten.Z), sysColor);
+            VdTools.GrDrawAddLine(_vdDocument, new Point3D(_melbeVik.Punkte[indexP3].Koordinaten.X,
+                _melbeVik.Punkte[indexP3].Koordinaten.Y,
+                _melbeVik.Punkte[indexP3].Koordinaten.Z), new Point3D(_melbeVik.Punkte[indexP1].Koordinaten.X,
+                _melbeVik.Punkte[indexP1].Koordinaten.Y, _melbeVik.Punkte[indexP1].Koordinaten.Z), sysColor);
         }
 
         if (triangle2 != null)
         {
-            var num4 = triangle2.m_lIndPkt1;
-            var num5 = triangle2.m_lIndPkt2;
-            var num6 = triangle2.m_lIndPkt3;
-            VdTools.GrDrawAddLine(_vdDocument, new Point3D(_melbeVik.Punkte[num4].Koordinaten.X,
-                _melbeVik.Punkte[num4].Koordinaten.Y,
-                _melbeVik.Punkte[num4].Koordinaten.Z), new Point3D(_melbeVik.Punkte[num5].Koordinaten.X,
-                _melbeVik.Punkte[num5].Koordinaten.Y, _melbeVik.Punkte[num5].Koordinaten.Z), sysColor);
-            VdTools.GrDrawAddLine(_vdDocument, new Point3D(_melbeVik.Punkte[num5].Koordinaten.X,
-                _melbeVik.Punkte[num5].Koordinaten.Y,
-                _melbeVik.Punkte[num5].Koordinaten.Z), new Point3D(_melbeVik.Punkte[num6].Koordinaten.X,
-                _melbeVik.Punkte[num6].Koordinaten.Y, _melbeVik.Punkte[num6].Koordinaten.Z), sysColor);
-            VdTools.GrDrawAddLine(_vdDocument, new Point3D(_melbeVik.Punkte[num6].Koordinaten.X,
-                _melbeVik.Punkte[num6].Koordinaten.Y,
-                _melbeVik.Punkte[num6].Koordinaten.Z), new Point3D(_melbeVik.Punkte[num4].Koordinaten.X,
-                _melbeVik.Punkte[num4].Koordinaten.Y, _melbeVik.Punkte[num4].Koordinaten.Z), sysColor);
+            var indexP1 = triangle2.m_lIndPkt1;
+            var indexP2 = triangle2.m_lIndPkt2;
+            var indexP3 = triangle2.m_lIndPkt3;
+            VdTools.GrDrawAddLine(_vdDocument, new Point3D(_melbeVik.Punkte[indexP1].Koordinaten.X,
+                _melbeVik.Punkte[indexP1].Koordinaten.Y,
+                _melbeVik.Punkte[indexP1].Koordinaten.Z), new Point3D(_melbeVik.Punkte[indexP2].Koordinaten.X,
+                _melbeVik.Punkte[indexP2].Koordinaten.Y, _melbeVik.Punkte[indexP2].Koordinaten.Z), sysColor);
+            VdTools.GrDrawAddLine(_vdDocument, new Point3D(_melbeVik.Punkte[indexP2].Koordinaten.X,
+                _melbeVik.Punkte[indexP2].Koordinaten.Y,
+                _melbeVik.Punkte[indexP2].Koordinaten.Z), new Point3D(_melbeVik.Punkte[indexP3].Koordinaten.X,
+                _melbeVik.Punkte[indexP3].Koordinaten.Y, _melbeVik.Punkte[indexP3].Koordinaten.Z), sysColor);
+            VdTools.GrDrawAddLine(_vdDocument, new Point3D(_melbeVik.Punkte[indexP3].Koordinaten.X,
+                _melbeVik.Punkte[indexP3].Koordinaten.Y,
+                _melbeVik.Punkte[indexP3].Koordinaten.Z), new Point3D(_melbeVik.Punkte[indexP1].Koordinaten.X,
+                _melbeVik.Punkte[indexP1].Koordinaten.Y, _melbeVik.Punkte[indexP1].Koordinaten.Z), sysColor);
         }
 
         VdTools.GrDraw(_vdDocument);
@@ -2134,8 +2134,8 @@ public class DGMWrapper : IDGMWrapper
             }
 
             csPkt.Set(pickedPoint.x, pickedPoint.y, pickedPoint.z);
-            var num = _melbeVik.SucheDreieckFuerPkt(csPkt, 0);
-            if (num < 0)
+            var triangleIndex = _melbeVik.SucheDreieckFuerPkt(csPkt, 0);
+            if (triangleIndex < 0)
             {
                 if (!autoRedraw)
                 {
@@ -2145,12 +2145,12 @@ public class DGMWrapper : IDGMWrapper
                 continue;
             }
 
-            GrDrawTriangle(num, 1);
+            GrDrawTriangle(triangleIndex, 1);
 
             // Without noConfirmation the triangle is only highlighted, not deleted.
             if (noConfirmation)
             {
-                _melbeVik.UpdateBrksAndDelTriang(num);
+                _melbeVik.UpdateBrksAndDelTriang(triangleIndex);
                 somethingChanged = true;
             }
 
@@ -2299,14 +2299,14 @@ public class DGMWrapper : IDGMWrapper
             // n chained segments give n+1 points.
             var pointCount = lineEnd - lineStart + 1;
 
-            Point3D[] array = new Point3D[pointCount];
-            if (array != null)
+            Point3D[] polyPoints = new Point3D[pointCount];
+            if (polyPoints != null)
             {
-                array[0] = new Point3D(_melbeVik.ContourLines[lineStart]
+                polyPoints[0] = new Point3D(_melbeVik.ContourLines[lineStart]
                     .Pkt0);
                 for (var ii = lineStart; ii < lineEnd; ii++)
                 {
-                    array[ii - lineStart + 1] = new Point3D(_melbeVik.ContourLines[ii]
+                    polyPoints[ii - lineStart + 1] = new Point3D(_melbeVik.ContourLines[ii]
                         .Pkt1);
                 }
 
@@ -2315,14 +2315,14 @@ public class DGMWrapper : IDGMWrapper
                 if (style.DoSpline && style.StepSpline > 0.0)
                 {
                     var spline = new CL_aldenorGeo_Spline();
-                    var isClosed = array[0].IDENT_2D(array[pointCount - 1]);
+                    var isClosed = polyPoints[0].IDENT_2D(polyPoints[pointCount - 1]);
                     Point3D[] UnterstuetzungsStellen;
                     int UnterstuetzungsStellenCount;
-                    if (spline.Spline(array, pointCount, out UnterstuetzungsStellen,
+                    if (spline.Spline(polyPoints, pointCount, out UnterstuetzungsStellen,
                             out UnterstuetzungsStellenCount,
                             isClosed, style.StepSpline, style.SplineGewicht, false, 2, 0.4))
                     {
-                        array = UnterstuetzungsStellen;
+                        polyPoints = UnterstuetzungsStellen;
                         pointCount = UnterstuetzungsStellenCount;
                         UnterstuetzungsStellen = null;
                     }
@@ -2333,7 +2333,7 @@ public class DGMWrapper : IDGMWrapper
                     if (style.DoSpline && style.StepSpline == 0.0)
                     {
                         var splineFlag = VdConstSplineFlag.SFlagQUADRATIC;
-                        VdTools.CreatePolyline2D(_vdDocument, array, 0, pointCount, isoHeight,
+                        VdTools.CreatePolyline2D(_vdDocument, polyPoints, 0, pointCount, isoHeight,
                             splineFlag, style.LineWidth, style.FullLayer, style.Color.SysColor, 9020,
                             "GETEC_DGM_AACHEN_VDRAW", _melbeVik.BaseName);
                     }
@@ -2342,7 +2342,7 @@ public class DGMWrapper : IDGMWrapper
                         var splineFlag = hasSpline
                                 ? VdConstSplineFlag.SFlagFITTING
                                 : VdConstSplineFlag.SFlagSTANDARD;
-                        VdTools.CreatePolyline2D(_vdDocument, array, 0, pointCount, isoHeight, splineFlag, style.LineWidth,
+                        VdTools.CreatePolyline2D(_vdDocument, polyPoints, 0, pointCount, isoHeight, splineFlag, style.LineWidth,
                             style.FullLayer,
                             style.Color.SysColor, 9020, "GETEC_DGM_AACHEN_VDRAW", _melbeVik.BaseName);
                     }
@@ -2358,7 +2358,7 @@ public class DGMWrapper : IDGMWrapper
                     var isIsoBeginning = true;
                     while (true)
                     {
-                        var isTextPossible = IsTextPossible(array, pointCount, startIndex, ref endIndex, ref textIndex,
+                        var isTextPossible = IsTextPossible(polyPoints, pointCount, startIndex, ref endIndex, ref textIndex,
                             isIsoBeginning, csPktNeu,
                             csPktAkt, textLength, style.DistanceText);
 
@@ -2367,14 +2367,14 @@ public class DGMWrapper : IDGMWrapper
                             isIsoBeginning = false;
                             // The point after the cut is temporarily replaced by the label start
                             // so the polyline stops at the gap. It is restored after drawing.
-                            csPktAkt2.Set(array[endIndex + 1]);
-                            array[endIndex + 1]
+                            csPktAkt2.Set(polyPoints[endIndex + 1]);
+                            polyPoints[endIndex + 1]
                                 .Set(csPktNeu);
 
                             if (style.DoSpline && style.StepSpline == 0.0)
                             {
                                 var splineFlag = VdConstSplineFlag.SFlagQUADRATIC;
-                                VdTools.CreatePolyline2D(_vdDocument, array, startIndex, endIndex - startIndex + 2, isoHeight,
+                                VdTools.CreatePolyline2D(_vdDocument, polyPoints, startIndex, endIndex - startIndex + 2, isoHeight,
                                     splineFlag,
                                     style.LineWidth, style.FullLayer, style.Color.SysColor, 9020,
                                     "GETEC_DGM_AACHEN_VDRAW", _melbeVik.BaseName);
@@ -2384,18 +2384,18 @@ public class DGMWrapper : IDGMWrapper
                                 var splineFlag = hasSpline
                                         ? VdConstSplineFlag.SFlagFITTING
                                         : VdConstSplineFlag.SFlagSTANDARD;
-                                VdTools.CreatePolyline2D(_vdDocument, array, startIndex, endIndex - startIndex + 2, isoHeight, splineFlag,
+                                VdTools.CreatePolyline2D(_vdDocument, polyPoints, startIndex, endIndex - startIndex + 2, isoHeight, splineFlag,
                                     style.LineWidth,
                                     style.FullLayer, style.Color.SysColor, 9020, "GETEC_DGM_AACHEN_VDRAW",
                                     _melbeVik.BaseName);
                             }
 
-                            array[endIndex + 1]
+                            polyPoints[endIndex + 1]
                                 .Set(csPktAkt2);
                             var angle = Math.Atan2(csPktAkt.Y - csPktNeu.Y, csPktAkt.X - csPktNeu.X);
                             csPktAkt2.X = (csPktAkt.X + csPktNeu.X) * 0.5;
                             csPktAkt2.Y = (csPktAkt.Y + csPktNeu.Y) * 0.5;
-                            csPktAkt2.Z = array[startIndex].Z;
+                            csPktAkt2.Z = polyPoints[startIndex].Z;
                             // The label z is always the contour height; the line above is
                             // overwritten.
                             csPktAkt2.Z = isoHeight;
@@ -2428,7 +2428,7 @@ public class DGMWrapper : IDGMWrapper
                             // Drawing resumes at the point just before the label's far end, moved
                             // to that end, so the line continues after the gap.
                             startIndex = textIndex - 1;
-                            array[startIndex].Set(csPktAkt);
+                            polyPoints[startIndex].Set(csPktAkt);
                             endIndex = startIndex;
                         }
                         else
@@ -2436,7 +2436,7 @@ public class DGMWrapper : IDGMWrapper
                             if (style.DoSpline && style.StepSpline == 0.0)
                             {
                                 var splineFlag = VdConstSplineFlag.SFlagQUADRATIC;
-                                VdTools.CreatePolyline2D(_vdDocument, array, startIndex, endIndex - startIndex, isoHeight,
+                                VdTools.CreatePolyline2D(_vdDocument, polyPoints, startIndex, endIndex - startIndex, isoHeight,
                                     splineFlag, style.LineWidth, style.FullLayer, style.Color.SysColor,
                                     9020,
                                     "GETEC_DGM_AACHEN_VDRAW", _melbeVik.BaseName);
@@ -2446,7 +2446,7 @@ public class DGMWrapper : IDGMWrapper
                                 var splineFlag = hasSpline
                                         ? VdConstSplineFlag.SFlagFITTING
                                         : VdConstSplineFlag.SFlagSTANDARD;
-                                VdTools.CreatePolyline2D(_vdDocument, array, startIndex, endIndex - startIndex, isoHeight, splineFlag,
+                                VdTools.CreatePolyline2D(_vdDocument, polyPoints, startIndex, endIndex - startIndex, isoHeight, splineFlag,
                                     style.LineWidth,
                                     style.FullLayer, style.Color.SysColor, 9020, "GETEC_DGM_AACHEN_VDRAW",
                                     _melbeVik.BaseName);
@@ -2615,13 +2615,13 @@ public class DGMWrapper : IDGMWrapper
         // The point lies `length` along the 2D distance, with z interpolated by the same fraction.
         // For example, from (0,0,0) to (4,0,2) with length 1, the factor is 0.25, giving
         // (1,0,0.5).
-        var num = length / point1.Distance2D(point2);
-        var num2 = point2.X - point1.X;
-        point3.X = point1.X + num2 * num;
-        var num3 = point2.Y - point1.Y;
-        point3.Y = point1.Y + num3 * num;
-        var num4 = point2.Z - point1.Z;
-        point3.Z = point1.Z + num4 * num;
+        var factor = length / point1.Distance2D(point2);
+        var deltaX = point2.X - point1.X;
+        point3.X = point1.X + deltaX * factor;
+        var deltaY = point2.Y - point1.Y;
+        point3.Y = point1.Y + deltaY * factor;
+        var deltaZ = point2.Z - point1.Z;
+        point3.Z = point1.Z + deltaZ * factor;
     }
 
     private bool LoadPolyface(string name, vdDocument vdDocument)
