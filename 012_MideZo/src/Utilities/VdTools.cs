@@ -97,11 +97,11 @@ namespace MideZo.Utilities
             vdDocumentFrom.LockLayerMethod = lockLayerMethod;
 
             // Merge into the destination document
-            bool flag = vdDocumentTo.MergeSelection(selection);
+            bool merged = vdDocumentTo.MergeSelection(selection);
             // The destination's active layer is switched on after the merge so the merged content
             // shows up.
             vdDocumentTo.ActiveLayer.On = true;
-            return flag;
+            return merged;
         }
         #endregion Layouts
 
@@ -833,29 +833,29 @@ namespace MideZo.Utilities
         }
         private static double FixScale(vdLineType lineType, double length)
         {
-            double num = length;
+            double scale = length;
             string upper = lineType.Name.ToUpper(CultureInfo.InvariantCulture);
-            if (lineType.IsDPIScale) return num;
+            if (lineType.IsDPIScale) return scale;
             // Names containing "X2" double the scale. Other names containing a "2" halve it. The
             // X2 test must come first, because "X2" also contains "2".
             if (upper.Contains("X2"))
             {
-                num *= 2.0;
-                return num;
+                scale *= 2.0;
+                return scale;
             }
             if (upper.Contains("2"))
             {
-                num /= 2.0;
-                return num;
+                scale /= 2.0;
+                return scale;
             }
-            return num;
+            return scale;
         }
         private static double CalculateScale(vdLineType lineType, double pixelSize, double width)
         {
-            double num = lineType.Segments.OverAllLength;
+            double patternLength = lineType.Segments.OverAllLength;
             // A line type with zero overall length (continuous) keeps scale 1, which also avoids
             // dividing by zero below.
-            if (num.Equals(0.0))
+            if (patternLength.Equals(0.0))
             {
                 return 1.0;
             }
@@ -863,9 +863,9 @@ namespace MideZo.Utilities
             // The scale is chosen so that about five pattern repeats fit into half the image width
             // in drawing units. Example: width 200, pixel size 1 and pattern length 4 give 100 /
             // 20 = 5.
-            double num2 = width / 2.0 * pixelSize / (num * 5.0);
-            num2 = FixScale(lineType, num2);
-            return num2;
+            double scale = width / 2.0 * pixelSize / (patternLength * 5.0);
+            scale = FixScale(lineType, scale);
+            return scale;
         }
         public static bool InsertImage(vdDocument vdDocument, string filename, string layer, gPoint insertionPoint, double scale)
         {
@@ -1098,8 +1098,8 @@ namespace MideZo.Utilities
                 // gives a step of about 0.0894 rad; a half-turn sweep (π) gives 35 steps, plus one
                 // for the end point. The count is capped at 20000 so tiny tolerances against huge
                 // radii cannot explode the sample list.
-                int num = Math.Min((int)(Math.Abs(VdArc.EndAngle - VdArc.StartAngle) * VdArc.Radius / (Math.Acos(1.0 - 0.01 / VdArc.Radius) * 2.0 * VdArc.Radius)) + 1, 20000);
-                gPoints samplePoints = VdArc.GetSamplePoints(num);
+                int pointCount = Math.Min((int)(Math.Abs(VdArc.EndAngle - VdArc.StartAngle) * VdArc.Radius / (Math.Acos(1.0 - 0.01 / VdArc.Radius) * 2.0 * VdArc.Radius)) + 1, 20000);
+                gPoints samplePoints = VdArc.GetSamplePoints(pointCount);
                 VdArc.ECSMatrix.Transform(samplePoints);
                 for (int i = 0; i < samplePoints.Count; i++)
                 {
@@ -1136,8 +1136,8 @@ namespace MideZo.Utilities
                 // 10 gives 2π / 0.0894 ≈ 70, so 71 points. A radius below 0.005 makes the acos
                 // argument fall below −1 and the count NaN; the cast then yields an undefined int
                 // and any failure is swallowed by the catch.
-                int num = Math.Min((int)(6.2831853071795862 * VdCircle.Radius / (Math.Acos(1.0 - 0.01 / VdCircle.Radius) * 2.0 * VdCircle.Radius)) + 1, 20000);
-                gPoints samplePoints = VdCircle.GetSamplePoints(num);
+                int pointCount = Math.Min((int)(6.2831853071795862 * VdCircle.Radius / (Math.Acos(1.0 - 0.01 / VdCircle.Radius) * 2.0 * VdCircle.Radius)) + 1, 20000);
+                gPoints samplePoints = VdCircle.GetSamplePoints(pointCount);
                 VdCircle.ECSMatrix.Transform(samplePoints);
                 for (int i = 0; i < samplePoints.Count; i++)
                 {
@@ -1170,17 +1170,17 @@ namespace MideZo.Utilities
             PolyLine3D polyLine3D = new PolyLine3D();
             try
             {
-                double num = VdEllipse.Length();
+                double length = VdEllipse.Length();
                 // The step angle is taken for both the minor and the major axis. The step length
                 // used below is the smaller of the two arc steps, so the denser sampling wins. The
                 // total is capped at 20000 like arcs and circles.
-                double num2 = Math.Acos(1.0 - 0.01 / VdEllipse.MinorLength) * 2.0;
-                double num3 = Math.Acos(1.0 - 0.01 / VdEllipse.MajorLength) * 2.0;
-                double num4 = num2 * VdEllipse.MinorLength;
-                double num5 = num3 * VdEllipse.MajorLength;
+                double minorStepAngle = Math.Acos(1.0 - 0.01 / VdEllipse.MinorLength) * 2.0;
+                double majorStepAngle = Math.Acos(1.0 - 0.01 / VdEllipse.MajorLength) * 2.0;
+                double minorStepLength = minorStepAngle * VdEllipse.MinorLength;
+                double majorStepLength = majorStepAngle * VdEllipse.MajorLength;
                 // Point count = ellipse length / the shorter step length, plus one.
-                int num6 = Math.Min((int)(num / Math.Min(num4, num5)) + 1, 20000);
-                gPoints samplePoints = VdEllipse.GetSamplePoints(num6);
+                int pointCount = Math.Min((int)(length / Math.Min(minorStepLength, majorStepLength)) + 1, 20000);
+                gPoints samplePoints = VdEllipse.GetSamplePoints(pointCount);
                 VdEllipse.ECSMatrix.Transform(samplePoints);
                 for (int i = 0; i < samplePoints.Count; i++)
                 {
@@ -1511,17 +1511,17 @@ namespace MideZo.Utilities
             double height, VdConstSplineFlag polyType, double dBreite, string layer, Color sysColor, int id,
             string applicationName, string baseName)
         {
-            int num = count;
+            int distinctCount = count;
             bool closed = false;
             // When the first and last points coincide in 2D, the polyline is only flagged closed
             // if at least 3 distinct points remain. The duplicate end vertex is still appended by
             // the loop below.
             if (points[start].IDENT_2D(points[start + count - 1]))
             {
-                num--;
-                // A closing point on a two-segment path (num < 3) leaves the polyline open, since
+                distinctCount--;
+                // A closing point on a two-segment path (distinctCount < 3) leaves the polyline open, since
                 // it would enclose no area.
-                if (num >= 3) closed = true;
+                if (distinctCount >= 3) closed = true;
             }
 
             if (!string.IsNullOrEmpty(layer)) AddNewLayer(layer, vd);
