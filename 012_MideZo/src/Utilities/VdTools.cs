@@ -1136,7 +1136,7 @@ namespace MideZo.Utilities
                 // 10 gives 2π / 0.0894 ≈ 70, so 71 points. A radius below 0.005 makes the acos
                 // argument fall below −1 and the count NaN; the cast then yields an undefined int
                 // and any failure is swallowed by the catch.
-                int pointCount = Math.Min((int)(6.2831853071795862 * VdCircle.Radius / (Math.Acos(1.0 - 0.01 / VdCircle.Radius) * 2.0 * VdCircle.Radius)) + 1, 20000);
+                int pointCount = Math.Min((int)(aldenor.TG.CLgtcTG.RADIAN360 * VdCircle.Radius / (Math.Acos(1.0 - 0.01 / VdCircle.Radius) * 2.0 * VdCircle.Radius)) + 1, 20000);
                 gPoints samplePoints = VdCircle.GetSamplePoints(pointCount);
                 VdCircle.ECSMatrix.Transform(samplePoints);
                 for (int i = 0; i < samplePoints.Count; i++)
