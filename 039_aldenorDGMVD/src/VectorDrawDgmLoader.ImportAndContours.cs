@@ -298,16 +298,16 @@ namespace aldenor.DGM_VD
         /// <summary>Kante um "Länge" kürzen, ensprechend  Pkt0->Pkt1</summary>
         internal void CutKante(Point3D Pkt1, Point3D Pkt2, Point3D Pkt, double dLaenge)
         {
-            double dTemp;
-            double dTemp2;
+            double dDelta;
+            double dFaktor;
             // cut line from Pkt1 in direction of Pkt2 (can be also reverse order)
-            dTemp2 = dLaenge / Pkt1.Distance2D(Pkt2);
-            dTemp = (Pkt2.X - Pkt1.X);
-            Pkt.X = Pkt1.X + dTemp * dTemp2;
-            dTemp = (Pkt2.Y - Pkt1.Y);
-            Pkt.Y = Pkt1.Y + dTemp * dTemp2;
-            dTemp = (Pkt2.Z - Pkt1.Z);
-            Pkt.Z = Pkt1.Z + dTemp * dTemp2;
+            dFaktor = dLaenge / Pkt1.Distance2D(Pkt2);
+            dDelta = (Pkt2.X - Pkt1.X);
+            Pkt.X = Pkt1.X + dDelta * dFaktor;
+            dDelta = (Pkt2.Y - Pkt1.Y);
+            Pkt.Y = Pkt1.Y + dDelta * dFaktor;
+            dDelta = (Pkt2.Z - Pkt1.Z);
+            Pkt.Z = Pkt1.Z + dDelta * dFaktor;
         }
 
         /// <summary>
