@@ -244,7 +244,7 @@ namespace aldenor.DGM_VD
                 CL_aldenorVDRAW.CreatePolyline2D(clVdDocument, ptRot, 0, 4, clPointBottomLeft.Z, VectorDraw.Professional.Constants.VdConstSplineFlag.SFlagSTANDARD,
                     true, VectorDraw.Professional.Constants.VdConstFill.vdFillModeSolid, 0.0, csLayer, clColorScale[i].Color.SysColor, null);
                 cs = (clColorScale[i].IsGreaterEqualItem == true) ? ">=" : "<";
-                CL_aldenorVDRAW.CreateText(clVdDocument, clTxtOrg, (string)cs, VectorDraw.Professional.Constants.VdConstVerJust.vdVerBaseLine,
+                CL_aldenorVDRAW.CreateText(clVdDocument, clTxtOrg, cs, VectorDraw.Professional.Constants.VdConstVerJust.vdVerBaseLine,
                     VectorDraw.Professional.Constants.VdConstHorJust.vdHorCenter, dTextHeight, dRotationMathRad, csLayer, Color.Black, null);  // horjust center 
                 cs = string.Format("{0:F2}", clColorScale[i].Value);
                 CL_aldenorVDRAW.CreateText(clVdDocument, clTxtOrg1, cs, VectorDraw.Professional.Constants.VdConstVerJust.vdVerBaseLine,
