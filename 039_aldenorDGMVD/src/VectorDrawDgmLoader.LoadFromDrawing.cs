@@ -576,7 +576,6 @@ namespace aldenor.DGM_VD
 		/// <returns></returns>
 		public static string TrimPunktsymbol_Filename(CL_melbeVik_App clDgmApplication, string csPktSymbol)
 		{
-            string szBuf = csPktSymbol;
             string sPath = Path.GetDirectoryName(csPktSymbol);
 
             // The path is dropped only when its folder matches a search folder exactly, ignoring
@@ -590,7 +589,7 @@ namespace aldenor.DGM_VD
                 if (sPath.Equals(csPp[i], System.StringComparison.InvariantCultureIgnoreCase))
                     return Path.GetFileName(csPktSymbol);
             }
-            return szBuf;
+            return csPktSymbol;
         }//TrimPunktsymbol_Filename
 
         public static bool CheckFilePunktsymbol_AppExact(CL_melbeVik_App clDgmApplication, string csPktSymbol, out string csPktSymbolFileName)
