@@ -470,7 +470,7 @@ namespace MideZo.Assistants
             {
                 Punkte.Add(VdTools.NewGPoint(p.Koordinaten));
             };
-            var new_1 = Punkte.GetOutlineBoundary();
+            var outline = Punkte.GetOutlineBoundary();
 
             IDGMWrapper result = new DGMWrapper(_vdDocument, _tempDir);
 
@@ -478,9 +478,9 @@ namespace MideZo.Assistants
 
             // The last outline point is skipped, which assumes the boundary repeats its first
             // point.
-            for (int i = 0; i < new_1.Count - 1; i++)
+            for (int i = 0; i < outline.Count - 1; i++)
             {
-                result.MelbeVik.Punkte.AddNewPunkt(VdTools.NewPoint3D(new_1[i]), null, ref punkt_id);
+                result.MelbeVik.Punkte.AddNewPunkt(VdTools.NewPoint3D(outline[i]), null, ref punkt_id);
             }
 
             // Duplicate points would break triangulation.
