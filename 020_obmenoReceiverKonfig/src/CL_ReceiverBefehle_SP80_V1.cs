@@ -429,12 +429,12 @@ namespace obmeno.Receiver.Konfig
         /// </summary>
         private static double DMm_in_DEG(double Min_Sec)
         {
-            double m = Math.Floor(Min_Sec / 100d);
+            double Grad = Math.Floor(Min_Sec / 100d);
             // The fraction after dividing by 100 holds minutes/100; times 5/3 equals times 100/60,
             // which turns minutes into degrees.
-            double s = (((Min_Sec) / 100d) - (m)) * 5d / 3d;
-            double dms = m + s;
-            return dms;
+            double MinSec = (((Min_Sec) / 100d) - (Grad)) * 5d / 3d;
+            double DEG = Grad + MinSec;
+            return DEG;
         }
     }
 }
