@@ -77,9 +77,9 @@ namespace obmeno.Receiver.Konfig
             System.Globalization.CultureInfo invariantCulture = System.Globalization.CultureInfo.InvariantCulture;
             // Field 4 holds the channel count; each channel takes three fields (number, RX, TX)
             // from field 5 on, so channel 2 starts at field 8.
-            for (int ggg = 1; ggg <= Convert.ToInt32(_arr[4]); ggg++)
+            for (int nKanal = 1; nKanal <= Convert.ToInt32(_arr[4]); nKanal++)
             {
-                int i = 5 + (ggg - 1) * 3;
+                int i = 5 + (nKanal - 1) * 3;
                 // The last field can carry the checksum after '*', which is cut off before
                 // parsing.
                 if (_arr[i + 2].Contains("*"))

@@ -102,7 +102,7 @@ namespace obmeno.Receiver.Konfig
                 string sKanalnummer = m.Result("${Kanalnummer}");
                 int iKanalnummer = int.Parse(sKanalnummer,usCulture);
                 string sRxFrequenz = m.Result("${RxFrequenz}");
-                double dampRxFrequenz = Double.Parse(sRxFrequenz,usCulture);
+                double dRxFrequenz = Double.Parse(sRxFrequenz,usCulture);
                 string sTxFrequenz = m.Result("${TxFrequenz}");
                 double dTxFrequenz = Double.Parse(sTxFrequenz, usCulture);
                 //Wenn TX-Frequenz gr. 448 -> auf 0 setzen
@@ -111,7 +111,7 @@ namespace obmeno.Receiver.Konfig
 
                 CL_Receiver_Data.Receiver_Funkmodemkanal frequenzy = new CL_Receiver_Data.Receiver_Funkmodemkanal();
                 frequenzy.Kanal = iKanalnummer;
-                frequenzy.RX = dampRxFrequenz;
+                frequenzy.RX = dRxFrequenz;
                 frequenzy.TX = dTxFrequenz;
 
                 Logger.writeToLogFile("Kanal: " + sKanalnummer + " " + sRxFrequenz + " " + sTxFrequenz);

@@ -137,12 +137,12 @@ namespace obmeno.Receiver.Konfig
 
                             if (!string.IsNullOrEmpty(m.Result("${Kanal}")))
                             {
-                                int OStoOK = 0;
+                                int KanalOffset = 0;
 
                                 // The enum value is 40 plus the number on the wire, for example
                                 // "DLK UHF 10 1" gives protocol 41 and channel 10.
                                 _Data.Einstellungen_Funkmodem.Protokoll = (eRadioProtocol)(40 + int.Parse(m.Result("${Protokol}"))); // ab 40 anfängt //#HiT: 40 - 51
-                                _Data.Einstellungen_Funkmodem.AktiverKanal = int.Parse(m.Result("${Kanal}")) - OStoOK;
+                                _Data.Einstellungen_Funkmodem.AktiverKanal = int.Parse(m.Result("${Kanal}")) - KanalOffset;
                             }
                             break;
 

@@ -21,7 +21,7 @@ namespace obmeno.Receiver.Konfig
             // The reply is split once here so model parsers receive comma-separated fields. The
             // Unknown branch gets the raw string instead, because detection searches the whole
             // text.
-            var cs = _str.Split(',');
+            var arr = _str.Split(',');
             switch (_Data.Receivertyp)
             {
                 // While the model is unknown, a reply is used only for detection. Field parsing
@@ -29,19 +29,19 @@ namespace obmeno.Receiver.Konfig
                 case eReceiverType.Unknown:
                     return PraserReceiverTyp(_str, _Data, _CL_Receiver);
                 case eReceiverType.OBMENO_Basis_V1:
-                    return CL_Receiver_Parser_Basis_V1.Praser(cs, _Data, _CL_Receiver);
+                    return CL_Receiver_Parser_Basis_V1.Praser(arr, _Data, _CL_Receiver);
                 case eReceiverType.OBMENO_Basis_V2:
-                    return CL_Receiver_Parser_Basis_V2.Praser(cs, _Data, _CL_Receiver);
+                    return CL_Receiver_Parser_Basis_V2.Praser(arr, _Data, _CL_Receiver);
                 case eReceiverType.OBMENO_ReceiverBox_V1:
-                    return CL_Receiver_Parser_Receiverbox_V1.Praser(cs, _Data, _CL_Receiver);
+                    return CL_Receiver_Parser_Receiverbox_V1.Praser(arr, _Data, _CL_Receiver);
                 case eReceiverType.OBMENO_ReceiverBox_V2:
-                    return CL_Receiver_Parser_Receiverbox_V2.Praser(cs, _Data, _CL_Receiver);
+                    return CL_Receiver_Parser_Receiverbox_V2.Praser(arr, _Data, _CL_Receiver);
                 case eReceiverType.OBMENO_U3:
-                    return obmeno.Receiver.Konfig.CL_Receiver_Parser_U3.Praser(cs, _Data, _CL_Receiver);
+                    return obmeno.Receiver.Konfig.CL_Receiver_Parser_U3.Praser(arr, _Data, _CL_Receiver);
                 case eReceiverType.MiraQLX_3G:
-                    return CL_MiraQLX3G_Parser.Praser(cs, _Data, _CL_Receiver);
+                    return CL_MiraQLX3G_Parser.Praser(arr, _Data, _CL_Receiver);
                 case eReceiverType.GARMENIX_3L:
-                    return CL_GARMENIX3L_Parser.Praser(cs, _Data, _CL_Receiver);
+                    return CL_GARMENIX3L_Parser.Praser(arr, _Data, _CL_Receiver);
             }
             return _Data;
         }
