@@ -460,8 +460,7 @@ namespace obmeno.Receiver.Konfig
             // The fraction after dividing by 100 holds minutes/100; times 5/3 equals times 100/60,
             // which turns minutes into degrees.
             double MinSec = (((Min_Sec) / 100d) - (Grad)) * 5d / 3d;
-            double DEG = Grad + MinSec;
-            return DEG;
+            return Grad + MinSec;
         }
     }
 }

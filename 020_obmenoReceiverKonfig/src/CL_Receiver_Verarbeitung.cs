@@ -593,8 +593,7 @@ namespace obmeno.Receiver.Konfig
             // The fraction of Min_Sec / 100 holds minutes / 100. Multiplying by 5/3, the same as
             // 100 / 60, turns it into a fraction of a degree.
             var MinSec = ((Min_Sec / 100.0) - Grad) * 5.0 / 3.0;
-            var DEG = Grad + MinSec;
-            return DEG;
+            return Grad + MinSec;
         }
 
         /// <summary>
