@@ -140,8 +140,7 @@ namespace obmeno.Sensors
         {
             if (Dic_Sensors.ContainsKey(_eSensorLocation))
             {
-                double Angle = Dic_Sensors[_eSensorLocation].Angle;
-                return Angle;
+                return Dic_Sensors[_eSensorLocation].Angle;
             }
             else return 0;
         }
