@@ -248,27 +248,27 @@ namespace obmeno.Receiver.Konfig
                 List<int> bits = new List<int>();
                 // The list runs from the highest mask (0x100000) down to 0x1, so list index b is
                 // the mask for bit 20 - b. Index 20 is 0x1, 19 is 0x2 and 18 is 0x4.
-                bits.Add((int)Convert.ToInt32("0x100000", 16));
-                bits.Add((int)Convert.ToInt32("0x80000", 16));
-                bits.Add((int)Convert.ToInt32("0x40000", 16));
-                bits.Add((int)Convert.ToInt32("0x20000", 16));
-                bits.Add((int)Convert.ToInt32("0x10000", 16));
-                bits.Add((int)Convert.ToInt32("0x08000", 16));
-                bits.Add((int)Convert.ToInt32("0x04000", 16));
-                bits.Add((int)Convert.ToInt32("0x02000", 16));
-                bits.Add((int)Convert.ToInt32("0x01000", 16));
-                bits.Add((int)Convert.ToInt32("0x00800", 16));
-                bits.Add((int)Convert.ToInt32("0x00400", 16));
-                bits.Add((int)Convert.ToInt32("0x00200", 16));
-                bits.Add((int)Convert.ToInt32("0x00100", 16));
-                bits.Add((int)Convert.ToInt32("0x00080", 16));
-                bits.Add((int)Convert.ToInt32("0x00040", 16));
-                bits.Add((int)Convert.ToInt32("0x00020", 16));
-                bits.Add((int)Convert.ToInt32("0x00010", 16));
-                bits.Add((int)Convert.ToInt32("0x00008", 16));
-                bits.Add((int)Convert.ToInt32("0x00004", 16));
-                bits.Add((int)Convert.ToInt32("0x00002", 16));
-                bits.Add((int)Convert.ToInt32("0x00001", 16));
+                bits.Add(Convert.ToInt32("0x100000", 16));
+                bits.Add(Convert.ToInt32("0x80000", 16));
+                bits.Add(Convert.ToInt32("0x40000", 16));
+                bits.Add(Convert.ToInt32("0x20000", 16));
+                bits.Add(Convert.ToInt32("0x10000", 16));
+                bits.Add(Convert.ToInt32("0x08000", 16));
+                bits.Add(Convert.ToInt32("0x04000", 16));
+                bits.Add(Convert.ToInt32("0x02000", 16));
+                bits.Add(Convert.ToInt32("0x01000", 16));
+                bits.Add(Convert.ToInt32("0x00800", 16));
+                bits.Add(Convert.ToInt32("0x00400", 16));
+                bits.Add(Convert.ToInt32("0x00200", 16));
+                bits.Add(Convert.ToInt32("0x00100", 16));
+                bits.Add(Convert.ToInt32("0x00080", 16));
+                bits.Add(Convert.ToInt32("0x00040", 16));
+                bits.Add(Convert.ToInt32("0x00020", 16));
+                bits.Add(Convert.ToInt32("0x00010", 16));
+                bits.Add(Convert.ToInt32("0x00008", 16));
+                bits.Add(Convert.ToInt32("0x00004", 16));
+                bits.Add(Convert.ToInt32("0x00002", 16));
+                bits.Add(Convert.ToInt32("0x00001", 16));
                 int iSt = int.Parse(m_last.Result("${Status}"), ci);
                 // The status is split into bits by subtracting masks from highest to lowest. Later
                 // indices overwrite earlier ones, so among the handled bits the lowest set bit
