@@ -74,9 +74,9 @@ namespace obmeno.Receiver.UserControls
         }
         private void Translate_Standard()
         {
-            Text_1 = (string)m_cl_aldenorLanguageSettings.Translate("ID_Tilt_1", "ID_Tilt_1");
-            Text_2 = (string)m_cl_aldenorLanguageSettings.Translate("ID_Tilt_2", "ID_Tilt_2");
-            Text_3 = (string)m_cl_aldenorLanguageSettings.Translate("ID_Tilt_3", "ID_Tilt_3");
+            Text_1 = m_cl_aldenorLanguageSettings.Translate("ID_Tilt_1", "ID_Tilt_1");
+            Text_2 = m_cl_aldenorLanguageSettings.Translate("ID_Tilt_2", "ID_Tilt_2");
+            Text_3 = m_cl_aldenorLanguageSettings.Translate("ID_Tilt_3", "ID_Tilt_3");
         }
         #endregion
         #region Timer
@@ -309,14 +309,14 @@ namespace obmeno.Receiver.UserControls
             switch(Hersteller)
             {
                 case eHersteller.HiTarget:
-                    Text_1 = (string)m_cl_aldenorLanguageSettings.Translate("ID_Tilt_1_HiTarget", "ID_Tilt_1_HiTarget");
-                    Text_2 = (string)m_cl_aldenorLanguageSettings.Translate("ID_Tilt_2_HiTarget", "ID_Tilt_2_HiTarget");
-                    Text_3 = (string)m_cl_aldenorLanguageSettings.Translate("ID_Tilt_3_HiTarget", "ID_Tilt_3_HiTarget");
+                    Text_1 = m_cl_aldenorLanguageSettings.Translate("ID_Tilt_1_HiTarget", "ID_Tilt_1_HiTarget");
+                    Text_2 = m_cl_aldenorLanguageSettings.Translate("ID_Tilt_2_HiTarget", "ID_Tilt_2_HiTarget");
+                    Text_3 = m_cl_aldenorLanguageSettings.Translate("ID_Tilt_3_HiTarget", "ID_Tilt_3_HiTarget");
                     break;
                 case eHersteller.Hemisphere:
-                    Text_1 = (string)m_cl_aldenorLanguageSettings.Translate("ID_Tilt_1_Hemisphere", "ID_Tilt_1_Hemisphere");
-                    Text_2 = (string)m_cl_aldenorLanguageSettings.Translate("ID_Tilt_2_Hemisphere", "ID_Tilt_2_Hemisphere");
-                    Text_3 = (string)m_cl_aldenorLanguageSettings.Translate("ID_Tilt_3_Hemisphere", "ID_Tilt_3_Hemisphere");
+                    Text_1 = m_cl_aldenorLanguageSettings.Translate("ID_Tilt_1_Hemisphere", "ID_Tilt_1_Hemisphere");
+                    Text_2 = m_cl_aldenorLanguageSettings.Translate("ID_Tilt_2_Hemisphere", "ID_Tilt_2_Hemisphere");
+                    Text_3 = m_cl_aldenorLanguageSettings.Translate("ID_Tilt_3_Hemisphere", "ID_Tilt_3_Hemisphere");
                     break;
             }
             // Steps 2 and 3 look the same: two OK icons and the third step pending. Only 4 marks
