@@ -178,7 +178,7 @@ namespace obmeno.Receiver.GNSS.RegEx
                 bool bGNPOSUpdate = false;
                 bool bGEINSUpdate = false;
                 bool bINSNAVIUpdate = false;
-                string sTemp = string.Empty;
+                string csRawGGA = string.Empty;
 
                 Regex myRegex = new Regex(csRegEx_Kombi);
                 MatchCollection myMatches = myRegex.Matches(m_csResponceNEMA);
@@ -196,7 +196,7 @@ namespace obmeno.Receiver.GNSS.RegEx
                         m_clLastGGA = Parser.CL_GNSS.ParseGGA(csGGA, m_GGA_Timer);
                         // Keeps the raw GGA sentence so it can be forwarded as correction data
                         // below.
-                        sTemp = csGGA;
+                        csRawGGA = csGGA;
                         // A result equal to default(GGA_Data) counts as a failed parse, so there
                         // is no update and the loss flag stays as it is.
                         if (!m_clLastGGA.Equals(default(Parser.GGA_Data)))
@@ -348,7 +348,7 @@ namespace obmeno.Receiver.GNSS.RegEx
                     // throttles correction-data output to whole-second fixes.
                     if (m_clLastGGA.Dt.Millisecond == 0)
                     {
-                        if (this.OnChangeGGAForCorrData != null) OnChangeGGAForCorrData(this, new GGA_String(sTemp));
+                        if (this.OnChangeGGAForCorrData != null) OnChangeGGAForCorrData(this, new GGA_String(csRawGGA));
                     }
                 }
                 if (bGSTUpdate)
