@@ -50,21 +50,21 @@ namespace obmeno.Sensors.UserControls
         {
             CL_SystemCheckItem Input_Item = new CL_SystemCheckItem(_Sensor);
 
-            CL_SystemCheckItem HelpListView = null;
+            CL_SystemCheckItem Existing_Item = null;
             try
             {
                 // Single throws when there are no matches or more than one. The catch leaves
-                // HelpListView null, so a duplicate location is handled like an unknown one and
+                // Existing_Item null, so a duplicate location is handled like an unknown one and
                 // may be added again.
-                HelpListView = obj_Items.Single(x => x.SensorLocation == Input_Item.SensorLocation);
+                Existing_Item = obj_Items.Single(x => x.SensorLocation == Input_Item.SensorLocation);
             }
             catch
             {
             }
 
-            if (HelpListView != null)
+            if (Existing_Item != null)
             {
-                HelpListView.Update(_Sensor);
+                Existing_Item.Update(_Sensor);
             }
             else
             {
