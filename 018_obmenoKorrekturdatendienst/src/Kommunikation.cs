@@ -617,7 +617,7 @@ namespace obmeno.Korrekturdatendienst
                             // Reads only what has already arrived, without blocking; with 0 bytes
                             // nothing is passed on and the loop waits for the next poll.
                             int numBytes = KorrekturSocket.Available;
-                            byte[] ngt = new byte[numBytes];
+                            byte[] korrekturDaten = new byte[numBytes];
                             if (numBytes == 0)
                             {
                                 if (Connector.Daten.ParameterListe.Loggen) { Util.LoggerNTRIP("NTRIP 0 Byte"); }
@@ -629,7 +629,7 @@ namespace obmeno.Korrekturdatendienst
                                 try
                                 {
                                     if (Connector.Daten.ParameterListe.Loggen) { Util.LoggerNTRIP("NTRIP in loop ReceiveWarten"); }
-                                    KorrekturSocket.Receive(ngt, numBytes, SocketFlags.None);
+                                    KorrekturSocket.Receive(korrekturDaten, numBytes, SocketFlags.None);
 
                                 }
                                 catch (Exception ex)
@@ -645,11 +645,11 @@ namespace obmeno.Korrekturdatendienst
                             {
                                 if (Connector.Daten.RoverType == eRoverType.HiTarget)
                                 {
-                                    Connector.Daten.Korrektur = HiTargetMessage.GenGgiMessages(ngt);
+                                    Connector.Daten.Korrektur = HiTargetMessage.GenGgiMessages(korrekturDaten);
                                 }
                                 else
                                 {
-                                    Connector.Daten.Korrektur = ngt;
+                                    Connector.Daten.Korrektur = korrekturDaten;
                                 }
                             }
 
