@@ -8,7 +8,7 @@ namespace Tests.ReceiverGNSS
 {
     public class GeteilteSaetzeTests
     {
-        [Fact] // issue 19.1: a serial link cuts sentences anywhere
+        [Fact] // a serial link cuts sentences anywhere
         public void Saetze_in_Stuecken_von_1_bis_63_Bytes_kommen_alle_an()
         {
             StringBuilder Strom = new StringBuilder();

@@ -63,7 +63,7 @@ namespace Tests.SelectedObjects008
       Assert.Empty(Hilfen.Figuren(m_clDoc, CL_SelectedFigure.csLayerOfSelectedFigure));
     }
 
-    [Fact] // f: ein Punkt als Ziel, mit Versatz ein Kreis um den Punkt
+    [Fact] // ein Punkt als Ziel, mit Versatz ein Kreis um den Punkt
     public void Punkt_AbstandUndBezugspunktAufDemVersatzkreis()
     {
       string csSymbol = Hilfen.Symbol(Path.Combine(m_csDir, "PS_Absteckpunkt.vdcl"));
@@ -85,7 +85,7 @@ namespace Tests.SelectedObjects008
       Assert.Equal(new[] { 5.6, 5.8, 20.0 }, new[] { Math.Round(clRef.X, 9), Math.Round(clRef.Y, 9), clRef.Z });
     }
 
-    [Fact] // f: nach einem Insert wird ein einfacher Punkt gewählt: sein eigener Ort gilt
+    [Fact] // nach einem Insert wird ein einfacher Punkt gewählt: sein eigener Ort gilt
     public void Punkt_NachInsert_EinfacherPunktGiltSelbst()
     {
       string csSymbol = Hilfen.Symbol(Path.Combine(m_csDir, "PS_Absteckpunkt.vdcl"));

@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests.ReceiverKonfig
 {
     /// <summary>
-    /// Issue 19.4: 014's Konfig (WPF, does not load under Mono) lists the protocols of the
+    /// 014's Konfig (WPF, does not load under Mono) lists the protocols of the
     /// detected maker's eRadioProtocol_Offset block, sends the chosen one on Save and shows the
     /// level calibration for Libelle.HasEBM: these are the 020 values it reads.
     /// </summary>

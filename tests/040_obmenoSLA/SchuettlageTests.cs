@@ -12,7 +12,7 @@ namespace Tests.SLA040
 {
     public class SchuettlageTests
     {
-        [Fact] // e: compactor and plate give the layer settings
+        [Fact] // compactor and plate give the layer settings
         public void Verdichter_StandardUndWechselplatten_GebenDieEinstellungen()
         {
             CL_OBMENO_Verdichter clAV = new CL_OBMENO_Verdichter(CL_OBMENO_Verdichter.eAV_Typ.OBMENO_V8_WA, 0.8, 1.287, 0.8, true);
@@ -50,7 +50,7 @@ namespace Tests.SLA040
         /// CL_OBMENO_SLA_VM needs WPF and can't be built under Mono; this follows its CreateEbene
         /// (four or more points: adjusted plane, 5 m around) and CreateDGM calls with the same data.
         /// </summary>
-        [Fact] // e: recorded points make a plane or a DGM in its layer
+        [Fact] // recorded points make a plane or a DGM in its layer
         public void AufgenommenePunkte_UmSchuettlageAngehoben_GebenEbeneUndDgm()
         {
             double dSchuettlage = 0.3;

@@ -80,7 +80,7 @@ namespace Tests.PaL044
       Assert.Equal("3", clManager2.NewPointNo);
     }
 
-    [Fact] // a: Nummern in Serie mit Namen; belegte Nummern werden übersprungen
+    [Fact] // Nummern in Serie mit Namen; belegte Nummern werden übersprungen
     public void Punktnummern_VerifyPointNo_FindetErsteFreieNummer()
     {
       CL_obmenoPointManager clManager = new CL_obmenoPointManager();
@@ -140,7 +140,7 @@ namespace Tests.PaL044
       Assert.Equal(4, Hilfen.Figuren(m_clDoc, "OBMENO_Kante").OfType<vdPolyface>().Count());
     }
 
-    [Fact] // b: Bogen durch drei gemessene Punkte in einer geneigten Ebene
+    [Fact] // Bogen durch drei gemessene Punkte in einer geneigten Ebene
     public void Bogen_DurchDreiPunkte_LiegtAufDemKreisInDerEbene()
     {
       // Kreis um M = (5, 5, 10.5) mit r = 5 in der Ebene z = 10 + 0.1 x

@@ -22,7 +22,7 @@ namespace Tests.BrilaZa.Arbeiten
 
         public void Dispose() { try { Directory.Delete(m_csDir, true); } catch { } }
 
-        [Fact] // 025 job: excavator guidance target
+        [Fact] // excavator guidance target: height difference and distance to the chosen figure
         public void Bagger_bekommt_DGM_und_gewaehlten_Punkt_Auftrag_und_Abstand_sind_Zahlen()
         {
             IExcavator clBagger = Tests.Excavator035.ExcavatorTests.Bagger(m_csDir, m_clDoc);

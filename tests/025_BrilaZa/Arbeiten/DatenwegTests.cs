@@ -128,7 +128,7 @@ namespace Tests.BrilaZa.Arbeiten
             return clGeladen;
         }
 
-        [Fact] // 025 job a, d
+        [Fact] // NMEA and sensor data through the connections up to the rover and excavator position
         public void Nmea_und_Sensoren_ueber_die_Verbindungen_bis_zur_Rover_und_Baggerposition()
         {
             if (!ImKind(nameof(Nmea_und_Sensoren_ueber_die_Verbindungen_bis_zur_Rover_und_Baggerposition))) return;
@@ -220,7 +220,7 @@ namespace Tests.BrilaZa.Arbeiten
             }
         }
 
-        [Fact] // 025 job d
+        [Fact] // a height reference loc sets the measured height to the entered one
         public void Hoehenbezug_Loc_setzt_die_gemessene_Hoehe_auf_die_eingegebene()
         {
             Parser.GGA_Data clGGA = Parser.CL_GNSS.ParseGGA(GGA.Trim(), null);

@@ -20,7 +20,7 @@ using Xunit;
 namespace Tests.BrilaZa.Arbeiten
 {
     /// <summary>
-    /// Issue 19.2/19.3: receiver and NTRIP caster on 127.0.0.1, wired as the work page wires
+    /// Receiver and NTRIP caster on 127.0.0.1, wired as the work page wires
     /// ConnectionManagment; the correction-data service keeps its profile below
     /// C:\obmeno-pilot-data, so the test runs in a child process (MonoPfade).
     /// </summary>

@@ -62,7 +62,7 @@ namespace Tests.BrilaZa.DgmExport
             return clPunkt;
         }
 
-        [Fact] // e: record a DGM from points, save it, extend it, load it as reference plane
+        [Fact] // record a DGM from points, save it, extend it, load it as reference plane
         public void Dgm_AusPunktenAufnehmenSpeichernErweiternUndAlsBezugsebeneLaden()
         {
             CL_Gewerk clGewerk = new CL_Gewerk { Name = "Kanal", Path = Path.Combine(m_csDir, "Kanal") };
@@ -110,7 +110,7 @@ namespace Tests.BrilaZa.DgmExport
             Assert.InRange(clRover.Z, 10.0, 14.0);
         }
 
-        [Fact] // f: change of trade takes over the files of the chosen trade folder
+        [Fact] // change of trade takes over the files of the chosen trade folder
         public void Gewerkwechsel_UebernimmtDieDateienDesGewaehltenGewerks()
         {
             string csNeu = Path.Combine(m_csDir, "Gewerk", "Strasse");
@@ -136,7 +136,7 @@ namespace Tests.BrilaZa.DgmExport
             Assert.Equal(Path.Combine(csNeu, "PointsAndLines.xml"), Intern(clAktiv, "GetFullFileName", CL_Gewerk.eFile.PointAndLines));
         }
 
-        [Fact] // f: export as PDF plan (print layout) and as DXF through the document
+        [Fact] // export as PDF plan (print layout) and as DXF through the document
         public void Export_AufmassplanUndDxf_UeberDasDokument()
         {
             m_clDoc.Model.Entities.AddItem(new vdCircle(m_clDoc) { Center = new gPoint(5, 5, 0), Radius = 1, Layer = m_clDoc.Layers.Add("OBMENO_Pilot") });
@@ -173,7 +173,7 @@ namespace Tests.BrilaZa.DgmExport
             Assert.Null(clExport.Layers.FindName("OBMENO_Pilot"));
         }
 
-        [Fact] // g: an attachment removed in the editor is moved from current to deleted
+        [Fact] // an attachment removed in the editor is moved from current to deleted
         public void Anhang_Geloescht_WirdNachDeletedVerschoben()
         {
             string csMedien = Path.Combine(m_csDir, "current", "Baustelle", "Nord", "Gewerk", "Kanal", "Medien");

@@ -19,7 +19,7 @@ namespace Tests.BrilaZa.Simulator
     /// </summary>
     public class SimulatorTests
     {
-        [Fact] // i: the sliders follow the excavator's configuration and report every move
+        [Fact] // the sliders follow the excavator's configuration and report every move
         public void Schieberegler_FolgenDerBaggerkonfiguration_UndMeldenJedeBewegung()
         {
             FieldInfo fiConfig = typeof(CL_UserConfig).Assembly.GetType("BrilaZa.CL_OBMENO_Pilot_Global")
@@ -69,7 +69,7 @@ namespace Tests.BrilaZa.Simulator
             }
         }
 
-        [Fact] // i: a gamepad is kept per side by its HID device path; one that is gone loads as null
+        [Fact] // a gamepad is kept per side by its HID device path; one that is gone loads as null
         public void Gamepadzuordnung_UeberGeraetepfad_FehlendesGeraetLaedtAlsNull()
         {
             // The file lies at the program's fixed place (under Mono: below the working folder).
