@@ -17,7 +17,7 @@ namespace Tests.BrilaZa.Arbeiten
     /// </summary>
     public class BaggerZielTests : IDisposable
     {
-        private readonly string m_csDir = Path.Combine(Path.GetTempPath(), "p18_025_" + Guid.NewGuid().ToString("N"));
+        private readonly string m_csDir = Path.Combine(Path.GetTempPath(), "baggerziel025_" + Guid.NewGuid().ToString("N"));
         private readonly vdDocument m_clDoc = Hilfen.Dokument();
 
         public void Dispose() { try { Directory.Delete(m_csDir, true); } catch { } }

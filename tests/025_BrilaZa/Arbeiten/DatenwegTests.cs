@@ -41,7 +41,7 @@ namespace Tests.BrilaZa.Arbeiten
         private const string HDT = "$GPHDT,270.0,T*30\r\n";
         private const double Rechts = 32687299.575, Hoch = 5332401.246, Ellipsoidhoehe = 592.3;
 
-        private readonly string m_csDir = Path.Combine(Path.GetTempPath(), "p3_025_" + Guid.NewGuid().ToString("N"));
+        private readonly string m_csDir = Path.Combine(Path.GetTempPath(), "datenweg025_" + Guid.NewGuid().ToString("N"));
         private readonly vdDocument m_clDoc = Hilfen.Dokument();
 
         public DatenwegTests() { Directory.CreateDirectory(m_csDir); }

@@ -27,7 +27,7 @@ namespace Tests.BrilaZa.DgmExport
     public class DgmExportTests : IDisposable
     {
         private const string App = "OBMENO-GEO";
-        private readonly string m_csDir = Path.Combine(Path.GetTempPath(), "p4_025_" + Guid.NewGuid().ToString("N"));
+        private readonly string m_csDir = Path.Combine(Path.GetTempPath(), "dgmexport025_" + Guid.NewGuid().ToString("N"));
         private readonly vdDocument m_clDoc = new vdDocumentComponent(null).Document;
 
         public DgmExportTests() { Directory.CreateDirectory(m_csDir); }

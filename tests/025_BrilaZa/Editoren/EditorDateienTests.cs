@@ -21,7 +21,7 @@ namespace Tests.BrilaZa.Editoren
     /// </summary>
     public class EditorDateienTests : IDisposable
     {
-        private readonly string m_csOrdner = Path.Combine(Path.GetTempPath(), "P2_Editoren_" + Guid.NewGuid().ToString("N"));
+        private readonly string m_csOrdner = Path.Combine(Path.GetTempPath(), "editoren025_" + Guid.NewGuid().ToString("N"));
 
         public void Dispose()
         {
