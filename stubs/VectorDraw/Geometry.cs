@@ -92,7 +92,7 @@ namespace VectorDraw.Geometry
             var pts = new List<gPoint>(this);
             pts.Sort((a, b) => a.x != b.x ? a.x.CompareTo(b.x) : a.y.CompareTo(b.y));
             var hull = new List<gPoint>();
-            if (pts.Count < 3) { var r0 = new gPoints(pts); return r0; }
+            if (pts.Count < 3) { return new gPoints(pts); }
             Func<gPoint, gPoint, gPoint, double> cross = (o, a, b) => (a.x - o.x) * (b.y - o.y) - (a.y - o.y) * (b.x - o.x);
             foreach (var p in pts) { while (hull.Count >= 2 && cross(hull[hull.Count - 2], hull[hull.Count - 1], p) <= 0) hull.RemoveAt(hull.Count - 1); hull.Add(p); }
             int lower = hull.Count + 1;
