@@ -23,68 +23,68 @@ namespace AdjustedPlane
         {
             Dim = list.Length;
             this.Distance = distance;
-            Matrix<double> matrix = Matrix<double>.Build.Dense(Dim, 3);
-            Matrix<double> matrix2 = Matrix<double>.Build.Dense(Dim, 3);
-            Vector<double> vector = Vector<double>.Build.Dense(Dim);
+            Matrix<double> inputMatrix = Matrix<double>.Build.Dense(Dim, 3);
+            Matrix<double> designMatrix = Matrix<double>.Build.Dense(Dim, 3);
+            Vector<double> heights = Vector<double>.Build.Dense(Dim);
             for (int i = 0; i < Dim; i++)
             {
-                matrix[i, 0] = list[i].X;
-                matrix[i, 1] = list[i].Y;
-                matrix[i, 2] = list[i].Z;
-                vector[i] = list[i].Z;
+                inputMatrix[i, 0] = list[i].X;
+                inputMatrix[i, 1] = list[i].Y;
+                inputMatrix[i, 2] = list[i].Z;
+                heights[i] = list[i].Z;
             }
 
-            InputMatrix = matrix;
+            InputMatrix = inputMatrix;
             // barycenterX holds the mean of column 1 (Y) and barycenterY the mean of column 0 (X).
             // The design matrix and the corner points below rely on this pairing.
             barycenterX = InputMatrix.Column(1).Sum() / (double)Dim;
             barycenterY = InputMatrix.Column(0).Sum() / (double)Dim;
             for (int j = 0; j < Dim; j++)
             {
-                matrix2[j, 0] = 1.0;
+                designMatrix[j, 0] = 1.0;
                 // Column 1 is Y and column 2 is X, both centred on the point mean. So the solution
                 // is [height at the mean point, slope per unit Y, slope per unit X].
-                matrix2[j, 1] = matrix[j, 1] - barycenterX;
-                matrix2[j, 2] = matrix[j, 0] - barycenterY;
+                designMatrix[j, 1] = inputMatrix[j, 1] - barycenterX;
+                designMatrix[j, 2] = inputMatrix[j, 0] - barycenterY;
             }
 
-            this.SolutionVector = vector;
-            this.DesignMatrix = matrix2;
+            this.SolutionVector = heights;
+            this.DesignMatrix = designMatrix;
         }
 
         public aldenor.GEO.Point3D[] Get4()
         {
             aldenor.GEO.Point3D[] a = new aldenor.GEO.Point3D[4];
-            Vector<double> vector = Vector<double>.Build.Dense(3);
-            Vector<double> vector2 = Vector<double>.Build.Dense(Dim);
+            Vector<double> coefficients = Vector<double>.Build.Dense(3);
+            Vector<double> residuals = Vector<double>.Build.Dense(Dim);
             Matrix<double> matrix = DesignMatrix.Transpose().Multiply(DesignMatrix);
             // Fewer than three points, or points that all lie on one line in plan, make A'A
             // singular. Only an exact zero is caught here.
-            double num = DesignMatrix.Transpose().Multiply(DesignMatrix).Determinant();
-            if (num == 0.0)
+            double determinant = DesignMatrix.Transpose().Multiply(DesignMatrix).Determinant();
+            if (determinant == 0.0)
             {
                 Exception innerException = new Exception("Determinante von A'A der Designmatrix A ist 0!");
                 throw new Exception("Ebenenausgleichung nicht möglich", innerException);
             }
 
             // Solves the normal equations x = (A'A)^-1 A'z.
-            vector = DesignMatrix.Transpose().Multiply(DesignMatrix).Inverse().Multiply(DesignMatrix.Transpose())
+            coefficients = DesignMatrix.Transpose().Multiply(DesignMatrix).Inverse().Multiply(DesignMatrix.Transpose())
                 .Multiply(SolutionVector);
-            vector2 = (DesignMatrix.Multiply(vector) * -1.0) + SolutionVector;
+            residuals = (DesignMatrix.Multiply(coefficients) * -1.0) + SolutionVector;
             // The redundancy is Dim - 3 because three parameters are fitted. With exactly three
             // points the residuals and the divisor are both zero, which gives NaN.
-            stdDeviation = Math.Sqrt(vector2.DotProduct(vector2) / (double)(Dim - 3));
+            stdDeviation = Math.Sqrt(residuals.DotProduct(residuals) / (double)(Dim - 3));
             // The corner order is 0 = (-X,+Y), 1 = (+X,+Y), 2 = (-X,-Y), 3 = (+X,-Y). Each height
             // is the fitted plane at ±Distance from the mean point, with the Y offset applied to
-            // vector[1] and the X offset to vector[2].
+            // coefficients[1] and the X offset to coefficients[2].
             a[0] = new aldenor.GEO.Point3D(barycenterY - Distance, barycenterX + Distance,
-                vector[0] + (Distance * vector[1]) + (-Distance * vector[2]));
+                coefficients[0] + (Distance * coefficients[1]) + (-Distance * coefficients[2]));
             a[1] = new aldenor.GEO.Point3D(barycenterY + Distance, barycenterX + Distance,
-                vector[0] + (Distance * vector[1]) + (Distance * vector[2]));
+                coefficients[0] + (Distance * coefficients[1]) + (Distance * coefficients[2]));
             a[2] = new aldenor.GEO.Point3D(barycenterY - Distance, barycenterX - Distance,
-                vector[0] + (-Distance * vector[1]) + (-Distance * vector[2]));
+                coefficients[0] + (-Distance * coefficients[1]) + (-Distance * coefficients[2]));
             a[3] = new aldenor.GEO.Point3D(barycenterY + Distance, barycenterX - Distance,
-                vector[0] + (-Distance * vector[1]) + (Distance * vector[2]));
+                coefficients[0] + (-Distance * coefficients[1]) + (Distance * coefficients[2]));
             return a;
         }
 
@@ -97,41 +97,41 @@ namespace AdjustedPlane
             // The addition is stored on the instance, so it also stays set after this call.
             this.Addition = addition;
             aldenor.GEO.Point3D[] a = new aldenor.GEO.Point3D[4];
-            Vector<double> vector = Vector<double>.Build.Dense(3);
-            Vector<double> vector2 = Vector<double>.Build.Dense(Dim);
+            Vector<double> coefficients = Vector<double>.Build.Dense(3);
+            Vector<double> residuals = Vector<double>.Build.Dense(Dim);
             Matrix<double> matrix = DesignMatrix.Transpose().Multiply(DesignMatrix);
-            double num = DesignMatrix.Transpose().Multiply(DesignMatrix).Determinant();
-            if (num == 0.0)
+            double determinant = DesignMatrix.Transpose().Multiply(DesignMatrix).Determinant();
+            if (determinant == 0.0)
             {
                 Exception innerException = new Exception("Determinante von A'A der Designmatrix A ist 0!");
                 throw new Exception("Ebenenausgleichung nicht möglich", innerException);
             }
 
-            vector = DesignMatrix.Transpose().Multiply(DesignMatrix).Inverse().Multiply(DesignMatrix.Transpose())
+            coefficients = DesignMatrix.Transpose().Multiply(DesignMatrix).Inverse().Multiply(DesignMatrix.Transpose())
                 .Multiply(SolutionVector);
-            vector2 = (DesignMatrix.Multiply(vector) * -1.0) + SolutionVector;
-            stdDeviation = Math.Sqrt(vector2.DotProduct(vector2) / (double)(Dim - 3));
+            residuals = (DesignMatrix.Multiply(coefficients) * -1.0) + SolutionVector;
+            stdDeviation = Math.Sqrt(residuals.DotProduct(residuals) / (double)(Dim - 3));
             // The rectangle is built from the X/Y bounding box of the input points, widened by
             // Addition on every side. For example, X 10..20, Y 5..9 and Addition 2 give
             // half-extents 5 and 2, centre (15, 7), and a[0] = (8, 11).
-            double num2 = InputMatrix.Column(0).Min();
-            double num3 = InputMatrix.Column(1).Min();
-            double num4 = InputMatrix.Column(0).Max();
-            double num5 = InputMatrix.Column(1).Max();
-            double num6 = (num4 - num2) / 2.0;
-            double num7 = (num5 - num3) / 2.0;
-            double num8 = num4 - num6;
-            double num9 = num5 - num7;
+            double minX = InputMatrix.Column(0).Min();
+            double minY = InputMatrix.Column(1).Min();
+            double maxX = InputMatrix.Column(0).Max();
+            double maxY = InputMatrix.Column(1).Max();
+            double halfWidthX = (maxX - minX) / 2.0;
+            double halfWidthY = (maxY - minY) / 2.0;
+            double centerX = maxX - halfWidthX;
+            double centerY = maxY - halfWidthY;
             // Heights take each corner's offset from the point mean along each axis. The corner
             // order is the same as in Get4().
-            a[0] = new aldenor.GEO.Point3D(num8 - num6 - Addition, num9 + num7 + Addition,
-                vector[0] + ((num9 - barycenterX + num7 + Addition) * vector[1]) + ((num8 - barycenterY - num6 - Addition) * vector[2]));
-            a[1] = new aldenor.GEO.Point3D(num8 + num6 + Addition, num9 + num7 + Addition,
-                vector[0] + ((num9 - barycenterX + num7 + Addition) * vector[1]) + ((num8 - barycenterY + num6 + Addition) * vector[2]));
-            a[2] = new aldenor.GEO.Point3D(num8 - num6 - Addition, num9 - num7 - Addition,
-                vector[0] + ((num9 - barycenterX - num7 - Addition) * vector[1]) + ((num8 - barycenterY - num6 - Addition) * vector[2]));
-            a[3] = new aldenor.GEO.Point3D(num8 + num6 + Addition, num9 - num7 - Addition,
-                vector[0] + ((num9 - barycenterX - num7 - Addition) * vector[1]) + ((num8 - barycenterY + num6 + Addition) * vector[2]));
+            a[0] = new aldenor.GEO.Point3D(centerX - halfWidthX - Addition, centerY + halfWidthY + Addition,
+                coefficients[0] + ((centerY - barycenterX + halfWidthY + Addition) * coefficients[1]) + ((centerX - barycenterY - halfWidthX - Addition) * coefficients[2]));
+            a[1] = new aldenor.GEO.Point3D(centerX + halfWidthX + Addition, centerY + halfWidthY + Addition,
+                coefficients[0] + ((centerY - barycenterX + halfWidthY + Addition) * coefficients[1]) + ((centerX - barycenterY + halfWidthX + Addition) * coefficients[2]));
+            a[2] = new aldenor.GEO.Point3D(centerX - halfWidthX - Addition, centerY - halfWidthY - Addition,
+                coefficients[0] + ((centerY - barycenterX - halfWidthY - Addition) * coefficients[1]) + ((centerX - barycenterY - halfWidthX - Addition) * coefficients[2]));
+            a[3] = new aldenor.GEO.Point3D(centerX + halfWidthX + Addition, centerY - halfWidthY - Addition,
+                coefficients[0] + ((centerY - barycenterX - halfWidthY - Addition) * coefficients[1]) + ((centerX - barycenterY + halfWidthX + Addition) * coefficients[2]));
             return a;
         }
 
@@ -156,12 +156,12 @@ namespace AdjustedPlane
                 return false;
             try
             {
-                // num scales AB so that C lies Laenge from A along the plan direction of AB; Z is
-                // left at its default. For example, A(0,0), B(3,4) and Laenge 10 give num 2 and C
+                // factor scales AB so that C lies Laenge from A along the plan direction of AB; Z is
+                // left at its default. For example, A(0,0), B(3,4) and Laenge 10 give factor 2 and C
                 // (6,8). A negative Laenge points away from B.
-                double num = Laenge / Math.Sqrt(Math.Pow(Punkt_B.x - Punkt_A.x, 2.0) + Math.Pow(Punkt_B.y - Punkt_A.y, 2.0));
-                Punkt_C.x = Punkt_A.x + (num * (Punkt_B.x - Punkt_A.x));
-                Punkt_C.y = Punkt_A.y + (num * (Punkt_B.y - Punkt_A.y));
+                double factor = Laenge / Math.Sqrt(Math.Pow(Punkt_B.x - Punkt_A.x, 2.0) + Math.Pow(Punkt_B.y - Punkt_A.y, 2.0));
+                Punkt_C.x = Punkt_A.x + (factor * (Punkt_B.x - Punkt_A.x));
+                Punkt_C.y = Punkt_A.y + (factor * (Punkt_B.y - Punkt_A.y));
                 result = true;
             }
             catch
@@ -180,17 +180,17 @@ namespace AdjustedPlane
                 return false;
             try
             {
-                // (num2, num3) is the unit normal of AB in plan, AB turned a quarter to the left.
-                double num = 1.0 / Math.Sqrt(Math.Pow(Punkt_B.y - Punkt_A.y, 2.0) + Math.Pow(Punkt_B.x - Punkt_A.x, 2.0));
-                double num2 = num * (Punkt_A.y - Punkt_B.y);
-                double num3 = num * (Punkt_B.x - Punkt_A.x);
-                // num4 is the signed plan distance of the mouse point from the line through B,
+                // (normalX, normalY) is the unit normal of AB in plan, AB turned a quarter to the left.
+                double inverseLength = 1.0 / Math.Sqrt(Math.Pow(Punkt_B.y - Punkt_A.y, 2.0) + Math.Pow(Punkt_B.x - Punkt_A.x, 2.0));
+                double normalX = inverseLength * (Punkt_A.y - Punkt_B.y);
+                double normalY = inverseLength * (Punkt_B.x - Punkt_A.x);
+                // distance is the signed plan distance of the mouse point from the line through B,
                 // measured along that normal.
-                double num4 = (num2 * (MausPunkt.x - Punkt_B.x)) + (num3 * (MausPunkt.y - Punkt_B.y));
+                double distance = (normalX * (MausPunkt.x - Punkt_B.x)) + (normalY * (MausPunkt.y - Punkt_B.y));
                 // C is B moved perpendicular to AB toward the mouse point. For example, A(0,0),
                 // B(10,0) and mouse (7,3) give C (10,3).
-                Punkt_C.x = Punkt_B.x + (num4 * num2);
-                Punkt_C.y = Punkt_B.y + (num4 * num3);
+                Punkt_C.x = Punkt_B.x + (distance * normalX);
+                Punkt_C.y = Punkt_B.y + (distance * normalY);
                 result = true;
             }
             catch
@@ -204,10 +204,10 @@ namespace AdjustedPlane
             VectorDraw.Geometry.gPoint Punkt_C)
         {
             double result = 0.0;
-            VectorDraw.Geometry.gPoint gPoint = FusspunktErmitteln(Punkt_A, Punkt_B, Punkt_C);
+            VectorDraw.Geometry.gPoint footPoint = FusspunktErmitteln(Punkt_A, Punkt_B, Punkt_C);
             // Elevation angle in radians of C above or below its foot point on line AB. It is
             // positive when C is higher. C lying on the line gives 0/0.
-            result = Math.Asin((Punkt_C.z - gPoint.z) / Punkt_C.Distance3D(gPoint));
+            result = Math.Asin((Punkt_C.z - footPoint.z) / Punkt_C.Distance3D(footPoint));
             return result;
         }
 
@@ -255,12 +255,12 @@ namespace AdjustedPlane
             VectorDraw.Geometry.gPoint result = new VectorDraw.Geometry.gPoint();
             // Lambda is computed once here, whereas the overload above calls it once per
             // coordinate.
-            double num = Lambda(Punkt_A, Punkt_B, Punkt_C);
+            double lambda = Lambda(Punkt_A, Punkt_B, Punkt_C);
             liesOnSegment = false;
-            result.x = Punkt_A.x + (num * (Punkt_B.x - Punkt_A.x));
-            result.y = Punkt_A.y + (num * (Punkt_B.y - Punkt_A.y));
-            result.z = Punkt_A.z + (num * (Punkt_B.z - Punkt_A.z));
-            if (num >= 0.0 && num <= 1.0)
+            result.x = Punkt_A.x + (lambda * (Punkt_B.x - Punkt_A.x));
+            result.y = Punkt_A.y + (lambda * (Punkt_B.y - Punkt_A.y));
+            result.z = Punkt_A.z + (lambda * (Punkt_B.z - Punkt_A.z));
+            if (lambda >= 0.0 && lambda <= 1.0)
                 liesOnSegment = true;
 
             return result;
@@ -274,9 +274,9 @@ namespace AdjustedPlane
             double result = ((Punkt_C.x - Punkt_A.x) * (Punkt_B.x - Punkt_A.x)) +
                             ((Punkt_C.y - Punkt_A.y) * (Punkt_B.y - Punkt_A.y)) +
                             ((Punkt_C.z - Punkt_A.z) * (Punkt_B.z - Punkt_A.z));
-            double num = Math.Pow(Punkt_B.x - Punkt_A.x, 2.0) + Math.Pow(Punkt_B.y - Punkt_A.y, 2.0) +
+            double lengthSquared = Math.Pow(Punkt_B.x - Punkt_A.x, 2.0) + Math.Pow(Punkt_B.y - Punkt_A.y, 2.0) +
                          Math.Pow(Punkt_B.z - Punkt_A.z, 2.0);
-            return result / num;
+            return result / lengthSquared;
         }
 
         public static bool LinieZuPunkt(VectorDraw.Geometry.gPoints LinienPunkte, VectorDraw.Geometry.gPoint Punkt,
@@ -284,8 +284,8 @@ namespace AdjustedPlane
         {
             bool result = false;
             LinieAmPunkt = new VectorDraw.Geometry.gPoints();
-            int num = -1;
-            double num2 = 99999.0;
+            int nearestIndex = -1;
+            double nearestDistance = 99999.0;
             // Lines with fewer than three points are never searched, even though two points form
             // one segment.
             if (LinienPunkte.Count < 3)
@@ -296,25 +296,25 @@ namespace AdjustedPlane
             for (int i = 0; i < LinienPunkte.Count - 1; i++)
             {
                 // Only segments onto which Punkt projects within their ends are candidates.
-                double num3 = Lambda(LinienPunkte[i], LinienPunkte[i + 1], Punkt);
-                if (num3 < 0.0 || num3 > 1.0)
+                double lambda = Lambda(LinienPunkte[i], LinienPunkte[i + 1], Punkt);
+                if (lambda < 0.0 || lambda > 1.0)
                 {
                     continue;
                 }
 
                 // Among candidates, the segment whose start vertex is nearest to Punkt wins.
                 // Vertices 99999 or more away are never chosen.
-                if (Punkt.Distance3D(LinienPunkte[i]) < num2)
+                if (Punkt.Distance3D(LinienPunkte[i]) < nearestDistance)
                 {
-                    num2 = Punkt.Distance3D(LinienPunkte[i]);
-                    num = i;
+                    nearestDistance = Punkt.Distance3D(LinienPunkte[i]);
+                    nearestIndex = i;
                 }
             }
 
-            if (num > -1)
+            if (nearestIndex > -1)
             {
-                LinieAmPunkt.Add(LinienPunkte[num]);
-                LinieAmPunkt.Add(LinienPunkte[num + 1]);
+                LinieAmPunkt.Add(LinienPunkte[nearestIndex]);
+                LinieAmPunkt.Add(LinienPunkte[nearestIndex + 1]);
                 result = true;
             }
 
@@ -369,29 +369,29 @@ namespace AdjustedPlane
             VectorDraw.Geometry.gPoint P2, VectorDraw.Geometry.gPoint HilfsPunkt, double Breite,
             out VectorDraw.Geometry.gPoint P3, out VectorDraw.Geometry.gPoint P4)
         {
-            // F is the foot point of HilfsPunkt on P1-P2, and gPoint2 is HilfsPunkt lowered or
+            // F is the foot point of HilfsPunkt on P1-P2, and levelPoint is HilfsPunkt lowered or
             // raised to F's height. Their difference is therefore the horizontal offset.
-            VectorDraw.Geometry.gPoint gPoint = FusspunktErmitteln(P1, P2, HilfsPunkt);
-            VectorDraw.Geometry.gPoint gPoint2 = new VectorDraw.Geometry.gPoint(HilfsPunkt);
-            gPoint2.z = gPoint.z;
-            // num scales the horizontal offset so that gPoint3 lies exactly Breite from F, which
-            // makes num4 equal to Breite.
-            double num = Breite / Length(DiffVector(new aldenor.GEO.Point3D(gPoint.x, gPoint.y, gPoint.z),
-                new aldenor.GEO.Point3D(gPoint2.x, gPoint2.y, gPoint2.z)));
-            VectorDraw.Geometry.gPoint gPoint3 = new VectorDraw.Geometry.gPoint(gPoint.x + (num * (gPoint2.x - gPoint.x)),
-                gPoint.y + (num * (gPoint2.y - gPoint.y)), gPoint.z + (num * (gPoint2.z - gPoint.z)));
-            double num2 = Length(new aldenor.GEO.Point3D(HilfsPunkt.x - gPoint.x, HilfsPunkt.y - gPoint.y,
-                HilfsPunkt.z - gPoint.z));
-            double num3 = Length(new aldenor.GEO.Point3D(gPoint2.x - gPoint.x, gPoint2.y - gPoint.y, gPoint2.z - gPoint.z));
-            double num4 = Length(new aldenor.GEO.Point3D(gPoint3.x - gPoint.x, gPoint3.y - gPoint.y, gPoint3.z - gPoint.z));
+            VectorDraw.Geometry.gPoint footPoint = FusspunktErmitteln(P1, P2, HilfsPunkt);
+            VectorDraw.Geometry.gPoint levelPoint = new VectorDraw.Geometry.gPoint(HilfsPunkt);
+            levelPoint.z = footPoint.z;
+            // scale stretches the horizontal offset so that widthPoint lies exactly Breite from F,
+            // which makes width equal to Breite.
+            double scale = Breite / Length(DiffVector(new aldenor.GEO.Point3D(footPoint.x, footPoint.y, footPoint.z),
+                new aldenor.GEO.Point3D(levelPoint.x, levelPoint.y, levelPoint.z)));
+            VectorDraw.Geometry.gPoint widthPoint = new VectorDraw.Geometry.gPoint(footPoint.x + (scale * (levelPoint.x - footPoint.x)),
+                footPoint.y + (scale * (levelPoint.y - footPoint.y)), footPoint.z + (scale * (levelPoint.z - footPoint.z)));
+            double slopeDistance = Length(new aldenor.GEO.Point3D(HilfsPunkt.x - footPoint.x, HilfsPunkt.y - footPoint.y,
+                HilfsPunkt.z - footPoint.z));
+            double levelDistance = Length(new aldenor.GEO.Point3D(levelPoint.x - footPoint.x, levelPoint.y - footPoint.y, levelPoint.z - footPoint.z));
+            double width = Length(new aldenor.GEO.Point3D(widthPoint.x - footPoint.x, widthPoint.y - footPoint.y, widthPoint.z - footPoint.z));
             // The full 3D offset F->HilfsPunkt is scaled by Breite / horizontal distance. The
             // slope toward HilfsPunkt is kept while the plan width becomes Breite. For example, F
             // at the origin, HilfsPunkt (4,0,2) and Breite 2 give an offset of (2,0,1).
-            VectorDraw.Geometry.gPoint gPoint4 = new VectorDraw.Geometry.gPoint((HilfsPunkt.x - gPoint.x) * num4 / num3,
-                (HilfsPunkt.y - gPoint.y) * num4 / num3, (HilfsPunkt.z - gPoint.z) * num4 / num3);
+            VectorDraw.Geometry.gPoint offset = new VectorDraw.Geometry.gPoint((HilfsPunkt.x - footPoint.x) * width / levelDistance,
+                (HilfsPunkt.y - footPoint.y) * width / levelDistance, (HilfsPunkt.z - footPoint.z) * width / levelDistance);
             // P3 is offset from P2 and P4 from P1, so P1, P2, P3, P4 run around the edge in order.
-            P3 = new VectorDraw.Geometry.gPoint(P2.x + gPoint4.x, P2.y + gPoint4.y, P2.z + gPoint4.z);
-            P4 = new VectorDraw.Geometry.gPoint(P1.x + gPoint4.x, P1.y + gPoint4.y, P1.z + gPoint4.z);
+            P3 = new VectorDraw.Geometry.gPoint(P2.x + offset.x, P2.y + offset.y, P2.z + offset.z);
+            P4 = new VectorDraw.Geometry.gPoint(P1.x + offset.x, P1.y + offset.y, P1.z + offset.z);
             return true;
         }
 
@@ -401,19 +401,19 @@ namespace AdjustedPlane
             aldenor.GEO.Point3D v = new aldenor.GEO.Point3D(0.0, l, 0.0);
             // Horizontal direction from angleHorizontal in degrees, measured from +Y toward +X
             // (sin for X, cos for Y). It is already unit length.
-            aldenor.GEO.Point3D gEO3D = new aldenor.GEO.Point3D(Math.Sin((angleHorizontal * Math.PI) / 180.0),
+            aldenor.GEO.Point3D direction = new aldenor.GEO.Point3D(Math.Sin((angleHorizontal * Math.PI) / 180.0),
                 Math.Cos((angleHorizontal * Math.PI) / 180.0), 0.0);
-            aldenor.GEO.Point3D point3D = new aldenor.GEO.Point3D(p.X + ((gEO3D.X * l) / Length(gEO3D)),
-                p.Y + ((gEO3D.Y * l) / Length(gEO3D)), p.Z);
+            aldenor.GEO.Point3D target = new aldenor.GEO.Point3D(p.X + ((direction.X * l) / Length(direction)),
+                p.Y + ((direction.Y * l) / Length(direction)), p.Z);
             // Horizontal axis perpendicular to the direction, turned a quarter to the right.
             // Rotating about it tilts the direction up or down.
-            aldenor.GEO.Point3D point3D2 = new aldenor.GEO.Point3D(gEO3D.Y, -gEO3D.X, 0.0);
+            aldenor.GEO.Point3D axis = new aldenor.GEO.Point3D(direction.Y, -direction.X, 0.0);
             // A positive angleVertical rotates the direction
             // upward about this axis.
-            aldenor.GEO.Point3D point3D3 = Rodrigues(gEO3D, point3D2, (angleVertical * Math.PI) / 180.0);
+            aldenor.GEO.Point3D tilted = Rodrigues(direction, axis, (angleVertical * Math.PI) / 180.0);
             // The result lies at distance l from p along the tilted direction.
-            return new aldenor.GEO.Point3D(p.X + ((point3D3.X * l) / Length(point3D3)),
-                p.Y + ((point3D3.Y * l) / Length(point3D3)), p.Z + ((point3D3.Z * l) / Length(point3D3)));
+            return new aldenor.GEO.Point3D(p.X + ((tilted.X * l) / Length(tilted)),
+                p.Y + ((tilted.Y * l) / Length(tilted)), p.Z + ((tilted.Z * l) / Length(tilted)));
         }
 
         /// <summary>
@@ -422,12 +422,12 @@ namespace AdjustedPlane
         /// </summary>
         private static aldenor.GEO.Point3D Rodrigues(aldenor.GEO.Point3D v, aldenor.GEO.Point3D t, double phi)
         {
-            double num = DotProduct(v, t);
-            aldenor.GEO.Point3D gEO3D = Crossproduct(t, v);
+            double dot = DotProduct(v, t);
+            aldenor.GEO.Point3D cross = Crossproduct(t, v);
             return new aldenor.GEO.Point3D(
-                ((1.0 - Math.Cos(phi)) * num * t.X) + (Math.Cos(phi) * v.X) + (Math.Sin(phi) * gEO3D.X),
-                ((1.0 - Math.Cos(phi)) * num * t.Y) + (Math.Cos(phi) * v.Y) + (Math.Sin(phi) * gEO3D.Y),
-                ((1.0 - Math.Cos(phi)) * num * t.Z) + (Math.Cos(phi) * v.Z) + (Math.Sin(phi) * gEO3D.Z));
+                ((1.0 - Math.Cos(phi)) * dot * t.X) + (Math.Cos(phi) * v.X) + (Math.Sin(phi) * cross.X),
+                ((1.0 - Math.Cos(phi)) * dot * t.Y) + (Math.Cos(phi) * v.Y) + (Math.Sin(phi) * cross.Y),
+                ((1.0 - Math.Cos(phi)) * dot * t.Z) + (Math.Cos(phi) * v.Z) + (Math.Sin(phi) * cross.Z));
         }
     }
 
