@@ -1213,26 +1213,26 @@ namespace obmeno.Excavator
         /// </summary>
         private double Calc_Real_Angle(double _Incl, double _Torsion)
         {
-            double n2 = 0.017453292519943295;
-            double n4 = 57.29577951308232;
-            double n3 = _Incl * n2;
-            double n5 = _Torsion * n2;
+            double dDegToRad = 0.017453292519943295;
+            double dRadToDeg = 57.29577951308232;
+            double dInclRad = _Incl * dDegToRad;
+            double dTorsionRad = _Torsion * dDegToRad;
 
-            double d7 = Math.Sin(n3) / Math.Cos(n5);
-            double d6 = Math.Sin(n5) / Math.Cos(n3);
+            double dSinIncl = Math.Sin(dInclRad) / Math.Cos(dTorsionRad);
+            double dSinTorsion = Math.Sin(dTorsionRad) / Math.Cos(dInclRad);
 
-            if (d7 > 1.0)
-                d7 = 1.0;
-            else if (d7 < -1.0)
-                d7 = -1.0;
+            if (dSinIncl > 1.0)
+                dSinIncl = 1.0;
+            else if (dSinIncl < -1.0)
+                dSinIncl = -1.0;
 
-            if (d6 > 1.0)
-                d6 = 1.0;
-            else if (d6 < -1.0)
-                d6 = -1.0;
+            if (dSinTorsion > 1.0)
+                dSinTorsion = 1.0;
+            else if (dSinTorsion < -1.0)
+                dSinTorsion = -1.0;
 
-            double dAngel1 = Math.Asin(d7) * n4;
-            double dAngel2 = Math.Asin(d6) * n4;
+            double dAngel1 = Math.Asin(dSinIncl) * dRadToDeg;
+            double dAngel2 = Math.Asin(dSinTorsion) * dRadToDeg;
 
             return dAngel1;
         }
@@ -1244,14 +1244,14 @@ namespace obmeno.Excavator
             double _heading,
             Point3D localOffset)
         {
-            double n2 = 0.017453292519943295;// Math.PI / 180d;
-            double n4 = 57.29577951308232;
+            double degToRad = 0.017453292519943295;// Math.PI / 180d;
+            double radToDeg = 57.29577951308232;
             // The pitch sign is inverted before use, so a positive inclination tilts the local
             // offset the opposite way to TransformOffset, which takes pitch as given. Dropping the
             // inversion mirrors every offset fore and aft.
-            double pr = (AngleHelper.InvertRotation(_pitch)) * n2;
-            double rr = _roll * n2;
-            double hr = _heading * n2;
+            double pr = (AngleHelper.InvertRotation(_pitch)) * degToRad;
+            double rr = _roll * degToRad;
+            double hr = _heading * degToRad;
 
             // Rotation um Pitch (nach vorne/hinten)
             double cosP = Math.Cos(pr);
