@@ -276,8 +276,7 @@ namespace obmeno.Rover
         {
             get
             {
-                double dAPC = m_dAPC;
-                return dAPC;
+                return m_dAPC;
             }
             private set
             {
@@ -292,8 +291,7 @@ namespace obmeno.Rover
         {
             get
             {
-                double dRodLenght = m_dRodLenght;
-                return dRodLenght;
+                return m_dRodLenght;
             }
             private set
             {
@@ -308,8 +306,7 @@ namespace obmeno.Rover
         {
             get
             {
-                double dClipDistance = m_dClipDistBack;
-                return dClipDistance;
+                return m_dClipDistBack;
             }
             set
             {
@@ -324,8 +321,7 @@ namespace obmeno.Rover
         {
             get
             {
-                double dClipDistance = m_dClipDistFront;
-                return dClipDistance;
+                return m_dClipDistFront;
             }
             set
             {
@@ -340,8 +336,7 @@ namespace obmeno.Rover
         {
             get
             {
-                CL_dorvoVioRAW _DGM = m_clSelectedDGM;
-                return _DGM;
+                return m_clSelectedDGM;
             }
             private set
             {
@@ -399,8 +394,7 @@ namespace obmeno.Rover
         {
             get
             {
-                vdDocument vdDoc = m_vdDocument;
-                return vdDoc;
+                return m_vdDocument;
             }
             set
             {
@@ -415,8 +409,7 @@ namespace obmeno.Rover
         {
             get
             {
-                string _BlockSymbolRoverFilePath_Rover = m_csBlockSymbolRoverFilePath_Rover_Normal;
-                return _BlockSymbolRoverFilePath_Rover;
+                return m_csBlockSymbolRoverFilePath_Rover_Normal;
             }
             set
             {
@@ -431,8 +424,7 @@ namespace obmeno.Rover
         {
             get
             {
-                string _BlockSymbolRoverFilePath_Ground = m_csBlockSymbolRoverFilePath_Ground;
-                return _BlockSymbolRoverFilePath_Ground;
+                return m_csBlockSymbolRoverFilePath_Ground;
             }
             set
             {
@@ -447,8 +439,7 @@ namespace obmeno.Rover
         {
             get
             {
-                string _BlockSymbolRoverFilePath_Rover = m_csBlockSymbolRoverFilePath_Rover_Tilt;
-                return _BlockSymbolRoverFilePath_Rover;
+                return m_csBlockSymbolRoverFilePath_Rover_Tilt;
             }
             set
             {
@@ -463,8 +454,7 @@ namespace obmeno.Rover
         {
             get
             {
-                string _BlockSymbolLaserFilePath = m_csBlockSymbolRoverFilePath_Laser;
-                return _BlockSymbolLaserFilePath;
+                return m_csBlockSymbolRoverFilePath_Laser;
             }
             set
             {
@@ -479,8 +469,7 @@ namespace obmeno.Rover
         {
             get
             {
-                bool _AutoZoomToCenter = m_bAutoZoomCenter;
-                return _AutoZoomToCenter;
+                return m_bAutoZoomCenter;
             }
             set
             {
@@ -494,9 +483,7 @@ namespace obmeno.Rover
         {
             get
             {
-                bool _bShowRubberband = m_bShowRubberband;
-
-                return _bShowRubberband;
+                return m_bShowRubberband;
             }
             set
             {
@@ -525,8 +512,7 @@ namespace obmeno.Rover
         {
             get
             {
-                SelectedObjects.View.eView _eView = m_eView;
-                return _eView;
+                return m_eView;
             }
             set
             {
