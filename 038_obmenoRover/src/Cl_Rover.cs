@@ -769,8 +769,8 @@ namespace obmeno.Rover
             Point3D Mess_Pos = Messure_Pos;
 
             // Point number written by the interpolation is not used here.
-            int _Unsinn = -1;
-            if (DGM.InterpolPktHoehe(Mess_Pos, ref _Unsinn) == false)
+            int iPktNr = -1;
+            if (DGM.InterpolPktHoehe(Mess_Pos, ref iPktNr) == false)
             {
                 return double.NaN;
             }
