@@ -349,8 +349,8 @@ namespace aldenor.Achse
 
             // Get the magnitude of the step size
             //
-            double mag = (double)Math.Floor(Math.Log10(tempStep));
-            double magPow = (double)Math.Pow(10.0, mag);
+            double mag = Math.Floor(Math.Log10(tempStep));
+            double magPow = Math.Pow(10.0, mag);
 
             // Calculate the most significant digit of the new step size
             //
