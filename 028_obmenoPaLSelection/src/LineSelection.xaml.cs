@@ -429,40 +429,40 @@ namespace obmeno.PaLSelection
                     }
                 }
                 //Switcher
-                int tmpint = Convert.ToInt32(Math.Floor((double)((Liste.Count - 1) / 9)));
-                if (tmpint >= 0)
+                int lastPage = Convert.ToInt32(Math.Floor((double)((Liste.Count - 1) / 9)));
+                if (lastPage >= 0)
                 {
                     button_Line_User0.Visibility = Visibility.Visible;
-                    if (tmpint >= 1)
+                    if (lastPage >= 1)
                     {
                         button_Line_User1.Visibility = Visibility.Visible;
-                        if (tmpint >= 2)
+                        if (lastPage >= 2)
                         {
                             button_Line_User2.Visibility = Visibility.Visible;
-                            if (tmpint >= 3)
+                            if (lastPage >= 3)
                             {
                                 button_Line_User3.Visibility = Visibility.Visible;
                                 // Pages 5 to 10 sit in the second selection row, so the Up and
                                 // Down switches appear only from 37 symbols on, when (37 - 1) / 9
                                 // = 4.
-                                if (tmpint >= 4)
+                                if (lastPage >= 4)
                                 {
                                     button_Auswahl_Down.Visibility = Visibility.Visible;
                                     button_Auswahl_Up.Visibility = Visibility.Visible;
                                     button_Line_User4.Visibility = Visibility.Visible;
-                                    if (tmpint >= 5)
+                                    if (lastPage >= 5)
                                     {
                                         button_Line_User5.Visibility = Visibility.Visible;
-                                        if (tmpint >= 6)
+                                        if (lastPage >= 6)
                                         {
                                             button_Line_User6.Visibility = Visibility.Visible;
-                                            if (tmpint >= 7)
+                                            if (lastPage >= 7)
                                             {
                                                 button_Line_User7.Visibility = Visibility.Visible;
-                                                if (tmpint >= 8)
+                                                if (lastPage >= 8)
                                                 {
                                                     button_Line_User8.Visibility = Visibility.Visible;
-                                                    if (tmpint >= 9)
+                                                    if (lastPage >= 9)
                                                     {
                                                         button_Line_User9.Visibility = Visibility.Visible;
                                                     }

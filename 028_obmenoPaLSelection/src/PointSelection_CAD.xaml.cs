@@ -458,12 +458,12 @@ namespace obmeno.PaLSelection
 							if(Host.Name.Contains("Forword"))
 							{
 								string extractID = Host.Name.Replace("WFH_User", "").Replace("_Forword", "");
-								int num = -1;
-								int.TryParse(extractID, out num);
-								if(num != -1)
+								int nPage = -1;
+								int.TryParse(extractID, out nPage);
+								if(nPage != -1)
 								{
-									num++;
-									extractID = num.ToString() + "1";
+									nPage++;
+									extractID = nPage.ToString() + "1";
 									Symbol symonext = m_Liste.Find(x => x.Name == "button_pkt_User" + extractID);
 									if(symonext != null)
 									{
@@ -509,24 +509,24 @@ namespace obmeno.PaLSelection
 
 			if(Files.cl_LastSymbol.PointSymbol != null)
 			{
-				int num = 0;
+				int nSymbolIndex = 0;
 				foreach(System.Windows.Controls.StackPanel SP in SP_Verlauf.Children)
 				{
 					foreach(System.Windows.Forms.Integration.WindowsFormsHost Host in SP.Children)
 					{
 						if(!Host.Name.Contains("Back"))
 						{
-							if(num < Files.cl_LastSymbol.PointSymbol.Symbol.Count)
+							if(nSymbolIndex < Files.cl_LastSymbol.PointSymbol.Symbol.Count)
 							{
 								Host.Visibility = Visibility.Visible;
-								string csSymbol = Files.cl_LastSymbol.PointSymbol.Symbol.ToList()[num];
+								string csSymbol = Files.cl_LastSymbol.PointSymbol.Symbol.ToList()[nSymbolIndex];
 								Symbol sym = m_Liste.Find(x => x.Name == csSymbol);
 								if(sym != null)
 								{
 									Host.Child.BackgroundImage = Internal.ConvertWpfImageToImage(sym.Picture);
 									Host.Child.Name = sym.Name;
 								}
-								num++;
+								nSymbolIndex++;
 							}
 						}
 					}
