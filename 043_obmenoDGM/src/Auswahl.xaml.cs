@@ -168,18 +168,18 @@ namespace obmeno.DGM
         /// </summary>
         string GetSelectedPath()
         {
-            ListBoxItem m_temp;
-            if ((m_temp = LiB_1.SelectedItem as ListBoxItem) != null)
+            ListBoxItem selectedItem;
+            if ((selectedItem = LiB_1.SelectedItem as ListBoxItem) != null)
             {
                 SelectedCategory = category1;
             }
-            else if ((m_temp = LiB_2.SelectedItem as ListBoxItem) != null)
+            else if ((selectedItem = LiB_2.SelectedItem as ListBoxItem) != null)
             {
                 SelectedCategory = category2;
             }
             else return string.Empty;
 
-            TextBlock tb = (TextBlock)m_temp.Content;
+            TextBlock tb = (TextBlock)selectedItem.Content;
             return tb.Tag.ToString();
         }
 

@@ -190,12 +190,12 @@ namespace obmeno.DGM
             aldenor.GEO.Point3D ptP2 = new aldenor.GEO.Point3D(m_clPoint.X - m_dWidth, m_clPoint.Y + m_dWidth, m_clPoint.Z);
             aldenor.GEO.Point3D ptP3 = new aldenor.GEO.Point3D(m_clPoint.X + m_dWidth, m_clPoint.Y + m_dWidth, m_clPoint.Z);
             aldenor.GEO.Point3D ptP4 = new aldenor.GEO.Point3D(m_clPoint.X + m_dWidth, m_clPoint.Y - m_dWidth, m_clPoint.Z);
-            int s = -1;
+            int nIndex = -1;
             m_clNewDgm = new CL_dorvoVioRAW(m_clParentPage.m_clDgmApp, m_clParentPage.m_vdDokument);
-            m_clNewDgm.Punkte.AddNewPunkt(ptP1, "1", ref s);
-            m_clNewDgm.Punkte.AddNewPunkt(ptP2, "2", ref s);
-            m_clNewDgm.Punkte.AddNewPunkt(ptP3, "3", ref s);
-            m_clNewDgm.Punkte.AddNewPunkt(ptP4, "4", ref s);
+            m_clNewDgm.Punkte.AddNewPunkt(ptP1, "1", ref nIndex);
+            m_clNewDgm.Punkte.AddNewPunkt(ptP2, "2", ref nIndex);
+            m_clNewDgm.Punkte.AddNewPunkt(ptP3, "3", ref nIndex);
+            m_clNewDgm.Punkte.AddNewPunkt(ptP4, "4", ref nIndex);
             if (!m_clNewDgm.DoTriangulation(false)) btn_Speichern.IsEnabled = false;
             else btn_Speichern.IsEnabled = true;
 
