@@ -394,28 +394,28 @@ namespace obmeno.PaL
         /// </summary>
         public CL_obmenoPointSymbol GetSymbolByButton(string csButton)
         {
-            bool boo = false;
+            bool bIsFound = false;
             CL_obmenoPointSymbol clPointSymbol=null;
             foreach(KeyValuePair<string, CL_obmenoPointSymbol> item in m_Items)
             {
                 if(item.Key.Equals(csButton))
                 {
                     clPointSymbol = item.Value;
-                    boo = true;
+                    bIsFound = true;
                     break;
                 }
             }
 
             // User keys are only searched when the standard table has no match, so a standard key
             // always takes precedence over a user key with the same name.
-            if(UserSymbolTableExists&&!boo)
+            if(UserSymbolTableExists&&!bIsFound)
             {
                 foreach (KeyValuePair<string, CL_obmenoPointSymbol> item in UserSymbolTable.Items)
                 {
                     if (item.Key.Equals(csButton))
                     {
                         clPointSymbol = item.Value;
-                        boo = true;
+                        bIsFound = true;
                         break;
                     }
                 }

@@ -697,7 +697,7 @@ namespace obmeno.PaL
 
 			// en-US makes the decimal mark "." in the output. The separator is always ";",
 			// whatever separator the imported file used.
-			var cc = new LINQtoCSV.CsvFileDescription
+			var csvOut = new LINQtoCSV.CsvFileDescription
 			{
 				SeparatorChar = ';',
 				FirstLineHasColumnNames = false,
@@ -721,7 +721,7 @@ namespace obmeno.PaL
 			try
 			{
 				CsvContext cntxt = new CsvContext();
-				cntxt.Write(PointsList, csFilePath, cc);
+				cntxt.Write(PointsList, csFilePath, csvOut);
 			}
 			catch
 			{
@@ -740,7 +740,7 @@ namespace obmeno.PaL
 			List<CL_CSV_PointSymbolOutComplett> PointsList = new List<CL_CSV_PointSymbolOutComplett>();
 			string csPunktCode = string.Empty;
 
-			var cc = new LINQtoCSV.CsvFileDescription
+			var csvOut = new LINQtoCSV.CsvFileDescription
 			{
 				SeparatorChar = ';',
 				FirstLineHasColumnNames = false,
@@ -765,7 +765,7 @@ namespace obmeno.PaL
 			try
 			{
 				CsvContext cntxt = new CsvContext();
-				cntxt.Write(PointsList, csFilePath, cc);
+				cntxt.Write(PointsList, csFilePath, csvOut);
 			}
 			catch
 			{

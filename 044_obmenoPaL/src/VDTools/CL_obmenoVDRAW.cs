@@ -416,15 +416,15 @@ namespace obmeno.PaL.VDTools
                 // For three or more vertices the nearest vertex is found by 2D distance, and a
                 // three-vertex window around it is used.
                 int nNr = 0;
-                double dOne = clPoint.Distance2D(clPolyPkt[0]);
-                double dOne2;
+                double dMinDist = clPoint.Distance2D(clPolyPkt[0]);
+                double dDist;
                 for (int i = 1; i < clPolyPkt.Count; i++)
                 {
-                    dOne2 = clPoint.Distance2D(clPolyPkt[i]);
-                    if (dOne2 < dOne)
+                    dDist = clPoint.Distance2D(clPolyPkt[i]);
+                    if (dDist < dMinDist)
                     {
                         nNr = i;
-                        dOne = dOne2;
+                        dMinDist = dDist;
                     }
                 }
                 //------------------------------
