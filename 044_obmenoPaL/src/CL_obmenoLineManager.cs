@@ -88,8 +88,7 @@ namespace obmeno.PaL
         }
         public string ActualLayername(string csStandardLayername)
         {
-            string csTarget = m_bLayer_Auto ? csStandardLayername : m_csLayername;
-            return csTarget;
+            return m_bLayer_Auto ? csStandardLayername : m_csLayername;
         }
 
         public Boolean DoNoDescription
@@ -117,8 +116,7 @@ namespace obmeno.PaL
         }
         public string ActualDescription()
         {
-            string csTarget = m_bNoDescription ? string.Empty: m_csDescriptionText;
-            return csTarget;
+            return m_bNoDescription ? string.Empty: m_csDescriptionText;
         }
 
         /// <summary>

@@ -302,8 +302,7 @@ namespace obmeno.PaL
         }
         internal CL_aldenorXData Get_XData(string csApplicationName, string csTheme, eOBMENO_XDataID eXDataID)
         {
-            CL_aldenorXData XData = new CL_aldenorXData(csApplicationName, csTheme, (int)eXDataID);
-            return XData;
+            return new CL_aldenorXData(csApplicationName, csTheme, (int)eXDataID);
         }
 
         /// <summary>

@@ -472,8 +472,7 @@ namespace obmeno.PaL
 		// blank value falls back to the symbol layer in both places.
 		string layername = string.IsNullOrWhiteSpace(csLayername) ? symbol.Layername : csLayername;
 
-		vdHandle handle = Draw(m_vdDocument, clPoint, symbol, csPointNo, layername, csApplicationName, csTheme,eOBMENO_XDataID.Point);
-		return handle;
+		return Draw(m_vdDocument, clPoint, symbol, csPointNo, layername, csApplicationName, csTheme,eOBMENO_XDataID.Point);
 
 
 	}
@@ -482,23 +481,20 @@ namespace obmeno.PaL
 	{
 		CL_obmenoPointSymbol clPointSymbol = GetItem(csCode);
 
-		vdHandle handle = Draw(m_vdDocument, clPoint, clPointSymbol, csPointNo, clPointSymbol.Layername, csApplicationName, csTheme, eOBMENO_XDataID.Point);
-		return handle;
+		return Draw(m_vdDocument, clPoint, clPointSymbol, csPointNo, clPointSymbol.Layername, csApplicationName, csTheme, eOBMENO_XDataID.Point);
 
 
 	}
 
 	public vdHandle DrawStandard(vdDocument m_vdDocument, Point3D clPoint, string csPointNo, string csLayername, string csApplicationName, string csTheme)
 	{
-		vdHandle handle = Draw(m_vdDocument, clPoint, this.DefaultSymbol, csPointNo, csLayername, csApplicationName, csTheme,eOBMENO_XDataID.Point);
-		return handle;
+		return Draw(m_vdDocument, clPoint, this.DefaultSymbol, csPointNo, csLayername, csApplicationName, csTheme,eOBMENO_XDataID.Point);
 
 	}
 
 	public vdHandle DrawStandard(vdDocument m_vdDocument, Point3D clPoint, string csPointNo, string csApplicationName, string csTheme)
 	{
-		vdHandle handle = Draw(m_vdDocument, clPoint, this.DefaultSymbol, csPointNo, this.DefaultSymbol.Layername, csApplicationName, csTheme, eOBMENO_XDataID.Point);
-		return handle;
+		return Draw(m_vdDocument, clPoint, this.DefaultSymbol, csPointNo, this.DefaultSymbol.Layername, csApplicationName, csTheme, eOBMENO_XDataID.Point);
 
 	}
 	#endregion

@@ -586,8 +586,7 @@ namespace obmeno.PaL
         }
         public string ActualLayername(string csStandardLayername)
         {
-            string csRetVal = this.m_bLayer_Auto == true ? csStandardLayername : this.m_csLayername;
-            return csRetVal;
+            return this.m_bLayer_Auto == true ? csStandardLayername : this.m_csLayername;
         }
 
         public bool DoNoDescription
@@ -613,8 +612,7 @@ namespace obmeno.PaL
         }
         public string ActualDescription()
         {
-            string csRetVal = this.m_bNoDescription == true ? String.Empty : this.m_csDescriptionText;
-            return csRetVal;
+            return this.m_bNoDescription == true ? String.Empty : this.m_csDescriptionText;
         }
 
         /// <summary>
