@@ -708,13 +708,13 @@ namespace ZendeTra
 
         private void TXT_Schrittwinkel_TextChanged(object sender, EventArgs e)
         {
-            double Test = 0;
+            double Winkel = 0;
             // Text that does not parse in the current culture, empty text included, keeps the
             // previous angle. Parsed values are not held to the 0 to 90 range of NUM_UPDO_Step,
             // and a negative value reverses every button's direction.
-            if (Double.TryParse(TXT_Schrittwinkel.Text, out Test))
+            if (Double.TryParse(TXT_Schrittwinkel.Text, out Winkel))
             {
-                GradDrehwinkel = Test;
+                GradDrehwinkel = Winkel;
             }
         }
         #endregion
