@@ -344,24 +344,24 @@ namespace EvdaVex
 
                 string suchtext = TxtSuche.Text.ToLower();
                 // A null Benennung throws here, unlike the Feature check below, which skips nulls.
-                var merge1 = Global.hba.Where(x => x.Benennung.ToLower().Contains(suchtext));
+                var nachBenennung = Global.hba.Where(x => x.Benennung.ToLower().Contains(suchtext));
 
                 // Durchsuche die Merkmale, ob die den Suchbegriff enthalten
-                List<Homogenbereich_ansicht> merge2 = new List<Homogenbereich_ansicht>();
+                List<Homogenbereich_ansicht> nachMerkmal = new List<Homogenbereich_ansicht>();
                 foreach (Homogenbereich_ansicht hba in Global.hba) {
                     foreach (EvdaVex.Merkmal merkmal in hba.Merkmale) {
                         if (merkmal.Feature != null && merkmal.Feature.ToLower().Contains(suchtext)) {
-                            merge2.Add(hba);
+                            nachMerkmal.Add(hba);
                             break;
                         }
                     }
                 }
 
                 // Beide Collections zusammenfassen
-                var merge = merge1.Union<Homogenbereich_ansicht>(merge2);
+                var treffer = nachBenennung.Union<Homogenbereich_ansicht>(nachMerkmal);
 
                 // This is a lazy query, so the list re-runs the filter whenever it enumerates.
-                ListHbaAlle.ItemsSource = merge; // zeige nur die gefilterten Merkmale an
+                ListHbaAlle.ItemsSource = treffer; // zeige nur die gefilterten Merkmale an
             }
         }
 

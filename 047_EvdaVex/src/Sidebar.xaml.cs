@@ -382,9 +382,9 @@ namespace EvdaVex
                 // assembly "A" this gives "A.fokus-2016--Thema-Boden-Spezial.pdf".
                 string resource = assembly.GetName().Name + "." + file;
                 // Zielpfad neben dem Assembly
-                string exep = Path.Combine(Directory.GetParent(assembly.Location).FullName, resource);
+                string pdfPath = Path.Combine(Directory.GetParent(assembly.Location).FullName, resource);
                 // nun den stream holen
-                using (FileStream fs = new FileStream(exep, FileMode.Create))
+                using (FileStream fs = new FileStream(pdfPath, FileMode.Create))
                 {
                     // If the resource is missing, the stream is null and this throws. The file has
                     // already been created empty by then.
@@ -392,7 +392,7 @@ namespace EvdaVex
                     fs.Close();
                 }
                 // dann wird die Datei mit dem standardprogramm geöffnet
-                FileInfo MyFile = new FileInfo(exep);
+                FileInfo MyFile = new FileInfo(pdfPath);
 
                 if (MyFile.Exists)
                 {
@@ -400,7 +400,7 @@ namespace EvdaVex
                     {
                         // On .NET Framework UseShellExecute defaults to true, so the PDF opens in
                         // the default viewer.
-                        process.StartInfo.FileName = exep;
+                        process.StartInfo.FileName = pdfPath;
                         process.Start();
                     }
                 }
