@@ -489,7 +489,7 @@ namespace obmeno.PaL
     /// </summary>
     public bool ConvertCsvtoKoo(string csSourceFilePath, string csTempDir)
     {
-      string tmp = string.Empty;
+      string csFileText = string.Empty;
       CultureInfo CSVCulture = new CultureInfo("en-US");
       eSeparatorChar eSeparatorChar = eSeparatorChar.Leerzeichen;
 
@@ -527,7 +527,7 @@ namespace obmeno.PaL
         }
       }
 
-      tmp = File.ReadAllText(csSourceFilePath);
+      csFileText = File.ReadAllText(csSourceFilePath);
 
       Regex rg = null;
       string csReplace = string.Empty;
@@ -539,7 +539,7 @@ namespace obmeno.PaL
       csReplace = " ";
 
       rg = new Regex(csRegex);
-      csNew = rg.Replace(tmp, csReplace);
+      csNew = rg.Replace(csFileText, csReplace);
 
       // csTempDir is used as the target file path and is overwritten completely.
       File.WriteAllText(csTempDir,csNew);
