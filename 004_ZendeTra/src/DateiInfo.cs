@@ -199,16 +199,16 @@ namespace ZendeTra
 
             CBO_Massstab.Items.Clear();
 
-            foreach (string tmp in names)
+            foreach (string unitName in names)
             {
                 // Names listed in Einheiten are shown through the translation key, e.g. "Meters"
                 // uses "DateiInfo_UNIT_Meters". Any other enum name is shown untranslated.
-                if (Einheiten.IndexOf(tmp) != -1)
+                if (Einheiten.IndexOf(unitName) != -1)
                 {
-                    CBO_Massstab.Items.Add(Maincontroller.Daten.Laendereinstellung.UebersetzeText("DateiInfo_UNIT_" + tmp));
+                    CBO_Massstab.Items.Add(Maincontroller.Daten.Laendereinstellung.UebersetzeText("DateiInfo_UNIT_" + unitName));
                 }
                 else
-                    CBO_Massstab.Items.Add(tmp);
+                    CBO_Massstab.Items.Add(unitName);
             }
 
             Maincontroller.Daten.Laendereinstellung.UebersetzeObjekt("DateiInfo_", LBL_Kopf, "", new string[0]);
