@@ -77,14 +77,14 @@ namespace ZendeTra
                 // The layer name is taken from the RGB values. Colour 255,128,0 gives "255_128_0".
                 String name = String.Format("{0}_{1}_{2}", item.Key.R, item.Key.G, item.Key.B);
                 // wir haben eine neue Farbe in der Zeichnung gefunden
-                vdLayer temp = new vdLayer(m_vdDokument, name, new vdColor(item.Key));
+                vdLayer farbLayer = new vdLayer(m_vdDokument, name, new vdColor(item.Key));
                 // Every run adds one new layer per colour found.
-                m_vdDokument.Layers.AddItem(temp);
+                m_vdDokument.Layers.AddItem(farbLayer);
                 // nun die Objekte, die vorher nicht zugewiesene Farben hatten
                 List<vdFigure> liste = tempListe[item.Key];
                 foreach (vdFigure tempFigure in liste)
                 {
-                    tempFigure.Layer = temp;
+                    tempFigure.Layer = farbLayer;
                 }
             }
         }
@@ -218,7 +218,7 @@ namespace ZendeTra
         {
             // die Daten holen
             TelsaNex.CustomButton tempButton = (TelsaNex.CustomButton)sender;
-            Color temp = (Color)tempButton.Tag;
+            Color farbe = (Color)tempButton.Tag;
 
             Layer tempLayer = new Layer(m_vdDokument);
             tempLayer.SpalteAktiv=false;
@@ -230,7 +230,7 @@ namespace ZendeTra
             if (tempLayer.ShowDialog() == DialogResult.OK)
             {
                 // die Farbe holen
-                List<vdFigure> tempListe = this.tempListe[temp];
+                List<vdFigure> tempListe = this.tempListe[farbe];
                 // und allen objekten den neuen Layer zuweisen
                 foreach (vdFigure tempFigur in tempListe)
                 {
@@ -249,25 +249,25 @@ namespace ZendeTra
         {
             // die Daten holen
             TelsaNex.CustomButton tempButton = (TelsaNex.CustomButton)sender;
-            Color temp = (Color)tempButton.Tag;
+            Color farbe = (Color)tempButton.Tag;
             // wir haben eine Liste und die neue Farbe
             vdFigure.VisibilityEnum neuSichtbar = vdFigure.VisibilityEnum.Invisible;
             // Flips the stored state of the colour. Both the figures and the button icon follow
             // this value.
-            FarbeSichtbar[temp] = !FarbeSichtbar[temp];
-            if (FarbeSichtbar[temp])
+            FarbeSichtbar[farbe] = !FarbeSichtbar[farbe];
+            if (FarbeSichtbar[farbe])
             {
                 neuSichtbar = vdFigure.VisibilityEnum.Visible;    
             }
             // die Farbe holen
-            List<vdFigure> tempListe = this.tempListe[temp];
+            List<vdFigure> tempListe = this.tempListe[farbe];
             // und allen objekten die Sichtbarkeit zuweisen
             foreach (vdFigure tempFigur in tempListe)
             {
                 tempFigur.visibility = neuSichtbar;
             }
             // Image 1 is the open eye and image 0 is the crossed eye.
-            tempButton.ImageIndex = FarbeSichtbar[temp] ? 1 : 0;
+            tempButton.ImageIndex = FarbeSichtbar[farbe] ? 1 : 0;
             // A redraw is needed so that the changed visibility shows in the drawing.
             m_vdDokument.Redraw(true);
         }
