@@ -181,28 +181,28 @@ namespace EvdaVex.Konstrukte {
 
                             foreach (List<int> position in positionen)
                             {
-                                for (int anzahl = 0; anzahl < position.Count;
-                                    anzahl++)
+                                for (int stelle = 0; stelle < position.Count;
+                                    stelle++)
                                 {
                                     // A two-element position takes the first value of the pair,
                                     // and a one-element position takes the second.
-                                    if (position[anzahl] == 1 &&
+                                    if (position[stelle] == 1 &&
                                         position.Count == 2)
                                         farbe.R = farbwerte[index1];//normal
-                                    if (position[anzahl] == 2 &&
+                                    if (position[stelle] == 2 &&
                                         position.Count == 2)
                                         farbe.G = farbwerte[index1];//normal
-                                    if (position[anzahl] == 3 &&
+                                    if (position[stelle] == 3 &&
                                         position.Count == 2)
                                         farbe.B = farbwerte[index1];//normal
 
-                                    if (position[anzahl] == 1 &&
+                                    if (position[stelle] == 1 &&
                                         position.Count == 1)
                                         farbe.R = farbwerte[index2];//normal
-                                    if (position[anzahl] == 2 &&
+                                    if (position[stelle] == 2 &&
                                         position.Count == 1)
                                         farbe.G = farbwerte[index2];//normal
-                                    if (position[anzahl] == 3 &&
+                                    if (position[stelle] == 3 &&
                                         position.Count == 1)
                                         farbe.B = farbwerte[index2];//normal
                                 }
