@@ -200,25 +200,25 @@ namespace aldenor.Resources
                 // The value reads "Top; Left; Height; Width", and int.Parse accepts the space
                 // after each separator.
                 string[] strarr = st.Split(new char[] { ';' });
-                int x1 = int.Parse(strarr[0]);
-                int x2 = int.Parse(strarr[1]);
-                int x3 = int.Parse(strarr[2]);
-                int x4 = int.Parse(strarr[3]);
+                int nTop = int.Parse(strarr[0]);
+                int nLeft = int.Parse(strarr[1]);
+                int nHeight = int.Parse(strarr[2]);
+                int nWidth = int.Parse(strarr[3]);
                 // Pulls a window that would reach past the virtual screen back inside it with a
                 // 10-pixel margin, never above 10. Example: stored Top 900 with Height 400 on a
                 // screen 1080 high gives 1300 > 1080, so Top becomes 670.
-                if (x1 + x3 > SystemInformation.VirtualScreen.Height)
+                if (nTop + nHeight > SystemInformation.VirtualScreen.Height)
                 {
-                    x1 = Math.Max(10, SystemInformation.VirtualScreen.Height - x3 - 10);
+                    nTop = Math.Max(10, SystemInformation.VirtualScreen.Height - nHeight - 10);
                 }
-                if (x2 + x4 > SystemInformation.VirtualScreen.Width)
+                if (nLeft + nWidth > SystemInformation.VirtualScreen.Width)
                 {
-                    x2 = Math.Max(10, SystemInformation.VirtualScreen.Width - x4 - 10);
+                    nLeft = Math.Max(10, SystemInformation.VirtualScreen.Width - nWidth - 10);
                 }
-                aktForm.Top = x1;
-                aktForm.Left = x2;
-                aktForm.Height = x3;
-                aktForm.Width = x4;
+                aktForm.Top = nTop;
+                aktForm.Left = nLeft;
+                aktForm.Height = nHeight;
+                aktForm.Width = nWidth;
             }
         }
 
