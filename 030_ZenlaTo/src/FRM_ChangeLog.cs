@@ -149,16 +149,16 @@ namespace ZenlaTo
         /// </summary>
         private void Splash()
         {
-            string ss___ = System.IO.Path.Combine(Application.StartupPath, "SplashScreenServer.exe");
+            string csSplashScreenServer = System.IO.Path.Combine(Application.StartupPath, "SplashScreenServer.exe");
             // If the server fails to start, the method returns without starting the client. If the
             // file is missing, the client is still started.
-            if (File.Exists(ss___))
+            if (File.Exists(csSplashScreenServer))
             {
                 try
                 {
                     // Disposing only releases the process handle. The started process keeps
                     // running.
-                    using (Process.Start(ss___))
+                    using (Process.Start(csSplashScreenServer))
                     {
                     }
                 }
