@@ -465,17 +465,17 @@ namespace ZenlaTo
             byte[] buffer = File.ReadAllBytes(filename);
             Code = Encoding.Default;
 
-            bool eins = false;
+            bool bUmlautGefunden = false;
             foreach (byte[] umlaut in Umlaute)
             {
                 int iSource_Pos = SearchBytes(buffer, umlaut);
                 if (iSource_Pos > -1)
                 {
-                    eins = true;
+                    bUmlautGefunden = true;
                 }
             }
 
-            if (eins)
+            if (bUmlautGefunden)
             {
                 Code = new System.Text.UTF8Encoding(false);
             }
