@@ -59,18 +59,18 @@ namespace TelsaNex
                 // Hour i sits at 90 - 30*i degrees, wrapped into 0..360, then mirrored with 2π
                 // minus the angle because screen y grows downward. Example: i = 12 gives -270°,
                 // wrapped to 90°, which ends up at the top of the face.
-                double tweelen = (90 - (i * 30));
-                if (tweelen < 0)
+                double dWinkel = (90 - (i * 30));
+                if (dWinkel < 0)
                 {
-                    tweelen = tweelen + 360;
+                    dWinkel = dWinkel + 360;
                 }
-                tweelen = tweelen * (Math.PI / 180);
-                tweelen = (2 * Math.PI - tweelen);
+                dWinkel = dWinkel * (Math.PI / 180);
+                dWinkel = (2 * Math.PI - dWinkel);
 
                 // Width is used for both axes, so the map is taken to be square (330 x 330 here).
                 // With i = 1 the centre comes out at about (247, 22).
-                int x = (int)(uC_ImageMap1.Width / 2 + ((uC_ImageMap1.Width / 2) * Math.Cos(tweelen)));
-                int y = (int)(uC_ImageMap1.Width / 2 + ((uC_ImageMap1.Width / 2) * Math.Sin(tweelen)));
+                int x = (int)(uC_ImageMap1.Width / 2 + ((uC_ImageMap1.Width / 2) * Math.Cos(dWinkel)));
+                int y = (int)(uC_ImageMap1.Width / 2 + ((uC_ImageMap1.Width / 2) * Math.Sin(dWinkel)));
 
                 // Each hit box is 60 x 60 and the -30 offset centres it on the rim point. The
                 // click handler parses the keys "1" to "12" back into numbers.
