@@ -420,14 +420,14 @@ namespace QuanoRio
                 measurements.Add(val);
                 RunningStdDev.Push(val);
 
-                double sd_foo = RunningStdDev.StandardDeviation();
+                double currentStdDev = RunningStdDev.StandardDeviation();
             }
 
             if (delayed && measurementRunning)
             {
                 measurements.Add(val);
                 RunningStdDev.Push(val);
-                double sd_foo = RunningStdDev.StandardDeviation();
+                double currentStdDev = RunningStdDev.StandardDeviation();
 
                 // While paused, each reading is tried on the running statistics and popped off
                 // again if it pushes the spread above the limit, so scattered values never enter
