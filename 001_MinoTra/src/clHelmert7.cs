@@ -92,7 +92,7 @@ namespace MinoTra
 
             PointDouble plane = GeoidUndulation.Konforme_Koordinaten_LB2GK_oe(BLH.Y, BLH.X, zone, ref dummy);
             bool inGrid = false;
-            double asum = 0.0;
+            double undulation = 0.0;
 
             // The cached cell and the edge flag are static and tested with the untransformed
             // latitude and longitude. A point in the same cell reuses the interpolators without
@@ -107,7 +107,7 @@ namespace MinoTra
                     if (isEdgeCell)
                     {
                         Bilin.Init(m_currentCell);
-                        asum = Bilin.bLinInt(pGlobal.Latitude, pGlobal.Longitude);
+                        undulation = Bilin.bLinInt(pGlobal.Latitude, pGlobal.Longitude);
                     }
                     else
                     {
@@ -115,48 +115,48 @@ namespace MinoTra
                         // sentinel 999999 is used.
                         if (!Grid.Complete3x3Grid(m_currentCell))
                         {
-                            asum = 999999;
+                            undulation = 999999;
                         }
                         else
                         {
                             m_currentGrid9 = new clGrid(m_currentCell);
-                            asum = Bicu.bcuint(pGlobal.Latitude, pGlobal.Longitude);
+                            undulation = Bicu.bcuint(pGlobal.Latitude, pGlobal.Longitude);
                             // If the bicubic result is NaN or the sentinel, bilinear interpolation
                             // on the cell is used instead.
-                            if (Double.IsNaN(asum) || asum == 999999)
+                            if (Double.IsNaN(undulation) || undulation == 999999)
                             {
                                 Bilin.Init(m_currentCell);
-                                asum = Bilin.bLinInt(pGlobal.Latitude, pGlobal.Longitude);
+                                undulation = Bilin.bLinInt(pGlobal.Latitude, pGlobal.Longitude);
                             }
                         }
                     }
                 }
                 else
-                    asum = 999999;
+                    undulation = 999999;
             }
             else
             {
                 if (isEdgeCell)
                 {
-                    asum = Bilin.bLinInt(pGlobal.Latitude, pGlobal.Longitude);
+                    undulation = Bilin.bLinInt(pGlobal.Latitude, pGlobal.Longitude);
                 }
                 else
                 {
-                    asum = Bicu.bcuint(pGlobal.Latitude, pGlobal.Longitude);
-                    if (Double.IsNaN(asum) || asum == 999999)
+                    undulation = Bicu.bcuint(pGlobal.Latitude, pGlobal.Longitude);
+                    if (Double.IsNaN(undulation) || undulation == 999999)
                     {
                         Bilin.Init(m_currentCell);
-                        asum = Bilin.bLinInt(pGlobal.Latitude, pGlobal.Longitude);
+                        undulation = Bilin.bLinInt(pGlobal.Latitude, pGlobal.Longitude);
                     }
                 }
             }
 
             // A NaN result is also turned into the sentinel, so Z is never NaN from this step.
-            if (Double.IsNaN(asum)) asum = 999999.0;
+            if (Double.IsNaN(undulation)) undulation = 999999.0;
 
             sLocal p = new sLocal
             {
-                X = plane.X, Y = plane.Y, Z = pGlobal.Altitude - asum
+                X = plane.X, Y = plane.Y, Z = pGlobal.Altitude - undulation
             };
             return p;
         }
