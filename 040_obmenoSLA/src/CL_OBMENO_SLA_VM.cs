@@ -783,13 +783,13 @@ namespace obmeno.SLA
         /// </summary>
         private bool CheckPointsToLine(AldenorGEO.Point3D P1, AldenorGEO.Point3D P2, AldenorGEO.Point3D P3)
         {
-            double flag = P1.X * P2.Y * 1
+            double dDoubleArea = P1.X * P2.Y * 1
                         - P1.X * P3.Y * 1
                         + P2.X * P3.Y * 1
                         - P2.X * P1.Y * 1
                         + P3.X * P1.Y * 1
                         - P3.X * P2.Y * 1;
-            if (flag == 0) { return false; }
+            if (dDoubleArea == 0) { return false; }
             return true;
         }
 
