@@ -78,8 +78,7 @@ namespace aldenor.Language
 
         public eML_Language Convert(eAldenorLanguage eAktLanguage)
         {
-            eML_Language eRetLanguage = CL_aldenorLanguages.LanguageFromShortID(eAktLanguage.ToString());
-            return eRetLanguage;
+            return CL_aldenorLanguages.LanguageFromShortID(eAktLanguage.ToString());
         }
 
         /// <summary>
@@ -190,8 +189,7 @@ namespace aldenor.Language
 
         public String Translate(String p_csID)
         {
-            String csRes = GetTranslation(p_csID);
-            return csRes;
+            return GetTranslation(p_csID);
         }
 
         public String Translate(String p_csID, String p_csDefault)

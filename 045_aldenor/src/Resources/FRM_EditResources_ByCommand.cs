@@ -186,8 +186,7 @@ namespace aldenor.Resources
             // CreateSubKey opens each key when it already exists and creates it otherwise.
             RegistryKey cuRegKey1 = Registry.CurrentUser.CreateSubKey("Software");
             RegistryKey cuRegkey2 = cuRegKey1.CreateSubKey("CyneTo");
-            RegistryKey cuRegKey3 = cuRegkey2.CreateSubKey(FRM_EditResources_ByCommand.m_csRegKey);
-            return cuRegKey3;
+            return cuRegkey2.CreateSubKey(FRM_EditResources_ByCommand.m_csRegKey);
         }
 
         //----------------------------------------------------------------

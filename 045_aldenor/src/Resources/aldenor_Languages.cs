@@ -848,8 +848,7 @@ namespace aldenor.Resources
 			if (!m_clResContainer.ContainsKey(csName))
 				return null;
 
-			CL_aldenorML_TextGroup clTxt = m_clResContainer[csName];
-			return clTxt;
+			return m_clResContainer[csName];
 		}//TextGroup(..)
 
 		/// <summary>
