@@ -143,8 +143,7 @@ namespace TelsaNex
                 {
                     // Parses with the current culture. Throws on empty text or on anything that is
                     // not a whole number.
-                    int Ergebnis = int.Parse(this.Text);
-                    return Ergebnis;
+                    return int.Parse(this.Text);
                 }
                 else
                 {                   
@@ -164,8 +163,7 @@ namespace TelsaNex
                 {
                     // The box stores '.' as the decimal mark; it is mapped to the current culture's
                     // decimal separator before parsing. Throws on empty text.
-                    decimal Ergebnis = decimal.Parse(this.Text.Replace(".", System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
-                    return Ergebnis;
+                    return decimal.Parse(this.Text.Replace(".", System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
                 }
                 else
                 {
