@@ -162,8 +162,7 @@ namespace MinoTra
             nByk0 = pEN.N * m_Massstab;
             eByK0 = pEN.E * m_Massstab;
 
-            PointDoubleBL blPoint = ENUTM2BL(eByK0, nByk0, m_Zone, m_GrosseHalbachse, m_e2);
-            return blPoint;
+            return ENUTM2BL(eByK0, nByk0, m_Zone, m_GrosseHalbachse, m_e2);
         }
 
         public PointDoubleBL GetWgs84KV(double x, double y)
