@@ -8,14 +8,14 @@ namespace MelneRen
 {
     public class ClickController
     {
-        private static DispatcherTimer m_t = null;
+        private static DispatcherTimer m_Timer = null;
 
         public ClickController()
         {
-            m_t = new DispatcherTimer();
-            m_t.Interval = new TimeSpan(0, 0, 0, 0, 1000);  //ms
-            m_t.IsEnabled = true;
-            m_t.Tick += new EventHandler(m_t_Tick);
+            m_Timer = new DispatcherTimer();
+            m_Timer.Interval = new TimeSpan(0, 0, 0, 0, 1000);  //ms
+            m_Timer.IsEnabled = true;
+            m_Timer.Tick += new EventHandler(m_Timer_Tick);
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace MelneRen
         {
             // Each call restarts the timer, so the list only clears one second after the last
             // click.
-            m_t.Start();
+            m_Timer.Start();
             if (buttonList.Contains(sender))
                 return true;
             buttonList.Add(sender);
@@ -38,9 +38,9 @@ namespace MelneRen
         /// <summary>
         /// One second after the last click, forgets every seen sender.
         /// </summary>
-        private void m_t_Tick(object sender, EventArgs e)
+        private void m_Timer_Tick(object sender, EventArgs e)
         {
-            m_t.Stop();
+            m_Timer.Stop();
             buttonList.Clear();
         }
     }
