@@ -73,17 +73,17 @@ namespace EvraRio
                 var Button = this.ButtonListe[ctrl.Name];
 
                 // With Spalte 3 and a one-cell width, x = 2*90 + 2*6 = 192.
-                ctrl.Location = new System.Drawing.Point(((Button.Spalte - 1) * (90 * Button.Spalten)) + ((Button.Spalte - 1) * 6), ((Button.Zeile - 1) * (90 * Button.Zeilen)) + ((Button.Zeile - 1) * 6));
+                ctrl.Location = new System.Drawing.Point(((Button.Spalte - 1) * (Konstante.Breite * Button.Spalten)) + ((Button.Spalte - 1) * Konstante.Leerraum), ((Button.Zeile - 1) * (Konstante.Breite * Button.Zeilen)) + ((Button.Zeile - 1) * Konstante.Leerraum));
                 // A key two cells wide gets 2*90 + 6 = 186 pixels.
-                ctrl.Size = new System.Drawing.Size(Button.Spalten * 90 + (Button.Spalten - 1) * 6, Button.Zeilen * 90 + (Button.Zeilen - 1) * 6);
+                ctrl.Size = new System.Drawing.Size(Button.Spalten * Konstante.Breite + (Button.Spalten - 1) * Konstante.Leerraum, Button.Zeilen * Konstante.Breite + (Button.Zeilen - 1) * Konstante.Leerraum);
 
                 MaxSpalten = Math.Max(MaxSpalten, Button.Spalte + Button.Spalten - 1);
                 MaxZeilen = Math.Max(MaxZeilen, Button.Zeile + Button.Zeilen - 1);
             }
 
             // Ten columns give 10*90 + 9*6 = 954 pixels.
-            this.Width = MaxSpalten * 90 + (MaxSpalten - 1) * 6;
-            this.Height = MaxZeilen * 90 + (MaxZeilen - 1) * 6;
+            this.Width = MaxSpalten * Konstante.Breite + (MaxSpalten - 1) * Konstante.Leerraum;
+            this.Height = MaxZeilen * Konstante.Breite + (MaxZeilen - 1) * Konstante.Leerraum;
         }
         #endregion
 

@@ -119,7 +119,7 @@ namespace EvraRio
             // Größe und Position der POs
             Width = PNL_Buchstaben.Width;
 
-            Height = PNL_Buchstaben.Height + PNL_ALT.Height + 6;
+            Height = PNL_Buchstaben.Height + PNL_ALT.Height + Konstante.Leerraum;
             // 192 is the left edge of column 3. The 96 below is one 90-pixel row plus a 6-pixel
             // gap, which puts the letters just under PNL_ALT.
             PNL_ALT.Location = new Point(192,0);
@@ -154,12 +154,12 @@ namespace EvraRio
                 Buttondefinition btnDefinition = welcheListe[ctlButton.Name];
                 // Cells are 90 pixels with 6-pixel gaps; a one-cell key in column 3 lands at x = 2
                 // * 90 + 2 * 6 = 192.
-                ctlButton.Location = new Point((btnDefinition.Spalte - 1) * (90 * btnDefinition.Spalten) + (btnDefinition.Spalte - 1) * 6,
-                    (btnDefinition.Zeile - 1) * (90 * btnDefinition.Zeilen) + (btnDefinition.Zeile - 1) * 6);
+                ctlButton.Location = new Point((btnDefinition.Spalte - 1) * (Konstante.Breite * btnDefinition.Spalten) + (btnDefinition.Spalte - 1) * Konstante.Leerraum,
+                    (btnDefinition.Zeile - 1) * (Konstante.Breite * btnDefinition.Zeilen) + (btnDefinition.Zeile - 1) * Konstante.Leerraum);
 
                 // A key spanning two columns is 2 * 90 + 6 = 186 wide.
-                ctlButton.Size = new Size(btnDefinition.Spalten * 90 + (btnDefinition.Spalten - 1) * 6,
-                    btnDefinition.Zeilen * 90 + (btnDefinition.Zeilen - 1) * 6);
+                ctlButton.Size = new Size(btnDefinition.Spalten * Konstante.Breite + (btnDefinition.Spalten - 1) * Konstante.Leerraum,
+                    btnDefinition.Zeilen * Konstante.Breite + (btnDefinition.Zeilen - 1) * Konstante.Leerraum);
 
                 // The last occupied column and row size the panel; 13 columns and 4 rows give 1242
                 // by 378.
@@ -168,8 +168,8 @@ namespace EvraRio
             }
 
             // Panelgröße anpassen
-            welchesPanel.Width = (MaxSpalte * 90 + (MaxSpalte - 1) * 6);
-            welchesPanel.Height = (MaxZeile * 90 + (MaxZeile - 1) * 6);
+            welchesPanel.Width = (MaxSpalte * Konstante.Breite + (MaxSpalte - 1) * Konstante.Leerraum);
+            welchesPanel.Height = (MaxZeile * Konstante.Breite + (MaxZeile - 1) * Konstante.Leerraum);
         }
 
         private void SonderButtons()

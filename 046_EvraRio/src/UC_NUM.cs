@@ -65,14 +65,14 @@ namespace EvraRio
                 Buttondefinition def = ButtonListe[ctrl.Text];
                 // Cells are 90 px with 6 px gaps; with Spalte 3 and Spalten 1, x = 2*90 + 2*6 =
                 // 192.
-                ctrl.Location = new System.Drawing.Point((def.Spalte-1)*(90*def.Spalten)+((def.Spalte - 1))*6, (def.Zeile-1) * (90 * def.Zeilen) +((def.Zeile - 1)) * 6);
-                ctrl.Size = new System.Drawing.Size(90, 90);
+                ctrl.Location = new System.Drawing.Point((def.Spalte-1)*(Konstante.Breite*def.Spalten)+((def.Spalte - 1))*Konstante.Leerraum, (def.Zeile-1) * (Konstante.Breite * def.Zeilen) +((def.Zeile - 1)) * Konstante.Leerraum);
+                ctrl.Size = new System.Drawing.Size(Konstante.Breite, Konstante.Breite);
                 colcount = Math.Max(colcount, (def.Spalte + def.Spalten - 1));
                 rowcount = Math.Max(rowcount, (def.Zeile + def.Zeilen - 1));
             }
             // Three columns give 3*90 + 2*6 = 282; four rows give 378.
-            this.Width=colcount*90+(colcount-1)*6;
-            this.Height=rowcount*90+(rowcount-1)*6;
+            this.Width=colcount*Konstante.Breite+(colcount-1)*Konstante.Leerraum;
+            this.Height=rowcount*Konstante.Breite+(rowcount-1)*Konstante.Leerraum;
 
         }
 
