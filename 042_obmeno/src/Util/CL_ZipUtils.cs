@@ -134,15 +134,15 @@ namespace obmeno.Util
                 if (ent.Name.EndsWith("/"))
                 {
                     // Directory
-                    string Temp = outputFolder + @"\" + ent.Name;
-                    Temp = Temp.TrimEnd(new char[] { '/' });
-                    if (!IsInsideFolder(outputFolder, Temp + @"\"))
+                    string entryDirectory = outputFolder + @"\" + ent.Name;
+                    entryDirectory = entryDirectory.TrimEnd(new char[] { '/' });
+                    if (!IsInsideFolder(outputFolder, entryDirectory + @"\"))
                     {
                         Logger.writeToLogFile("Entry skipped, path outside output folder: " + ent.Name);
                         continue;
                     }
-                    if(!Directory.Exists(Temp))
-                        Directory.CreateDirectory(Temp);
+                    if(!Directory.Exists(entryDirectory))
+                        Directory.CreateDirectory(entryDirectory);
                 }
                 else
                 {
