@@ -132,14 +132,14 @@ namespace BrilaZa.Source.Configuration
             cob_Baggertyp.Items.Clear();
             foreach (var attr in Enum.GetValues(typeof(MaschinenTyp)).Cast<MaschinenTyp>())
             {
-                var as2 = attr.ToString();
+                var typName = attr.ToString();
                 // Enum values whose name is empty are skipped.
-                if (string.IsNullOrEmpty(as2)) continue;
+                if (string.IsNullOrEmpty(typName)) continue;
 
                 ComboBoxItem item = new ComboBoxItem();
 
                 item.Tag = attr;
-                item.Content = as2;
+                item.Content = typName;
                 item.IsSelected = attr == CL_OBMENO_Pilot_Global.m_clTmpBagger.Attributes.Typ;
 
                 cob_Baggertyp.Items.Add(item);
