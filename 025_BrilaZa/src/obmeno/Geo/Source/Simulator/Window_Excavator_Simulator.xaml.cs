@@ -317,14 +317,14 @@ namespace obmeno.Geo.Source.Simulator
         {
             Abourt_Joystick_Thread();
 
-            var d1 = m_cl_Joystick_Konfig.Dic_JoysticksName.Single(x => x.Key == eJoystickSide.Left).Value;
-            var d2 = m_cl_Joystick_Konfig.Dic_JoysticksName.Single(x => x.Key == eJoystickSide.Right).Value;
+            var leftPath = m_cl_Joystick_Konfig.Dic_JoysticksName.Single(x => x.Key == eJoystickSide.Left).Value;
+            var rightPath = m_cl_Joystick_Konfig.Dic_JoysticksName.Single(x => x.Key == eJoystickSide.Right).Value;
 
             m_cl_Joystick_Konfig.Dic_JoysticksName.Clear();
 
             // Add_Joystick reads .Path, so a path that no longer resolves to a device fails here.
-            m_cl_Joystick_Konfig.Add_Joystick(eJoystickSide.Left, Gamepads.Local.GetByPath(d2));
-            m_cl_Joystick_Konfig.Add_Joystick(eJoystickSide.Right, Gamepads.Local.GetByPath(d1));
+            m_cl_Joystick_Konfig.Add_Joystick(eJoystickSide.Left, Gamepads.Local.GetByPath(rightPath));
+            m_cl_Joystick_Konfig.Add_Joystick(eJoystickSide.Right, Gamepads.Local.GetByPath(leftPath));
 
             obmeno.Util.Cl_XmlSerDeser<CL_Joystick_Konfig>.SerializeXmlFile(CL_Joystick_Konfig.Joystick_Config_FilePath, m_cl_Joystick_Konfig);
             // Reloading rebuilds Dic_Joysticks from the saved paths, since that dictionary is not
