@@ -37,16 +37,16 @@ namespace obmeno.Geo.Machines
             }
             set
             {
-                byte[] array = new byte[6];
+                byte[] addressBytes = new byte[6];
                 // Keeps only the low 48 bits, most significant byte first, the reverse of the
                 // getter.
                 for (int i = 5; i >= 0; i--)
                 {
-                    array[i] = (byte)(value & 0xFF);
+                    addressBytes[i] = (byte)(value & 0xFF);
                     value >>= 8;
                 }
 
-                MACAddress = new PhysicalAddress(array);
+                MACAddress = new PhysicalAddress(addressBytes);
             }
         }/* End Property MACAddress_ulong() */
 
