@@ -322,9 +322,7 @@ namespace BrilaZa
                                    Z = _Point.Z
                                });
 
-            var result = new WGS84Point { L = WGS84Coord.Longitude, B = WGS84Coord.Latitude, H = WGS84Coord.Altitude };
-
-            return result;
+            return new WGS84Point { L = WGS84Coord.Longitude, B = WGS84Coord.Latitude, H = WGS84Coord.Altitude };
         }
 
         private void Command_Messung(bool CheckGenauigkeit, aldenor.GEO.Point3D MessurePoint, WGS84Point _WGS84Point, double dLage, double dHöhe)

@@ -163,8 +163,7 @@ namespace BrilaZa
         {
             get
             {
-                string csPath = System.IO.Path.Combine(DGM1_Path, Dgm1);
-                return csPath;
+                return System.IO.Path.Combine(DGM1_Path, Dgm1);
             }
         }
 
@@ -183,8 +182,7 @@ namespace BrilaZa
         {
             get
             {
-                string csPath = System.IO.Path.Combine(DGM2_Path, Dgm2);
-                return csPath;
+                return System.IO.Path.Combine(DGM2_Path, Dgm2);
             }
         }
 

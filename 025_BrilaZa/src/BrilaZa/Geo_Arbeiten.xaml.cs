@@ -125,8 +125,7 @@ namespace BrilaZa
 
         async Task<bool> LaserX_Init()
         {
-            bool laserXOpen = await this.LaserX_Verbindung_Aufbauen();           
-            return laserXOpen;            
+            return await this.LaserX_Verbindung_Aufbauen();
         }
 
         async void LaserX_Start()
