@@ -611,17 +611,17 @@ namespace BrilaZa.Source.Menue
             // Active button resets the description to "none".
             if (!m_clParent.btn_Beschreibung_neu.GetIsActive())
             {
-                System.Windows.Forms.TextBox tmp = new System.Windows.Forms.TextBox();
-                tmp.Text = m_clParentPage.m_csLastLineDescription;
-                using (TastaturAlpha clTastatur = new TastaturAlpha(tmp, CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode))
+                System.Windows.Forms.TextBox tbDescription = new System.Windows.Forms.TextBox();
+                tbDescription.Text = m_clParentPage.m_csLastLineDescription;
+                using (TastaturAlpha clTastatur = new TastaturAlpha(tbDescription, CL_OBMENO_Pilot_Global.m_clUserConfig.LänderCode))
                 {
                     clTastatur.ShowDialog();
                     if (clTastatur.DialogResult == System.Windows.Forms.DialogResult.OK)
                     {
                         // Empty or whitespace input leaves the label and button state unchanged.
-                        if (!String.IsNullOrWhiteSpace(tmp.Text))
+                        if (!String.IsNullOrWhiteSpace(tbDescription.Text))
                         {
-                            lbl_Beschreibung = tmp.Text;
+                            lbl_Beschreibung = tbDescription.Text;
                             m_clParent.btn_Beschreibung_neu.SetIsActive(true);
                         }
                     }
@@ -629,8 +629,8 @@ namespace BrilaZa.Source.Menue
                 // Runs for every dialog result, so the manager and the last-description memory get
                 // whatever the text box holds, including the prefilled last description when the
                 // dialog is cancelled.
-                this.m_clParentPage.m_obmenoLineManager.DescriptionText = tmp.Text;
-                m_clParentPage.m_csLastLineDescription = tmp.Text;
+                this.m_clParentPage.m_obmenoLineManager.DescriptionText = tbDescription.Text;
+                m_clParentPage.m_csLastLineDescription = tbDescription.Text;
             }
             else
             {
