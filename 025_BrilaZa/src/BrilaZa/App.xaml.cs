@@ -114,13 +114,13 @@ namespace BrilaZa
                 Environment.Exit(-1);
             }
 
-            var s = String.Empty;
+            var computerModel = String.Empty;
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_ComputerSystem");
             foreach (ManagementObject searchObject in searcher.Get())
             {
-                // If several computer-system entries exist, the model of the last one wins; s
+                // If several computer-system entries exist, the model of the last one wins; computerModel
                 // stays empty if none is found.
-                s = searchObject["Model"].ToString();
+                computerModel = searchObject["Model"].ToString();
             }
 
             // Offsets of 61 and 55 pixels center the splash; example on 1920×1080: 899, 485.
@@ -128,7 +128,7 @@ namespace BrilaZa
             int centerY = (int)(SystemParameters.PrimaryScreenHeight / 2d - 55d);
             // Models starting with "FZ" first place the splash near the bottom left, 60 pixels
             // above the screen bottom, then re-center it.
-            if (s.StartsWith("FZ"))
+            if (computerModel.StartsWith("FZ"))
             {
                 BrilaZa_Tools.InitSplash(50, (int)SystemParameters.PrimaryScreenHeight - 60);
                 BrilaZa_Tools.InitSplash(centerX, centerY);
