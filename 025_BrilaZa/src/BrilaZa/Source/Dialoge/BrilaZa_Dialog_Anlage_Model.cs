@@ -265,13 +265,13 @@ namespace BrilaZa.Source.Dialoge
         //---- Funktionen ...                                        ----
         //----                                                       ----
         //---------------------------------------------------------------
-        private void SetButtons(bool b)
+        private void SetButtons(bool bHasFile)
         {
-            btn_Open_enabled = b;
-            btn_Delete_enabled = b;
-            btn_Cam_enabled = !b;
-            btn_Explorer_enabled = !b;
-            btn_Mic_enabled = !b;
+            btn_Open_enabled = bHasFile;
+            btn_Delete_enabled = bHasFile;
+            btn_Cam_enabled = !bHasFile;
+            btn_Explorer_enabled = !bHasFile;
+            btn_Mic_enabled = !bHasFile;
             System.Windows.Input.CommandManager.InvalidateRequerySuggested();
         }
         internal string m_FilePath = null;
