@@ -97,6 +97,27 @@ namespace Tests.AldenorGeo
         }
 
         [Fact]
+        public void TypeTable_SerializeThenDeserialize_KeepsItems()
+        {
+            aldenor.Tools.CL_aldenorTypeTable clTabelle = new aldenor.Tools.CL_aldenorTypeTable();
+            clTabelle.AddToList(3, 7, "Kies");
+            clTabelle.AddToList(5, -1, "K05", "Sand");
+            clTabelle.MarkSelection(5);
+            string csDatei = System.IO.Path.GetTempFileName();
+            try
+            {
+                clTabelle.Serialize(csDatei);
+                aldenor.Tools.CL_aldenorTypeTable clGelesen = aldenor.Tools.CL_aldenorTypeTable.Deserialize(csDatei);
+                Assert.Equal(2, clGelesen.Count);
+                Assert.Equal("Kies", clGelesen.GetName(3));
+                Assert.Equal(0, clGelesen.GetIndexId2(7));
+                Assert.Equal("Sand", clGelesen.GetName_csId("K05"));
+                Assert.Equal("5", clGelesen.GetSelectSet());
+            }
+            finally { System.IO.File.Delete(csDatei); }
+        }
+
+        [Fact]
         public void CartesianToPolar_ConvergesWhereIterationAlternates()
         {
             CL_aldenorEarth clErde = new CL_aldenorEarth();

@@ -201,7 +201,7 @@ namespace aldenor.Tools
         internal bool m_bMitAttribut;
         /// <summary>
         /// Internal and not exposed as a public read/write member. Access goes through the indexer
-        /// and the methods.
+        /// and the methods; Items hands the list to XmlSerializer only.
         /// </summary>
         internal List<CL_aldenorTypeTableItem> m_liItems = null;
         /// <summary>
@@ -271,6 +271,11 @@ namespace aldenor.Tools
         }
 
         // Kapselung
+        /// <summary>
+        /// The items for Serialize/Deserialize: XmlSerializer writes a read-only list and fills it
+        /// back on reading.
+        /// </summary>
+        public List<CL_aldenorTypeTableItem> Items { get { return m_liItems; } }
         public int Count { get { return m_liItems.Count; } }
         /// <summary>
         /// -1 on an empty table, so MaxId + 1 gives 0 as the first free id.
@@ -830,9 +835,8 @@ namespace aldenor.Tools
             {
                 // An existing file is overwritten.
                 writer = new StreamWriter(csFileName);
-                // XmlSerializer writes only public read/write members and public fields. Internal
-                // fields such as the item and attribute lists, and read-only properties, are not
-                // part of the file.
+                // XmlSerializer writes only public read/write members, public fields and
+                // read-only lists: the items through Items, the attributes through AttributList.
                 XmlSerializer lSerializer = new XmlSerializer(GetType());
                 lSerializer.Serialize(writer, this);
             }
