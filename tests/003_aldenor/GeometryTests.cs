@@ -97,6 +97,31 @@ namespace Tests.AldenorGeo
         }
 
         [Fact]
+        public void GridClone_AveragingOrClearingTheCloneLeavesTheSourceData()
+        {
+            aldenorGridNet3D clRaum = new aldenorGridNet3D();
+            Assert.True(clRaum.InitData());
+            clRaum.Data[1, 2, 0].Value = 12.0;
+            clRaum.Data[1, 2, 0].CountValues = 3;
+            aldenorGridNet3D clRaumKopie = clRaum.Clone();
+            clRaumKopie.DataToMidVal();
+            Assert.Equal(4.0, clRaumKopie.Data[1, 2, 0].Value, 9);
+            Assert.Equal(12.0, clRaum.Data[1, 2, 0].Value, 9);
+            clRaumKopie.ClearData();
+            Assert.Equal(3, clRaum.Data[1, 2, 0].CountValues);
+
+            aldenorGridNetExtended clRaster = new aldenorGridNetExtended();
+            clRaster.Set_PointOR(30, 30, 0);
+            clRaster.Step_RX = 10;
+            clRaster.Step_HY = 10;
+            clRaster.ElementeErmitteln();
+            Assert.True(clRaster.InitData());
+            clRaster.Data[1][2].Value = 7.0;
+            clRaster.Clone().ClearData();
+            Assert.Equal(7.0, clRaster.Data[1][2].Value, 9);
+        }
+
+        [Fact]
         public void TypeTable_SerializeThenDeserialize_KeepsItems()
         {
             aldenor.Tools.CL_aldenorTypeTable clTabelle = new aldenor.Tools.CL_aldenorTypeTable();

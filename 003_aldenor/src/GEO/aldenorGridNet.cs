@@ -975,6 +975,9 @@ namespace aldenor.GEO
             m_nFarbe = 7;
             m_nFlag = -1;
         }
+        // Copy of the item for the grids' Clone methods.
+        internal aldenorGridNet_DataItem Clone()
+        { return (aldenorGridNet_DataItem)MemberwiseClone(); }
         public double Value
         {
             get { return m_dWert; }

@@ -273,7 +273,14 @@ namespace aldenor.GEO
             clNew.m_bYReversed = this.m_bYReversed;
             
             if (this.m_daData != null)
+            {
+                // Each cell gets its own item, so changing the clone's data leaves this grid as it is.
                 clNew.m_daData = (aldenorGridNet_DataItem[,,])this.m_daData.Clone();
+                for (int k = 0; k < m_daData.GetLength(0); k++)
+                    for (int l = 0; l < m_daData.GetLength(1); l++)
+                        for (int m = 0; m < m_daData.GetLength(2); m++)
+                            clNew.m_daData[k, l, m] = m_daData[k, l, m]?.Clone();
+            }
             return clNew;
         }
 

@@ -146,8 +146,8 @@ namespace aldenor.GEO {
         }
 
         /// <summary>
-        /// The rows are copied with Array.Clone, which copies references, so the clone and the
-        /// source share the same data item objects. m_szName is not copied.
+        /// The rows and their data items are copied, so the clone and the source do not share
+        /// data. m_szName is not copied.
         /// </summary>
         public aldenorGridNetExtended Clone() {
             // Klone das Objekt
@@ -172,6 +172,7 @@ namespace aldenor.GEO {
                 for (int i = 0; i < Count_RX; i++) {
                     // Assumes every row up to Count_RX exists; a null row throws here.
                     clClone.m_daData[i] = (aldenorGridNet_DataItem[])(m_daData[i].Clone());
+                    for (int j = 0; j < m_daData[i].Length; j++) clClone.m_daData[i][j] = m_daData[i][j]?.Clone();
                 }
             }
             return clClone;
