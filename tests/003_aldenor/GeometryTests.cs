@@ -76,6 +76,27 @@ namespace Tests.AldenorGeo
         }
 
         [Fact]
+        public void PlaneThroughThreePoints_StrikeAndDipInGon_AsTheFittedPlane()
+        {
+            // z = y rises 45° to the north: it dips to the south (200 gon) and strikes at 300 gon.
+            List<Point3D> liPunkte = new List<Point3D>()
+            {
+                new Point3D(0, 0, 0), new Point3D(10, 0, 0), new Point3D(0, 10, 10), new Point3D(10, 10, 10)
+            };
+            Ebene clOrg = new Ebene(), clAusgleich = new Ebene();
+            clOrg.Calculate_3Points_Org(liPunkte);
+            Assert.True(clAusgleich.EbeneAusgleichen(liPunkte));
+            foreach (Ebene clEbene in new[] { new Ebene(liPunkte), clOrg, clAusgleich })
+            {
+                Assert.Equal(45.0, clEbene.Einfallen(eAldenorUnitAngle.Degree), 6);
+                Assert.Equal(200.0, clEbene.RichtungEinfallen(eAldenorUnitAngle.Grad), 6);
+                Assert.Equal(300.0, clEbene.Streichen(eAldenorUnitAngle.Grad), 6);
+            }
+            // Level points keep the strike of a cleared plane.
+            Assert.Equal(100.0, new Ebene(new Point3D(0, 0, 2), new Point3D(5, 0, 2), new Point3D(0, 5, 2)).Streichen(eAldenorUnitAngle.Grad), 6);
+        }
+
+        [Fact]
         public void GridHeight_InterpolatesInCell_NaNOutside()
         {
             aldenorGridNetExtended clRaster = new aldenorGridNetExtended();

@@ -237,8 +237,8 @@ namespace aldenor.GEO
                 this.m_dC = dInit;
 
                 this.m_dEinfallen = 0.0;
-                // This branch stores PI/2 as the strike, while Clear and EbeneAusgleichen use 100.
-                this.m_dStreichen = Math.PI / 2;
+                // The strike of a horizontal plane is 100 gon, as in Clear and EbeneAusgleichen.
+                this.m_dStreichen = 100.0;
                 this.m_dRichtungEinfallen = 0.0;
 
                 this.m_clR0.Set(0.0, 0.0, m_dC);
@@ -323,11 +323,9 @@ namespace aldenor.GEO
                     istreich = 0.0;
                 }
 
-                // The strike and dip direction are stored converted by Gon2MathRad and the dip by
-                // Gon2Rad, while the getters treat the fields as gon.
-                m_dStreichen = aldenorGeo.Gon2MathRad(dGon);
-                m_dRichtungEinfallen = aldenorGeo.Gon2MathRad(istreich);
-                m_dEinfallen = aldenorGeo.Gon2Rad(m_dEinfallen);
+                // Strike, dip direction and dip are stored in gon, as the getters read them.
+                m_dStreichen = dGon;
+                m_dRichtungEinfallen = istreich;
             }
         }
 
@@ -362,7 +360,7 @@ namespace aldenor.GEO
                 this.m_dC = dInit;
 
                 this.m_dEinfallen = 0.0;
-                this.m_dStreichen = Math.PI / 2;
+                this.m_dStreichen = 100.0;
                 this.m_dRichtungEinfallen = 0.0;
 
                 this.m_clR0.Set(0.0, 0.0, m_dC);
@@ -437,9 +435,8 @@ namespace aldenor.GEO
                     istreich = 0.0;
                 }
 
-                m_dStreichen = aldenorGeo.Gon2MathRad(dGon);
-                m_dRichtungEinfallen = aldenorGeo.Gon2MathRad(istreich);
-                m_dEinfallen = aldenorGeo.Gon2Rad(m_dEinfallen);
+                m_dStreichen = dGon;
+                m_dRichtungEinfallen = istreich;
             }
         }
         #endregion
@@ -534,8 +531,7 @@ namespace aldenor.GEO
                 z[0] = q[0];
                 z[1] = q[1];
 
-                // Unlike Calculate_3Points, strike and dip direction stay in gon here; only the
-                // dip is converted from gon.
+                // As in Calculate_3Points, strike, dip direction and dip stay in gon here.
                 m_dStreichen = z[0];
                 m_dRichtungEinfallen = z[1];
 
