@@ -9,8 +9,9 @@ namespace ZendeTra
 			AdjustFormScrollbars(true);
 			}
 
-		public void AdjustFormScrollbars(bool displayScrollbars)
+		protected override void AdjustFormScrollbars(bool displayScrollbars)
 			{
+			base.AdjustFormScrollbars(displayScrollbars);
 			// Shows the vertical scrollbar and hides the horizontal one on every call.
 			VerticalScroll.Visible = true;
 			HorizontalScroll.Visible = false;
