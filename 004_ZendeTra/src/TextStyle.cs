@@ -10,8 +10,8 @@ namespace ZendeTra
         internal System.Drawing.Point MausPosition;
 
         /// <summary>
-        /// The plan's styles get font and height changes directly, while the bold, italic and line
-        /// flags change only the copies in TextAnzeige.
+        /// The plan's styles get font and height changes directly (Cancel puts them back from
+        /// StilVorher), while the bold, italic and line flags change only the copies in TextAnzeige.
         /// </summary>
         private vdDocument m_vdDocument;
 
@@ -21,6 +21,7 @@ namespace ZendeTra
         internal VectorDraw.Professional.vdFigures.vdText BeispielText = new VectorDraw.Professional.vdFigures.vdText();
         internal Dictionary<string, int> StyleIndex = new Dictionary<string, int>();
         internal Dictionary<string, int> FamilienListe = new Dictionary<string, int>();
+        internal List<KeyValuePair<string, double>> StilVorher = new List<KeyValuePair<string, double>>();
         internal int StandardEintrag = 0;
         internal bool ChecksAktualisieren = false;
 
@@ -53,7 +54,13 @@ namespace ZendeTra
 
         private void BTN_Cancel_Click(object sender, EventArgs e)
         {
-            // Closes without touching aktuellerStyle.
+            // Puts back each style's font and height as they were when shown, without touching
+            // aktuellerStyle.
+            for (int i = 0; i < StilVorher.Count; i++)
+            {
+                m_vdDocument.TextStyles[i].FontFile = StilVorher[i].Key;
+                m_vdDocument.TextStyles[i].Height = StilVorher[i].Value;
+            }
             this.Close();
         }
 
@@ -82,6 +89,7 @@ namespace ZendeTra
                 // The list position doubles as the index into both m_vdDocument.TextStyles and
                 // TextAnzeige.TextStyles.
                 StyleIndex.Add(stile.Name, LST_Style.Items.Count - 1);
+                StilVorher.Add(new KeyValuePair<string, double>(stile.FontFile, stile.Height));
                 TextAnzeige.TextStyles.InsertCopyOf(stile);
             }
 

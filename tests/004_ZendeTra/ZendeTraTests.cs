@@ -225,6 +225,35 @@ namespace Tests.ZendeTra
         }
 
         [Theory]
+        [InlineData("BTN_OK", true)]
+        [InlineData("BTN_Cancel", false)]
+        public void Textstil_SchriftUndHoehe_OKBehaeltAbbruchNimmtZurueck(string Knopf, bool Behalten)
+        {
+            vdDocument Plan = NeuePlan();
+            vdTextstyle Stil = Plan.TextStyles.Add("Beschriftung");
+            Stil.Height = 2.5;
+            string Schrift = null;
+
+            Ausfuehren<TextStyle>(() =>
+            {
+                using (TextStyle Fenster = new TextStyle(Plan, "de-DE"))
+                    Fenster.ShowDialog();
+            }, Fenster =>
+            {
+                Finde<ListBox>(Fenster, "LST_Style").SelectedItem = "Beschriftung";
+                ListBox Schriften = Finde<ListBox>(Fenster, "LST_Font");
+                Schriften.SelectedIndex = Schriften.Items.Count - 1;
+                Schrift = ((Font)Schriften.SelectedItem).Name;
+                Finde<CustomButton>(Fenster, "BTN_Groesse_Up").PerformClick();
+                Finde<CustomButton>(Fenster, Knopf).PerformClick();
+            });
+
+            Assert.NotEqual("Arial", Schrift);
+            Assert.Equal(Behalten ? Schrift : "Arial", Stil.FontFile);
+            Assert.Equal(Behalten ? 2.75 : 2.5, Stil.Height);
+        }
+
+        [Theory]
         [InlineData("BTN_OK", DialogResult.OK, OsnapMode.MID | OsnapMode.CEN)]
         [InlineData("BTN_Abbruch", DialogResult.Cancel, OsnapMode.END | OsnapMode.MID)]
         public void Punktfang_ZeigtDenModusDesPlans_HakenSetzenIhn_AbbruchStelltZurueck(string Knopf, DialogResult Erwartet, OsnapMode Modus)
