@@ -34,5 +34,22 @@ namespace Tests.ReceiverGNSS
             }
             Assert.Equal(new[] { 20, 20, 20, 20 }, n);
         }
+
+        [Theory] // the combined pattern: a chunk ends after the checksum or between CR and LF
+        [InlineData(3)]
+        [InlineData(4)]
+        public void Kombi_Satz_am_Stueckende_kommt_einmal_an(int Nach)
+        {
+            string Strom = NmeaTests.S("$", "GPGGA,123519.00,4807.0380,N,01131.0000,E,4,12,0.8,545.4,M,46.9,M,1.2,0001")
+                         + NmeaTests.S("$", "GPGST,123519.00,0.006,0.023,0.020,273.6,0.03,0.04,0.05");
+            int Schnitt = Strom.IndexOf("*") + Nach;
+            var gnss = new obmeno.Receiver.GNSS.RegEx.CL_GNSS(true);
+            int[] n = new int[2];
+            gnss.OnChangeGGA += (s, e) => n[0]++;
+            gnss.OnChangeGST += (s, e) => n[1]++;
+            gnss.Connection_OnReceiving_NEMA(null, new DataStreamEventArgs(Encoding.ASCII.GetBytes(Strom.Substring(0, Schnitt))));
+            gnss.Connection_OnReceiving_NEMA(null, new DataStreamEventArgs(Encoding.ASCII.GetBytes(Strom.Substring(Schnitt))));
+            Assert.Equal(new[] { 1, 1 }, n);
+        }
     }
 }

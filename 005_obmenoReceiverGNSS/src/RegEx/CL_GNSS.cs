@@ -325,13 +325,13 @@ namespace obmeno.Receiver.GNSS.RegEx
                         }
                     }
 
-                    // This runs inside the match loop, so it runs once per match, on the whole
-                    // buffer. The buffer is cut back to the text from a '$' to its end (with no
-                    // RegexOptions.Singleline, '.' stops at a newline) or cleared if there is
-                    // none. The rescan happens after Matches has already enumerated, so changing
-                    // the buffer here does not affect the current loop.
+                    // This runs inside the match loop, so it runs once per match, on the text
+                    // after that match; the last match decides. The buffer is cut back to the text
+                    // from a '$' to its end (with no RegexOptions.Singleline, '.' stops at a
+                    // newline) or cleared if there is none. Changing the buffer here does not
+                    // affect the current loop, which enumerates the matches of the old buffer.
                     Regex myRegex2 = new Regex(csRegEx_End);
-                    MatchCollection myMatches2 = myRegex2.Matches(m_csResponceNEMA);
+                    MatchCollection myMatches2 = myRegex2.Matches(myMatch.Result("$'"));
                     if (myMatches2.Count == 0)
                         m_csResponceNEMA = string.Empty;
                     else
