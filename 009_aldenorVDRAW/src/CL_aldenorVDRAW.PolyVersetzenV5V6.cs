@@ -62,15 +62,14 @@ namespace aldenor.VDRAW
                 // Veränderten Polygonzug ausgeben
                 if (clPltPoly.Count > 1)
                 {
-                    // Do_2D calls the 3D thinning with a tolerance, and any other setting calls
-                    // the 2D thinning with a maximum angle; the two are swapped relative to their
-                    // names.
+                    // Do_2D calls the 2D thinning with a maximum angle, and any other setting calls
+                    // the 3D thinning with a tolerance.
                     if(clParameter.m_eAusduennen != CL_aldenorPolyOffsetParameter.eAusduennen.None)
                     {
                         if(clParameter.m_eAusduennen == CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D)
-                            clPltPoly.PunkteAusduennen_3D(clParameter.m_dToleranz);
-                        else
                             clPltPoly.PunkteAusduennen_2D(clParameter.m_dMaxWkl);
+                        else
+                            clPltPoly.PunkteAusduennen_3D(clParameter.m_dToleranz);
                     }
 
                     clHandle = CreatePolyline3D(clVdDocument, clPltPoly, clParameter.m_dPenWidth, csOrgLayerName, clParameter.m_nColorIndex, 

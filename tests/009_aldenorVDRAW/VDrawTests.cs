@@ -159,6 +159,23 @@ namespace Tests.AldenorVDraw
             XYZ(Assert.Single(clVersatz), 2, 2, 0, 18, 2, 0, 18, 18, 0, 2, 18, 0, 2, 2, 0);
         }
 
+        [Theory]
+        [InlineData(CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D, 2)]
+        [InlineData(CL_aldenorPolyOffsetParameter.eAusduennen.Do_3D, 3)]
+        public void PolyOffsetEx_Thinning_2DByPlan_3DBySpace(CL_aldenorPolyOffsetParameter.eAusduennen eArt, int nPunkte)
+        {
+            // Nearly straight in plan, up and down in height: only the 2D thinning drops the middle
+            // point. Shifted up only.
+            CL_aldenorPolyOffsetParameter clParameter = new CL_aldenorPolyOffsetParameter();
+            clParameter.m_clPoly = Linie(false, 0, 0, 0, 10, 0, 5, 20, 0.01, 0);
+            clParameter.m_dHorizDist = 0.0;
+            clParameter.m_dVertDist = 0.5;
+            clParameter.m_eAusduennen = eArt;
+            PolyLine3D clVersatz;
+            Assert.NotNull(CL_aldenorVDRAW.CreatePoly3D_Offset_EX(m_clDoc, clParameter, out clVersatz));
+            Assert.Equal(nPunkte, clVersatz.Count);
+        }
+
         [Fact]
         public void PolyOffset_OfCoincidentPoints_GivesNoLine()
         {
