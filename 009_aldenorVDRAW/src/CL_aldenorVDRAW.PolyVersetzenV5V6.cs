@@ -52,8 +52,12 @@ namespace aldenor.VDRAW
                 breturn = true;
             }
             else
+            {
                 breturn = Poly3D_Offset_EX(clVdDocument, clWorkPoly, out arr, out clPltPoly, clParameter.m_dHorizDist, 
                                         clParameter.m_dVertDist , clParameter.m_bDoLinksVomPolygon);
+                // The offset lines come back in arr; as in Poly3D_Versetzen, only the first is kept.
+                if (arr.Count > 0) clPltPoly = arr[0];
+            }
 
             if (breturn)
             {

@@ -159,6 +159,19 @@ namespace Tests.AldenorVDraw
             XYZ(Assert.Single(clVersatz), 2, 2, 0, 18, 2, 0, 18, 18, 0, 2, 18, 0, 2, 2, 0);
         }
 
+        [Fact]
+        public void PolyOffsetEx_OpenLine_IsDrawnShiftedLeft()
+        {
+            // East 20 m, then north 20 m rising 2 m; 2 m to the left and 0.5 m up.
+            CL_aldenorPolyOffsetParameter clParameter = new CL_aldenorPolyOffsetParameter();
+            clParameter.m_clPoly = Linie(false, 0, 0, 10, 20, 0, 10, 20, 20, 12);
+            clParameter.m_dVertDist = 0.5;
+            PolyLine3D clVersatz;
+            vdHandle hVersatz = CL_aldenorVDRAW.CreatePoly3D_Offset_EX(m_clDoc, clParameter, out clVersatz);
+            XYZ(clVersatz, 0, 2, 10.5, 18, 2, double.NaN, 18, 20, 12.5);
+            XYZ(CL_aldenorVDRAW.GetPolyVekFromEntity(m_clDoc, hVersatz, false), 0, 2, 10.5, 18, 2, double.NaN, 18, 20, 12.5);
+        }
+
         [Theory]
         [InlineData(CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D, 2)]
         [InlineData(CL_aldenorPolyOffsetParameter.eAusduennen.Do_3D, 3)]
