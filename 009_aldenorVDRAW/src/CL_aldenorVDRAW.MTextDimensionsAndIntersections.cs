@@ -75,10 +75,10 @@ namespace aldenor.VDRAW
 
             if (!string.IsNullOrEmpty(csStyle))
             {
-                // With a style name the text is wrapped in an MText font code and the height goes
-                // to Style.Height instead of MText.Height; without one only MText.Height is set.
+                // With a style name the text is wrapped in an MText font code; the height goes to
+                // MText.Height either way, not to the text style that other texts share.
                 csCompletetext = @"{\f" + csStyle + @";" + csText + @"}";  // {\fcordia;Test1} - verwendet den Font "cordia"
-                MText.Style.Height = dCharHoehe;
+                MText.Height = dCharHoehe;
                 MText.Style.WidthFactor = 1;
             }
             else

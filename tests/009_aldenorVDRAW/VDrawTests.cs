@@ -201,6 +201,18 @@ namespace Tests.AldenorVDraw
         }
 
         [Fact]
+        public void MText_WithFontName_GetsItsHeight_AndLeavesTheTextStyle()
+        {
+            vdTextstyle clStil = m_clDoc.ActiveTextStyle;
+            double dHoehe = clStil.Height;
+            vdHandle hText = CL_aldenorVDRAW.CreateMText(m_clDoc, new Point3D(5, 5, 0), "Schacht 1", aldenorVDraw_MTEXT_POS.LINKS, 2.5, 0.0, "Arial", "Texte", null);
+            vdMText clText = (vdMText)Figur(hText);
+            Assert.Equal(@"{\fArial;Schacht 1}", clText.TextString);
+            Assert.Equal(2.5, clText.Height);
+            Assert.Equal(dHoehe, clStil.Height);
+        }
+
+        [Fact]
         public void LastEntity_ToBack_AndDeleteEntities_ActOnTheDrawing()
         {
             vdHandle hErste = CL_aldenorVDRAW.CreateLine(m_clDoc, new Point3D(0, 0, 0), new Point3D(1, 0, 0), "0", (short)1, null);
