@@ -44,7 +44,7 @@ namespace obmeno.ConnectionVS.BLE
             {
                 // Clearing on each start means devices found in an earlier run are reported
                 // through OnNewDevice again.
-                results.Clear();
+                lock (results) results.Clear();
                 advertisementWatcher.Start();
                 // Timeout is read only here, so a change takes effect on the next Start. With the
                 // default 10 s, a device last seen at 1 s survives the check at 10 s and is
@@ -94,11 +94,14 @@ namespace obmeno.ConnectionVS.BLE
         public List<BleScanResult> FoundDevices()
         {
             // Strongest first: RSSI is in negative dBm, so -40 comes before -70.
-            return results.Values.OrderByDescending( x=>x.Rssi ).ToList();
+            lock (results) return results.Values.OrderByDescending( x=>x.Rssi ).ToList();
         }
 
         private void OnReceived(BluetoothLEAdvertisementWatcher watcher, BluetoothLEAdvertisementReceivedEventArgs e)
         {
+            // Advertisements and the expiry timer arrive on different threads; both hold the
+            // lock on results while they use it.
+            lock (results)
             if (!results.ContainsKey(e.BluetoothAddress))
             {
                 // Create a new result entry
@@ -122,6 +125,7 @@ namespace obmeno.ConnectionVS.BLE
             var expiredTime = now - this.Timeout;
             
             // Keys are copied so entries can be removed during the loop.
+            lock (results)
             foreach (var device in results.Keys.ToArray())
             {
                 var result = results[device];
