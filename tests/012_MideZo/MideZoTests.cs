@@ -60,6 +60,19 @@ namespace Tests.MideZo012
       Assert.Equal(101.2, dZ, 6);
     }
 
+    [Fact] // Abschnitte länger als eine Einheit: geprüft wird nur auf dem Abschnitt selbst
+    public void LinienImDgm_NurPunkteAufDemAbschnitt()
+    {
+      DGMWrapper clDgm = new DGMWrapper(m_clDoc, m_csDir);
+      Assert.True(clDgm.LoadFromFile(Dg1("Urgelaende", (x, y) => 100)));
+      // ganz links neben dem DGM (0..20 x 0..20)
+      Assert.Empty(clDgm.FindLinesWithinDGM(new vdPolyline(m_clDoc, new Vertexes { new Vertex(-6, 10, 0), new Vertex(-2, 10, 0) }), 10));
+      // von außen bis x = 5 hinein und zurück: je eine Linie, die bei x = 5 endet
+      var clLinien = clDgm.FindLinesWithinDGM(new vdPolyline(m_clDoc, new Vertexes { new Vertex(-3, 10, 0), new Vertex(5, 10, 0) }), 10);
+      Assert.Equal(2, clLinien.Count);
+      Assert.All(clLinien, l => Assert.Equal(5.0, l.Max(p => p.x), 6));
+    }
+
     [Fact]
     public void XData_MitGruppierung_WirdErkanntUndGelesen()
     {

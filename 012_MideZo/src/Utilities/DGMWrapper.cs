@@ -721,9 +721,9 @@ public class DGMWrapper : IDGMWrapper
             var vertex = linePoints[i];
             var nextVertex = linePoints[i + 1];
 
-            var vector = new Vector(vertex, nextVertex) / step;
-
             var count = Convert.ToInt32(vertex.Distance3D(nextVertex)) * step;
+
+            var vector = new Vector(vertex, nextVertex) / count;
             for (var j = 0; j < count; j++)
             {
                 var testVertex = vertex + j * vector;
