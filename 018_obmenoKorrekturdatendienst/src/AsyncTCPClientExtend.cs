@@ -139,12 +139,12 @@ namespace obmeno.Korrekturdatendienst
 
         private void ConnectCallback(IAsyncResult result)
         {
+            // BeginConnect with all addresses calls back once, after the last address was tried.
             try { tcpClient.EndConnect(result); }
             catch
             {
                 Interlocked.Increment(ref failedConnectionCount);
-                if (failedConnectionCount >= addresses.Length)
-                    return;
+                return;
             }
 
             // we got connected

@@ -268,6 +268,26 @@ namespace Tests.Korrekturdatendienst
         }
 
         [Fact]
+        public void Verbindung_ZuMehrerenAdressenOhneGegenstelle_SchlaegtFehlOhneAbsturz()
+        {
+            if (!ImKind(nameof(Verbindung_ZuMehrerenAdressenOhneGegenstelle_SchlaegtFehlOhneAbsturz))) return;
+
+            // a port on which nothing listens, reached under two addresses (as a host name with
+            // several addresses resolves)
+            TcpListener Frei = new TcpListener(IPAddress.Loopback, 0);
+            Frei.Start();
+            int Port = ((IPEndPoint)Frei.LocalEndpoint).Port;
+            Frei.Stop();
+            Type Client = typeof(clKDD).Assembly.GetType("obmeno.Korrekturdatendienst.AsyncTCPClientExtend");
+            object TCP = Activator.CreateInstance(Client, new IPAddress[] { IPAddress.Loopback, IPAddress.Loopback }, Port);
+            Client.GetMethod("Connect").Invoke(TCP, null);
+            Client.GetMethod("CheckConnection").Invoke(TCP, null);
+            // the connect callback runs on a pool thread after the attempt has ended
+            Thread.Sleep(1000);
+            Assert.False((bool)Client.GetProperty("Connected").GetValue(TCP));
+        }
+
+        [Fact]
         public void HiTargetUndHemisphere_BekommenKorrekturdatenUmgepackt()
         {
             if (!ImKind(nameof(HiTargetUndHemisphere_BekommenKorrekturdatenUmgepackt))) return;
