@@ -11,8 +11,8 @@ namespace obmeno.Receiver.Konfig
     {
         /// <summary>
         /// Reads the correction source first, then the modem, then the mode. The modem sequence
-        /// rebuilds the correction source from Empfang_Korrekturdaten when it ends, so that value
-        /// should be known before the modem is touched.
+        /// rebuilds the correction source when it ends; as the list is built before the read is
+        /// answered, it uses the wanted source (ToSet_Data) while Empfang_Korrekturdaten is unread.
         /// </summary>
         internal static List<ToSendBefehl> Receiver_Einstellungen_Auslesen(CL_Receiver_Data.Receiver_Data clReceiverData)
         {
@@ -439,10 +439,12 @@ namespace obmeno.Receiver.Konfig
             Befehle.Add(new ToSendBefehl() { WaitTime = 500 }); //Wait
             Befehle.Add(new ToSendBefehl() { Befehl = "SL@X=9\r\nSSSSSSSSSS\r\n", WaitTime = 1000 });
 
-            // Puts COM2 back to the correction source stored in the data object. If that value has
-            // not been read, the switch in Receiver_Korrekturdatenquelle_Einstellen falls back to
-            // the modem setting for Unknown.
-            foreach (ToSendBefehl _Befehl in Receiver_Korrekturdatenquelle_Einstellen(clReceiverData, clReceiverData.Empfang_Korrekturdaten))
+            // Puts COM2 back to the correction source stored in the data object. The list is built
+            // before anything is sent, so a source still unread here (the read in the build-up
+            // answers only later) is replaced by the wanted source in ToSet_Data; if that is
+            // Unknown too, Receiver_Korrekturdatenquelle_Einstellen sets the modem.
+            foreach (ToSendBefehl _Befehl in Receiver_Korrekturdatenquelle_Einstellen(clReceiverData,
+                clReceiverData.Empfang_Korrekturdaten == eKorrekturdaten.Unknown || clReceiverData.Empfang_Korrekturdaten == 0 ? clReceiverData.ToSet_Data.e_Korrekturdaten : clReceiverData.Empfang_Korrekturdaten))
             {
                 Befehle.Add(_Befehl);
             }

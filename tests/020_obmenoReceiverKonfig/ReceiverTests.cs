@@ -96,6 +96,25 @@ namespace Tests.ReceiverKonfig
         }
 
         [Fact]
+        public void Modem_read_before_the_source_was_read_gives_COM2_back_to_the_wanted_source()
+        {
+            // as the program sets it up: corrections through the program's correction-data service (TCP/IP)
+            CL_Receiver receiver = new CL_Receiver(ePositionMode.RTK_Rover, eKorrekturdaten.ManuellTCP_Scheme_2);
+            List<string> sent = new List<string>();
+            receiver.OnTransmitting += (s, e) => { lock (sent) sent.Add(Encoding.ASCII.GetString(e.Response)); };
+            receiver.Connection_OnReceiving_Data(null, Bytes("$R; lif,identification\r\n  <rxproduct name=\"AsteRx2eL_OEM\">\r\n  </rxproduct>\r\n"));
+            lock (sent) sent.Clear();
+
+            receiver.Funkmodem_Auslesen();
+            lock (sent)
+            {
+                int end = sent.IndexOf("SL@X=9\r\nSSSSSSSSSS\r\n");
+                Assert.True(end > 0);
+                Assert.Equal("sdio, COM2, none, none\r\n", sent[end + 1]);
+            }
+        }
+
+        [Fact]
         public void Query_replies_update_data_and_wanted_source_is_written_to_the_link()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
