@@ -354,7 +354,7 @@ namespace BrilaZa
                     // m_bVdMouseDown is cleared only by mouse up, so a held button moves the
                     // simulated rover once per press.
                     if (m_bVdMouseDown || m_bMouseEventOff ) return;
-                    if (m_eAktView == eView.Start_3D && m_eWorkingMode == eWorkingMode.Rover && !m_bPanActive && m_eMouseMode != eMouseMode.Schnitt && m_eMouseMode != eMouseMode.Volumen_Umring)
+                    if (m_eAktView == eView.Start_3D && m_eWorkingMode == eWorkingMode.Simulation && !m_bPanActive && m_eMouseMode != eMouseMode.Schnitt && m_eMouseMode != eMouseMode.Volumen_Umring)
                     {
                         m_bVdMouseDown = true;
 
