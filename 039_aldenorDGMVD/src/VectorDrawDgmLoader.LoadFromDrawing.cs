@@ -162,13 +162,14 @@ namespace aldenor.DGM_VD
             int[] nDreieckpunkt = new int[4]; //max 4 Punkte für 1Dreieck
 
             //Polyface anpassen; enthaltene Punkte in clPkt schreiben 
-            Punkte.Clear();
-            Dreiecke.Clear();
+            // The loaders' loops convert each polyface of a layer or model in turn: its points and
+            // triangles are added to those read before, its points numbered on from the last one.
+            int nNrBasis = Punkte.Count == 0 ? 0 : int.Parse(Punkte[Punkte.Count - 1].m_csPunktNr.Substring(1));
             for (int j = 0; j < VdPolyface.VertexList.Count; j++)
             {
                 clPkt = new Point3D(VdPolyface.VertexList[j].x, VdPolyface.VertexList[j].y, VdPolyface.VertexList[j].z);
 
-                Punkte.AddNewPunkt(clPkt, null, ref nPunktIndex);
+                Punkte.AddNewPunkt(clPkt, string.Format("#{0}", nNrBasis + j + 1), ref nPunktIndex);
             }//for
             // Identical points are only marked here, not removed, so the vertex list keeps its
             // original order and the face indices can still be matched through the "#n" point
@@ -195,9 +196,9 @@ namespace aldenor.DGM_VD
                     if (nDreieckpunkt[j] < 0)
                         continue;
                     // Points are looked up by the number "#n" built from the one-based vertex
-                    // position, not by list position, because the point list is sorted and may no
-                    // longer match the drawing's vertex order.
-                    string csPktNr = string.Format("#{0}", nDreieckpunkt[j] + 1);
+                    // position after nNrBasis, not by list position, because the point list is
+                    // sorted and may no longer match the drawing's vertex order.
+                    string csPktNr = string.Format("#{0}", nNrBasis + nDreieckpunkt[j] + 1);
                     bool bIdentPunkt = false;
                     nPunktIndex = Punkte.IndexNrSorted(csPktNr, out bIdentPunkt);
                     // A face that names a vertex with no matching point aborts the whole

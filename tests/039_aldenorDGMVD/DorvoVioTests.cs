@@ -223,6 +223,30 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
+    public void Import_Polyfaces_DreiPolyfacesEinesLayers()
+    {
+      // drei aneinanderstoßende Vierecke 10 x 10 auf dem Layer STREIFEN, je ein Polyface
+      List<vdPolyface> alStreifen = new List<vdPolyface>();
+      vdLayer clLayer = m_clDoc.Layers.Add("STREIFEN");
+      for (double x = 0; x < 30; x += 10)
+      {
+        vdPolyface clQuad = new vdPolyface(m_clDoc);
+        foreach (double[] p in new[] { new[] { x, 0 }, new[] { x + 10, 0 }, new[] { x + 10, 10 }, new[] { x, 10 } })
+          clQuad.VertexList.Add(new gPoint(p[0], p[1], DgmVdTests.Ebene(p[0], p[1])));
+        clQuad.AddFaceItem(1, 2, 3, 4, -1);
+        clQuad.Layer = clLayer;
+        m_clDoc.ActiveLayOut.Entities.AddItem(clQuad);
+        alStreifen.Add(clQuad);
+      }
+      Befehl(m_clCmd.CMD_melbeVik_Import_Polyfaces, Ok, Ok);
+      // alle drei: 8 Punkte (die gemeinsamen Kanten einmal), 6 Dreiecke
+      Assert.Contains("8 Punkte geladen", m_sbPrompt.ToString());
+      vdPolyface clNetz = Assert.Single(Figuren("STREIFEN").OfType<vdPolyface>().Where(f => !alStreifen.Contains(f)));
+      Assert.Equal(8, clNetz.VertexList.Count);
+      Assert.Equal(6 * 5, clNetz.FaceList.Count);
+    }
+
+    [Fact]
     public void Triangulation_Und_Hoehenlinien()
     {
       CL_melbeVik clPunkte = new CL_melbeVik(new CL_melbeVik_App());
