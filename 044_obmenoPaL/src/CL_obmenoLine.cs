@@ -303,22 +303,23 @@ namespace obmeno.PaL
 
         /// <summary>
         /// The description ends in " &lt;length&gt;m", or for areas in " &lt;length&gt;m
-        /// &lt;area&gt;m²". Up to two trailing blank-separated words are cut off, then the current
-        /// values are added.
+        /// &lt;area&gt;m²". A trailing area word and then a trailing length word (a number and "m")
+        /// are cut off, then the current values are added.
         /// </summary>
         public void SetAttributesDescriptionLenghtOrSurface(vdPolyline VdPolyline, vdDocument clVdDocument)
         {
             if (string.IsNullOrEmpty(Attributes.Description) == false)
             {
-                // Two cuts remove both old measurements of an area. For a plain line the second
-                // cut also removes the last word of the text itself.
+                // The first cut removes an old area, the second an old length; the words of the
+                // text itself stay.
                 int nLastBlank = Attributes.Description.LastIndexOf(" ");
-                if (nLastBlank >= 0)
+                if (nLastBlank >= 0 && Attributes.Description.EndsWith("m²"))
                     Attributes.Description = Attributes.Description.Substring(0,
                                                                                Attributes.Description.
                                                                                     LastIndexOf(" "));
                 nLastBlank = Attributes.Description.LastIndexOf(" ");
-                if (nLastBlank >= 0)
+                if (nLastBlank >= 0 && Attributes.Description.EndsWith("m")
+                    && double.TryParse(Attributes.Description.Substring(nLastBlank + 1).TrimEnd('m'), out _))
                     Attributes.Description = Attributes.Description.Substring(0,
                                                                                Attributes.Description.
                                                                                     LastIndexOf(" "));
@@ -346,12 +347,13 @@ namespace obmeno.PaL
             if (string.IsNullOrEmpty(Attributes.Description) == false)
             {
                 int nLastBlank = Attributes.Description.LastIndexOf(" ");
-                if (nLastBlank >= 0)
+                if (nLastBlank >= 0 && Attributes.Description.EndsWith("m²"))
                     Attributes.Description = Attributes.Description.Substring(0,
                                                                                Attributes.Description.
                                                                                     LastIndexOf(" "));
                 nLastBlank = Attributes.Description.LastIndexOf(" ");
-                if (nLastBlank >= 0)
+                if (nLastBlank >= 0 && Attributes.Description.EndsWith("m")
+                    && double.TryParse(Attributes.Description.Substring(nLastBlank + 1).TrimEnd('m'), out _))
                     Attributes.Description = Attributes.Description.Substring(0,
                                                                                Attributes.Description.
                                                                                     LastIndexOf(" "));

@@ -140,6 +140,26 @@ namespace Tests.PaL044
       Assert.Equal(4, Hilfen.Figuren(m_clDoc, "OBMENO_Kante").OfType<vdPolyface>().Count());
     }
 
+    [Fact] // Beschreibung: der Text bleibt, nur Länge und Fläche werden erneuert
+    public void Linie_Beschreibung_BehaeltTextBeimSchliessenOeffnenUndUmwandeln()
+    {
+      CL_obmenoLineManager clManager = new CL_obmenoLineManager(new CL_obmenoPointManager()) { DescriptionText = "Zaun am Damm" };
+      CL_obmenoLine clLinie = clManager.StartLine(m_clDoc, LinienSymbol());
+      foreach (Point3D p in new[] { P(0, 0, 10), P(10, 0, 10), P(10, 10, 10) })
+        clManager.AddPointToLine(p, true, PunktSymbol(), "0.02", "Rover", App, Theme);
+      clManager.EndLine(App, Theme, eOBMENO_XDataID.LineMeasured);
+      Assert.Equal("Zaun am Damm 20.00m", clLinie.Attributes.Description);
+      clLinie.LineClose(m_clDoc, true);
+      Assert.Equal("Zaun am Damm 34.14m", clLinie.Attributes.Description);
+      clLinie.LineClose(m_clDoc, false);
+      Assert.Equal("Zaun am Damm 20.00m", clLinie.Attributes.Description);
+      clLinie.ChangeToArea(m_clDoc);
+      Assert.Equal("Zaun am Damm 34.14m 50.00m²", clLinie.Attributes.Description);
+      clLinie.TurnOffArea(m_clDoc);
+      clLinie.UpdateLineDescription(m_clDoc);
+      Assert.Equal("Zaun am Damm 34.14m", clLinie.Attributes.Description);
+    }
+
     [Fact] // Bogen durch drei gemessene Punkte in einer geneigten Ebene
     public void Bogen_DurchDreiPunkte_LiegtAufDemKreisInDerEbene()
     {
