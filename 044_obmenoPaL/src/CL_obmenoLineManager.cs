@@ -647,12 +647,13 @@ namespace obmeno.PaL
                         if (clObmenoLine.Polyline.Count == 2) PtIndex = 1;
                         else
                         { 
-                        // Vertices after PtIndex are removed from the back. With six vertices and
-                        // PtIndex 3, two are removed and the new point replaces index 3, the last
-                        // vertex.
-                        int nRemoveCount = clObmenoLine.Polyline.Count - PtIndex - 1;
+                        // Vertices after the segment's end vertex are removed from the back. With
+                        // six vertices and PtIndex 3, one is removed and the new point replaces
+                        // index 4, the segment's end vertex and now the last vertex.
+                        int nRemoveCount = clObmenoLine.Polyline.Count - PtIndex - 2;
                         for (int i = 0; i < nRemoveCount; i++)
                           clObmenoLine.RemovePoint(clObmenoLine.Polyline.Count - 1, clVdDocument);
+                        PtIndex++;
                         }
                     }
 

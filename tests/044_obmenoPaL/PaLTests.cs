@@ -160,6 +160,18 @@ namespace Tests.PaL044
       Assert.Equal("Zaun am Damm 34.14m", clLinie.Attributes.Description);
     }
 
+    [Fact] // gemessener Endpunkt mit Lotfußpunkt im letzten Segment: er ersetzt dessen Endpunkt, die Ecke bleibt
+    public void Linie_GemessenerEndpunkt_ErsetztEndpunktDesSegments()
+    {
+      CL_obmenoLineManager clManager = new CL_obmenoLineManager(new CL_obmenoPointManager());
+      CL_obmenoLine clLinie = clManager.StartLine(m_clDoc, LinienSymbol());
+      foreach (Point3D p in new[] { P(0, 0, 10), P(10, 0, 10), P(10, 10, 10), P(20, 10, 10) })
+        clManager.AddPointToLine(p, true, PunktSymbol(), "0.02", "Rover", App, Theme);
+      clManager.EndLine(App, Theme, eOBMENO_XDataID.LineMeasured);
+      clManager.AddMeasuredStartOrEndPointToLine(m_clDoc, clLinie, P(15, 11, 10), false, PunktSymbol(), "0.02", "Rover", App, Theme);
+      Assert.Equal(new[] { P(0, 0, 10), P(10, 0, 10), P(10, 10, 10), P(15, 11, 10) }, clLinie.Polyline);
+    }
+
     [Fact] // Bogen durch drei gemessene Punkte in einer geneigten Ebene
     public void Bogen_DurchDreiPunkte_LiegtAufDemKreisInDerEbene()
     {
