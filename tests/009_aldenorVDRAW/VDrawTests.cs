@@ -160,6 +160,36 @@ namespace Tests.AldenorVDraw
         }
 
         [Fact]
+        public void PolyOffsetEx_OpenLine_IsDrawnShiftedLeft()
+        {
+            // East 20 m, then north 20 m rising 2 m; 2 m to the left and 0.5 m up.
+            CL_aldenorPolyOffsetParameter clParameter = new CL_aldenorPolyOffsetParameter();
+            clParameter.m_clPoly = Linie(false, 0, 0, 10, 20, 0, 10, 20, 20, 12);
+            clParameter.m_dVertDist = 0.5;
+            PolyLine3D clVersatz;
+            vdHandle hVersatz = CL_aldenorVDRAW.CreatePoly3D_Offset_EX(m_clDoc, clParameter, out clVersatz);
+            XYZ(clVersatz, 0, 2, 10.5, 18, 2, double.NaN, 18, 20, 12.5);
+            XYZ(CL_aldenorVDRAW.GetPolyVekFromEntity(m_clDoc, hVersatz, false), 0, 2, 10.5, 18, 2, double.NaN, 18, 20, 12.5);
+        }
+
+        [Theory]
+        [InlineData(CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D, 2)]
+        [InlineData(CL_aldenorPolyOffsetParameter.eAusduennen.Do_3D, 3)]
+        public void PolyOffsetEx_Thinning_2DByPlan_3DBySpace(CL_aldenorPolyOffsetParameter.eAusduennen eArt, int nPunkte)
+        {
+            // Nearly straight in plan, up and down in height: only the 2D thinning drops the middle
+            // point. Shifted up only.
+            CL_aldenorPolyOffsetParameter clParameter = new CL_aldenorPolyOffsetParameter();
+            clParameter.m_clPoly = Linie(false, 0, 0, 0, 10, 0, 5, 20, 0.01, 0);
+            clParameter.m_dHorizDist = 0.0;
+            clParameter.m_dVertDist = 0.5;
+            clParameter.m_eAusduennen = eArt;
+            PolyLine3D clVersatz;
+            Assert.NotNull(CL_aldenorVDRAW.CreatePoly3D_Offset_EX(m_clDoc, clParameter, out clVersatz));
+            Assert.Equal(nPunkte, clVersatz.Count);
+        }
+
+        [Fact]
         public void PolyOffset_OfCoincidentPoints_GivesNoLine()
         {
             CL_aldenorPolyOffsetParameter clParameter = new CL_aldenorPolyOffsetParameter();
@@ -168,6 +198,18 @@ namespace Tests.AldenorVDraw
             List<Line3D> clKanten;
             Assert.True(CL_aldenorVDRAW.Poly3D_Versetzen(Linie(false, 5, 5, 1, 5, 5, 1), out clVersatz, out clKanten, clParameter));
             Assert.Empty(clVersatz);
+        }
+
+        [Fact]
+        public void MText_WithFontName_GetsItsHeight_AndLeavesTheTextStyle()
+        {
+            vdTextstyle clStil = m_clDoc.ActiveTextStyle;
+            double dHoehe = clStil.Height;
+            vdHandle hText = CL_aldenorVDRAW.CreateMText(m_clDoc, new Point3D(5, 5, 0), "Schacht 1", aldenorVDraw_MTEXT_POS.LINKS, 2.5, 0.0, "Arial", "Texte", null);
+            vdMText clText = (vdMText)Figur(hText);
+            Assert.Equal(@"{\fArial;Schacht 1}", clText.TextString);
+            Assert.Equal(2.5, clText.Height);
+            Assert.Equal(dHoehe, clStil.Height);
         }
 
         [Fact]
