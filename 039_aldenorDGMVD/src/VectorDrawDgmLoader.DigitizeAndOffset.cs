@@ -602,9 +602,9 @@ namespace aldenor.DGM_VD
                             // Und hier die Ausduennung
                             if (clOffsetParameter.m_eAusduennen != 0) // nur bei JA
                             {
-                                // Every thinning mode except Do_2D uses the 2D angle thinning
-                                // with m_dMaxWkl; Do_2D uses the 3D tolerance.
-                                if (clOffsetParameter.m_eAusduennen != CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D)
+                                // Do_2D uses the 2D angle thinning with m_dMaxWkl, every other
+                                // thinning mode the 3D tolerance.
+                                if (clOffsetParameter.m_eAusduennen == CL_aldenorPolyOffsetParameter.eAusduennen.Do_2D)
                                     clHilfs.PunkteAusduennen_2D(clOffsetParameter.m_dMaxWkl);
                                 else
                                     clHilfs.PunkteAusduennen_3D(clOffsetParameter.m_dToleranz);

@@ -535,5 +535,15 @@ namespace Tests.DgmVD039
       List<vdFigure> alProfil = Figuren("PRF_schnitt");
       Assert.NotEmpty(alProfil);
     }
+
+    [Fact]
+    public void Versetzen_Ausduennen2D_NachGrundriss()
+    {
+      // im Grundriss gerade, in der Höhe geknickt: nur das 2D-Ausdünnen nimmt die Zwischenpunkte
+      m_clDoc.ActionUtility.QueueInput(Linie(0, 0, 0, 10, 0, 5, 20, 0, 0), new gPoint(10, 5, 0));
+      Befehl(m_clCmd.CMD_melbeVik_Poly3D_Versetzen, f => { ((RadioButton)Alle(f).First(c => c.Name == "RB_Ausduennen_2D")).Checked = true; Ok(f); });
+      vdPolyline clVersatz = Figuren("0").OfType<vdPolyline>().Last();
+      Assert.Equal(new[] { 0.0, 20 }, clVersatz.VertexList.Select(v => Math.Round(v.x, 6)));
+    }
   }
 }
