@@ -163,13 +163,13 @@ namespace aldenor.DGM_VD
 
             //Polyface anpassen; enthaltene Punkte in clPkt schreiben 
             // The loaders' loops convert each polyface of a layer or model in turn: its points and
-            // triangles are added to those read before, its points numbered on from the last one.
-            int nNrBasis = Punkte.Count == 0 ? 0 : int.Parse(Punkte[Punkte.Count - 1].m_csPunktNr.Substring(1));
+            // triangles are added to those read before, its points numbered on ("#n") after those.
+            int nNrBasis = Punkte.Count;
             for (int j = 0; j < VdPolyface.VertexList.Count; j++)
             {
                 clPkt = new Point3D(VdPolyface.VertexList[j].x, VdPolyface.VertexList[j].y, VdPolyface.VertexList[j].z);
 
-                Punkte.AddNewPunkt(clPkt, string.Format("#{0}", nNrBasis + j + 1), ref nPunktIndex);
+                Punkte.AddNewPunkt(clPkt, null, ref nPunktIndex);
             }//for
             // Identical points are only marked here, not removed, so the vertex list keeps its
             // original order and the face indices can still be matched through the "#n" point
