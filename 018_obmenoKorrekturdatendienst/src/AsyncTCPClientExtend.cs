@@ -18,7 +18,6 @@ namespace obmeno.Korrekturdatendienst
         private int port;
         private WaitHandle addressesSet;
         private TcpClient tcpClient;
-        private int failedConnectionCount;
         private IAsyncResult result;
         int m_nBufferSize = 10000;
 
@@ -97,9 +96,6 @@ namespace obmeno.Korrekturdatendienst
                 }
             }
             
-            // Reset so that ConnectCallback counts failures of this attempt only.
-            Interlocked.Exchange(ref failedConnectionCount, 0);
-            
             try
             {
                 // Exceptions are swallowed. If BeginConnect throws, result stays null and
@@ -143,7 +139,6 @@ namespace obmeno.Korrekturdatendienst
             try { tcpClient.EndConnect(result); }
             catch
             {
-                Interlocked.Increment(ref failedConnectionCount);
                 return;
             }
 
