@@ -402,6 +402,7 @@ namespace aldenor.VDRAW {
                 bLastPt = (!clPolyPkt.Closed && i == clPolyPkt.Count - 1);
 
                 dL = dHorizDist;
+                clEbene = null;
 
                 if (bFirstPt) {
                     //Erster Punkt, Winkel ist zum nächsten Punkt
@@ -443,7 +444,7 @@ namespace aldenor.VDRAW {
 
                 dAlpha /= aldenor.GEO.aldenorGeo.Rho;
                 clPkt.Set(clPolyPkt[i]);
-                clPtNew.Set(clPkt.X + dL * Math.Sin(dAlpha), clPkt.Y + dL * Math.Cos(dAlpha), dHoehe);
+                clPtNew.Set(clPkt.X + dL * Math.Sin(dAlpha), clPkt.Y + dL * Math.Cos(dAlpha), clPkt.Z);
 
                 if (clEbene != null) {
                     dHoehe = clEbene.Height(clPtNew);

@@ -201,6 +201,19 @@ namespace Tests.AldenorVDraw
         }
 
         [Fact]
+        public void PolyOffsetV2_StraightCornerAndEnds_KeepTheirVertexHeight()
+        {
+            // East flat, north rising 10 m, then north flat: only the first corner builds a plane.
+            CL_aldenorPolyOffsetParameter clParameter = new CL_aldenorPolyOffsetParameter();
+            clParameter.m_clPoly = Linie(false, 0, 0, 10, 10, 0, 10, 10, 10, 20, 10, 20, 20);
+            clParameter.m_dStep = 0.0;
+            clParameter.m_dVertDist = 0.0;
+            PolyLine3D clVersatz;
+            Assert.NotNull(CL_aldenorVDRAW.CreatePoly3DOffset_V2(m_clDoc, clParameter, out clVersatz, null));
+            XYZ(clVersatz, 0, 2, 10, 8, 2, 12, 8, 10, 20, 8, 20, 20);
+        }
+
+        [Fact]
         public void MText_WithFontName_GetsItsHeight_AndLeavesTheTextStyle()
         {
             vdTextstyle clStil = m_clDoc.ActiveTextStyle;
