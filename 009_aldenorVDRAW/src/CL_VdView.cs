@@ -291,6 +291,7 @@ namespace aldenor.VDRAW
                 {
                     string csInnerMessage = ex.InnerException.Message;
                 }
+                throw;
             }
             finally
             {

@@ -307,6 +307,8 @@ namespace Tests.AldenorVDraw
             clView.GetActiveLayOut(m_clDoc, "Baugrube");
             string csDatei = Path.Combine(m_csTemp, "Baugrube.xml");
             clView.Serialize(csDatei);
+            // A folder that is missing is reported to the caller.
+            Assert.ThrowsAny<IOException>(() => clView.Serialize(Path.Combine(m_csTemp, "fehlt", "Baugrube.xml")));
 
             m_clDoc.World2ViewMatrix = new Matrix();
             m_clDoc.ViewCenter = new gPoint(0, 0, 0);
