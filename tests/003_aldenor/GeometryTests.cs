@@ -206,6 +206,21 @@ namespace Tests.AldenorGeo
         }
 
         [Fact]
+        public void MatrixPivot_Inverts_AndReturnsResidualAndCondition()
+        {
+            aldenor.Matrix.CL_aldenorMatrix clA = new aldenor.Matrix.CL_aldenorMatrix(2, 2), clInv = new aldenor.Matrix.CL_aldenorMatrix(2, 2);
+            clA[0, 0] = 4; clA[0, 1] = 7; clA[1, 0] = 2; clA[1, 1] = 6;
+            double s = double.NaN, cond = double.NaN;
+
+            Assert.Equal(0, clA.Pivot(clInv, ref s, ref cond));
+            Assert.Equal(-0.7, clInv[0, 1], 9);
+            Assert.Equal(-0.2, clInv[1, 0], 9);
+            // Row-sum norms 11 and 1.3; A times its inverse is the unit matrix.
+            Assert.Equal(14.3, cond, 9);
+            Assert.Equal(0.0, s, 9);
+        }
+
+        [Fact]
         public void CubicSpline_SecondCallOnSameObject_EqualsFreshObject()
         {
             Point3D[] aErste = { new Point3D(0, 0, 0), new Point3D(10, 5, 0), new Point3D(20, 0, 0) };

@@ -566,7 +566,7 @@ namespace aldenor.Matrix
         /// 0 on success, 1 for an empty matrix, and 3 when no remaining pivot reaches machine
         /// epsilon; clMtrInv is then partly transformed.
         /// </summary>
-        public int Pivot(CL_aldenorMatrix clMtrInv, double s, double cond)
+        public int Pivot(CL_aldenorMatrix clMtrInv, ref double s, ref double cond)
         {
             int[] prow = new int[m_nRow];
             int[] pcol = new int[m_nRow];
