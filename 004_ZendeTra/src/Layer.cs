@@ -2280,8 +2280,9 @@ namespace ZendeTra
     {
       CustomButton BTN_Loeschen = (CustomButton)sender;
 
-      // Only catches "0" inside a multi-selection; row "0" itself has no delete button.
-      if ( PanelsMarked.ContainsKey( "0" ) )
+      // Only catches "0" inside a multi-selection that holds the clicked row; row "0" itself has
+      // no delete button.
+      if ( PanelsMarked.ContainsKey( BTN_Loeschen.Name ) && PanelsMarked.ContainsKey( "0" ) )
       {
         using ( ObmenoMessageBox Liste = new ObmenoMessageBox( MsgTitle.Information,
                                                          ButLayout.OK,
@@ -2303,7 +2304,7 @@ namespace ZendeTra
 
       // Layer nicht aktiv
       if ( ( Maincontroller.Daten.aktuellesDokument.ActiveLayer.Equals( SelectedLayer ) )
-           || ( PanelsMarked.ContainsKey( Maincontroller.Daten.aktuellesDokument.ActiveLayer.Name ) ) )
+           || ( PanelsMarked.ContainsKey( BTN_Loeschen.Name ) && PanelsMarked.ContainsKey( Maincontroller.Daten.aktuellesDokument.ActiveLayer.Name ) ) )
       {
         // aktiver Layer sollte nicht gelöscht werden
         using ( ObmenoMessageBox Liste = new ObmenoMessageBox( MsgTitle.Information,
@@ -2327,7 +2328,7 @@ namespace ZendeTra
       // The preview freezes every unmarked listed layer, and the active layer is not marked
       // (checked above). So the first marked layer is thawed and made active while the preview is
       // shown.
-      if ( PanelsMarked.Count > 1 )
+      if ( PanelsMarked.Count > 1 && PanelsMarked.ContainsKey( BTN_Loeschen.Name ) )
       {
         m_AktiverLayer = Maincontroller.Daten.aktuellesDokument.ActiveLayer;
         vdLayer NewActive = ListeLayer[PanelsMarked.First().Key];

@@ -135,6 +135,32 @@ namespace Tests.ZendeTra
             Assert.Equal(!Behalten, Plan.Layers.FindName("Kanal") != null);
         }
 
+        [Theory]
+        [InlineData("Nord", "0")]
+        [InlineData("Nord", "Nord")]
+        [InlineData("0", "0")]
+        public void Layermanager_LoeschenInNichtMarkierterZeile_LoeschtNurDiesenLayer(string Erste, string Aktiv)
+        {
+            vdDocument Plan = NeuePlan("Nord", "Ost", "Sued");
+            Plan.ActiveLayer = Plan.Layers.FindName(Aktiv);
+            vdLayer[] Liste = { Plan.Layers.FindName("Nord"), Plan.Layers.FindName("Ost"), Plan.Layers.FindName("Sued") };
+            var Fehler = new List<Exception>();
+
+            Ausfuehren<Layer>(() => { using (Layer Fenster = new Layer(Plan, false, false, "de-DE", true)) Fenster.ShowDialog(); }, Fenster =>
+            {
+                // Erste und Ost markieren, dann in der nicht markierten Zeile Sued löschen
+                Control Zeilen = Finde<Control>(Fenster, "PNL_Controls");
+                Aufrufen(Zeilen.Controls[Erste], "OnClick", EventArgs.Empty);
+                Finde<CustomButton>(Fenster, "BTN_Single_Multi").PerformClick();
+                Aufrufen(Zeilen.Controls["Ost"], "OnClick", EventArgs.Empty);
+                Danach("ObmenoMessageBox", Frage => Tippe(Frage, "OK"), Fehler);
+                ((CustomButton)Zeile(Fenster, "Sued", 7)).PerformClick();
+                Assert.Empty(Fehler);
+            });
+
+            Assert.Equal(new[] { false, false, true }, Liste.Select(l => l.Deleted));
+        }
+
         [Fact]
         public void Layergruppen_OKSpeichertBeimPlan_LayerLiestDatei_AbbruchVerwirft()
         {
