@@ -2187,7 +2187,7 @@ namespace ZendeTra
 
     /// <summary>
     /// With Toggle the current value is flipped; otherwise neuerStatus is written. The button image
-    /// follows the layer's resulting state.
+    /// follows the layer's resulting state where the row was built; collapsed members have none.
     /// </summary>
     private void LayerStatusWechsel( LayerStatus welcherStatus,
                                      string LayerName,
@@ -2202,8 +2202,11 @@ namespace ZendeTra
             ListeLayer[LayerName].Frozen = !( ListeLayer[LayerName].Frozen );
           else
             ListeLayer[LayerName].Frozen = neuerStatus;
-          ButtonsFreeze[LayerName].BackgroundImage = ( ListeLayer[LayerName].Frozen ) ? Resources.FreezeOn : Resources.FreezeOFF;
-          ButtonsFreeze[LayerName].Active = neuerStatus;
+          if ( ButtonsFreeze.ContainsKey( LayerName ) )
+          {
+            ButtonsFreeze[LayerName].BackgroundImage = ( ListeLayer[LayerName].Frozen ) ? Resources.FreezeOn : Resources.FreezeOFF;
+            ButtonsFreeze[LayerName].Active = neuerStatus;
+          }
           break;
 
         case LayerStatus.OnOff:
@@ -2212,8 +2215,11 @@ namespace ZendeTra
             ListeLayer[LayerName].On = !( ListeLayer[LayerName].On );
           else
             ListeLayer[LayerName].On = neuerStatus;
-          ButtonsOnOff[LayerName].BackgroundImage = ( ListeLayer[LayerName].On ) ? Resources.ON : Resources.OFF;
-          ButtonsOnOff[LayerName].Active = neuerStatus;
+          if ( ButtonsOnOff.ContainsKey( LayerName ) )
+          {
+            ButtonsOnOff[LayerName].BackgroundImage = ( ListeLayer[LayerName].On ) ? Resources.ON : Resources.OFF;
+            ButtonsOnOff[LayerName].Active = neuerStatus;
+          }
           break;
       }
     }

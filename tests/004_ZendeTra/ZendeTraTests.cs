@@ -49,6 +49,15 @@ namespace Tests.ZendeTra
             typeof(Control).GetMethod(Methode, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ziel, new object[] { Argument });
         }
 
+        /// <summary>Sets the layer groups in the shared state, as the group dialog leaves them; none clears them.</summary>
+        static void Gruppen(params einEintrag[] Eintraege)
+        {
+            Type Haupt = typeof(Layer).Assembly.GetType("ZendeTra.Maincontroller");
+            LayerCombi Liste = new LayerCombi();
+            Liste.LayerCombiListe.AddRange(Eintraege);
+            Haupt.GetProperty("LayerCombiListe").SetValue(Haupt.GetProperty("Daten").GetValue(null), Liste);
+        }
+
         /// <summary>Drives the next modal form named Name once it is shown from within a handler.</summary>
         static void Danach(string Name, Action<Form> bedienen, List<Exception> Fehler)
         {
@@ -133,6 +142,29 @@ namespace Tests.ZendeTra
             Assert.Equal(Behalten ? "Schacht" : "0", Plan.ActiveLayer.Name);
             Assert.Equal(Behalten, Plan.Layers.FindName("Kanal Nord") != null);
             Assert.Equal(!Behalten, Plan.Layers.FindName("Kanal") != null);
+        }
+
+        [Fact]
+        public void Layermanager_EingeklappteGruppe_AlleKnoepfeUndGruppenknopfSchaltenIhreLayer()
+        {
+            vdDocument Plan = NeuePlan("Kabel1", "Kabel2", "Zaun");
+            vdLayer[] Liste = { Plan.Layers.FindName("Kabel1"), Plan.Layers.FindName("Kabel2"), Plan.Layers.FindName("Zaun") };
+            Gruppen(new einEintrag { Bezeichnung = "Kabel", LayerListe = { "Kabel1", "Kabel2" } });
+            try
+            {
+                Ausfuehren<Layer>(() => { using (Layer Fenster = new Layer(Plan, false, true, "de-DE", true)) Fenster.ShowDialog(); }, Fenster =>
+                {
+                    // Ein-Aus-Knopf der eingeklappten Gruppe, dann alle aus und wieder an, alle einfrieren
+                    ((CustomButton)Zeile(Fenster, "Kabel", 2)).PerformClick();
+                    Assert.Equal(new[] { false, false, true }, Liste.Select(l => l.On));
+                    Finde<CustomButton>(Fenster, "BTN_OnOff_Alle").PerformClick();
+                    Finde<CustomButton>(Fenster, "BTN_OnOff_Alle").PerformClick();
+                    Assert.All(Liste, l => Assert.True(l.On));
+                    Finde<CustomButton>(Fenster, "BTN_Freeze_Alle").PerformClick();
+                    Assert.All(Liste, l => Assert.True(l.Frozen));
+                });
+            }
+            finally { Gruppen(); }
         }
 
         [Theory]
