@@ -1456,8 +1456,9 @@ namespace ZendeTra
 
       SpalteName = SpaltenPosition;
 
+      int NameBreite = SpalteNameBreite;
       if ( IstGruppe || ( Maincontroller.Daten.LayerGruppe.ContainsKey( LayerName ) & !IstGruppe ) )
-        SpalteNameBreite -= StandardHoehe + SpaltenBreitenAbstand;
+        NameBreite -= StandardHoehe + SpaltenBreitenAbstand;
 
       // Member rows of a group are indented by one column so they sit under their header's name.
       if ( Maincontroller.Daten.LayerGruppe.ContainsKey( LayerName ) & !IstGruppe )
@@ -1477,7 +1478,7 @@ namespace ZendeTra
       // sit at y 5.
       Input.Location = new Point( SpaltenPosition,
                                   17 );
-      Input.Size = new Size( SpalteNameBreite,
+      Input.Size = new Size( NameBreite,
                              23 );
       Input.MinimumSize = new Size( 0,
                                     Input.Size.Height );
@@ -1490,7 +1491,7 @@ namespace ZendeTra
       Input.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
       PanelLayer.Controls.Add( Input );
       // Nächste Position bestimmen
-      SpaltenPosition += SpalteNameBreite + SpaltenBreitenAbstand;
+      SpaltenPosition += NameBreite + SpaltenBreitenAbstand;
 
       #endregion Layer-Name in TextBox
 

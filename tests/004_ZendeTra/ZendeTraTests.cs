@@ -145,6 +145,24 @@ namespace Tests.ZendeTra
         }
 
         [Fact]
+        public void Layermanager_Gruppenkoepfe_NamensfelderWerdenNichtVonZeileZuZeileSchmaler()
+        {
+            vdDocument Plan = NeuePlan("Gas1", "Strom1", "Weg");
+            Gruppen(new einEintrag { Bezeichnung = "Gas", LayerListe = { "Gas1" } }, new einEintrag { Bezeichnung = "Strom", LayerListe = { "Strom1" } });
+            try
+            {
+                Ausfuehren<Layer>(() => { using (Layer Fenster = new Layer(Plan, false, true, "de-DE", true)) Fenster.ShowDialog(); }, Fenster =>
+                {
+                    // Kopfzeilen sind um eine Spalte (50 + 10) eingerückt, die Zeile ohne Gruppe nicht
+                    int Breite = Zeile(Fenster, "Gas", 1).Width;
+                    Assert.Equal(Breite, Zeile(Fenster, "Strom", 1).Width);
+                    Assert.Equal(Breite + 60, Zeile(Fenster, "Weg", 1).Width);
+                });
+            }
+            finally { Gruppen(); }
+        }
+
+        [Fact]
         public void Layermanager_EingeklappteGruppe_AlleKnoepfeUndGruppenknopfSchaltenIhreLayer()
         {
             vdDocument Plan = NeuePlan("Kabel1", "Kabel2", "Zaun");
