@@ -2237,8 +2237,8 @@ namespace ZendeTra
       CustomButton BTN_Gesperrt = (CustomButton)sender;
 
       // The new lock state is the inverse of the clicked layer's state and goes to every marked
-      // row, so a mixed selection ends up uniform. Example: clicked layer locked → all marked
-      // layers unlocked, image 9.
+      // layer row, so a mixed selection ends up uniform. Example: clicked layer locked → all marked
+      // layers unlocked, image 9. Marked group headers have no lock column and are passed over.
       int BildNummer = ( ListeLayer[BTN_Gesperrt.Name].Lock ) ? 9 : 10;
       bool lockStatus = BildNummer == 10;
 
@@ -2246,6 +2246,8 @@ namespace ZendeTra
       {
         foreach ( Panel PanelMarked in PanelsMarked.Values )
         {
+          if ( LayerLabel.Contains( PanelMarked.Name ) )
+            continue;
           CustomButton BTN_multi = PanelMarked.Controls[GetIndex( 4 )] as CustomButton;
           ListeLayer[BTN_multi.Name].Lock = lockStatus;
           ButtonsGesperrt[BTN_multi.Name].ImageIndex = BildNummer;
@@ -2334,11 +2336,11 @@ namespace ZendeTra
 
       // The preview freezes every unmarked listed layer, and the active layer is not marked
       // (checked above). So the first marked layer is thawed and made active while the preview is
-      // shown.
+      // shown. Marked group headers are not layers and are passed over.
       if ( PanelsMarked.Count > 1 && PanelsMarked.ContainsKey( BTN_Loeschen.Name ) )
       {
         m_AktiverLayer = Maincontroller.Daten.aktuellesDokument.ActiveLayer;
-        vdLayer NewActive = ListeLayer[PanelsMarked.First().Key];
+        vdLayer NewActive = ListeLayer[PanelsMarked.Keys.First( ListeLayer.ContainsKey )];
         bool FrozenValue = NewActive.Frozen;
         NewActive.Frozen = false;
         Maincontroller.Daten.aktuellesDokument.ActiveLayer = NewActive;
@@ -2364,7 +2366,7 @@ namespace ZendeTra
             {
               foreach ( KeyValuePair<string, Panel> Entry in PanelsMarked )
               {
-                vdLayer InSelectedLayers = ListeLayer[Entry.Key];
+                vdLayer InSelectedLayers = ListeLayer.ContainsKey( Entry.Key ) ? ListeLayer[Entry.Key] : null;
                 if ( fig.Layer.Equals( InSelectedLayers ) )
                 {
                   fig.Deleted = true;

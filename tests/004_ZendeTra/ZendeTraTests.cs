@@ -212,6 +212,39 @@ namespace Tests.ZendeTra
         }
 
         [Fact]
+        public void Layermanager_MarkierteGruppenzeile_SperrenUndLoeschenUebergehenSie()
+        {
+            vdDocument Plan = NeuePlan("Aa", "Rohr1", "Zz");
+            vdLayer Zz = Plan.Layers.FindName("Zz");
+            vdLine Linie = new vdLine(Plan, new gPoint(0, 0), new gPoint(1, 1)) { Layer = Zz };
+            Plan.Model.Entities.AddItem(Linie);
+            Gruppen(new einEintrag { Bezeichnung = "Rohr", LayerListe = { "Rohr1" } });
+            var Fehler = new List<Exception>();
+            try
+            {
+                Ausfuehren<Layer>(() => { using (Layer Fenster = new Layer(Plan, false, true, "de-DE", true)) Fenster.ShowDialog(); }, Fenster =>
+                {
+                    // Zz wählen, mit Umschalt die Kopfzeile Rohr dazu markieren
+                    Control Zeilen = Finde<Control>(Fenster, "PNL_Controls");
+                    Aufrufen(Zeilen.Controls["Zz"], "OnClick", EventArgs.Empty);
+                    Aufrufen(Fenster, "OnKeyDown", new KeyEventArgs(Keys.ShiftKey));
+                    Aufrufen(Zeilen.Controls["Rohr"], "OnClick", EventArgs.Empty);
+                    Aufrufen(Fenster, "OnKeyUp", new KeyEventArgs(Keys.ShiftKey));
+                    ((CustomButton)Zeile(Fenster, "Zz", 4)).PerformClick();
+                    Assert.True(Zz.Lock);
+                    Danach("ObmenoMessageBox", Frage => Tippe(Frage, "OK"), Fehler);
+                    ((CustomButton)Zeile(Fenster, "Zz", 7)).PerformClick();
+                    Assert.Empty(Fehler);
+                });
+            }
+            finally { Gruppen(); }
+
+            Assert.True(Zz.Deleted && Linie.Deleted);
+            Assert.False(Plan.Layers.FindName("Rohr1").Lock);
+            Assert.NotNull(Plan.Layers.FindName("Aa"));
+        }
+
+        [Fact]
         public void Layergruppen_OKSpeichertBeimPlan_LayerLiestDatei_AbbruchVerwirft()
         {
             string Verzeichnis = Path.Combine(Path.GetTempPath(), "ZendeTraTests_" + Guid.NewGuid().ToString("N"));
