@@ -2037,7 +2037,7 @@ namespace ZendeTra
         foreach ( Panel PanelMarked in PanelsMarked.Values )
         {
           // Each marked row's own on/off button is used, so its image and Active match its layer.
-          BTN_OnOff = PanelMarked.Controls[GetIndex( 2 )] as CustomButton; // 2, da die Spalte Name nicht mehr zählt
+          BTN_OnOff = ButtonsOnOff[PanelMarked.Name];
           layerName = BTN_OnOff.Name;
           BTN_OnOff.Active = activeStatus;
           ActivateButton( layerName,
@@ -2121,7 +2121,7 @@ namespace ZendeTra
         {
           foreach ( Panel PanelMarked in PanelsMarked.Values )
           {
-            BTN_Freeze = PanelMarked.Controls[GetIndex( 3 )] as CustomButton;
+            BTN_Freeze = ButtonsFreeze[PanelMarked.Name];
             // Within a multi-selection the active layer is skipped and keeps its state.
             if ( Maincontroller.Daten.aktuellesDokument.ActiveLayer.Name == BTN_Freeze.Name )
               continue;
@@ -3479,7 +3479,7 @@ namespace ZendeTra
     {
       Control TXT_Controller = (Control)sender;
       Panel PanelLayer = PNL_Controls.Controls[TXT_Controller.Name] as Panel;
-      TextBox TXT_Control = PanelLayer.Controls[GetIndex( 1 )] as TextBox;
+      TextBox TXT_Control = PanelLayer.Controls.OfType<TextBox>().First();
 
       if ( PanelsMarked.ContainsKey( PanelLayer.Name ) )
       {
@@ -3521,7 +3521,7 @@ namespace ZendeTra
         for ( int i = Position; i <= ZweitePosition; i++ )
         {
           Panel PanelLayer = PNL_Controls.Controls[i] as Panel;
-          TextBox TXT_Control = PanelLayer.Controls[GetIndex( 1 )] as TextBox;
+          TextBox TXT_Control = PanelLayer.Controls.OfType<TextBox>().First();
           PanelLayer.BackColor = Konstante.FarbeListAktiv;
           TXT_Control.BackColor = Konstante.FarbeListAktiv;
           PanelsMarked.Add( PanelLayer.Name, PanelLayer );

@@ -244,6 +244,38 @@ namespace Tests.ZendeTra
             Assert.NotNull(Plan.Layers.FindName("Aa"));
         }
 
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void Layermanager_Navi_MarkierteGruppenzeile_SchaltetMitIhrenLayern(bool Umschalt)
+        {
+            vdDocument Plan = NeuePlan("Bb", "Damm1", "Yy");
+            vdLayer[] Liste = { Plan.Layers.FindName("Bb"), Plan.Layers.FindName("Damm1") };
+            Gruppen(new einEintrag { Bezeichnung = "Damm", LayerListe = { "Damm1" } });
+            try
+            {
+                // Navi: ohne Aktiv-Spalte; eine Layerzeile hat Name, Ein/Aus, Einfrieren, Sperren
+                Ausfuehren<Layer>(() => { using (Layer Fenster = new Layer(Plan, true, false, "de-DE", true)) Fenster.ShowDialog(); }, Fenster =>
+                {
+                    Control Zeilen = Finde<Control>(Fenster, "PNL_Controls");
+                    // Bb wählen, die Kopfzeile Damm mit Mehrfachauswahl oder Umschalt dazu markieren
+                    Aufrufen(Zeilen.Controls["Bb"], "OnClick", EventArgs.Empty);
+                    if (Umschalt) Aufrufen(Fenster, "OnKeyDown", new KeyEventArgs(Keys.ShiftKey));
+                    else Finde<CustomButton>(Fenster, "BTN_Single_Multi").PerformClick();
+                    Aufrufen(Zeilen.Controls["Damm"], "OnClick", EventArgs.Empty);
+                    if (Umschalt) Aufrufen(Fenster, "OnKeyUp", new KeyEventArgs(Keys.ShiftKey));
+                    ((CustomButton)Zeile(Fenster, "Bb", 1)).PerformClick();
+                    Assert.All(Liste, l => Assert.False(l.On));
+                    ((CustomButton)Zeile(Fenster, "Bb", 2)).PerformClick();
+                    Assert.All(Liste, l => Assert.True(l.Frozen));
+                    // die Kopfzeile (Aufklappen, Name, Ein/Aus, Einfrieren) zeigt den Stand ihrer Layer
+                    Assert.False(((CustomButton)Zeile(Fenster, "Damm", 2)).Active);
+                    Assert.True(((CustomButton)Zeile(Fenster, "Damm", 3)).Active);
+                });
+            }
+            finally { Gruppen(); }
+        }
+
         [Fact]
         public void Layergruppen_OKSpeichertBeimPlan_LayerLiestDatei_AbbruchVerwirft()
         {
