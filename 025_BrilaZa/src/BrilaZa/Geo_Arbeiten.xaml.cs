@@ -155,51 +155,60 @@ namespace BrilaZa
 
         async Task<bool> LaserX_Verbindung_Aufbauen()
         {
-            // These handlers are attached on every connect attempt and never removed here, so
-            // repeated starts add further subscriptions to the same events.
-            m_clParentPage.m_clConnectionManagment.clLaserX.OnConnectionStatusChanged += async (object h, bool status) =>
-            {
-                if (!status)
-                {
-                    this.Dispatcher.Invoke(new Action(() =>
-                   {
-                       LaserX_Stop();
-                       m_clParentPage.m_clConnectionManagment.LaserX_Close(0);
-                       viewmodel.LaserxIsSelected = false;
-                   }));
-                }
-                else
-                {
-                    // A reconnect restarts measuring and shows the configured laser name; a
-                    // disconnect stops measuring, closes the connection and deselects the button
-                    // on the UI thread.
-                    LaserX_Start();
-                    viewmodel.LaserxName = CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.LaserX.Name;
-                }
-                viewmodel.LaserxStatusNameVisibility = status;
-            };
+            // These handlers are attached on every connect attempt; each is removed first, so
+            // repeated starts and reconnects keep one subscription per event.
+            m_clParentPage.m_clConnectionManagment.clLaserX.OnConnectionStatusChanged -= Event_LaserX_OnConnectionStatusChanged;
+            m_clParentPage.m_clConnectionManagment.clLaserX.OnConnectionStatusChanged += Event_LaserX_OnConnectionStatusChanged;
 
-            m_clParentPage.m_clConnectionManagment.clLaserX.OnBatteryPercentageChanged += (object a, int status) =>
-            {
-                this.Dispatcher.Invoke(new Action(() =>
-                {
-                    Battery_LaserX.BatteryLevel = status;
-                    viewmodel.LaserxStatusBatteryVisibility = true;
-                }));
-            };
+            m_clParentPage.m_clConnectionManagment.clLaserX.OnBatteryPercentageChanged -= Event_LaserX_OnBatteryPercentageChanged;
+            m_clParentPage.m_clConnectionManagment.clLaserX.OnBatteryPercentageChanged += Event_LaserX_OnBatteryPercentageChanged;
 
-            m_clParentPage.m_clConnectionManagment.clLaserX.OnSequenceMeasurement += (object a, double status) =>
-            {
-                // Each distance from the measuring sequence is stored and applied to the current
-                // point on the UI thread.
-                this.Dispatcher.Invoke(new Action(() =>
-                   {
-                       m_dLaserX_Distance = status;
-                       this.Set_Point_Ist();
-                   }));
-            };
+            m_clParentPage.m_clConnectionManagment.clLaserX.OnSequenceMeasurement -= Event_LaserX_OnSequenceMeasurement;
+            m_clParentPage.m_clConnectionManagment.clLaserX.OnSequenceMeasurement += Event_LaserX_OnSequenceMeasurement;
 
             return await m_clParentPage.m_clConnectionManagment.LaserX_Open();
+        }
+
+        private async void Event_LaserX_OnConnectionStatusChanged(object h, bool status)
+        {
+            if (!status)
+            {
+                this.Dispatcher.Invoke(new Action(() =>
+               {
+                   LaserX_Stop();
+                   m_clParentPage.m_clConnectionManagment.LaserX_Close(0);
+                   viewmodel.LaserxIsSelected = false;
+               }));
+            }
+            else
+            {
+                // A reconnect restarts measuring and shows the configured laser name; a
+                // disconnect stops measuring, closes the connection and deselects the button
+                // on the UI thread.
+                LaserX_Start();
+                viewmodel.LaserxName = CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.LaserX.Name;
+            }
+            viewmodel.LaserxStatusNameVisibility = status;
+        }
+
+        private void Event_LaserX_OnBatteryPercentageChanged(object a, int status)
+        {
+            this.Dispatcher.Invoke(new Action(() =>
+            {
+                Battery_LaserX.BatteryLevel = status;
+                viewmodel.LaserxStatusBatteryVisibility = true;
+            }));
+        }
+
+        private void Event_LaserX_OnSequenceMeasurement(object a, double status)
+        {
+            // Each distance from the measuring sequence is stored and applied to the current
+            // point on the UI thread.
+            this.Dispatcher.Invoke(new Action(() =>
+               {
+                   m_dLaserX_Distance = status;
+                   this.Set_Point_Ist();
+               }));
         }
 
         private async void LaserX_Stop()
