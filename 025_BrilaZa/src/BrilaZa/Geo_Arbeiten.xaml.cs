@@ -156,7 +156,9 @@ namespace BrilaZa
         async Task<bool> LaserX_Verbindung_Aufbauen()
         {
             // These handlers are attached on every connect attempt; each is removed first, so
-            // repeated starts and reconnects keep one subscription per event.
+            // repeated starts and reconnects keep one subscription per event. A closed laser was
+            // dropped by LaserX_Connection_Close, so a new one is made first.
+            m_clParentPage.m_clConnectionManagment.LaserX_Init();
             m_clParentPage.m_clConnectionManagment.clLaserX.OnConnectionStatusChanged -= Event_LaserX_OnConnectionStatusChanged;
             m_clParentPage.m_clConnectionManagment.clLaserX.OnConnectionStatusChanged += Event_LaserX_OnConnectionStatusChanged;
 
