@@ -735,9 +735,9 @@ namespace BrilaZa
                 Filter = "PDF (*.pdf)|*.pdf",
                 PreviewWindow = false
             };
-            // The dialog result is not checked here, so closing the dialog still leads into the
-            // save path below.
+            // A cancelled dialog ends here, before the print layout is built.
             _clTransfer.ShowDialog();
+            if (_clTransfer.DialogResult != true) return;
             // A bare ".pdf" means no name was typed. The name then comes from the job's DXF file,
             // or from the job name when no DXF is set, with a timestamp in place of the extension.
             // For example "Plan.dxf" becomes "Plan_2024-05-01_142530.pdf".
