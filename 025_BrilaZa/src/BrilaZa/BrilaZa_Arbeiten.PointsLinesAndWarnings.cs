@@ -506,11 +506,11 @@ namespace BrilaZa
             // search starts over from the saved start point and goes right.
             if (clPkt.Z == 0) // Daten links, Messfläche überschritten
             {
-                //ruecksetzen
-                clPkt = PtL;
+                //ruecksetzen (a copy, so that PtL keeps the start point for the restore below)
+                clPkt = new Point3D(PtL.X, PtL.Y, PtL.Z);
                 nLoop = dgmPointSearch(clDorvoVio, rhDirection.rechts, lrDirection.right, true, ref nIndTriang, ref clPkt);
                 // Nothing was found to the right either, so the start point is restored unchanged.
-                if (nLoop == 0) // Daten links und rechts, Messfläche überschritten
+                if (clPkt.Z == 0) // Daten links und rechts, Messfläche überschritten
                 {
                     clPkt = PtL;
                 }
