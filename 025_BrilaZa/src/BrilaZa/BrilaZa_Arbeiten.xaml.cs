@@ -558,6 +558,9 @@ namespace BrilaZa
 
         private void Verbindung_aufbauen()
         {
+            // Verbindung_Close keeps the exception handler, so it is removed first: a reconnect
+            // from the error dialog would otherwise show the dialog once more per reconnect.
+            m_clParentPage.m_clConnectionManagment.m_clConnection_Receiver.OnException -= Event_Connection_OnException;
             m_clParentPage.m_clConnectionManagment.m_clConnection_Receiver.OnException += Event_Connection_OnException;
             m_clParentPage.m_clConnectionManagment.LaserxInRangeChange += Event_LaserxInRangeChange;
 
