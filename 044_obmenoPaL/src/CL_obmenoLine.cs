@@ -272,13 +272,12 @@ namespace obmeno.PaL
             List<aldenorPointAttr> lstAldenorPoints = new List<aldenorPointAttr>();
             List<string> lstIndices = new List<string>();
             string sIndex = string.Empty;
-            // When the signed plan area is positive, the vertices are reversed in place, so the
-            // stored vertex order is changed as a side effect.
-            if (Polyline.Area > 0.0)
-                Polyline.Invers();
+            // When the signed plan area is positive, the vertices are read in reverse order; the
+            // stored vertex order stays as drawn.
+            bool bInvers = Polyline.Area > 0.0;
             for (int i = 0; i < Polyline.Count; i++)
             {
-                aldenorPointAttr gA = new aldenorPointAttr(Polyline[i]);
+                aldenorPointAttr gA = new aldenorPointAttr(Polyline[bInvers ? Polyline.Count - 1 - i : i]);
                 // Vertices get the numbers "#1", "#2", and so on; the index list repeats "#1" at
                 // its end to close the boundary, e.g. 4 vertices give #1 #2 #3 #4 #1.
                 sIndex = String.Format("#{0}", i + 1);

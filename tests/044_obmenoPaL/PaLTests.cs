@@ -140,6 +140,21 @@ namespace Tests.PaL044
       Assert.Equal(4, Hilfen.Figuren(m_clDoc, "OBMENO_Kante").OfType<vdPolyface>().Count());
     }
 
+    [Fact] // gegen den Uhrzeigersinn gemessene Fläche: die Flächenberechnung dreht die gespeicherten Ecken nicht
+    public void Flaeche_GegenUhrzeigersinn_LetzterPunktEntferntInLinieUndZeichnungDieselbeEcke()
+    {
+      CL_obmenoLineManager clManager = new CL_obmenoLineManager(new CL_obmenoPointManager());
+      CL_obmenoLine clLinie = clManager.StartLine(m_clDoc, LinienSymbol());
+      foreach (Point3D p in new[] { P(0, 0, 10), P(10, 0, 10), P(10, 10, 10), P(0, 10, 10) })
+        clManager.AddPointToLine(p, true, PunktSymbol(), "0.02", "Rover", App, Theme);
+      clManager.CloseLineAsArea();
+      clManager.RemoveLastPointOfLine();
+      vdPolyline clPl = Assert.Single(Hilfen.Figuren(m_clDoc, "OBMENO_Kante").OfType<vdPolyline>());
+      Assert.Equal(new[] { P(0, 0, 10), P(10, 0, 10), P(10, 10, 10) }, clLinie.Polyline);
+      Assert.Equal(new[] { 0.0, 10.0, 10.0 }, clPl.VertexList.Select(v => v.x));
+      Assert.Equal(new[] { 0.0, 0.0, 10.0 }, clPl.VertexList.Select(v => v.y));
+    }
+
     [Fact] // Beschreibung: der Text bleibt, nur Länge und Fläche werden erneuert
     public void Linie_Beschreibung_BehaeltTextBeimSchliessenOeffnenUndUmwandeln()
     {
