@@ -42,6 +42,7 @@ namespace obmeno.Global.UserControls
         private DispatcherTimer m_Timer_Messung = new DispatcherTimer();
         internal DispatcherTimer m_Timer_Messung_Update = new DispatcherTimer();
         private Stopwatch m_Timer_Messung_Elapsed = new Stopwatch();
+        private TimeSpan m_Messdauer;
         private bool m_bInUTMumrechnen = false;
 
         public enum eStatus { Messen, Pause, Stop, Finish }
@@ -75,7 +76,7 @@ namespace obmeno.Global.UserControls
 
             Clear();
 
-            m_Timer_Messung.Interval = new TimeSpan(0, 0, _Sec);
+            m_Timer_Messung.Interval = m_Messdauer = new TimeSpan(0, 0, _Sec);
             // Both the progress bar maximum and its value are in milliseconds; the bar tops out
             // one second short of the interval. For a 10 s measurement that is 10000 - 1000 =
             // 9000, so the bar shows full before the timer fires.
@@ -107,10 +108,11 @@ namespace obmeno.Global.UserControls
 
             m_Timer_Messung.Stop();
             // The remaining time becomes the new interval, so Resume waits only for what is left.
-            // For example, with 30000 ms and 12000 ms elapsed, the new interval is 18000 ms.
-            if ((int) m_Timer_Messung.Interval.TotalMilliseconds >
+            // The stopwatch counts across pauses, so it is taken from the whole measuring time:
+            // with 30000 ms and 12000 ms elapsed, the new interval is 18000 ms.
+            if ((int) m_Messdauer.TotalMilliseconds >
                 m_Timer_Messung_Elapsed.ElapsedMilliseconds)
-                m_Timer_Messung.Interval = TimeSpan.FromMilliseconds((int) m_Timer_Messung.Interval.TotalMilliseconds -
+                m_Timer_Messung.Interval = TimeSpan.FromMilliseconds((int) m_Messdauer.TotalMilliseconds -
                                                         m_Timer_Messung_Elapsed.ElapsedMilliseconds);
             m_Timer_Messung_Elapsed.Stop();
 
