@@ -1456,8 +1456,9 @@ namespace ZendeTra
 
       SpalteName = SpaltenPosition;
 
+      int NameBreite = SpalteNameBreite;
       if ( IstGruppe || ( Maincontroller.Daten.LayerGruppe.ContainsKey( LayerName ) & !IstGruppe ) )
-        SpalteNameBreite -= StandardHoehe + SpaltenBreitenAbstand;
+        NameBreite -= StandardHoehe + SpaltenBreitenAbstand;
 
       // Member rows of a group are indented by one column so they sit under their header's name.
       if ( Maincontroller.Daten.LayerGruppe.ContainsKey( LayerName ) & !IstGruppe )
@@ -1477,7 +1478,7 @@ namespace ZendeTra
       // sit at y 5.
       Input.Location = new Point( SpaltenPosition,
                                   17 );
-      Input.Size = new Size( SpalteNameBreite,
+      Input.Size = new Size( NameBreite,
                              23 );
       Input.MinimumSize = new Size( 0,
                                     Input.Size.Height );
@@ -1490,7 +1491,7 @@ namespace ZendeTra
       Input.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
       PanelLayer.Controls.Add( Input );
       // Nächste Position bestimmen
-      SpaltenPosition += SpalteNameBreite + SpaltenBreitenAbstand;
+      SpaltenPosition += NameBreite + SpaltenBreitenAbstand;
 
       #endregion Layer-Name in TextBox
 
@@ -2036,7 +2037,7 @@ namespace ZendeTra
         foreach ( Panel PanelMarked in PanelsMarked.Values )
         {
           // Each marked row's own on/off button is used, so its image and Active match its layer.
-          BTN_OnOff = PanelMarked.Controls[GetIndex( 2 )] as CustomButton; // 2, da die Spalte Name nicht mehr zählt
+          BTN_OnOff = ButtonsOnOff[PanelMarked.Name];
           layerName = BTN_OnOff.Name;
           BTN_OnOff.Active = activeStatus;
           ActivateButton( layerName,
@@ -2120,7 +2121,7 @@ namespace ZendeTra
         {
           foreach ( Panel PanelMarked in PanelsMarked.Values )
           {
-            BTN_Freeze = PanelMarked.Controls[GetIndex( 3 )] as CustomButton;
+            BTN_Freeze = ButtonsFreeze[PanelMarked.Name];
             // Within a multi-selection the active layer is skipped and keeps its state.
             if ( Maincontroller.Daten.aktuellesDokument.ActiveLayer.Name == BTN_Freeze.Name )
               continue;
@@ -2187,7 +2188,7 @@ namespace ZendeTra
 
     /// <summary>
     /// With Toggle the current value is flipped; otherwise neuerStatus is written. The button image
-    /// follows the layer's resulting state.
+    /// follows the layer's resulting state where the row was built; collapsed members have none.
     /// </summary>
     private void LayerStatusWechsel( LayerStatus welcherStatus,
                                      string LayerName,
@@ -2202,8 +2203,11 @@ namespace ZendeTra
             ListeLayer[LayerName].Frozen = !( ListeLayer[LayerName].Frozen );
           else
             ListeLayer[LayerName].Frozen = neuerStatus;
-          ButtonsFreeze[LayerName].BackgroundImage = ( ListeLayer[LayerName].Frozen ) ? Resources.FreezeOn : Resources.FreezeOFF;
-          ButtonsFreeze[LayerName].Active = neuerStatus;
+          if ( ButtonsFreeze.ContainsKey( LayerName ) )
+          {
+            ButtonsFreeze[LayerName].BackgroundImage = ( ListeLayer[LayerName].Frozen ) ? Resources.FreezeOn : Resources.FreezeOFF;
+            ButtonsFreeze[LayerName].Active = neuerStatus;
+          }
           break;
 
         case LayerStatus.OnOff:
@@ -2212,8 +2216,11 @@ namespace ZendeTra
             ListeLayer[LayerName].On = !( ListeLayer[LayerName].On );
           else
             ListeLayer[LayerName].On = neuerStatus;
-          ButtonsOnOff[LayerName].BackgroundImage = ( ListeLayer[LayerName].On ) ? Resources.ON : Resources.OFF;
-          ButtonsOnOff[LayerName].Active = neuerStatus;
+          if ( ButtonsOnOff.ContainsKey( LayerName ) )
+          {
+            ButtonsOnOff[LayerName].BackgroundImage = ( ListeLayer[LayerName].On ) ? Resources.ON : Resources.OFF;
+            ButtonsOnOff[LayerName].Active = neuerStatus;
+          }
           break;
       }
     }
@@ -2230,8 +2237,8 @@ namespace ZendeTra
       CustomButton BTN_Gesperrt = (CustomButton)sender;
 
       // The new lock state is the inverse of the clicked layer's state and goes to every marked
-      // row, so a mixed selection ends up uniform. Example: clicked layer locked → all marked
-      // layers unlocked, image 9.
+      // layer row, so a mixed selection ends up uniform. Example: clicked layer locked → all marked
+      // layers unlocked, image 9. Marked group headers have no lock column and are passed over.
       int BildNummer = ( ListeLayer[BTN_Gesperrt.Name].Lock ) ? 9 : 10;
       bool lockStatus = BildNummer == 10;
 
@@ -2239,6 +2246,8 @@ namespace ZendeTra
       {
         foreach ( Panel PanelMarked in PanelsMarked.Values )
         {
+          if ( LayerLabel.Contains( PanelMarked.Name ) )
+            continue;
           CustomButton BTN_multi = PanelMarked.Controls[GetIndex( 4 )] as CustomButton;
           ListeLayer[BTN_multi.Name].Lock = lockStatus;
           ButtonsGesperrt[BTN_multi.Name].ImageIndex = BildNummer;
@@ -2280,8 +2289,9 @@ namespace ZendeTra
     {
       CustomButton BTN_Loeschen = (CustomButton)sender;
 
-      // Only catches "0" inside a multi-selection; row "0" itself has no delete button.
-      if ( PanelsMarked.ContainsKey( "0" ) )
+      // Only catches "0" inside a multi-selection that holds the clicked row; row "0" itself has
+      // no delete button.
+      if ( PanelsMarked.ContainsKey( BTN_Loeschen.Name ) && PanelsMarked.ContainsKey( "0" ) )
       {
         using ( ObmenoMessageBox Liste = new ObmenoMessageBox( MsgTitle.Information,
                                                          ButLayout.OK,
@@ -2303,7 +2313,7 @@ namespace ZendeTra
 
       // Layer nicht aktiv
       if ( ( Maincontroller.Daten.aktuellesDokument.ActiveLayer.Equals( SelectedLayer ) )
-           || ( PanelsMarked.ContainsKey( Maincontroller.Daten.aktuellesDokument.ActiveLayer.Name ) ) )
+           || ( PanelsMarked.ContainsKey( BTN_Loeschen.Name ) && PanelsMarked.ContainsKey( Maincontroller.Daten.aktuellesDokument.ActiveLayer.Name ) ) )
       {
         // aktiver Layer sollte nicht gelöscht werden
         using ( ObmenoMessageBox Liste = new ObmenoMessageBox( MsgTitle.Information,
@@ -2326,11 +2336,11 @@ namespace ZendeTra
 
       // The preview freezes every unmarked listed layer, and the active layer is not marked
       // (checked above). So the first marked layer is thawed and made active while the preview is
-      // shown.
-      if ( PanelsMarked.Count > 1 )
+      // shown. Marked group headers are not layers and are passed over.
+      if ( PanelsMarked.Count > 1 && PanelsMarked.ContainsKey( BTN_Loeschen.Name ) )
       {
         m_AktiverLayer = Maincontroller.Daten.aktuellesDokument.ActiveLayer;
-        vdLayer NewActive = ListeLayer[PanelsMarked.First().Key];
+        vdLayer NewActive = ListeLayer[PanelsMarked.Keys.First( ListeLayer.ContainsKey )];
         bool FrozenValue = NewActive.Frozen;
         NewActive.Frozen = false;
         Maincontroller.Daten.aktuellesDokument.ActiveLayer = NewActive;
@@ -2356,7 +2366,7 @@ namespace ZendeTra
             {
               foreach ( KeyValuePair<string, Panel> Entry in PanelsMarked )
               {
-                vdLayer InSelectedLayers = ListeLayer[Entry.Key];
+                vdLayer InSelectedLayers = ListeLayer.ContainsKey( Entry.Key ) ? ListeLayer[Entry.Key] : null;
                 if ( fig.Layer.Equals( InSelectedLayers ) )
                 {
                   fig.Deleted = true;
@@ -3469,7 +3479,7 @@ namespace ZendeTra
     {
       Control TXT_Controller = (Control)sender;
       Panel PanelLayer = PNL_Controls.Controls[TXT_Controller.Name] as Panel;
-      TextBox TXT_Control = PanelLayer.Controls[GetIndex( 1 )] as TextBox;
+      TextBox TXT_Control = PanelLayer.Controls.OfType<TextBox>().First();
 
       if ( PanelsMarked.ContainsKey( PanelLayer.Name ) )
       {
@@ -3511,7 +3521,7 @@ namespace ZendeTra
         for ( int i = Position; i <= ZweitePosition; i++ )
         {
           Panel PanelLayer = PNL_Controls.Controls[i] as Panel;
-          TextBox TXT_Control = PanelLayer.Controls[GetIndex( 1 )] as TextBox;
+          TextBox TXT_Control = PanelLayer.Controls.OfType<TextBox>().First();
           PanelLayer.BackColor = Konstante.FarbeListAktiv;
           TXT_Control.BackColor = Konstante.FarbeListAktiv;
           PanelsMarked.Add( PanelLayer.Name, PanelLayer );

@@ -49,6 +49,15 @@ namespace Tests.ZendeTra
             typeof(Control).GetMethod(Methode, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ziel, new object[] { Argument });
         }
 
+        /// <summary>Sets the layer groups in the shared state, as the group dialog leaves them; none clears them.</summary>
+        static void Gruppen(params einEintrag[] Eintraege)
+        {
+            Type Haupt = typeof(Layer).Assembly.GetType("ZendeTra.Maincontroller");
+            LayerCombi Liste = new LayerCombi();
+            Liste.LayerCombiListe.AddRange(Eintraege);
+            Haupt.GetProperty("LayerCombiListe").SetValue(Haupt.GetProperty("Daten").GetValue(null), Liste);
+        }
+
         /// <summary>Drives the next modal form named Name once it is shown from within a handler.</summary>
         static void Danach(string Name, Action<Form> bedienen, List<Exception> Fehler)
         {
@@ -133,6 +142,138 @@ namespace Tests.ZendeTra
             Assert.Equal(Behalten ? "Schacht" : "0", Plan.ActiveLayer.Name);
             Assert.Equal(Behalten, Plan.Layers.FindName("Kanal Nord") != null);
             Assert.Equal(!Behalten, Plan.Layers.FindName("Kanal") != null);
+        }
+
+        [Fact]
+        public void Layermanager_Gruppenkoepfe_NamensfelderWerdenNichtVonZeileZuZeileSchmaler()
+        {
+            vdDocument Plan = NeuePlan("Gas1", "Strom1", "Weg");
+            Gruppen(new einEintrag { Bezeichnung = "Gas", LayerListe = { "Gas1" } }, new einEintrag { Bezeichnung = "Strom", LayerListe = { "Strom1" } });
+            try
+            {
+                Ausfuehren<Layer>(() => { using (Layer Fenster = new Layer(Plan, false, true, "de-DE", true)) Fenster.ShowDialog(); }, Fenster =>
+                {
+                    // Kopfzeilen sind um eine Spalte (50 + 10) eingerückt, die Zeile ohne Gruppe nicht
+                    int Breite = Zeile(Fenster, "Gas", 1).Width;
+                    Assert.Equal(Breite, Zeile(Fenster, "Strom", 1).Width);
+                    Assert.Equal(Breite + 60, Zeile(Fenster, "Weg", 1).Width);
+                });
+            }
+            finally { Gruppen(); }
+        }
+
+        [Fact]
+        public void Layermanager_EingeklappteGruppe_AlleKnoepfeUndGruppenknopfSchaltenIhreLayer()
+        {
+            vdDocument Plan = NeuePlan("Kabel1", "Kabel2", "Zaun");
+            vdLayer[] Liste = { Plan.Layers.FindName("Kabel1"), Plan.Layers.FindName("Kabel2"), Plan.Layers.FindName("Zaun") };
+            Gruppen(new einEintrag { Bezeichnung = "Kabel", LayerListe = { "Kabel1", "Kabel2" } });
+            try
+            {
+                Ausfuehren<Layer>(() => { using (Layer Fenster = new Layer(Plan, false, true, "de-DE", true)) Fenster.ShowDialog(); }, Fenster =>
+                {
+                    // Ein-Aus-Knopf der eingeklappten Gruppe, dann alle aus und wieder an, alle einfrieren
+                    ((CustomButton)Zeile(Fenster, "Kabel", 2)).PerformClick();
+                    Assert.Equal(new[] { false, false, true }, Liste.Select(l => l.On));
+                    Finde<CustomButton>(Fenster, "BTN_OnOff_Alle").PerformClick();
+                    Finde<CustomButton>(Fenster, "BTN_OnOff_Alle").PerformClick();
+                    Assert.All(Liste, l => Assert.True(l.On));
+                    Finde<CustomButton>(Fenster, "BTN_Freeze_Alle").PerformClick();
+                    Assert.All(Liste, l => Assert.True(l.Frozen));
+                });
+            }
+            finally { Gruppen(); }
+        }
+
+        [Theory]
+        [InlineData("Nord", "0")]
+        [InlineData("Nord", "Nord")]
+        [InlineData("0", "0")]
+        public void Layermanager_LoeschenInNichtMarkierterZeile_LoeschtNurDiesenLayer(string Erste, string Aktiv)
+        {
+            vdDocument Plan = NeuePlan("Nord", "Ost", "Sued");
+            Plan.ActiveLayer = Plan.Layers.FindName(Aktiv);
+            vdLayer[] Liste = { Plan.Layers.FindName("Nord"), Plan.Layers.FindName("Ost"), Plan.Layers.FindName("Sued") };
+            var Fehler = new List<Exception>();
+
+            Ausfuehren<Layer>(() => { using (Layer Fenster = new Layer(Plan, false, false, "de-DE", true)) Fenster.ShowDialog(); }, Fenster =>
+            {
+                // Erste und Ost markieren, dann in der nicht markierten Zeile Sued löschen
+                Control Zeilen = Finde<Control>(Fenster, "PNL_Controls");
+                Aufrufen(Zeilen.Controls[Erste], "OnClick", EventArgs.Empty);
+                Finde<CustomButton>(Fenster, "BTN_Single_Multi").PerformClick();
+                Aufrufen(Zeilen.Controls["Ost"], "OnClick", EventArgs.Empty);
+                Danach("ObmenoMessageBox", Frage => Tippe(Frage, "OK"), Fehler);
+                ((CustomButton)Zeile(Fenster, "Sued", 7)).PerformClick();
+                Assert.Empty(Fehler);
+            });
+
+            Assert.Equal(new[] { false, false, true }, Liste.Select(l => l.Deleted));
+        }
+
+        [Fact]
+        public void Layermanager_MarkierteGruppenzeile_SperrenUndLoeschenUebergehenSie()
+        {
+            vdDocument Plan = NeuePlan("Aa", "Rohr1", "Zz");
+            vdLayer Zz = Plan.Layers.FindName("Zz");
+            vdLine Linie = new vdLine(Plan, new gPoint(0, 0), new gPoint(1, 1)) { Layer = Zz };
+            Plan.Model.Entities.AddItem(Linie);
+            Gruppen(new einEintrag { Bezeichnung = "Rohr", LayerListe = { "Rohr1" } });
+            var Fehler = new List<Exception>();
+            try
+            {
+                Ausfuehren<Layer>(() => { using (Layer Fenster = new Layer(Plan, false, true, "de-DE", true)) Fenster.ShowDialog(); }, Fenster =>
+                {
+                    // Zz wählen, mit Umschalt die Kopfzeile Rohr dazu markieren
+                    Control Zeilen = Finde<Control>(Fenster, "PNL_Controls");
+                    Aufrufen(Zeilen.Controls["Zz"], "OnClick", EventArgs.Empty);
+                    Aufrufen(Fenster, "OnKeyDown", new KeyEventArgs(Keys.ShiftKey));
+                    Aufrufen(Zeilen.Controls["Rohr"], "OnClick", EventArgs.Empty);
+                    Aufrufen(Fenster, "OnKeyUp", new KeyEventArgs(Keys.ShiftKey));
+                    ((CustomButton)Zeile(Fenster, "Zz", 4)).PerformClick();
+                    Assert.True(Zz.Lock);
+                    Danach("ObmenoMessageBox", Frage => Tippe(Frage, "OK"), Fehler);
+                    ((CustomButton)Zeile(Fenster, "Zz", 7)).PerformClick();
+                    Assert.Empty(Fehler);
+                });
+            }
+            finally { Gruppen(); }
+
+            Assert.True(Zz.Deleted && Linie.Deleted);
+            Assert.False(Plan.Layers.FindName("Rohr1").Lock);
+            Assert.NotNull(Plan.Layers.FindName("Aa"));
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void Layermanager_Navi_MarkierteGruppenzeile_SchaltetMitIhrenLayern(bool Umschalt)
+        {
+            vdDocument Plan = NeuePlan("Bb", "Damm1", "Yy");
+            vdLayer[] Liste = { Plan.Layers.FindName("Bb"), Plan.Layers.FindName("Damm1") };
+            Gruppen(new einEintrag { Bezeichnung = "Damm", LayerListe = { "Damm1" } });
+            try
+            {
+                // Navi: ohne Aktiv-Spalte; eine Layerzeile hat Name, Ein/Aus, Einfrieren, Sperren
+                Ausfuehren<Layer>(() => { using (Layer Fenster = new Layer(Plan, true, false, "de-DE", true)) Fenster.ShowDialog(); }, Fenster =>
+                {
+                    Control Zeilen = Finde<Control>(Fenster, "PNL_Controls");
+                    // Bb wählen, die Kopfzeile Damm mit Mehrfachauswahl oder Umschalt dazu markieren
+                    Aufrufen(Zeilen.Controls["Bb"], "OnClick", EventArgs.Empty);
+                    if (Umschalt) Aufrufen(Fenster, "OnKeyDown", new KeyEventArgs(Keys.ShiftKey));
+                    else Finde<CustomButton>(Fenster, "BTN_Single_Multi").PerformClick();
+                    Aufrufen(Zeilen.Controls["Damm"], "OnClick", EventArgs.Empty);
+                    if (Umschalt) Aufrufen(Fenster, "OnKeyUp", new KeyEventArgs(Keys.ShiftKey));
+                    ((CustomButton)Zeile(Fenster, "Bb", 1)).PerformClick();
+                    Assert.All(Liste, l => Assert.False(l.On));
+                    ((CustomButton)Zeile(Fenster, "Bb", 2)).PerformClick();
+                    Assert.All(Liste, l => Assert.True(l.Frozen));
+                    // die Kopfzeile (Aufklappen, Name, Ein/Aus, Einfrieren) zeigt den Stand ihrer Layer
+                    Assert.False(((CustomButton)Zeile(Fenster, "Damm", 2)).Active);
+                    Assert.True(((CustomButton)Zeile(Fenster, "Damm", 3)).Active);
+                });
+            }
+            finally { Gruppen(); }
         }
 
         [Fact]

@@ -155,51 +155,62 @@ namespace BrilaZa
 
         async Task<bool> LaserX_Verbindung_Aufbauen()
         {
-            // These handlers are attached on every connect attempt and never removed here, so
-            // repeated starts add further subscriptions to the same events.
-            m_clParentPage.m_clConnectionManagment.clLaserX.OnConnectionStatusChanged += async (object h, bool status) =>
-            {
-                if (!status)
-                {
-                    this.Dispatcher.Invoke(new Action(() =>
-                   {
-                       LaserX_Stop();
-                       m_clParentPage.m_clConnectionManagment.LaserX_Close(0);
-                       viewmodel.LaserxIsSelected = false;
-                   }));
-                }
-                else
-                {
-                    // A reconnect restarts measuring and shows the configured laser name; a
-                    // disconnect stops measuring, closes the connection and deselects the button
-                    // on the UI thread.
-                    LaserX_Start();
-                    viewmodel.LaserxName = CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.LaserX.Name;
-                }
-                viewmodel.LaserxStatusNameVisibility = status;
-            };
+            // These handlers are attached on every connect attempt; each is removed first, so
+            // repeated starts and reconnects keep one subscription per event. A closed laser was
+            // dropped by LaserX_Connection_Close, so a new one is made first.
+            m_clParentPage.m_clConnectionManagment.LaserX_Init();
+            m_clParentPage.m_clConnectionManagment.clLaserX.OnConnectionStatusChanged -= Event_LaserX_OnConnectionStatusChanged;
+            m_clParentPage.m_clConnectionManagment.clLaserX.OnConnectionStatusChanged += Event_LaserX_OnConnectionStatusChanged;
 
-            m_clParentPage.m_clConnectionManagment.clLaserX.OnBatteryPercentageChanged += (object a, int status) =>
-            {
-                this.Dispatcher.Invoke(new Action(() =>
-                {
-                    Battery_LaserX.BatteryLevel = status;
-                    viewmodel.LaserxStatusBatteryVisibility = true;
-                }));
-            };
+            m_clParentPage.m_clConnectionManagment.clLaserX.OnBatteryPercentageChanged -= Event_LaserX_OnBatteryPercentageChanged;
+            m_clParentPage.m_clConnectionManagment.clLaserX.OnBatteryPercentageChanged += Event_LaserX_OnBatteryPercentageChanged;
 
-            m_clParentPage.m_clConnectionManagment.clLaserX.OnSequenceMeasurement += (object a, double status) =>
-            {
-                // Each distance from the measuring sequence is stored and applied to the current
-                // point on the UI thread.
-                this.Dispatcher.Invoke(new Action(() =>
-                   {
-                       m_dLaserX_Distance = status;
-                       this.Set_Point_Ist();
-                   }));
-            };
+            m_clParentPage.m_clConnectionManagment.clLaserX.OnSequenceMeasurement -= Event_LaserX_OnSequenceMeasurement;
+            m_clParentPage.m_clConnectionManagment.clLaserX.OnSequenceMeasurement += Event_LaserX_OnSequenceMeasurement;
 
             return await m_clParentPage.m_clConnectionManagment.LaserX_Open();
+        }
+
+        private async void Event_LaserX_OnConnectionStatusChanged(object h, bool status)
+        {
+            if (!status)
+            {
+                this.Dispatcher.Invoke(new Action(() =>
+               {
+                   LaserX_Stop();
+                   m_clParentPage.m_clConnectionManagment.LaserX_Close(0);
+                   viewmodel.LaserxIsSelected = false;
+               }));
+            }
+            else
+            {
+                // A reconnect restarts measuring and shows the configured laser name; a
+                // disconnect stops measuring, closes the connection and deselects the button
+                // on the UI thread.
+                LaserX_Start();
+                viewmodel.LaserxName = CL_OBMENO_Pilot_Global.m_clUserConfig.Rover.LaserX.Name;
+            }
+            viewmodel.LaserxStatusNameVisibility = status;
+        }
+
+        private void Event_LaserX_OnBatteryPercentageChanged(object a, int status)
+        {
+            this.Dispatcher.Invoke(new Action(() =>
+            {
+                Battery_LaserX.BatteryLevel = status;
+                viewmodel.LaserxStatusBatteryVisibility = true;
+            }));
+        }
+
+        private void Event_LaserX_OnSequenceMeasurement(object a, double status)
+        {
+            // Each distance from the measuring sequence is stored and applied to the current
+            // point on the UI thread.
+            this.Dispatcher.Invoke(new Action(() =>
+               {
+                   m_dLaserX_Distance = status;
+                   this.Set_Point_Ist();
+               }));
         }
 
         private async void LaserX_Stop()
@@ -724,9 +735,9 @@ namespace BrilaZa
                 Filter = "PDF (*.pdf)|*.pdf",
                 PreviewWindow = false
             };
-            // The dialog result is not checked here, so closing the dialog still leads into the
-            // save path below.
+            // A cancelled dialog ends here, before the print layout is built.
             _clTransfer.ShowDialog();
+            if (_clTransfer.DialogResult != true) return;
             // A bare ".pdf" means no name was typed. The name then comes from the job's DXF file,
             // or from the job name when no DXF is set, with a timestamp in place of the extension.
             // For example "Plan.dxf" becomes "Plan_2024-05-01_142530.pdf".
