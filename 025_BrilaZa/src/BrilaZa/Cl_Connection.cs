@@ -50,8 +50,7 @@ namespace BrilaZa
         }
         #endregion
         /// <summary>
-        /// Returned by Clear; it is assigned by reference, so later edits to ConnectionData after
-        /// Clear also change this shared object.
+        /// Copied by Clear, so later edits to ConnectionData after Clear leave it unchanged.
         /// </summary>
         private Connection_Data m_nullConnectionData = new Connection_Data()
         {
@@ -152,7 +151,7 @@ namespace BrilaZa
         #endregion Properties
         public void Clear()
         {
-            ConnectionData = m_nullConnectionData;
+            ConnectionData = new Connection_Data(m_nullConnectionData);
         }
         public Cl_Connection Clone()
         {

@@ -60,6 +60,17 @@ namespace Tests.BrilaZa.Editoren
         }
 
         [Fact]
+        public void Rover_NeuNachGeaenderterVerbindung_VerbindungWiederLeer()
+        {
+            // The start page clears m_clTmpRover for a new rover; a port typed in after that must not stay for the next one.
+            CL_Rover Rover = new CL_Rover();
+            Rover.Clear();
+            Rover.Connection.ConnectionData.ipPort = 2011;
+            Rover.Clear();
+            Assert.Equal(0, Rover.Connection.ConnectionData.ipPort);
+        }
+
+        [Fact]
         public void Stab_NameUndHoehe_GespeichertUndGelesen()
         {
             // Write_Stab_XML writes the pole as <Stab folder>\<name>.xml; the list and Read_Stab_XML read it.
