@@ -155,10 +155,9 @@ namespace BrilaZa
         }
         public Cl_Connection Clone()
         {
-            // Shares the same Connection_Data object with the original, so changing a field on one
-            // changes both.
+            // Copies the Connection_Data, so changing a field on one leaves the other unchanged.
             Cl_Connection o_ConnectionData = new Cl_Connection();
-            o_ConnectionData.ConnectionData = this.ConnectionData;
+            o_ConnectionData.ConnectionData = new Connection_Data(this.ConnectionData);
             return o_ConnectionData;
         }
         /// <summary>

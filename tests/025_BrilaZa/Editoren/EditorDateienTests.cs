@@ -71,6 +71,16 @@ namespace Tests.BrilaZa.Editoren
         }
 
         [Fact]
+        public void Verbindung_KopieGeaendert_UrsprungBleibt()
+        {
+            // As CL_Connections.ConvertToNew clones an old connection and marks the copy as chosen by the user.
+            Cl_Connection Alt = new Cl_Connection(Cl_Connection.ConnectionMode.ConnTcp, "127.0.0.1", 5017, true);
+            Alt.ConnectionData.ConnectionSelectionType = Cl_Connection.e_ConnectionSelectionType.Default;
+            Alt.Clone().ConnectionData.ConnectionSelectionType = Cl_Connection.e_ConnectionSelectionType.User;
+            Assert.Equal(Cl_Connection.e_ConnectionSelectionType.Default, Alt.ConnectionData.ConnectionSelectionType);
+        }
+
+        [Fact]
         public void Stab_NameUndHoehe_GespeichertUndGelesen()
         {
             // Write_Stab_XML writes the pole as <Stab folder>\<name>.xml; the list and Read_Stab_XML read it.
