@@ -81,6 +81,17 @@ namespace Tests.BrilaZa.Editoren
         }
 
         [Fact]
+        public void Baggersensoren_ZweiteMessungMitOffset_RohwinkelUebernommen()
+        {
+            // One sensor per location: the first reading seeds its raw angle, the next one updates it.
+            object Sensoren = Activator.CreateInstance(typeof(Cl_Connection).Assembly.GetType("BrilaZa.Source.Machines.CL_Excavator_Sensors"));
+            foreach (double dWinkel in new[] { 30.0, 40.0 })
+                Sensoren.GetType().GetMethod("UpdateOrAddSensor").Invoke(Sensoren, new object[] { new obmeno.Sensors.CL_Sensor() { Location = obmeno.Sensors.eSensorLocation.Boom_1, RealAngle = dWinkel, Offset = 2.0 } });
+            IEnumerable<obmeno.Sensors.CL_Sensor> Items = (IEnumerable<obmeno.Sensors.CL_Sensor>)Sensoren.GetType().GetProperty("obj_Items").GetValue(Sensoren);
+            Assert.Equal(40.0, Assert.Single(Items).RealAngle);
+        }
+
+        [Fact]
         public void Stab_NameUndHoehe_GespeichertUndGelesen()
         {
             // Write_Stab_XML writes the pole as <Stab folder>\<name>.xml; the list and Read_Stab_XML read it.

@@ -47,8 +47,7 @@ namespace BrilaZa.Source.Machines
                 if (objSensor.TimeoutIsAktiv == true)
                     objSensor.TimeoutIsAktivTime = new DateTime();
 
-                // Existing entries take Angle, but new entries are seeded from RealAngle.
-                objSensor.RealAngle = _Sensor.Angle;
+                objSensor.RealAngle = _Sensor.RealAngle;
                 objSensor.LastChange = System.DateTime.Now;
             }
             else
