@@ -50,8 +50,7 @@ namespace BrilaZa
         }
         #endregion
         /// <summary>
-        /// Returned by Clear; it is assigned by reference, so later edits to ConnectionData after
-        /// Clear also change this shared object.
+        /// Copied by Clear, so later edits to ConnectionData after Clear leave it unchanged.
         /// </summary>
         private Connection_Data m_nullConnectionData = new Connection_Data()
         {
@@ -152,14 +151,13 @@ namespace BrilaZa
         #endregion Properties
         public void Clear()
         {
-            ConnectionData = m_nullConnectionData;
+            ConnectionData = new Connection_Data(m_nullConnectionData);
         }
         public Cl_Connection Clone()
         {
-            // Shares the same Connection_Data object with the original, so changing a field on one
-            // changes both.
+            // Copies the Connection_Data, so changing a field on one leaves the other unchanged.
             Cl_Connection o_ConnectionData = new Cl_Connection();
-            o_ConnectionData.ConnectionData = this.ConnectionData;
+            o_ConnectionData.ConnectionData = new Connection_Data(this.ConnectionData);
             return o_ConnectionData;
         }
         /// <summary>

@@ -60,6 +60,38 @@ namespace Tests.BrilaZa.Editoren
         }
 
         [Fact]
+        public void Rover_NeuNachGeaenderterVerbindung_VerbindungWiederLeer()
+        {
+            // The start page clears m_clTmpRover for a new rover; a port typed in after that must not stay for the next one.
+            CL_Rover Rover = new CL_Rover();
+            Rover.Clear();
+            Rover.Connection.ConnectionData.ipPort = 2011;
+            Rover.Clear();
+            Assert.Equal(0, Rover.Connection.ConnectionData.ipPort);
+        }
+
+        [Fact]
+        public void Verbindung_KopieGeaendert_UrsprungBleibt()
+        {
+            // As CL_Connections.ConvertToNew clones an old connection and marks the copy as chosen by the user.
+            Cl_Connection Alt = new Cl_Connection(Cl_Connection.ConnectionMode.ConnTcp, "127.0.0.1", 5017, true);
+            Alt.ConnectionData.ConnectionSelectionType = Cl_Connection.e_ConnectionSelectionType.Default;
+            Alt.Clone().ConnectionData.ConnectionSelectionType = Cl_Connection.e_ConnectionSelectionType.User;
+            Assert.Equal(Cl_Connection.e_ConnectionSelectionType.Default, Alt.ConnectionData.ConnectionSelectionType);
+        }
+
+        [Fact]
+        public void Baggersensoren_ZweiteMessungMitOffset_RohwinkelUebernommen()
+        {
+            // One sensor per location: the first reading seeds its raw angle, the next one updates it.
+            object Sensoren = Activator.CreateInstance(typeof(Cl_Connection).Assembly.GetType("BrilaZa.Source.Machines.CL_Excavator_Sensors"));
+            foreach (double dWinkel in new[] { 30.0, 40.0 })
+                Sensoren.GetType().GetMethod("UpdateOrAddSensor").Invoke(Sensoren, new object[] { new obmeno.Sensors.CL_Sensor() { Location = obmeno.Sensors.eSensorLocation.Boom_1, RealAngle = dWinkel, Offset = 2.0 } });
+            IEnumerable<obmeno.Sensors.CL_Sensor> Items = (IEnumerable<obmeno.Sensors.CL_Sensor>)Sensoren.GetType().GetProperty("obj_Items").GetValue(Sensoren);
+            Assert.Equal(40.0, Assert.Single(Items).RealAngle);
+        }
+
+        [Fact]
         public void Stab_NameUndHoehe_GespeichertUndGelesen()
         {
             // Write_Stab_XML writes the pole as <Stab folder>\<name>.xml; the list and Read_Stab_XML read it.
