@@ -51,5 +51,23 @@ namespace Tests.ReceiverGNSS
             gnss.Connection_OnReceiving_NEMA(null, new DataStreamEventArgs(Encoding.ASCII.GetBytes(Strom.Substring(Schnitt))));
             Assert.Equal(new[] { 1, 1 }, n);
         }
+
+        [Theory] // an @GEINS beside another sentence in one chunk, and one cut right after its '@'
+        [InlineData(false)]
+        [InlineData(true)]
+        public void GEINS_neben_anderen_Saetzen_kommt_einzeln_an(bool Kombi)
+        {
+            Func<string, string> GEINS = t => NmeaTests.S("@", "GEINS," + t + ",2423.3522605,12014.9786186,177.7286,0.0001,-0.0214,0.0005,12.00,-3.05,151.70,2423.3520784,12014.9786407,190.6865,0.0652,-0.0481,-0.0280,12.61,-3.61,147.47,2");
+            string GGA = NmeaTests.S("$", "GPGGA,123519.00,4807.0380,N,01131.0000,E,4,12,0.8,545.4,M,46.9,M,1.2,0001");
+            var gnss = new obmeno.Receiver.GNSS.RegEx.CL_GNSS(Kombi);
+            var Zeiten = new System.Collections.Generic.List<TimeSpan>();
+            var Korr = new System.Collections.Generic.List<string>();
+            gnss.OnChangeGEINS += (s, e) => Zeiten.Add(e.Response.UTC.TimeOfDay);
+            gnss.OnChangeGGAForCorrData += (s, e) => Korr.Add(e.Response);
+            foreach (string Stueck in new[] { GEINS("170532.80") + GEINS("170533.00"), GGA + GEINS("170534.00") + "@", GEINS("170535.00").Substring(1) })
+                gnss.Connection_OnReceiving_NEMA(null, new DataStreamEventArgs(Encoding.ASCII.GetBytes(Stueck)));
+            Assert.Equal(new[] { new TimeSpan(0, 17, 5, 33, 0), new TimeSpan(0, 17, 5, 34, 0), new TimeSpan(0, 17, 5, 35, 0) }, Zeiten);
+            Assert.Equal(new[] { GGA.TrimEnd() }, Korr);
+        }
     }
 }

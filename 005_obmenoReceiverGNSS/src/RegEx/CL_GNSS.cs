@@ -92,47 +92,47 @@ namespace obmeno.Receiver.GNSS.RegEx
 
         /// <summary>
         /// Each pattern matches the '$' prefix, a two-character talker ID and the type, then text
-        /// without a further '$', ending with '*' and two checksum characters. "[^\$]+" stops a
-        /// match from running across the start of the next message.
+        /// without a further '$' or '@', ending with '*' and two checksum characters. "[^\$@]+"
+        /// stops a match from running across the start of the next message.
         /// </summary>
-        private string csRegEx_GGA = @"(?<GGA>\$\w\wGGA([\w\W][^\$]+\*\w\w))";
-        private string csRegEx_GST = @"(?<GST>\$\w\wGST([\w\W][^\$]+\*\w\w))";
-        private string csRegEx_GSV = @"(?<GSV>\$\w\wGSV([\w\W][^\$]+\*\w\w))";
-        private string csRegEx_GSA = @"(?<GSA>\$\w\wGSA([\w\W][^\$]+\*\w\w))";
-        private string csRegEx_GMP = @"(?<GMP>\$\w\wGMP([\w\W][^\$]+\*\w\w))";
+        private string csRegEx_GGA = @"(?<GGA>\$\w\wGGA([\w\W][^\$@]+\*\w\w))";
+        private string csRegEx_GST = @"(?<GST>\$\w\wGST([\w\W][^\$@]+\*\w\w))";
+        private string csRegEx_GSV = @"(?<GSV>\$\w\wGSV([\w\W][^\$@]+\*\w\w))";
+        private string csRegEx_GSA = @"(?<GSA>\$\w\wGSA([\w\W][^\$@]+\*\w\w))";
+        private string csRegEx_GMP = @"(?<GMP>\$\w\wGMP([\w\W][^\$@]+\*\w\w))";
         /// <summary>
         /// GNPOS and INSNAVI use a fixed prefix with no talker ID. In INSNAVI, '.' matches any
         /// single character.
         /// </summary>
-        private string csRegEx_GNPOS = @"(?<GNPOS>\$GNPOS([\w\W][^\$]+\*\w\w))";
+        private string csRegEx_GNPOS = @"(?<GNPOS>\$GNPOS([\w\W][^\$@]+\*\w\w))";
         /// <summary>
         /// GEINS messages start with '@' instead of '$'.
         /// </summary>
-        private string csRegEx_GEINS = @"(?<GEINS>\@GEINS([\w\W][^\$]+\*\w\w))";
-        private string csRegEx_INSNAVI = @"(?<INSNAVI>\$INS.NAVI([\w\W][^\$]+\*\w\w))";
+        private string csRegEx_GEINS = @"(?<GEINS>\@GEINS([\w\W][^\$@]+\*\w\w))";
+        private string csRegEx_INSNAVI = @"(?<INSNAVI>\$INS.NAVI([\w\W][^\$@]+\*\w\w))";
         /// <summary>
         /// Unlike the other patterns, this one requires only one character after '*'.
         /// </summary>
-        private string csRegEx_HDT = @"(?<HDT>\$\w\wHDT([\w\W][^\$]+\*\w))";
+        private string csRegEx_HDT = @"(?<HDT>\$\w\wHDT([\w\W][^\$@]+\*\w))";
 
         /// <summary>
         /// Alternation of all message patterns, so one pass yields each message in stream order.
         /// Each match fills exactly one named group and the others resolve to empty strings. There
         /// is no HDT alternative in this pattern, so HDT is parsed only when bKombi is false.
         /// </summary>
-        string csRegEx_Kombi = @"(?<GGA>\$\w\wGGA([\w\W][^\$]+\*\w\w))" +
-                               @"|" + "(?<GST>\\$\\w\\wGST([\\w\\W][^\\$]+\\*\\w\\w))" +
-                              @"|(?<GSV>\$\w\wGSV([\w\W][^\$]+\*\w\w))" +
-                              @"|(?<GSA>\$\w\wGSA([\w\W][^\$]+\*\w\w))" +
-                              @"|(?<GMP>\$\w\wGMP([\w\W][^\$]+\*\w\w))" +
-                              @"|(?<GNPOS>\$GNPOS([\w\W][^\$]+\*\w\w))" +
-                               @"|(?<GEINS>\@GEINS([\w\W][^\$]+\*\w\w))" +
-                              @"|(?<INSNAVI>\$INS.NAVI([\w\W][^\$]+\*\w\w))";
+        string csRegEx_Kombi = @"(?<GGA>\$\w\wGGA([\w\W][^\$@]+\*\w\w))" +
+                               @"|" + "(?<GST>\\$\\w\\wGST([\\w\\W][^\\$@]+\\*\\w\\w))" +
+                              @"|(?<GSV>\$\w\wGSV([\w\W][^\$@]+\*\w\w))" +
+                              @"|(?<GSA>\$\w\wGSA([\w\W][^\$@]+\*\w\w))" +
+                              @"|(?<GMP>\$\w\wGMP([\w\W][^\$@]+\*\w\w))" +
+                              @"|(?<GNPOS>\$GNPOS([\w\W][^\$@]+\*\w\w))" +
+                               @"|(?<GEINS>\@GEINS([\w\W][^\$@]+\*\w\w))" +
+                              @"|(?<INSNAVI>\$INS.NAVI([\w\W][^\$@]+\*\w\w))";
         /// <summary>
-        /// Tail pattern for the combined path: '$' followed by any characters up to the end of the
-        /// buffer. It keeps a partial message so the next chunk can complete it.
+        /// Tail pattern for the combined path: '$' or '@' followed by any characters up to the end
+        /// of the buffer. It keeps a partial message so the next chunk can complete it.
         /// </summary>
-        string csRegEx_End = @"(?<Last>\$.+)\z";
+        string csRegEx_End = @"(?<Last>[\$@].*)\z";
 
         /// <summary>
         /// Timeouts in milliseconds. Example: 30 * 1000 = 30000 ms = 30 s without a GGA before it
@@ -327,7 +327,7 @@ namespace obmeno.Receiver.GNSS.RegEx
 
                     // This runs inside the match loop, so it runs once per match, on the text
                     // after that match; the last match decides. The buffer is cut back to the text
-                    // from a '$' to its end (with no RegexOptions.Singleline, '.' stops at a
+                    // from a '$' or '@' to its end (with no RegexOptions.Singleline, '.' stops at a
                     // newline) or cleared if there is none. Changing the buffer here does not
                     // affect the current loop, which enumerates the matches of the old buffer.
                     Regex myRegex2 = new Regex(csRegEx_End);
