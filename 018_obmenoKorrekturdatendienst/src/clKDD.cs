@@ -304,7 +304,8 @@ namespace obmeno.Korrekturdatendienst
             if (Connector.Daten.ParameterListe.Loggen)
                 Logger.writeToLogFile("KDD Connect");
 
-            m_clTCP.OnReceiving += new EventHandler<byte[]>(OnReceivingHandler);
+            // The read delegate gets the number of bytes read, which OnReceiving does not.
+            m_clTCP.ResultProcessDelegate = (data, nrBytesRead) => { OnReceivingHandler(this, TrimEnd(data, nrBytesRead)); return true; };
 
             if (m_clTCP != null && m_clTCP.CheckConnection())
             {
@@ -343,9 +344,7 @@ namespace obmeno.Korrekturdatendienst
                 if (Connector.Daten.ParameterListe.Loggen)
                     Logger.writeToLogFile("KDD Close");
 
-                // A new delegate instance still unsubscribes, because delegates compare equal by
-                // target and method.
-                m_clTCP.OnReceiving -= new EventHandler<byte[]>(OnReceivingHandler);
+                m_clTCP.ResultProcessDelegate = null;
                 m_clTCP.Close();
             }
             m_clTCP = null;
@@ -560,9 +559,9 @@ namespace obmeno.Korrekturdatendienst
             }
             else
             {
-                // Removes the zero tail of the receive buffer. Genuine trailing zero bytes of the
-                // data are removed too.
-                byte[] bData = TrimEnd(e);
+                // The receive buffer is already cut to the bytes read, so genuine trailing zero
+                // bytes of the data stay.
+                byte[] bData = e;
                 string cs = Encoding.ASCII.GetString(bData);
 
                 switch (Connector.Daten.RoverType)
@@ -682,16 +681,15 @@ namespace obmeno.Korrekturdatendienst
 
         #region private Funktionen
         /// <summary>
-        /// trims the 0 out of the end of a byte massage
+        /// trims the unused end off the receive buffer
         /// </summary>
         /// <param name="array">Input byte array</param>
+        /// <param name="nrBytesRead">number of bytes read into it</param>
         /// <returns>returns the trimmed byte array</returns>
-        static byte[] TrimEnd(byte[] array)
+        static byte[] TrimEnd(byte[] array, int nrBytesRead)
         {
-            // Returns -1 for an empty or all-zero array, which yields an empty result. For
-            // example, {1,2,0,0} becomes {1,2}.
-            int lastIndex = Array.FindLastIndex(array, b => b != 0);
-            Array.Resize(ref array, lastIndex + 1);
+            // For example, {1,2,0,0} with 3 bytes read becomes {1,2,0}.
+            Array.Resize(ref array, nrBytesRead);
 
             return array;
         }

@@ -268,6 +268,27 @@ namespace Tests.Korrekturdatendienst
         }
 
         [Fact]
+        public void Korrekturdaten_MitNullAmEnde_KommenGanzAmEmpfaengerAn()
+        {
+            if (!ImKind(nameof(Korrekturdaten_MitNullAmEnde_KommenGanzAmEmpfaengerAn))) return;
+
+            using (TestCaster Caster = new TestCaster("u", "pw"))
+            using (Empfaenger Rover = new Empfaenger())
+            {
+                Profil(Caster.Port, "pw");
+                // an RTCM 3 message whose last CRC byte is zero
+                byte[] Korrektur = { 0xD3, 0x00, 0x02, 0x3E, 0xD0, 0x11, 0x22, 0x00 };
+                Caster.Bloecke.Enqueue(new[] { Korrektur });
+                clKDD KDD = new clKDD();
+                KDD.OnReceiving_Delegate = Rover.Verbindung.Send_CorrData;
+                Assert.True(KDD.Starten_GEO(false));
+                KDD.GGA_Send(Gga);
+                Assert.Equal(Korrektur, Rover.Bytes(Korrektur.Length));
+                KDD.Beenden_GEO();
+            }
+        }
+
+        [Fact]
         public void Verbindung_ZuMehrerenAdressenOhneGegenstelle_SchlaegtFehlOhneAbsturz()
         {
             if (!ImKind(nameof(Verbindung_ZuMehrerenAdressenOhneGegenstelle_SchlaegtFehlOhneAbsturz))) return;
