@@ -34,6 +34,7 @@ namespace obmeno.Korrekturdatendienst
         public static string strEmpfang = "";
         public static Socket KorrekturSocket = null;
         public static string lastGGAvonRover = string.Empty;
+        private static string lastGGAanDienst = string.Empty;
         private static readonly object KorrekturLock = new object();
         private static eCaller caller = eCaller.None;
 
@@ -590,14 +591,15 @@ namespace obmeno.Korrekturdatendienst
                                 double Time = 0;
                                 double.TryParse(strTime, NumForm, cultInfo, out Time);
                                 // Sends the position to the service only on whole seconds, as in
-                                // Datenverarbeitung.
-                                if (Time % 1 == 0)
+                                // Datenverarbeitung, and each GGA once: lastGGAvonRover is left as
+                                // it is, so the loop goes on reading between two GGAs.
+                                if (Time % 1 == 0 && !lastGGAanDienst.Equals(Connector.Daten.GGAvonRover))
                                 {
 
                                     if (Connector.Daten.ParameterListe.Loggen) { Util.LoggerNTRIP("NTRIP GGA senden\r\n" + Connector.Daten.GGAvonRover); }
                                     byte[] send = Encoding.ASCII.GetBytes(Connector.Daten.GGAvonRover);
 
-                                    try { KorrekturSocket.Send(send); }
+                                    try { KorrekturSocket.Send(send); lastGGAanDienst = Connector.Daten.GGAvonRover; }
                                     catch (Exception ex2)
                                     {
                                         string exString = ex2.Message;

@@ -289,6 +289,29 @@ namespace Tests.Korrekturdatendienst
         }
 
         [Fact]
+        public void KommunikationGeo_SendetJedeGGAEinmal_GibtKorrekturdatenWeiter()
+        {
+            if (!ImKind(nameof(KommunikationGeo_SendetJedeGGAEinmal_GibtKorrekturdatenWeiter))) return;
+
+            using (TestCaster Caster = new TestCaster("u", "pw"))
+            {
+                Profil(Caster.Port, "pw");
+                // the stream goes on after the GGA: the second part comes 300 ms later
+                byte[] Korrektur = { 0xD3, 0x00, 0x02, 0x3E, 0xD0, 0x11, 0x22, 0x33 };
+                Caster.Bloecke.Enqueue(new[] { Korrektur.Take(4).ToArray(), Korrektur.Skip(4).ToArray() });
+                List<byte> Empfangen = new List<byte>();
+                Kommunikation Komm = new Kommunikation();
+                Komm.ReceivedCorrData = (d, n) => { lock (Empfangen) Empfangen.AddRange(d.Take(n)); };
+                Assert.True(Komm.StartenGeo(false));
+                Komm.GGA = Gga;
+                Thread.Sleep(3000);
+                Kommunikation.UebertragungBeenden();
+                Assert.Equal(new[] { Gga }, Caster.GGA);
+                Assert.Equal(Korrektur, Empfangen);
+            }
+        }
+
+        [Fact]
         public void Verbindung_ZuMehrerenAdressenOhneGegenstelle_SchlaegtFehlOhneAbsturz()
         {
             if (!ImKind(nameof(Verbindung_ZuMehrerenAdressenOhneGegenstelle_SchlaegtFehlOhneAbsturz))) return;
