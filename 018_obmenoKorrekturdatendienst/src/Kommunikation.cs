@@ -579,10 +579,9 @@ namespace obmeno.Korrekturdatendienst
 
                         if (caller == Kommunikation.eCaller.Geo)
                         {
-                            // The '.' in the pattern is unescaped and matches any character. Only
-                            // "$GPGGA" sentences match, so a receiver that sends only "$GNGGA"
-                            // gets no position sent in this branch.
-                            Regex RxGGA = new Regex("\\$GPGGA,(?<Time>\\d*.\\d*)\\,");
+                            // The '.' in the pattern is unescaped and matches any character.
+                            // "$GPGGA" and "$GNGGA" sentences match, as in Datenverarbeitung.
+                            Regex RxGGA = new Regex("\\$G[PN]GGA,(?<Time>\\d*.\\d*)\\,");
 
                             Match matchGGA = RxGGA.Match(Connector.Daten.GGAvonRover);
                             if (matchGGA.Success)

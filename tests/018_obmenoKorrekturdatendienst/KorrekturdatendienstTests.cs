@@ -304,9 +304,13 @@ namespace Tests.Korrekturdatendienst
                 Komm.ReceivedCorrData = (d, n) => { lock (Empfangen) Empfangen.AddRange(d.Take(n)); };
                 Assert.True(Komm.StartenGeo(false));
                 Komm.GGA = Gga;
-                Thread.Sleep(3000);
+                Thread.Sleep(1500);
+                // a multi-GNSS receiver's GGA, the next second
+                string GnGga = "$GNGGA,123520.00,4807.0380,N,01131.0000,E,4,12,0.8,545.4,M,46.9,M,1.2,0001*5E\r\n";
+                Komm.GGA = GnGga;
+                Thread.Sleep(1500);
                 Kommunikation.UebertragungBeenden();
-                Assert.Equal(new[] { Gga }, Caster.GGA);
+                Assert.Equal(new[] { Gga, GnGga }, Caster.GGA);
                 Assert.Equal(Korrektur, Empfangen);
             }
         }
