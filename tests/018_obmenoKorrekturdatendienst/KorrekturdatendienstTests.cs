@@ -268,6 +268,54 @@ namespace Tests.Korrekturdatendienst
         }
 
         [Fact]
+        public void Korrekturdaten_MitNullAmEnde_KommenGanzAmEmpfaengerAn()
+        {
+            if (!ImKind(nameof(Korrekturdaten_MitNullAmEnde_KommenGanzAmEmpfaengerAn))) return;
+
+            using (TestCaster Caster = new TestCaster("u", "pw"))
+            using (Empfaenger Rover = new Empfaenger())
+            {
+                Profil(Caster.Port, "pw");
+                // an RTCM 3 message whose last CRC byte is zero
+                byte[] Korrektur = { 0xD3, 0x00, 0x02, 0x3E, 0xD0, 0x11, 0x22, 0x00 };
+                Caster.Bloecke.Enqueue(new[] { Korrektur });
+                clKDD KDD = new clKDD();
+                KDD.OnReceiving_Delegate = Rover.Verbindung.Send_CorrData;
+                Assert.True(KDD.Starten_GEO(false));
+                KDD.GGA_Send(Gga);
+                Assert.Equal(Korrektur, Rover.Bytes(Korrektur.Length));
+                KDD.Beenden_GEO();
+            }
+        }
+
+        [Fact]
+        public void KommunikationGeo_SendetJedeGGAEinmal_GibtKorrekturdatenWeiter()
+        {
+            if (!ImKind(nameof(KommunikationGeo_SendetJedeGGAEinmal_GibtKorrekturdatenWeiter))) return;
+
+            using (TestCaster Caster = new TestCaster("u", "pw"))
+            {
+                Profil(Caster.Port, "pw");
+                // the stream goes on after the GGA: the second part comes 300 ms later
+                byte[] Korrektur = { 0xD3, 0x00, 0x02, 0x3E, 0xD0, 0x11, 0x22, 0x33 };
+                Caster.Bloecke.Enqueue(new[] { Korrektur.Take(4).ToArray(), Korrektur.Skip(4).ToArray() });
+                List<byte> Empfangen = new List<byte>();
+                Kommunikation Komm = new Kommunikation();
+                Komm.ReceivedCorrData = (d, n) => { lock (Empfangen) Empfangen.AddRange(d.Take(n)); };
+                Assert.True(Komm.StartenGeo(false));
+                Komm.GGA = Gga;
+                Thread.Sleep(1500);
+                // a multi-GNSS receiver's GGA, the next second
+                string GnGga = "$GNGGA,123520.00,4807.0380,N,01131.0000,E,4,12,0.8,545.4,M,46.9,M,1.2,0001*5E\r\n";
+                Komm.GGA = GnGga;
+                Thread.Sleep(1500);
+                Kommunikation.UebertragungBeenden();
+                Assert.Equal(new[] { Gga, GnGga }, Caster.GGA);
+                Assert.Equal(Korrektur, Empfangen);
+            }
+        }
+
+        [Fact]
         public void Verbindung_ZuMehrerenAdressenOhneGegenstelle_SchlaegtFehlOhneAbsturz()
         {
             if (!ImKind(nameof(Verbindung_ZuMehrerenAdressenOhneGegenstelle_SchlaegtFehlOhneAbsturz))) return;
