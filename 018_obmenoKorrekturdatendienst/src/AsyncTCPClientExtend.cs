@@ -24,7 +24,7 @@ namespace obmeno.Korrekturdatendienst
         public event EventHandler<byte[]> OnReceiving;
 
         /// <summary>
-        /// Gets each read block with its length after OnReceiving (Kommunikation's rover link);
+        /// Gets each read block with its length after OnReceiving (Kommunikation's rover link, clKDD);
         /// false ends the reading.
         /// </summary>
         public ResultProcess_delegate ResultProcessDelegate { get; set; }
