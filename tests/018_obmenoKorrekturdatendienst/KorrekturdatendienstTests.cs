@@ -233,7 +233,8 @@ namespace Tests.Korrekturdatendienst
             using (Empfaenger Rover = new Empfaenger())
             {
                 Profil(Caster.Port, "pw");
-                byte[] Korrektur = { 0xD3, 0x00, 0x02, 0x3E, 0xD0, 0x11, 0x22, 0x33 };
+                // an RTCM 3 message whose last CRC byte is zero
+                byte[] Korrektur = { 0xD3, 0x00, 0x02, 0x3E, 0xD0, 0x11, 0x22, 0x00 };
                 Caster.Bloecke.Enqueue(new[] { Korrektur });
 
                 // as 025 (ConnectionManagment.KDD_Open) joins it
@@ -264,27 +265,6 @@ namespace Tests.Korrekturdatendienst
                 Assert.Contains("GET /MP_NORD HTTP/1.1\r\n", Caster.Anfragen.Last());
                 KDD.Beenden_GEO();
                 Assert.Equal(0, KDD.Status);
-            }
-        }
-
-        [Fact]
-        public void Korrekturdaten_MitNullAmEnde_KommenGanzAmEmpfaengerAn()
-        {
-            if (!ImKind(nameof(Korrekturdaten_MitNullAmEnde_KommenGanzAmEmpfaengerAn))) return;
-
-            using (TestCaster Caster = new TestCaster("u", "pw"))
-            using (Empfaenger Rover = new Empfaenger())
-            {
-                Profil(Caster.Port, "pw");
-                // an RTCM 3 message whose last CRC byte is zero
-                byte[] Korrektur = { 0xD3, 0x00, 0x02, 0x3E, 0xD0, 0x11, 0x22, 0x00 };
-                Caster.Bloecke.Enqueue(new[] { Korrektur });
-                clKDD KDD = new clKDD();
-                KDD.OnReceiving_Delegate = Rover.Verbindung.Send_CorrData;
-                Assert.True(KDD.Starten_GEO(false));
-                KDD.GGA_Send(Gga);
-                Assert.Equal(Korrektur, Rover.Bytes(Korrektur.Length));
-                KDD.Beenden_GEO();
             }
         }
 
