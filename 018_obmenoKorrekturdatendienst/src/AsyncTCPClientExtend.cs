@@ -223,8 +223,8 @@ namespace obmeno.Korrekturdatendienst
         /// <returns>true = OK</returns>
         public bool CheckConnection() //-V3107
         {
-            // Waits up to 5000 ms for the connect attempt to complete. The result says the attempt
-            // finished, whatever its outcome.
+            // Waits up to 5000 ms for the connect attempt to complete. The result says whether the
+            // attempt left the client connected.
             if (result == null)
                 return false;
 
@@ -262,7 +262,7 @@ namespace obmeno.Korrekturdatendienst
                 }
             }
 
-            return true;
+            return tcpClient.Connected;
         }
     }
 }

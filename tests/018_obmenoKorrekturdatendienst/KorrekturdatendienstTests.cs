@@ -309,7 +309,9 @@ namespace Tests.Korrekturdatendienst
             Type Client = typeof(clKDD).Assembly.GetType("obmeno.Korrekturdatendienst.AsyncTCPClientExtend");
             object TCP = Activator.CreateInstance(Client, new IPAddress[] { IPAddress.Loopback, IPAddress.Loopback }, Port);
             Client.GetMethod("Connect").Invoke(TCP, null);
-            Client.GetMethod("CheckConnection").Invoke(TCP, null);
+            Assert.False((bool)Client.GetMethod("CheckConnection").Invoke(TCP, null));
+            // again, after the first check has closed the wait handle
+            Assert.False((bool)Client.GetMethod("CheckConnection").Invoke(TCP, null));
             // the connect callback runs on a pool thread after the attempt has ended
             Thread.Sleep(1000);
             Assert.False((bool)Client.GetProperty("Connected").GetValue(TCP));
