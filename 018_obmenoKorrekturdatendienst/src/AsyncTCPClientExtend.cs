@@ -9,8 +9,7 @@ namespace obmeno.Korrekturdatendienst
 {
     /// <summary>
     /// Wraps a TcpClient. Connecting and reading run asynchronously, and every completed read
-    /// raises OnReceiving with the buffer it was read into. Writes return before the bytes are
-    /// sent.
+    /// raises OnReceiving with the bytes it read. Writes return before the bytes are sent.
     /// </summary>
     internal class AsyncTCPClientExtend
     {
@@ -182,10 +181,10 @@ namespace obmeno.Korrekturdatendienst
             // call the parent
             byte[] bytes = result.AsyncState as byte[];
 
-            // Handlers get the whole buffer, not just bytesRead bytes. The unused tail is zero
-            // because every buffer is newly allocated.
+            // Handlers get just the bytesRead bytes, not the unused tail of the buffer.
             if (OnReceiving != null)
             {
+                Array.Resize(ref bytes, bytesRead);
                 OnReceiving(this, bytes);
             }
 
