@@ -309,9 +309,9 @@ namespace obmeno.Korrekturdatendienst
 				tempParameter.Flatrate = CHK_Flatrate.Checked;
 				tempParameter.Mountpoint = TXT_Mountpoint.Text;
 				tempParameter.Adresse = TXT_Adresse.Text;
-				// Convert.ToInt32 throws on an empty or non-numeric port, so saving fails with a
-				// blank port field.
-				tempParameter.Port = Convert.ToInt32(TXT_Port.Text);
+				// An empty or non-numeric port is stored as 0, the value of a profile without a port
+				// (DatenPruefen does not accept it).
+				tempParameter.Port = int.TryParse(TXT_Port.Text, out int nPort) ? nPort : 0;
 				tempParameter.User = TXT_User.Text;
 				tempParameter.Passwort = Util.pwdKodieren(TXT_Passwort.Text);
 			}

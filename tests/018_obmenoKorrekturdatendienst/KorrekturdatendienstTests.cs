@@ -188,6 +188,11 @@ namespace Tests.Korrekturdatendienst
             Assert.True(Connector.Daten.Parameter.Aktiv);
             Assert.Equal("nutzer", Connector.Daten.Parameter.User);
             Assert.Equal(2101, Connector.Daten.Parameter.Port);
+
+            // a cleared port field is saved as no port (0), as a new profile has it
+            Ablauf(Zeigen, Schritt<NTRIP>(f => { Feld<TextBox>(f, "TXT_Port").Text = ""; Feld<Button>(f, "BTN_Ende").PerformClick(); }));
+            DatenListe.Lesen();
+            Assert.Equal(0, Connector.Daten.Parameter.Port);
         }
 
         [Fact]
