@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace obmeno.Receiver.Konfig
 {
@@ -152,8 +153,8 @@ namespace obmeno.Receiver.Konfig
             #region Equals
 
             /// <summary>
-            /// Kanalliste is compared by reference, so two settings with equal but separate channel
-            /// lists are not equal. A clone always differs unless both lists are null.
+            /// Kanalliste is compared entry by entry, so a clone equals its source. A null list
+            /// equals only a null list.
             /// </summary>
             public override bool Equals(object obj)
             {
@@ -164,7 +165,7 @@ namespace obmeno.Receiver.Konfig
                         aktiverKanal == ToCompare.aktiverKanal &&
                         Sensitivity == ToCompare.Sensitivity &&
                         Modulation == ToCompare.Modulation &&
-                        Kanalliste == ToCompare.Kanalliste
+                        (Kanalliste == ToCompare.Kanalliste || (Kanalliste != null && ToCompare.Kanalliste != null && Kanalliste.SequenceEqual(ToCompare.Kanalliste)))
                     )
                 {
                     return true;
@@ -590,11 +591,11 @@ namespace obmeno.Receiver.Konfig
             NewFunkmodemeinstellungen.AktiverKanal = ToClone.AktiverKanal;
             NewFunkmodemeinstellungen.Sensitivity = ToClone.Sensitivity;
             NewFunkmodemeinstellungen.Modulation = ToClone.Modulation;
-            // A null or empty source list gives a null list in the clone, never an empty one. The
-            // list is rebuilt, so the clone is not Equals to the source when the source list is
-            // not null.
+            // A null source list gives a null list in the clone, an empty one an empty one. The
+            // list is rebuilt with copies of the entries.
             if (ToClone.Kanalliste != null)
             {
+                NewFunkmodemeinstellungen.Kanalliste = new List<Receiver_Funkmodemkanal>();
                 foreach (Receiver_Funkmodemkanal FKK in ToClone.Kanalliste)
                 {
                     if(NewFunkmodemeinstellungen.Kanalliste==null)

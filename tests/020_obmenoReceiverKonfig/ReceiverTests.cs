@@ -96,6 +96,19 @@ namespace Tests.ReceiverKonfig
         }
 
         [Fact]
+        public void Clone_of_modem_settings_with_a_channel_list_equals_its_source()
+        {
+            CL_Receiver_Data.Receiver_Funkmodemeinstellungen modem = CL_Receiver_Data.nullReceiver_Funkmodemeinstellungen;
+            modem.Kanalliste = new List<CL_Receiver_Data.Receiver_Funkmodemkanal>();
+            Assert.True(CL_Receiver_Data.Clone(modem).Equals(modem));
+            modem.Kanalliste.Add(new CL_Receiver_Data.Receiver_Funkmodemkanal { Kanal = 1, TX = 410, RX = 420 });
+            CL_Receiver_Data.Receiver_Funkmodemeinstellungen copy = CL_Receiver_Data.Clone(modem);
+            Assert.True(copy.Equals(modem));
+            modem.Kanalliste.Add(new CL_Receiver_Data.Receiver_Funkmodemkanal { Kanal = 2, TX = 430, RX = 440 });
+            Assert.False(copy.Equals(modem));
+        }
+
+        [Fact]
         public void Modem_read_before_the_source_was_read_gives_COM2_back_to_the_wanted_source()
         {
             // as the program sets it up: corrections through the program's correction-data service (TCP/IP)
