@@ -111,7 +111,7 @@ namespace obmeno.Receiver.Konfig
                 if (_str == "ERROR")
                     return true;
 
-                Regex regex = new Regex("(?<Antwort>CH.*\\r)");
+                Regex regex = new Regex("(?<Antwort>CH.*)");
                 Match match = regex.Match(_str);
                 if (match.Success)
                 {
