@@ -79,19 +79,20 @@ namespace obmeno.Receiver.Konfig
         }
         #region Funkkanalliste
         /// <summary>
-        /// Reads the digits directly before "ERROR" as the active channel; any failure to parse
-        /// returns false instead of throwing.
+        /// Takes the channel of the list whose RX frequency is the RX of the current TX/RX line as
+        /// the active channel; any failure to parse returns false instead of throwing.
         /// </summary>
         internal static bool Parser_Funkmodem_Funkkanal(string _str, ref CL_Receiver_Data.Receiver_Data _Data, CL_Receiver _CL_Receiver)
         {
             try
             {
-                //ERROR = letzter Kanal, ERROR OK Ok: 33
-                Regex regex = new Regex("((?<Kanal>[0-9]*)ERROR)", RegexOptions.None); //Regulärer Ausdruck
+                Regex regex = new Regex("RX (?<RX>\\d*.\\d*) MHz", RegexOptions.None); //Regulärer Ausdruck
                 Match match = regex.Match(_str);
 
-                string Antwort_Kanal = match.Result("${Kanal}");
-                _Data.Einstellungen_Funkmodem.AktiverKanal=(int.Parse(Antwort_Kanal));
+                double Antwort_RX = double.Parse(match.Result("${RX}"), CultureInfo.InvariantCulture);
+                if (_Data.Einstellungen_Funkmodem.Kanalliste != null)
+                    foreach (CL_Receiver_Data.Receiver_Funkmodemkanal kanal in _Data.Einstellungen_Funkmodem.Kanalliste)
+                        if (kanal.RX == Antwort_RX) _Data.Einstellungen_Funkmodem.AktiverKanal = kanal.Kanal;
 
                 return true;
             }
