@@ -89,13 +89,14 @@ namespace obmeno.Receiver.Konfig
             m_csResponceReceiver = m_csResponceReceiver.Replace("\0", "");
 
             // Abfrage ob die Antwort in dem String vorhanden ist
-            if (!string.IsNullOrEmpty(m_csAntwort))
+            if (!string.IsNullOrEmpty(m_csAntwort) || m_eBefehl != eBefehl.None)
             {
                 // The flag is set once per command, so later occurrences of the expected answer in
                 // the same buffer are ignored until Befehl_senden clears it for the next command.
+                // A control command has no answer string, so any reply ends its wait.
                 if (!m_bAntwort)
                 {
-                    if (m_csResponceReceiver.Contains(m_csAntwort))
+                    if (string.IsNullOrEmpty(m_csAntwort) || m_csResponceReceiver.Contains(m_csAntwort))
                     {
                         // Stopping and unhooking the timer here keeps SendTimer_Tick from raising
                         // a timeout after the answer has already arrived; Befehl_senden re-adds
@@ -1088,10 +1089,9 @@ namespace obmeno.Receiver.Konfig
                         }
                         else if (m_eBefehl != eBefehl.None)
                         {
-                            // For control commands with no answer string, the wait can only end
-                            // through the timeout, because m_bAntwort is set only when m_csAntwort
-                            // is non-empty. This nested reset returns at once because
-                            // m_bSendinAction is still set.
+                            // For control commands with no answer string, any reply from the
+                            // receiver sets m_bAntwort and ends the wait. This nested reset returns
+                            // at once because m_bSendinAction is still set.
                             while (!m_bAntwort && !m_bSendTimeOut)
                             {
                                 Thread.Sleep(5);

@@ -77,6 +77,39 @@ namespace Tests.ReceiverKonfig
         }
 
         [Fact]
+        public void Receiverbox_V1_channel_read_finishes_its_sequence_and_finds_the_active_channel()
+        {
+            CL_Receiver receiver = new CL_Receiver(ePositionMode.Unkown, eKorrekturdaten.Unknown);
+            List<string> sent = new List<string>();
+            CL_Receiver_Data.Receiver_Data? data = null;
+            receiver.OnReceiverDatenChange += (s, e) => data = e.Response;
+            receiver.Connection_OnReceiving_Data(null, Bytes("$R; lif,identification\r\n  <rxproduct name=\"AsteRx2eH_PRO\">\r\n  </rxproduct>\r\n"));
+            // the modem's channel list, TX before RX
+            receiver.Connection_OnReceiving_Data(null, Bytes("CH 01, 410.000 MHz, 420.000 MHz, 1000mW\r\nCH 02, 430.000 MHz, 440.000 MHz, 1000mW\r\n"));
+
+            // the receiver and its modem answer each command at once
+            Dictionary<string, string> replies = new Dictionary<string, string>
+            {
+                { "sdio,COM2,DC1,DC2\r\n", "$R: sdio,COM2,DC1,DC2\r\n  DataInOut, COM2, DC1, DC2, (on)\r\nCOM1>" },
+                { "sdio,COM1,DC2,DC1\r\n", "$R: sdio,COM1,DC2,DC1\r\n  DataInOut, COM1, DC2, DC1, (on)\r\nCOM1>" },
+                { "SL+++\r\n", "OK\r\n" },
+                { "SL$\r\n", "TX 430.000 MHz, RX 440.000 MHz\r\n" },
+                { "sdio, COM2, auto, none\r\n", "$R: sdio, COM2, auto, none\r\n  DataInOut, COM2, auto, none, (on)\r\nCOM1>" },
+                { "sdio, COM1, auto, SBF+NMEA\r\n", "$R: sdio, COM1, auto, SBF+NMEA\r\n  DataInOut, COM1, auto, SBF+NMEA, (on)\r\nCOM1>" },
+            };
+            receiver.OnTransmitting += (s, e) =>
+            {
+                string command = Encoding.ASCII.GetString(e.Response), reply;
+                sent.Add(command);
+                if (replies.TryGetValue(command, out reply)) receiver.Connection_OnReceiving_Data(null, Bytes(reply));
+            };
+
+            receiver.Funkmodem_Funkkanal_Auslesen();
+            Assert.Equal("sdio, COM1, auto, SBF+NMEA\r\n", sent[sent.Count - 1]);
+            Assert.Equal(2, data.Value.Einstellungen_Funkmodem.AktiverKanal);
+        }
+
+        [Fact]
         public void Replies_in_the_documented_forms_of_S631_and_SP80_are_read()
         {
             CL_Receiver receiver = new CL_Receiver(ePositionMode.Unkown, eKorrekturdaten.Unknown);
