@@ -212,9 +212,13 @@ namespace BrilaZa
 
                 case eAnbauTyp.Tieflöffel:
                     m_clAttachment = new Attachment.Cl_Attachment(System.IO.Path.Combine(m_csStartupPath, "SystemDrawings"), "BL_Loeffel_3D_Norm1.vdcl");
-                    // The deep bucket is initialised with default dimensions, not the configured
-                    // ones.
-                    Boom.CL_AttachmentDimensions dimensions = new Boom.CL_AttachmentDimensions();
+                    Boom.CL_AttachmentDimensions dimensions = new Boom.CL_AttachmentDimensions
+                    {
+                        Width = ((CL_Excavator_Attachment_Dimensions_Bucket)CL_OBMENO_Pilot_Global.m_clUserConfig.Excavator_Attachment.Dimensions).Width,
+                        Length_GJ = ((CL_Excavator_Attachment_Dimensions_Bucket)CL_OBMENO_Pilot_Global.m_clUserConfig.Excavator_Attachment.Dimensions).Length_GJ,
+                        Length_GI = ((CL_Excavator_Attachment_Dimensions_Bucket)CL_OBMENO_Pilot_Global.m_clUserConfig.Excavator_Attachment.Dimensions).Length_GI,
+                        Offset_TiltAxis = ((CL_Excavator_Attachment_Dimensions_Bucket)CL_OBMENO_Pilot_Global.m_clUserConfig.Excavator_Attachment.Dimensions).Offset_TiltAxis
+                    };
                     m_clAttachment.Initialize(Attachment.eAttachmentType.Bucket, dimensions, m_vd_Frame.m_vd_Dokument);
                     break;
 
