@@ -1092,9 +1092,9 @@ namespace obmeno.Excavator
                 vdPolyface pPolyface = (vdPolyface)VD_Document.FindFromHandle(m_vd_HDL_RefPoint_GNSS, typeof(vdPolyface));
                 if (pPolyface != null)
                 {
-                    // Each entity is marked Deleted rather than removed from the document. The
-                    // handle is cleared even when the lookup finds nothing, so the markers are
-                    // never deleted twice.
+                    // Each entity is marked Deleted; ClearEraseItems below removes it from the
+                    // document. The handle is cleared even when the lookup finds nothing, so the
+                    // markers are never deleted twice.
                     pPolyface.Deleted = true;
                     pPolyface.Update();
                     pPolyface.Invalidate();
@@ -1123,6 +1123,8 @@ namespace obmeno.Excavator
                 }
                 m_vd_HDL_RefPoint_BoomBolt = null;
             }
+            if (m_vdDocument != null)
+                m_vdDocument.ClearEraseItems();
         }
 
         private void Update_Pos_Bolt()

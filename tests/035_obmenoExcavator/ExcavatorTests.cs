@@ -85,5 +85,15 @@ namespace Tests.Excavator035
       clBagger.Set_DGM(null);
       clBagger.Set_Offset(0, 0);
     }
+
+    [Fact]
+    public void DataChange_Wiederholt_DokumentWaechstNicht()
+    {
+      Cl_Excavator clBagger = Bagger(m_csDir, m_clDoc);
+      clBagger.DataChange(new Point3D(100, 200, 50), 270, 0, 0, 0, 30, 80, 0, 0, 0, 210, true);
+      int nFiguren = m_clDoc.ActiveLayOut.Entities.Count;
+      clBagger.DataChange(new Point3D(101, 200, 50), 270, 0, 0, 0, 30, 80, 0, 0, 0, 210, true);
+      Assert.Equal(nFiguren, m_clDoc.ActiveLayOut.Entities.Count);
+    }
   }
 }
