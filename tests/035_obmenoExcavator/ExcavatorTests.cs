@@ -5,10 +5,12 @@ using System.Linq;
 using aldenor.GEO;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using obmeno.Excavator;
 using obmeno.Excavator.Attachment;
 using obmeno.Excavator.Boom;
 using obmeno.Excavator.QuickHitch;
+using obmeno.Excavator.View;
 using Tests.PaL044;
 using Xunit;
 
@@ -94,6 +96,17 @@ namespace Tests.Excavator035
       int nFiguren = m_clDoc.ActiveLayOut.Entities.Count;
       clBagger.DataChange(new Point3D(101, 200, 50), 270, 0, 0, 0, 30, 80, 0, 0, 0, 210, true);
       Assert.Equal(nFiguren, m_clDoc.ActiveLayOut.Entities.Count);
+    }
+
+    [Fact]
+    public void TurnMultiViewOn_AndererStil_FensterZahlPasstZumLayout()
+    {
+      CL_ViewStatus clStatus = new CL_ViewStatus();
+      clStatus.TurnMultiViewOn(m_clDoc, true, vdLayoutSplit.SplitStyleEnum.TwoVertical);
+      vdLayoutSplit clLayout = clStatus.TurnMultiViewOn(m_clDoc, true, vdLayoutSplit.SplitStyleEnum.QuadratFourEqual);
+      Assert.Equal(4, clStatus.CountViews);
+      Assert.Equal(4, clLayout.Entities.Count);
+      Assert.Single(m_clDoc.LayOuts.OfType<vdLayoutSplit>());
     }
   }
 }

@@ -23,6 +23,7 @@ namespace obmeno.Excavator.View
         internal int m_nActiveViewportID = 0;
 
         internal VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum m_eSplitStyle = VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.UnSplitted;
+        internal VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum m_eLayoutSplitStyle = VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum.UnSplitted;
 
         internal List<CL_ViewStatusItem> m_liViewStatus = null;
 
@@ -123,15 +124,21 @@ namespace obmeno.Excavator.View
         /// </summary>
         public VectorDraw.Professional.vdPrimaries.vdLayoutSplit TurnMultiViewOn(VectorDraw.Professional.vdObjects.vdDocument clVdDocument, bool bOn, VectorDraw.Professional.vdPrimaries.vdLayoutSplit.SplitStyleEnum eSplitStyle)
         {
-            // An existing split layout is reused, so repeated calls do not add another one to the
-            // document.
+            // An existing split layout of the same style is reused, so repeated calls do not add
+            // another one to the document; one of another style is replaced.
             VectorDraw.Professional.vdPrimaries.vdLayoutSplit clLayoutSplit = GetMultiViewLayout(clVdDocument);
             if (bOn)
             {
+                if (clLayoutSplit != null && m_eLayoutSplitStyle != eSplitStyle)
+                {
+                    clVdDocument.LayOuts.RemoveItem(clLayoutSplit);
+                    clLayoutSplit = null;
+                }
                 if (clLayoutSplit == null)
                 {
                     clLayoutSplit = new VectorDraw.Professional.vdPrimaries.vdLayoutSplit(clVdDocument, "OBMENO-SplittedView", eSplitStyle);
                     clVdDocument.LayOuts.AddItem(clLayoutSplit);
+                    m_eLayoutSplitStyle = eSplitStyle;
                 }
                 // The active pane id is taken from the layout, so it also holds when an existing
                 // layout is reused.
