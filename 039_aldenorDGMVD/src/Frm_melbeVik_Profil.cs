@@ -90,10 +90,11 @@ namespace aldenor.DGM_VD
 
             m_clVdDocument = clVdDocument;
 
-            // CB_PunktNr is a drop-down list, so setting Text selects the matching item. With an
-            // empty track nothing is selected and the base point number stays empty.
+            // CB_PunktNr is a drop-down list, so setting Text selects the matching item: the saved
+            // base point when the track has it, else the first point. With an empty track nothing
+            // is selected and the base point number stays empty.
             for (int i = 0; i < m_clSpur.Count; i++) CB_PunktNr.Items.Add(m_clSpur[i].m_csPunktnr);
-            if (m_clSpur.Count > 0) CB_PunktNr.Text = m_clSpur[0].m_csPunktnr;
+            if (m_clSpur.Count > 0) CB_PunktNr.Text = CB_PunktNr.Items.Contains(m_clParameter.m_csBasisPktNr) ? m_clParameter.m_csBasisPktNr : m_clSpur[0].m_csPunktnr;
 
             // These read-only labels show the data range as a reference for the min/max fields.
             LBL_MaxValue.Text = m_clParameter.m_dMaxDataValue_Y.ToString("F2");

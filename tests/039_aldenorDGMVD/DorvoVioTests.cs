@@ -537,6 +537,19 @@ namespace Tests.DgmVD039
     }
 
     [Fact]
+    public void Profil_ZweiterAufruf_ZeigtDenGewaehltenBasispunkt()
+    {
+      Gelaende("Gelaende");
+      string csCut = Path.Combine(m_csDir, "schnitt.cut");
+      // die Spur liegt neben dem Gelände: nach dem Dialog wird nichts gezeichnet
+      File.WriteAllLines(csCut, new[] { "A 100 10 0", "B 120 10 0" });
+      Func<Form, ComboBox> Punkt = f => Alle(f).OfType<ComboBox>().Single(c => c.Name == "CB_PunktNr");
+      Befehl(m_clCmd.CMD_melbeVik_Profil, Ok, Datei(csCut), f => { Punkt(f).SelectedItem = "B"; Ok(f); });
+      // der nächste Aufruf beginnt mit den angenommenen Werten: Basispunkt B
+      Befehl(m_clCmd.CMD_melbeVik_Profil, Ok, Datei(csCut), f => { Assert.Equal("B", Punkt(f).Text); f.Close(); });
+    }
+
+    [Fact]
     public void Versetzen_Ausduennen2D_NachGrundriss()
     {
       // im Grundriss gerade, in der Höhe geknickt: nur das 2D-Ausdünnen nimmt die Zwischenpunkte
