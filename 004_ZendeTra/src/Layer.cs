@@ -936,6 +936,7 @@ namespace ZendeTra
       m_ausCAD = ausCAD;
       // The window shown is the inner instance, as in the overloads above.
       Layer LayerFenster = new Layer( Dokument, Navi );
+      LayerFenster.AusCAD = ausCAD;
       Maincontroller.Daten.Laendereinstellung.Code = LaenderCode;
       LayerFenster.ShowDialog();
     }

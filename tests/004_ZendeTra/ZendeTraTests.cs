@@ -145,6 +145,25 @@ namespace Tests.ZendeTra
         }
 
         [Fact]
+        public void Layermanager_MitPlanverzeichnisUndCAD_FarbeLaesstSichAendern()
+        {
+            vdDocument Plan = NeuePlan("Decke");
+            var Fehler = new List<Exception>();
+
+            Ausfuehren<Layer>(() => new Layer(Plan, "", false, true, "de-DE", true), Fenster =>
+            {
+                Danach("LinieFarbe1", Dialog =>
+                {
+                    Aufrufen(Finde<Label>(Dialog, "LBL_Farbe_1"), "OnClick", EventArgs.Empty);
+                    Finde<CustomButton>(Dialog, "BTN_OK").PerformClick();
+                }, Fehler);
+                Aufrufen(Zeile(Fenster, "Decke", 5), "OnClick", EventArgs.Empty);
+                Assert.Empty(Fehler);
+                Assert.Equal(Plan.Palette[1].SystemColor, Zeile(Fenster, "Decke", 5).BackColor);
+            });
+        }
+
+        [Fact]
         public void Layermanager_Gruppenkoepfe_NamensfelderWerdenNichtVonZeileZuZeileSchmaler()
         {
             vdDocument Plan = NeuePlan("Gas1", "Strom1", "Weg");
