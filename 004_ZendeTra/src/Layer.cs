@@ -3382,8 +3382,8 @@ namespace ZendeTra
               // exactly one handler on each control.
               StandartBTN.Click -= new EventHandler( TXT_Name_Click );
               StandartBTN.Click += new EventHandler( Control_Mark );
-              StandartBTN.Controls[GetIndex( 1 )].Click -= new EventHandler( TXT_Name_Click );
-              StandartBTN.Controls[GetIndex( 1 )].Click += new EventHandler( Control_Mark );
+              StandartBTN.Controls.OfType<TextBox>().First().Click -= new EventHandler( TXT_Name_Click );
+              StandartBTN.Controls.OfType<TextBox>().First().Click += new EventHandler( Control_Mark );
             }
 
             // The current selection becomes the first mark.
@@ -3407,8 +3407,8 @@ namespace ZendeTra
             {
               StandartBTN.Click -= new EventHandler( TXT_Name_Click );
               StandartBTN.Click += new EventHandler( Shift_Mark );
-              StandartBTN.Controls[GetIndex( 1 )].Click -= new EventHandler( TXT_Name_Click );
-              StandartBTN.Controls[GetIndex( 1 )].Click += new EventHandler( Shift_Mark );
+              StandartBTN.Controls.OfType<TextBox>().First().Click -= new EventHandler( TXT_Name_Click );
+              StandartBTN.Controls.OfType<TextBox>().First().Click += new EventHandler( Shift_Mark );
             }
             #endregion Funktions-Änderung ...
 
@@ -3441,8 +3441,8 @@ namespace ZendeTra
             {
               TXT_Control.Click -= new EventHandler( Control_Mark );
               TXT_Control.Click += new EventHandler( TXT_Name_Click );
-              TXT_Control.Controls[GetIndex( 1 )].Click -= new EventHandler( Control_Mark );
-              TXT_Control.Controls[GetIndex( 1 )].Click += new EventHandler( TXT_Name_Click );
+              TXT_Control.Controls.OfType<TextBox>().First().Click -= new EventHandler( Control_Mark );
+              TXT_Control.Controls.OfType<TextBox>().First().Click += new EventHandler( TXT_Name_Click );
             }
             #endregion Funktions-Änderung ...
 
@@ -3459,8 +3459,8 @@ namespace ZendeTra
             {
               TXT_Control.Click -= new EventHandler( Shift_Mark );
               TXT_Control.Click += new EventHandler( TXT_Name_Click );
-              TXT_Control.Controls[GetIndex( 1 )].Click -= new EventHandler( Shift_Mark );
-              TXT_Control.Controls[GetIndex( 1 )].Click += new EventHandler( TXT_Name_Click );
+              TXT_Control.Controls.OfType<TextBox>().First().Click -= new EventHandler( Shift_Mark );
+              TXT_Control.Controls.OfType<TextBox>().First().Click += new EventHandler( TXT_Name_Click );
             }
             #endregion Funktions-Änderung ...
 
@@ -3550,8 +3550,8 @@ namespace ZendeTra
         {
           StandartBTN.Click -= new EventHandler( TXT_Name_Click );
           StandartBTN.Click += new EventHandler( Control_Mark );
-          StandartBTN.Controls[GetIndex( 1 )].Click -= new EventHandler( TXT_Name_Click );
-          StandartBTN.Controls[GetIndex( 1 )].Click += new EventHandler( Control_Mark );
+          StandartBTN.Controls.OfType<TextBox>().First().Click -= new EventHandler( TXT_Name_Click );
+          StandartBTN.Controls.OfType<TextBox>().First().Click += new EventHandler( Control_Mark );
         }
 
         if ( !PanelsMarked.ContainsKey( LayerAuswahl ) )
@@ -3570,8 +3570,8 @@ namespace ZendeTra
         {
           TXT_Control.Click -= new EventHandler( Control_Mark );
           TXT_Control.Click += new EventHandler( TXT_Name_Click );
-          TXT_Control.Controls[GetIndex( 1 )].Click -= new EventHandler( Control_Mark );
-          TXT_Control.Controls[GetIndex( 1 )].Click += new EventHandler( TXT_Name_Click );
+          TXT_Control.Controls.OfType<TextBox>().First().Click -= new EventHandler( Control_Mark );
+          TXT_Control.Controls.OfType<TextBox>().First().Click += new EventHandler( TXT_Name_Click );
         }
         #endregion Funktions-Änderung ...
       }

@@ -164,6 +164,31 @@ namespace Tests.ZendeTra
         }
 
         [Fact]
+        public void Layermanager_UmschaltklickAufNurGespeichertenLayer_MarkiertBisDorthin()
+        {
+            vdDocument Plan = NeuePlan("Ab", "Ad");
+
+            Ausfuehren<Layer>(() =>
+            {
+                using (Layer Fenster = new Layer(Plan, false, true, "de-DE", true))
+                {
+                    Fenster.gespeicherteLayer = new obmeno.Plan.CL_gV_LayerSettings { new obmeno.Plan.CL_gV_LayerState("Ac", false, false) };
+                    Fenster.ShowDialog();
+                }
+            }, Fenster =>
+            {
+                // Ab wählen, mit Umschalt auf das Namensfeld von Ac (nur gespeichert, ohne Aktiv-Knopf), dann Ab einfrieren
+                Aufrufen(Finde<Control>(Fenster, "PNL_Controls").Controls["Ab"], "OnClick", EventArgs.Empty);
+                Aufrufen(Fenster, "OnKeyDown", new KeyEventArgs(Keys.ShiftKey));
+                Aufrufen(Zeile(Fenster, "Ac", 0), "OnClick", EventArgs.Empty);
+                Aufrufen(Fenster, "OnKeyUp", new KeyEventArgs(Keys.ShiftKey));
+                ((CustomButton)Zeile(Fenster, "Ab", 3)).PerformClick();
+                Assert.True(Plan.Layers.FindName("Ab").Frozen);
+                Assert.True(Fenster.gespeicherteLayer.Single(l => l.LayerName == "Ac").Frozen);
+            });
+        }
+
+        [Fact]
         public void Layermanager_Gruppenkoepfe_NamensfelderWerdenNichtVonZeileZuZeileSchmaler()
         {
             vdDocument Plan = NeuePlan("Gas1", "Strom1", "Weg");
