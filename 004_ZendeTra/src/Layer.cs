@@ -936,6 +936,7 @@ namespace ZendeTra
       m_ausCAD = ausCAD;
       // The window shown is the inner instance, as in the overloads above.
       Layer LayerFenster = new Layer( Dokument, Navi );
+      LayerFenster.AusCAD = ausCAD;
       Maincontroller.Daten.Laendereinstellung.Code = LaenderCode;
       LayerFenster.ShowDialog();
     }
@@ -3381,8 +3382,8 @@ namespace ZendeTra
               // exactly one handler on each control.
               StandartBTN.Click -= new EventHandler( TXT_Name_Click );
               StandartBTN.Click += new EventHandler( Control_Mark );
-              StandartBTN.Controls[GetIndex( 1 )].Click -= new EventHandler( TXT_Name_Click );
-              StandartBTN.Controls[GetIndex( 1 )].Click += new EventHandler( Control_Mark );
+              StandartBTN.Controls.OfType<TextBox>().First().Click -= new EventHandler( TXT_Name_Click );
+              StandartBTN.Controls.OfType<TextBox>().First().Click += new EventHandler( Control_Mark );
             }
 
             // The current selection becomes the first mark.
@@ -3406,8 +3407,8 @@ namespace ZendeTra
             {
               StandartBTN.Click -= new EventHandler( TXT_Name_Click );
               StandartBTN.Click += new EventHandler( Shift_Mark );
-              StandartBTN.Controls[GetIndex( 1 )].Click -= new EventHandler( TXT_Name_Click );
-              StandartBTN.Controls[GetIndex( 1 )].Click += new EventHandler( Shift_Mark );
+              StandartBTN.Controls.OfType<TextBox>().First().Click -= new EventHandler( TXT_Name_Click );
+              StandartBTN.Controls.OfType<TextBox>().First().Click += new EventHandler( Shift_Mark );
             }
             #endregion Funktions-Änderung ...
 
@@ -3440,8 +3441,8 @@ namespace ZendeTra
             {
               TXT_Control.Click -= new EventHandler( Control_Mark );
               TXT_Control.Click += new EventHandler( TXT_Name_Click );
-              TXT_Control.Controls[GetIndex( 1 )].Click -= new EventHandler( Control_Mark );
-              TXT_Control.Controls[GetIndex( 1 )].Click += new EventHandler( TXT_Name_Click );
+              TXT_Control.Controls.OfType<TextBox>().First().Click -= new EventHandler( Control_Mark );
+              TXT_Control.Controls.OfType<TextBox>().First().Click += new EventHandler( TXT_Name_Click );
             }
             #endregion Funktions-Änderung ...
 
@@ -3458,8 +3459,8 @@ namespace ZendeTra
             {
               TXT_Control.Click -= new EventHandler( Shift_Mark );
               TXT_Control.Click += new EventHandler( TXT_Name_Click );
-              TXT_Control.Controls[GetIndex( 1 )].Click -= new EventHandler( Shift_Mark );
-              TXT_Control.Controls[GetIndex( 1 )].Click += new EventHandler( TXT_Name_Click );
+              TXT_Control.Controls.OfType<TextBox>().First().Click -= new EventHandler( Shift_Mark );
+              TXT_Control.Controls.OfType<TextBox>().First().Click += new EventHandler( TXT_Name_Click );
             }
             #endregion Funktions-Änderung ...
 
@@ -3549,8 +3550,8 @@ namespace ZendeTra
         {
           StandartBTN.Click -= new EventHandler( TXT_Name_Click );
           StandartBTN.Click += new EventHandler( Control_Mark );
-          StandartBTN.Controls[GetIndex( 1 )].Click -= new EventHandler( TXT_Name_Click );
-          StandartBTN.Controls[GetIndex( 1 )].Click += new EventHandler( Control_Mark );
+          StandartBTN.Controls.OfType<TextBox>().First().Click -= new EventHandler( TXT_Name_Click );
+          StandartBTN.Controls.OfType<TextBox>().First().Click += new EventHandler( Control_Mark );
         }
 
         if ( !PanelsMarked.ContainsKey( LayerAuswahl ) )
@@ -3569,8 +3570,8 @@ namespace ZendeTra
         {
           TXT_Control.Click -= new EventHandler( Control_Mark );
           TXT_Control.Click += new EventHandler( TXT_Name_Click );
-          TXT_Control.Controls[GetIndex( 1 )].Click -= new EventHandler( Control_Mark );
-          TXT_Control.Controls[GetIndex( 1 )].Click += new EventHandler( TXT_Name_Click );
+          TXT_Control.Controls.OfType<TextBox>().First().Click -= new EventHandler( Control_Mark );
+          TXT_Control.Controls.OfType<TextBox>().First().Click += new EventHandler( TXT_Name_Click );
         }
         #endregion Funktions-Änderung ...
       }
