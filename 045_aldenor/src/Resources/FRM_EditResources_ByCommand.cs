@@ -989,8 +989,8 @@ namespace aldenor.Resources
                             // "bc" and replacement "X" gives "aXabc".
                             csTmpText = csTmpText.Remove(nIndex, m_csFind.Length);
                             csTmpText = csTmpText.Insert(nIndex, m_csCopy);
+                            DGV_Text.Rows[nRow].Cells[nCol].Value = csTmpText;
                         }
-                        DGV_Text.Rows[nRow].Cells[nCol].Value = csTmpText;
                     }
                 }
             }
