@@ -46,6 +46,11 @@ namespace Tests.AldenorLanguage
             System.Windows.Forms.Label clLabel = new System.Windows.Forms.Label { Text = "Kopf" };
             clSettings.Translate("TXT_Fehlt", clLabel);
             Assert.Equal("Kopf", clLabel.Text);
+            // A grid column gets the text as its header and keeps its name.
+            System.Windows.Forms.DataGridViewColumn clSpalte = new System.Windows.Forms.DataGridViewColumn { Name = "SP_Kopf" };
+            clSettings.Translate("LBL_Kopf", clSpalte);
+            Assert.Equal("Ebene", clSpalte.HeaderText);
+            Assert.Equal("SP_Kopf", clSpalte.Name);
 
             clSettings.SetLanguage(eAldenorLanguage.DE);
             Assert.Equal("Übernehmen", clSettings.Translate("BTN_OK", "OK"));

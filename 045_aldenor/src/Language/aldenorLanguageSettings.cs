@@ -251,8 +251,8 @@ namespace aldenor.Language
         }
 
         /// <summary>
-        /// Sets Name, not HeaderText. This renames the column, so lookups by the old name, as in
-        /// TranslateDataSetColumn, no longer find it.
+        /// Sets HeaderText. Name stays, so lookups by name, as in TranslateDataSetColumn, still
+        /// find the column.
         /// </summary>
         public void Translate(String p_csID, DataGridViewColumn p_clCol)
         {
@@ -261,7 +261,7 @@ namespace aldenor.Language
 
             String csRes = GetTranslation(p_csID);
             if (!csRes.StartsWith("**ERR: "))
-                p_clCol.Name = csRes;
+                p_clCol.HeaderText = csRes;
         }
 
         public void Translate(String p_csID, DataGridViewTextBoxColumn p_clCol)
