@@ -127,5 +127,13 @@ namespace Tests.ObmenoUtil
             byte[] global = (byte[])new ResourceManager("obmeno.Util.Properties.Resources", typeof(Translation).Assembly).GetObject("aldenorOBMENO_Resources_Global");
             Assert.False(tr.Init("Global", global, eAldenorLanguage.DE).m_bUseInternal);
         }
+
+        [Fact]
+        public void Language_CzechCultureName_MapsBothWays()
+        {
+            string csKultur = obmeno.Util.Language.FromBribeliaToSolmevo(eAldenorLanguage.CZ);
+            Assert.Equal("cs", new System.Globalization.CultureInfo(csKultur).TwoLetterISOLanguageName);
+            Assert.Equal(eAldenorLanguage.CZ, new obmeno.Util.Language().FromSolmevoToBribelia("cs-CZ"));
+        }
     }
 }

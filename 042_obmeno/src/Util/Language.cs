@@ -20,7 +20,7 @@ namespace obmeno.Util
                     { aldenor.Language.eAldenorLanguage.FR, "fr-FR" },
                     { aldenor.Language.eAldenorLanguage.ES, "es-ES" },
                     { aldenor.Language.eAldenorLanguage.PL, "pl-PL" },
-                    { aldenor.Language.eAldenorLanguage.CZ, "cz-CZ" },
+                    { aldenor.Language.eAldenorLanguage.CZ, "cs-CZ" },
                     { aldenor.Language.eAldenorLanguage.RU, "ru-RU" },
                     { aldenor.Language.eAldenorLanguage.DEFAULT, "de-DE" }
                 };
