@@ -38,14 +38,14 @@ namespace MinoTra
 
             int calcZone = zone;
             PointDouble ptTemp = new PointDouble { X = point.Latitude, Y = point.Longitude };
-            // A zone of -1 means the zone is derived from the point; degree-minute input is
-            // converted to decimal first, since GetZone works on decimal degrees.
+            // Degree-minute input is converted to decimal first, since GetZone and the projection
+            // work on decimal degrees. A zone of -1 means the zone is derived from the point.
+            if (format == eAngleFormat.degreeMinutes)
+            {
+                ptTemp = Global.DegMin2Decimal(ptTemp);
+            }
             if (zone == -1)
             {
-                if (format == eAngleFormat.degreeMinutes)
-                {
-                    ptTemp = Global.DegMin2Decimal(ptTemp);
-                }
                 calcZone = Global.GetZone((new sWGS84 { Latitude = ptTemp.X, Longitude = ptTemp.Y, Altitude = point.Altitude }));
             }
 

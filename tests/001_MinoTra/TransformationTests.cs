@@ -80,6 +80,13 @@ namespace Tests.MinoTra
             sLocal lDm = t.WGS84ToLocal(new sWGS84 { Latitude = 4808.4, Longitude = 1134.8, Altitude = 561.0 }, eAngleFormat.degreeMinutes);
             Assert.Equal(l.X, lDm.X, 6);
             Assert.Equal(l.Y, lDm.Y, 6);
+            // So does a fix given in degree-minutes with an explicit zone.
+            string localDm = Path.Combine(m_dir, "BaustelleDm");
+            Assert.True(t.Initialize(eLocType.local, 32, 0.0, 0.0, new sWGS84 { Latitude = 4808.22, Longitude = 1134.5, Altitude = 560.0 }, ref localDm, eAngleFormat.degreeMinutes));
+            Assert.True(t.Initialize(localDm));
+            lDm = t.WGS84ToLocal(p, eAngleFormat.decimalDegree);
+            Assert.Equal(l.X, lDm.X, 6);
+            Assert.Equal(l.Y, lDm.Y, 6);
 
             // UTM without zone: plain easting, scale 1.
             string utm = Path.Combine(m_dir, "ohneZone.utm");
