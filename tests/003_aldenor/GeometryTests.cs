@@ -73,6 +73,17 @@ namespace Tests.AldenorGeo
             // Level points take the horizontal branch.
             Ebene clEben = new Ebene(new Point3D(0, 0, 2), new Point3D(5, 0, 2), new Point3D(0, 5, 2));
             Assert.Equal(2.0, clEben.Height(40, -3), 9);
+
+            // A fitted plane, sloped or level, is pierced by a vertical line at its height.
+            liPunkte.Add(new Point3D(10, 10, 8));
+            foreach (List<Point3D> liFit in new[] { liPunkte, new List<Point3D> { new Point3D(0, 0, 2), new Point3D(5, 0, 2), new Point3D(0, 5, 2) } })
+            {
+                Ebene clFit = new Ebene();
+                Assert.True(clFit.EbeneAusgleichen(liFit));
+                Point3D clCut = new Point3D();
+                Assert.True(clFit.CutLine(new Point3D(4, 7, -10), new Point3D(4, 7, 20), clCut));
+                Assert.Equal(clFit.Height(4, 7), clCut.Z, 9);
+            }
         }
 
         [Fact]

@@ -456,8 +456,7 @@ namespace aldenor.GEO
             double dInit;
             bool bHoehenIdentisch = PunktHoehenIdentisch(liPoints, out dInit);
             
-            // All points at the same height: horizontal plane, and it returns early. R0, U, V and
-            // the normal are left unchanged.
+            // All points at the same height: horizontal plane, and it returns early.
             if (bHoehenIdentisch)
             {
                 this.m_dA = 0.0;
@@ -467,6 +466,11 @@ namespace aldenor.GEO
                 this.m_dEinfallen = 0.0;
                 this.m_dStreichen = 100.0;
                 this.m_dRichtungEinfallen = 0.0;
+
+                this.m_clR0.Set(0.0, 0.0, m_dC);
+                this.m_clU.Set(1.0, 0.0, 0.0);
+                this.m_clV.Set(0.0, 1.0, 0.0);
+                this.m_clKrProd.Set(0.0, 0.0, 1.0);
 
                 return true;
             }
@@ -499,6 +503,17 @@ namespace aldenor.GEO
                 m_dA = z[0] = q[6];
                 m_dB = z[1] = q[7];
                 m_dC = z[2] = q[8];
+
+                //.....Sicherstellen, dass die Richtungsvektoren in der Ebene liegen
+                double l1 = Math.Sqrt(1 + this.m_dA * this.m_dA);
+                double l2 = Math.Sqrt(1 + this.m_dB * this.m_dB);
+
+                this.m_clR0.Set(0.0, 0.0, this.m_dC);
+                this.m_clU.Set(1 / l1, 0.0, this.m_dA / l1);
+                this.m_clV.Set(0.0, 1 / l2, this.m_dB / l2);
+
+                //.....Kreuzprodukt der Richtungsvektoren
+                this.Kreuzprodukt(this.m_clU, this.m_clV, this.m_clKrProd);
                
                 // From here on, q is reused as scratch space for the same strike and dip steps as
                 // in Calculate_3Points.
