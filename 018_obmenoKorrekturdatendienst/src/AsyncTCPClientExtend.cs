@@ -23,7 +23,7 @@ namespace obmeno.Korrekturdatendienst
         public event EventHandler<byte[]> OnReceiving;
 
         /// <summary>
-        /// Gets each read block with its length after OnReceiving (Kommunikation's rover link, clKDD);
+        /// Gets each read block with its length after OnReceiving (Kommunikation's rover link);
         /// false ends the reading.
         /// </summary>
         public ResultProcess_delegate ResultProcessDelegate { get; set; }

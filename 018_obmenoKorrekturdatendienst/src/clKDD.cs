@@ -304,8 +304,7 @@ namespace obmeno.Korrekturdatendienst
             if (Connector.Daten.ParameterListe.Loggen)
                 Logger.writeToLogFile("KDD Connect");
 
-            // The read delegate gets the number of bytes read, which OnReceiving does not.
-            m_clTCP.ResultProcessDelegate = (data, nrBytesRead) => { OnReceivingHandler(this, TrimEnd(data, nrBytesRead)); return true; };
+            m_clTCP.OnReceiving += new EventHandler<byte[]>(OnReceivingHandler);
 
             if (m_clTCP != null && m_clTCP.CheckConnection())
             {
@@ -344,7 +343,9 @@ namespace obmeno.Korrekturdatendienst
                 if (Connector.Daten.ParameterListe.Loggen)
                     Logger.writeToLogFile("KDD Close");
 
-                m_clTCP.ResultProcessDelegate = null;
+                // A new delegate instance still unsubscribes, because delegates compare equal by
+                // target and method.
+                m_clTCP.OnReceiving -= new EventHandler<byte[]>(OnReceivingHandler);
                 m_clTCP.Close();
             }
             m_clTCP = null;
@@ -559,8 +560,7 @@ namespace obmeno.Korrekturdatendienst
             }
             else
             {
-                // The receive buffer is already cut to the bytes read, so genuine trailing zero
-                // bytes of the data stay.
+                // OnReceiving hands only the bytes read, so genuine trailing zero bytes stay.
                 byte[] bData = e;
                 string cs = Encoding.ASCII.GetString(bData);
 
@@ -680,20 +680,6 @@ namespace obmeno.Korrekturdatendienst
         #endregion
 
         #region private Funktionen
-        /// <summary>
-        /// trims the unused end off the receive buffer
-        /// </summary>
-        /// <param name="array">Input byte array</param>
-        /// <param name="nrBytesRead">number of bytes read into it</param>
-        /// <returns>returns the trimmed byte array</returns>
-        static byte[] TrimEnd(byte[] array, int nrBytesRead)
-        {
-            // For example, {1,2,0,0} with 3 bytes read becomes {1,2,0}.
-            Array.Resize(ref array, nrBytesRead);
-
-            return array;
-        }
-
         /// <summary>
         /// Handle to call the appropriate eventhandler for datastreaming
         /// </summary>

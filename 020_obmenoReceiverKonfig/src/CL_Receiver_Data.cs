@@ -598,8 +598,6 @@ namespace obmeno.Receiver.Konfig
                 NewFunkmodemeinstellungen.Kanalliste = new List<Receiver_Funkmodemkanal>();
                 foreach (Receiver_Funkmodemkanal FKK in ToClone.Kanalliste)
                 {
-                    if(NewFunkmodemeinstellungen.Kanalliste==null)
-                        NewFunkmodemeinstellungen.Kanalliste = new List<Receiver_Funkmodemkanal>();
                     NewFunkmodemeinstellungen.Kanalliste.Add(Clone(FKK));
                 }
             }
