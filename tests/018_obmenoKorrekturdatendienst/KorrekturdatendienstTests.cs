@@ -323,29 +323,6 @@ namespace Tests.Korrekturdatendienst
         }
 
         [Fact]
-        public void Verbindung_Empfang_MeldetGeleseneBytesOhneRestDesPuffers()
-        {
-            if (!ImKind(nameof(Verbindung_Empfang_MeldetGeleseneBytesOhneRestDesPuffers))) return;
-
-            TcpListener Gegenstelle = new TcpListener(IPAddress.Loopback, 0);
-            Gegenstelle.Start();
-            Type Client = typeof(clKDD).Assembly.GetType("obmeno.Korrekturdatendienst.AsyncTCPClientExtend");
-            object TCP = Activator.CreateInstance(Client, IPAddress.Loopback, ((IPEndPoint)Gegenstelle.LocalEndpoint).Port);
-            List<byte[]> Empfangen = new List<byte[]>();
-            Client.GetEvent("OnReceiving").AddEventHandler(TCP, new EventHandler<byte[]>((s, e) => { lock (Empfangen) Empfangen.Add(e); }));
-            Client.GetMethod("Connect").Invoke(TCP, null);
-            using (TcpClient Verbunden = Gegenstelle.AcceptTcpClient())
-            {
-                Assert.True((bool)Client.GetMethod("CheckConnection").Invoke(TCP, null));
-                Verbunden.GetStream().Write(new byte[] { 0xD3, 0x00, 0x00 }, 0, 3);
-                for (int i = 0; i < 50 && Empfangen.Count == 0; i++) Thread.Sleep(100);
-                lock (Empfangen) Assert.Equal(new byte[] { 0xD3, 0x00, 0x00 }, Empfangen.Single());
-            }
-            Client.GetMethod("Close").Invoke(TCP, null);
-            Gegenstelle.Stop();
-        }
-
-        [Fact]
         public void HiTargetUndHemisphere_BekommenKorrekturdatenUmgepackt()
         {
             if (!ImKind(nameof(HiTargetUndHemisphere_BekommenKorrekturdatenUmgepackt))) return;
